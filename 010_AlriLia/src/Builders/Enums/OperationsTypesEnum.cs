@@ -1,0 +1,10 @@
+namespace AlriLia.Builders.Enums
+{
+    internal enum OperationsTypesEnum
+    {
+        Sale,
+        Cancel,
+        Refund,
+        GetId
+    }
+}

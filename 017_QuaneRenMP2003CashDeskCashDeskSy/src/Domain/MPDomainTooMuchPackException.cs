@@ -1,0 +1,5 @@
+using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
+
+namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
+{
+}

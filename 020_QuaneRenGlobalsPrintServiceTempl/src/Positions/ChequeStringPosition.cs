@@ -1,0 +1,18 @@
+using System;
+using QuaneRen.Globals.TemplatePrintInfo;
+using QuaneRen.Globals.XmlBinding;
+
+namespace QuaneRen.Globals.PrintService.Templates.Cheque.Positions
+{
+    /// <summary>
+    /// Free text line outside the article list; output is Text cut and indented to PositionLength.
+    /// </summary>
+    [Serializable()]
+    public class ChequeStringPosition : ChequeBaseStringPosition
+    {
+        public ChequeStringPosition(string positionText)
+        {
+            Text = positionText;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping
+{
+	/// <summary>
+	/// Представляет тип данных возможный для конвертации в Entity layer
+	/// </summary>
+	public enum DataType
+	{
+		Int32,
+		String,
+		NotEmptyString,
+		BoolNestedInInteger,
+		Decimal,
+		Custom
+	}
+}

@@ -1,0 +1,10 @@
+namespace QuaneRen.MP2003.CommonUnits.EntityBase
+{
+    public enum EntityState
+    {
+		/// <summary>
+		/// Created wins over Changed; see EntityBaseObject.SetState.
+		/// </summary>
+		Created, Actual, Changed, Deleted
+    }
+}

@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Xml;
+using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.WebGate.Plugin.DbSupport;
+using QuaneRen.Globals.Units;
+using QuaneRen.Globals;
+using QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.Entities;
+using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support;
+
+namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.DataAccess
+{
+    class CloseReceiptHelper
+    {
+        /// <summary>
+        /// Same shape as the put-aside XML, but uses the close-check element names.
+        /// </summary>
+        public static string PrepareItemsParameter(List<CapturedArticlePack> capturedArticlePacks)
+        {
+            StringBuilder stringBuilder = new StringBuilder();
+            // make idented XML
+            XmlWriterSettings writerSettings = new XmlWriterSettings();
+            writerSettings.OmitXmlDeclaration = true;
+            writerSettings.Encoding = Encoding.Default;
+            writerSettings.Indent = true;
+            XmlWriter writer = XmlWriter.Create(stringBuilder, writerSettings);
+            writer.WriteStartDocument();
+            writer.WriteStartElement(CloseCheckConst.Order);
+            foreach (CapturedArticlePack capturedPack in capturedArticlePacks)
+            {
+                AddCapturedPack(writer, capturedPack); // put an articles
+
+            }
+            writer.WriteEndElement();
+            writer.WriteEndDocument();
+            writer.Flush();
+            string xmlString;
+            // If the characters at offsets 34 and 35 are "16", they are replaced by "8", exactly
+            // as in SaveReceiptHelper, so both must change together.
+            if (stringBuilder[34] == '1' && stringBuilder[35] == '6')
+            {
+                xmlString = stringBuilder.Remove(34, 2).Insert(34, "8").ToString();
+            }
+            else
+            {
+                xmlString = stringBuilder.ToString();
+            }
+            return xmlString;
+        }
+
+        private static void AddCapturedPack(XmlWriter writer, CapturedArticlePack pack)
+        {
+            writer.WriteStartElement(CloseCheckConst.Wares);
+            writer.WriteStartElement(CloseCheckConst.PackID);
+            // Writes only the first primary-key component as the pack ID.
+            writer.WriteValue(((ArticlePack)pack).PrimaryKey[0]);
+            writer.WriteEndElement();
+            writer.WriteStartElement(CloseCheckConst.Quantity);
+            writer.WriteValue(pack.Quantity.Amount.ToString());
+            writer.WriteEndElement();
+            writer.WriteEndElement();
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace QuaneRen.Devices
+{
+    public sealed class ARP
+    {
+        public enum ARPEntryType : int
+        {
+            Other = 0x01,
+            Invalid = 0x02,
+            Dynamic = 0x03,
+            Static = 0x04
+        }
+
+        public struct ARPEntry
+        {
+            public ARPEntryType entryType;
+            public Byte[] MACAddress;
+            public int IPAddress;
+        }
+
+        const int ARP_ENTRY_SIZE = 0x18;
+        const int FIRST_ARP_ENTRY_OFFSET = 4;
+        const int MACADDR_LEN_OFFSET = 4;
+        const int MACADDR_LEN_SIZE = 4;
+        const int MACADDR_OFFSET = 8;
+        const int MAXLEN_PHYSADDR = 8;
+        const int IPADDR_OFFSET = 16;
+        const int IPADDR_SIZE = 4;
+        const int ARP_ENTRY_TYPE_OFFSET = 20;
+        const int ARP_ENTRY_TYPE_SIZE = 4;
+
+        [DllImport("iphlpapi.dll", SetLastError = true)]
+        static extern int GetIpNetTable(byte[] pIpNetTable, ref int pdwSize, bool bOrder);
+
+        /// <summary>
+        /// Reads the system IP-to-physical address table into a managed array, one entry per row;
+        /// an empty table gives an empty array.
+        /// </summary>
+        public static ARPEntry[] LoadARP()
+        {
+            int bytesNeeded = 0;
+            // The first call passes no buffer so that only the needed size comes back in
+            // bytesNeeded; its return value is not checked.
+            GetIpNetTable(null, ref bytesNeeded, true);
+
+            Byte[] tableRaw = new byte[bytesNeeded];
+
+            int err = GetIpNetTable(tableRaw, ref bytesNeeded, true);
+            if (err != 0)
+            {
+                throw new Exception("GetIpNetTable failed");
+            }
+
+            // Entry count is the first four bytes of the buffer.
+            long numEntry = BitConverter.ToUInt32(tableRaw, 0);
+
+            List<ARPEntry> arrTable = new List<ARPEntry>();
+
+            for (int i = 0; i < numEntry; i++)
+            {
+                // Rows follow the four-byte count, each ARP_ENTRY_SIZE (24) bytes long; row 2
+                // starts at 4 + 2 * 24 = 52.
+                int baseOffset = 4 + i * ARP_ENTRY_SIZE;
+
+                // The physical address length is read from the row itself, so MACAddress can be
+                // shorter than MAXLEN_PHYSADDR.
+                int MACAddrLen = BitConverter.ToInt32(tableRaw, baseOffset + 4);
+
+                ARPEntry entry = new ARPEntry();
+                
+                entry.MACAddress = new byte[MACAddrLen];
+
+                for (int j = 0; j < MACAddrLen; j++)
+                {
+                    entry.MACAddress[j] = tableRaw[baseOffset + 8 + j];
+                }
+
+                // IPAddress holds the four address bytes as read in the machine's byte order, not
+                // as a host-order number.
+                entry.IPAddress = BitConverter.ToInt32(tableRaw, baseOffset + IPADDR_OFFSET);
+                entry.entryType = (ARPEntryType) BitConverter.ToInt32(tableRaw, baseOffset + ARP_ENTRY_TYPE_OFFSET);
+
+                arrTable.Add(entry);
+            }
+
+            return arrTable.ToArray();
+        }
+    }
+}

@@ -1,0 +1,43 @@
+namespace QuaneRen.Devices.IO
+{
+	public enum Parity
+	{
+		None,
+		Odd,
+		Even,
+		Mark,
+		Space
+	};
+
+	/// <summary>
+	/// OneAndHalf is set to 1 explicitly, so it shares a value with One, and Two follows as 2.
+	/// </summary>
+	public enum StopBits
+	{
+		One,
+		OneAndHalf = 1,
+		Two
+	};
+
+	public enum FlowControl
+	{
+		None,
+		XOnXOff,
+		Hardware,
+		OutxCtsFlow
+	};
+
+	/// <summary>
+	/// Mutable value type, so copies do not share changes with the original.
+	/// </summary>
+	public struct ComPortSettings
+	{
+		public uint baudrate;
+		public FlowControl flowControl;
+		public Parity parity;
+		public byte databits;
+		public StopBits stopbits;
+		public SerialTimeouts timeouts;
+		public bool DTRControlEnable;
+	};
+}

@@ -1,0 +1,50 @@
+namespace QuaneRen.Devices.IO
+{
+	/// <summary>
+	/// Lets a consumer supply its own IComPort implementation through IPortFactorySupport.
+	/// </summary>
+	public interface ICOMPortFactory
+	{
+		IComPort Create();
+	}
+
+	public interface IPortFactorySupport
+	{
+		void SetFactory(ICOMPortFactory factory);
+	}
+
+	/// <summary>
+	/// Init takes its settings apart from Open, which takes only the port number.
+	/// </summary>
+	public interface IComPort
+	{
+		void Init(ComPortSettings settings);
+		void Open(int portNumber);
+		/// <summary>
+		/// Returns a flag and hands back one byte per call.
+		/// </summary>
+		bool Read(out byte data);
+		void Write(byte[] data);
+		void Close();
+		void Reset();
+		bool IsOpen{ get; }
+
+		void SetDTR(bool setDTR);
+		void SetRTS(bool setRTS);
+	}
+
+	/// <summary>
+	/// Same shape as IComPort, including ComPortSettings, but without the DTR and RTS control
+	/// lines.
+	/// </summary>
+	public interface ILptPort
+	{
+		void Init(ComPortSettings settings);
+		void Open(int portNumber);
+		bool Read(out byte data);
+		void Write(byte[] data);
+		void Close();
+		void Reset();
+		bool IsOpen{ get; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace QuaneRen.Devices.InputDevices.BarcodeScaners
+{
+	/// <summary>
+	/// Adds an overload of Open that also takes a prefix string.
+	/// </summary>
+	public interface IBarcodeScaner : IDevice
+	{
+		void Open(Port port, string prefix);
+	}
+}

@@ -1,0 +1,18 @@
+namespace QuaneRen.Globals.Service
+{
+	public enum ServiceType
+	{
+		Server = 0x1,
+		Client = 0x2,
+		/// <summary>
+		/// Flags value covering both sides.
+		/// </summary>
+		Both = Server | Client
+	}
+
+	public interface IServiceProviderBase
+	{
+		string ProviderID { get; }
+		string ProviderFriendlyName { get; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuaneRen.MP2003.WebGate.Plugin.InvoiceEditor.InvoiceWebEditor.Controls
+{
+    public partial class GroupControl
+    {
+        protected global::System.Web.UI.WebControls.Label Label2;
+        protected global::System.Web.UI.WebControls.Label nameLabel;
+        protected global::System.Web.UI.WebControls.LinkButton viewGroupLinkButton;
+    }
+}

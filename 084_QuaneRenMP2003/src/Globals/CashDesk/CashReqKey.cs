@@ -1,0 +1,12 @@
+namespace QuaneRen.MP2003.Globals.CashDesk
+{
+    /// <summary>
+    /// Keys for the stored receipt counters. The values start at 0, so the default value is
+    /// LastSRecNum.
+    /// </summary>
+    public enum CashReqKey
+	{
+		LastSRecNum = 0,
+		LastSalesNum = 1,
+	}
+}

@@ -1,0 +1,21 @@
+namespace QuaneRen.MP2003.Globals {
+	/// <summary>
+	/// Number 8 is skipped; the values are not contiguous, so never treat them as array indexes.
+	/// </summary>
+	public enum RoleType {
+		dataServer=1,
+		cashDesk=2,
+		scaleManager=3,
+		dataPump=4,
+		dataSync=5,
+		sAreaMgrDataPump=6,
+		pdtServer=7,
+		scaleSyncManager=9,
+		pdtService=10,
+		processingServer=11,
+		TSServer = 12,
+		SAMRequestService = 13,
+		WebServer = 14,
+        RemoteInputDeviceServer = 15
+	}
+}

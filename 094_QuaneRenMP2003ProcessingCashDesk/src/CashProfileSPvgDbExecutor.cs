@@ -1,0 +1,30 @@
+using System.Data;
+using QuaneRen.MP2003.CommonUnits.DataAccess;
+using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.DataProviders;
+namespace QuaneRen.MP2003.ProcessingCashDesk.DBExecutors
+{
+	public class CashProfileSPvgDbExecutor : DbExecutor
+	{
+        
+		public CashProfileSPvgDbExecutor(IDbContextManager contextManager, bool loadDeletedRecords) :
+			base(contextManager, loadDeletedRecords)
+		{
+		}
+
+		/// <summary>
+		/// Метод возвращает все привилегии касового профиля 
+		/// </summary>
+		/// <returns>Клиент данных со всеми записями из таблицы привилегий</returns>
+		public DataTable Load(int cashProfileId)
+		{
+            string strSql = string.Format("select * from {0}", SyncConst.CashProfileSPvg.TableName);
+            // The placeholder name equals the column name, matching the parameter added next.
+            string strCondition = string.Format("{1}={0}{1}", DataProviders.QueryParam.ParamsPref, SyncConst.CashProfileSPvg.CashProfileId);
+            DataProviders.QueryParamCollection parameters = new DataProviders.QueryParamCollection();
+            parameters.Add(new DataProviders.QueryParam(SyncConst.CashProfileSPvg.TableName, SyncConst.CashProfileSPvg.CashProfileId, SyncConst.CashProfileSPvg.CashProfileId, cashProfileId));
+            return ExecSql(strSql, strCondition, parameters);
+
+		}
+	}
+}

@@ -1,0 +1,415 @@
+namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Keyboards
+{
+    partial class NumberKeyboardView
+    {
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NumberKeyboardView));
+			this.flatButton1 = new System.Windows.Forms.Label();
+			this.flatButton2 = new System.Windows.Forms.Label();
+			this.flatButton3 = new System.Windows.Forms.Label();
+			this.flatButton4 = new System.Windows.Forms.Label();
+			this.flatButton5 = new System.Windows.Forms.Label();
+			this.flatButton6 = new System.Windows.Forms.Label();
+			this.flatButton7 = new System.Windows.Forms.Label();
+			this.flatButton8 = new System.Windows.Forms.Label();
+			this.flatButton9 = new System.Windows.Forms.Label();
+			this.flatButton10 = new System.Windows.Forms.Label();
+			this.flatButton11 = new System.Windows.Forms.Label();
+			this.flatButton12 = new System.Windows.Forms.Label();
+			this.numberLabel = new QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls.StringLabel();
+			this.panel1 = new System.Windows.Forms.Panel();
+			this.panel12 = new System.Windows.Forms.Panel();
+			this.panel11 = new System.Windows.Forms.Panel();
+			this.panel2 = new System.Windows.Forms.Panel();
+			this.label1 = new System.Windows.Forms.Label();
+			this.panel6 = new System.Windows.Forms.Panel();
+			this.panel3 = new System.Windows.Forms.Panel();
+			this.label2 = new System.Windows.Forms.Label();
+			this.panel7 = new System.Windows.Forms.Panel();
+			this.panel4 = new System.Windows.Forms.Panel();
+			this.label3 = new System.Windows.Forms.Label();
+			this.panel8 = new System.Windows.Forms.Panel();
+			this.panel5 = new System.Windows.Forms.Panel();
+			this.label4 = new System.Windows.Forms.Label();
+			this.panel10 = new System.Windows.Forms.Panel();
+			this.panel9 = new System.Windows.Forms.Panel();
+			((System.ComponentModel.ISupportInitialize)(this.formIcon)).BeginInit();
+			this.captionPanel.SuspendLayout();
+			this.panel1.SuspendLayout();
+			this.panel2.SuspendLayout();
+			this.panel3.SuspendLayout();
+			this.panel4.SuspendLayout();
+			this.panel5.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// bottomBoxPanel
+			// 
+			resources.ApplyResources(this.bottomBoxPanel, "bottomBoxPanel");
+			// 
+			// captionLabel
+			// 
+			resources.ApplyResources(this.captionLabel, "captionLabel");
+			// 
+			// formIcon
+			// 
+			resources.ApplyResources(this.formIcon, "formIcon");
+			// 
+			// levelIcon
+			// 
+			resources.ApplyResources(this.levelIcon, "levelIcon");
+			// 
+			// bottomPanel
+			// 
+			resources.ApplyResources(this.bottomPanel, "bottomPanel");
+			// 
+			// infoPanel
+			// 
+			resources.ApplyResources(this.infoPanel, "infoPanel");
+			// 
+			// topPanel
+			// 
+			resources.ApplyResources(this.topPanel, "topPanel");
+			// 
+			// captionPanel
+			// 
+			resources.ApplyResources(this.captionPanel, "captionPanel");
+			// 
+			// topButtonPanel
+			// 
+			this.topButtonPanel.BackColor = System.Drawing.Color.Red;
+			resources.ApplyResources(this.topButtonPanel, "topButtonPanel");
+			// 
+			// rightIndentPanel
+			// 
+			resources.ApplyResources(this.rightIndentPanel, "rightIndentPanel");
+			// 
+			// flatButton1
+			// 
+			this.flatButton1.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton1, "flatButton1");
+			this.flatButton1.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton1.ForeColor = System.Drawing.Color.White;
+			this.flatButton1.Name = "flatButton1";
+			this.flatButton1.Tag = "4";
+			this.flatButton1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// flatButton2
+			// 
+			this.flatButton2.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton2, "flatButton2");
+			this.flatButton2.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton2.ForeColor = System.Drawing.Color.White;
+			this.flatButton2.Name = "flatButton2";
+			this.flatButton2.Tag = "3";
+			this.flatButton2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// flatButton3
+			// 
+			this.flatButton3.Cursor = System.Windows.Forms.Cursors.Default;
+			resources.ApplyResources(this.flatButton3, "flatButton3");
+			this.flatButton3.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton3.ForeColor = System.Drawing.Color.White;
+			this.flatButton3.Name = "flatButton3";
+			// 
+			// flatButton4
+			// 
+			this.flatButton4.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton4, "flatButton4");
+			this.flatButton4.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton4.ForeColor = System.Drawing.Color.White;
+			this.flatButton4.Name = "flatButton4";
+			this.flatButton4.Tag = "8";
+			this.flatButton4.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// flatButton5
+			// 
+			this.flatButton5.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton5, "flatButton5");
+			this.flatButton5.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton5.ForeColor = System.Drawing.Color.White;
+			this.flatButton5.Name = "flatButton5";
+			this.flatButton5.Tag = "5";
+			this.flatButton5.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// flatButton6
+			// 
+			this.flatButton6.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton6, "flatButton6");
+			this.flatButton6.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton6.ForeColor = System.Drawing.Color.White;
+			this.flatButton6.Name = "flatButton6";
+			this.flatButton6.Tag = "0";
+			this.flatButton6.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// flatButton7
+			// 
+			this.flatButton7.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton7, "flatButton7");
+			this.flatButton7.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton7.ForeColor = System.Drawing.Color.White;
+			this.flatButton7.Name = "flatButton7";
+			this.flatButton7.Tag = "9";
+			this.flatButton7.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// flatButton8
+			// 
+			this.flatButton8.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton8, "flatButton8");
+			this.flatButton8.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton8.ForeColor = System.Drawing.Color.White;
+			this.flatButton8.Name = "flatButton8";
+			this.flatButton8.Tag = "7";
+			this.flatButton8.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// flatButton9
+			// 
+			this.flatButton9.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton9, "flatButton9");
+			this.flatButton9.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton9.ForeColor = System.Drawing.Color.White;
+			this.flatButton9.Name = "flatButton9";
+			this.flatButton9.Tag = ".";
+			this.flatButton9.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// flatButton10
+			// 
+			this.flatButton10.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton10, "flatButton10");
+			this.flatButton10.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton10.ForeColor = System.Drawing.Color.White;
+			this.flatButton10.Name = "flatButton10";
+			this.flatButton10.Tag = "6";
+			this.flatButton10.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// flatButton11
+			// 
+			this.flatButton11.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton11, "flatButton11");
+			this.flatButton11.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton11.ForeColor = System.Drawing.Color.White;
+			this.flatButton11.Name = "flatButton11";
+			this.flatButton11.Tag = "2";
+			this.flatButton11.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// flatButton12
+			// 
+			this.flatButton12.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.flatButton12, "flatButton12");
+			this.flatButton12.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.flatButton12.ForeColor = System.Drawing.Color.White;
+			this.flatButton12.Name = "flatButton12";
+			this.flatButton12.Tag = "1";
+			this.flatButton12.MouseDown += new System.Windows.Forms.MouseEventHandler(this.flatButton9_MouseDown);
+			// 
+			// numberLabel
+			// 
+			this.numberLabel.BackColor = System.Drawing.Color.White;
+			this.numberLabel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			resources.ApplyResources(this.numberLabel, "numberLabel");
+			this.numberLabel.IsNumeric = true;
+			this.numberLabel.Name = "numberLabel";
+			this.numberLabel.UseClearEscape = false;
+			// 
+			// panel1
+			// 
+			this.panel1.Controls.Add(this.panel12);
+			this.panel1.Controls.Add(this.panel11);
+			resources.ApplyResources(this.panel1, "panel1");
+			this.panel1.Name = "panel1";
+			// 
+			// panel12
+			// 
+			this.panel12.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			resources.ApplyResources(this.panel12, "panel12");
+			this.panel12.Name = "panel12";
+			// 
+			// panel11
+			// 
+			this.panel11.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			resources.ApplyResources(this.panel11, "panel11");
+			this.panel11.Name = "panel11";
+			// 
+			// panel2
+			// 
+			this.panel2.Controls.Add(this.label1);
+			this.panel2.Controls.Add(this.panel6);
+			this.panel2.Controls.Add(this.flatButton7);
+			this.panel2.Controls.Add(this.flatButton4);
+			this.panel2.Controls.Add(this.flatButton8);
+			resources.ApplyResources(this.panel2, "panel2");
+			this.panel2.Name = "panel2";
+			// 
+			// label1
+			// 
+			this.label1.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.label1, "label1");
+			this.label1.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.label1.ForeColor = System.Drawing.Color.White;
+			this.label1.Name = "label1";
+			this.label1.Tag = "9";
+			this.label1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.label1_MouseDown);
+			// 
+			// panel6
+			// 
+			this.panel6.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			resources.ApplyResources(this.panel6, "panel6");
+			this.panel6.Name = "panel6";
+			// 
+			// panel3
+			// 
+			this.panel3.Controls.Add(this.label2);
+			this.panel3.Controls.Add(this.panel7);
+			this.panel3.Controls.Add(this.flatButton10);
+			this.panel3.Controls.Add(this.flatButton5);
+			this.panel3.Controls.Add(this.flatButton1);
+			resources.ApplyResources(this.panel3, "panel3");
+			this.panel3.Name = "panel3";
+			// 
+			// label2
+			// 
+			this.label2.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.label2, "label2");
+			this.label2.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.label2.ForeColor = System.Drawing.Color.White;
+			this.label2.Name = "label2";
+			this.label2.Tag = "9";
+			this.label2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.label2_MouseDown);
+			// 
+			// panel7
+			// 
+			this.panel7.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			resources.ApplyResources(this.panel7, "panel7");
+			this.panel7.Name = "panel7";
+			// 
+			// panel4
+			// 
+			this.panel4.Controls.Add(this.label3);
+			this.panel4.Controls.Add(this.panel8);
+			this.panel4.Controls.Add(this.flatButton2);
+			this.panel4.Controls.Add(this.flatButton11);
+			this.panel4.Controls.Add(this.flatButton12);
+			resources.ApplyResources(this.panel4, "panel4");
+			this.panel4.Name = "panel4";
+			// 
+			// label3
+			// 
+			this.label3.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.label3, "label3");
+			this.label3.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.label3.ForeColor = System.Drawing.Color.White;
+			this.label3.Name = "label3";
+			this.label3.Tag = "9";
+			this.label3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.label3_MouseDown);
+			// 
+			// panel8
+			// 
+			this.panel8.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			resources.ApplyResources(this.panel8, "panel8");
+			this.panel8.Name = "panel8";
+			// 
+			// panel5
+			// 
+			this.panel5.Controls.Add(this.label4);
+			this.panel5.Controls.Add(this.panel10);
+			this.panel5.Controls.Add(this.flatButton3);
+			this.panel5.Controls.Add(this.flatButton9);
+			this.panel5.Controls.Add(this.flatButton6);
+			resources.ApplyResources(this.panel5, "panel5");
+			this.panel5.Name = "panel5";
+			// 
+			// label4
+			// 
+			this.label4.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.label4, "label4");
+			this.label4.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+			this.label4.ForeColor = System.Drawing.Color.White;
+			this.label4.Name = "label4";
+			this.label4.Tag = "9";
+			this.label4.MouseDown += new System.Windows.Forms.MouseEventHandler(this.label4_MouseDown);
+			// 
+			// panel10
+			// 
+			this.panel10.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			resources.ApplyResources(this.panel10, "panel10");
+			this.panel10.Name = "panel10";
+			// 
+			// panel9
+			// 
+			resources.ApplyResources(this.panel9, "panel9");
+			this.panel9.Name = "panel9";
+			// 
+			// NumberKeyboardView
+			// 
+			resources.ApplyResources(this, "$this");
+			this.Controls.Add(this.panel5);
+			this.Controls.Add(this.panel4);
+			this.Controls.Add(this.panel3);
+			this.Controls.Add(this.panel2);
+			this.Controls.Add(this.panel1);
+			this.Controls.Add(this.numberLabel);
+			this.Name = "NumberKeyboardView";
+			this.FastKeyPressed += new System.EventHandler<QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms.FastKeyPressedEventArgs>(this.QuantityKeyboardForm_FastKeyPressed);
+			this.ChildShowed += new System.EventHandler<System.EventArgs>(this.QuantityKeyboardForm_ChildShowed);
+			this.KeyBoardMessage += new System.EventHandler<QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.StringMessageEventArgs>(this.NumberKeyboardView_KeyBoardMessage);
+			this.Controls.SetChildIndex(this.bottomPanel, 0);
+			this.Controls.SetChildIndex(this.infoPanel, 0);
+			this.Controls.SetChildIndex(this.captionPanel, 0);
+			this.Controls.SetChildIndex(this.topPanel, 0);
+			this.Controls.SetChildIndex(this.bottomBoxPanel, 0);
+			this.Controls.SetChildIndex(this.numberLabel, 0);
+			this.Controls.SetChildIndex(this.panel1, 0);
+			this.Controls.SetChildIndex(this.panel2, 0);
+			this.Controls.SetChildIndex(this.panel3, 0);
+			this.Controls.SetChildIndex(this.panel4, 0);
+			this.Controls.SetChildIndex(this.panel5, 0);
+			((System.ComponentModel.ISupportInitialize)(this.formIcon)).EndInit();
+			this.captionPanel.ResumeLayout(false);
+			this.panel1.ResumeLayout(false);
+			this.panel2.ResumeLayout(false);
+			this.panel3.ResumeLayout(false);
+			this.panel4.ResumeLayout(false);
+			this.panel5.ResumeLayout(false);
+			this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+		private System.Windows.Forms.Label flatButton1;
+		private System.Windows.Forms.Label flatButton2;
+		private System.Windows.Forms.Label flatButton3;
+		private System.Windows.Forms.Label flatButton4;
+		private System.Windows.Forms.Label flatButton5;
+		private System.Windows.Forms.Label flatButton6;
+        private System.Windows.Forms.Label flatButton7;
+        private System.Windows.Forms.Label flatButton8;
+        private System.Windows.Forms.Label flatButton9;
+        private System.Windows.Forms.Label flatButton10;
+        private System.Windows.Forms.Label flatButton11;
+        private System.Windows.Forms.Label flatButton12;
+		private QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls.StringLabel numberLabel;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.Panel panel3;
+        private System.Windows.Forms.Panel panel4;
+        private System.Windows.Forms.Panel panel5;
+        private System.Windows.Forms.Panel panel6;
+        private System.Windows.Forms.Panel panel7;
+        private System.Windows.Forms.Panel panel8;
+        private System.Windows.Forms.Panel panel9;
+        private System.Windows.Forms.Panel panel10;
+        private System.Windows.Forms.Panel panel11;
+        private System.Windows.Forms.Panel panel12;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label label3;
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Runtime.Serialization;
+using Globals = QuaneRen.MP2003.Globals;
+
+namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
+{
+    /// <summary>
+    /// Thrown when a device could not be opened or initialized; the message names the device and
+    /// the reason.
+    /// </summary>
+    public class DeviceManagementNotConnectException : Globals.MPException
+    {
+        public DeviceManagementNotConnectException(
+        SerializationInfo si,
+        StreamingContext ctx
+        )
+            : base( si, ctx )
+        { }
+
+
+        public DeviceManagementNotConnectException()
+            : base()
+        {
+        }
+
+        public DeviceManagementNotConnectException( String message )
+            : base( message )
+        {
+        }
+
+        public DeviceManagementNotConnectException( String message, Exception innerException )
+            : base( message, innerException )
+        {
+        }
+    }
+}

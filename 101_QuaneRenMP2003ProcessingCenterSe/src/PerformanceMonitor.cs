@@ -1,0 +1,10 @@
+namespace QuaneRen.MP2003.ProcessingCenter.Service
+{
+    class PerformanceMonitor
+    {
+        public PerformanceMonitor()
+        {
+            
+        }
+    }
+}
