@@ -740,6 +740,7 @@ namespace FenvaVio.Enums {
 namespace FenvaVio.Enums {
     public enum PrinterPort {
         Rs232 = 0,
+        ComPort = Rs232,
         Usb = 1,
     }
 }
