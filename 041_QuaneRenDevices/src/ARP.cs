@@ -11,7 +11,8 @@ namespace QuaneRen.Devices
             Other = 0x01,
             Invalid = 0x02,
             Dynamic = 0x03,
-            Static = 0x04
+            Static = 0x04,
+            Empty = Invalid
         }
 
         public struct ARPEntry
@@ -41,6 +42,8 @@ namespace QuaneRen.Devices
         /// </summary>
         public static ARPEntry[] LoadARP()
         {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                return LoadProcNetArp();
             int bytesNeeded = 0;
             // The first call passes no buffer so that only the needed size comes back in
             // bytesNeeded; its return value is not checked.
@@ -86,6 +89,32 @@ namespace QuaneRen.Devices
                 arrTable.Add(entry);
             }
 
+            return arrTable.ToArray();
+        }
+
+        /// <summary>
+        /// Linux form of LoadARP: the kernel's table in /proc/net/arp ("IP address, HW type, Flags,
+        /// HW address, Mask, Device"); flags 0 is an incomplete entry, 0x4 a permanent one.
+        /// </summary>
+        private static ARPEntry[] LoadProcNetArp()
+        {
+            List<ARPEntry> arrTable = new List<ARPEntry>();
+            string[] lines = System.IO.File.ReadAllLines("/proc/net/arp");
+            for (int i = 1; i < lines.Length; i++)
+            {
+                string[] f = lines[i].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (f.Length < 4)
+                    continue;
+                int flags = Convert.ToInt32(f[2], 16);
+                string[] mac = f[3].Split(':');
+                ARPEntry entry = new ARPEntry();
+                entry.MACAddress = new byte[mac.Length];
+                for (int j = 0; j < mac.Length; j++)
+                    entry.MACAddress[j] = Convert.ToByte(mac[j], 16);
+                entry.IPAddress = BitConverter.ToInt32(System.Net.IPAddress.Parse(f[0]).GetAddressBytes(), 0);
+                entry.entryType = flags == 0 ? ARPEntryType.Invalid : ((flags & 0x4) != 0 ? ARPEntryType.Static : ARPEntryType.Dynamic);
+                arrTable.Add(entry);
+            }
             return arrTable.ToArray();
         }
     }

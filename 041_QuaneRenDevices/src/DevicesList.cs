@@ -2,7 +2,6 @@ using System;
 
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
-using QuaneRen.Globals.Windows;
 
 namespace QuaneRen.Devices
 {
@@ -29,7 +28,35 @@ namespace QuaneRen.Devices
 		Indicator,
 		GateDevice,
 		CompositeDevice,
-		RemoteDevice
+		RemoteDevice,
+
+		// Names the hosts of other branches use: aliases where they name a type above, new types
+		// (without a driver interface) after them.
+		Unknown = None,
+		Fiscal = FiscalPrinter,
+		FiscPrinter = FiscalPrinter,
+		DEFAULTFISKALREGISTRATOR = FiscalPrinter,
+		BarcodeScaner = BarCodeScaner,
+		BarCodeDrv = BarCodeScaner,
+		HandScanner = BarCodeScaner,
+		PASSWORDREADER = CardReader,
+		TMKeyReader = TMReader,
+		Scale = InputScale,
+		Scales = InputScale,
+		Keyboard = KeyBoard,
+		RFIDReader = ProximityReader,
+		Kiosk = KioskServer,
+		PRINTER = WinPrinter,
+		CUSTOMERDISPLAY = Indicator,
+		LCDDisplay = Indicator,
+		DisplayData = Indicator,
+		BCRFISCALREGISTRATOR = 18,
+		NonFiscPrinter,
+		KitchenPrinter,
+		LabelPrinter,
+		CashMachine,
+		Ambox,
+		AmboxDT585
 	}
 
 	/// <summary>
@@ -44,7 +71,50 @@ namespace QuaneRen.Devices
 		ETHERNET,
 		VIRTUAL,
 		USB,
-		COMAdapter
+		COMAdapter,
+		None,
+		WinGraph,
+		UDP,
+		VirtualCom,
+		External,
+		SAP,
+		RawSerial,
+		Custom,
+		LinuxFile,
+
+		// Names the drivers of other branches use for the same ports.
+		Com = COM,
+		COM_Port = COM,
+		ComPort = COM,
+		Serial = COM,
+		SerialPort = COM,
+		RS = COM,
+		ttyS = COM,
+		Other = COMAdapter,
+		PhysicalPort = COMAdapter,
+		Keyboard = KEYBOARD,
+		KeyboardWedgeInterface = KEYBOARD,
+		PS2 = KEYBOARD,
+		Tcp = ETHERNET,
+		TCP = ETHERNET,
+		TCPIP = ETHERNET,
+		TCPEx = ETHERNET,
+		Lan = ETHERNET,
+		LAN = ETHERNET,
+		Eth = ETHERNET,
+		EthernetPort = ETHERNET,
+		IP = ETHERNET,
+		Socket = ETHERNET,
+		Attached = ETHERNET,
+		ApplicationProtocol = ETHERNET,
+		MDSKIOSKSERVER = ETHERNET,
+		Virtual = VIRTUAL,
+		VirtualPort = VIRTUAL,
+		ComputerIO = VIRTUAL,
+		POSlan = USB,
+		NONE = None,
+		WINDOWS = WinGraph,
+		VCom = VirtualCom
 	}
 
 	/// <summary>

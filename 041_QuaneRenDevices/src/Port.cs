@@ -67,6 +67,8 @@ namespace QuaneRen.Devices
 			switch (type)
 			{
 				case PortType.COM:
+				case PortType.VirtualCom:
+				case PortType.RawSerial:
 					result = Environment.OSVersion.Platform == PlatformID.Unix
 						? "/dev/ttyS" + Number
 						: "COM" + Number;
@@ -85,6 +87,7 @@ namespace QuaneRen.Devices
 					result = CultureStrings.Keyboard;
 					break;
 				case PortType.ETHERNET:
+				case PortType.UDP:
 					result = string.Format("{0}:{1}", IPAddress, Number);
 					break;
 				case PortType.VIRTUAL:
@@ -168,6 +171,8 @@ namespace QuaneRen.Devices
 					}
 					break;
 				case PortType.COMAdapter:
+				case PortType.VirtualCom:
+				case PortType.RawSerial:
 					if (number < 0)
 					{
 						throw new ArgumentException("Задан некорректный номер порта COM-адаптера");
@@ -180,8 +185,20 @@ namespace QuaneRen.Devices
 						throw new ArgumentException("Задан некорректный номер LPT-порта");
 					}
 					break;
+				case PortType.UDP:
+					if (number < 1)
+					{
+						throw new ArgumentException("Задан некорректный номер сетевого порта");
+					}
+					break;
 				case PortType.KEYBOARD:
 				case PortType.USB:
+				case PortType.None:
+				case PortType.WinGraph:
+				case PortType.External:
+				case PortType.SAP:
+				case PortType.Custom:
+				case PortType.LinuxFile:
 					break;
 				default:
 					throw new ArgumentException("Задан некорректный тип порта");

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 
 namespace QuaneRen.Devices.BankTerminals
 {
-    public class BankTerminalHelper
+    public static class BankTerminalHelper
     {
         /// <summary>
         /// Maps a mode to its localized text. A value outside the listed cases yields an empty
         /// string, not an exception.
         /// </summary>
-        public static string BankTerminalTransactionModeToString(BankTerminalTransactionMode transactionMode) 
+        public static string BankTerminalTransactionModeToString(this BankTerminalTransactionMode transactionMode) 
         {
             switch (transactionMode)
             {
@@ -33,7 +33,7 @@ namespace QuaneRen.Devices.BankTerminals
         /// Reverse of the method above, compared ordinally against the current culture's strings.
         /// If two modes share a text, the earlier check wins.
         /// </summary>
-        public static BankTerminalTransactionMode StringToBankTerminalTransactionMode(string description) 
+        public static BankTerminalTransactionMode StringToBankTerminalTransactionMode(this string description) 
         {
             if (description == CultureStrings.BankTerminalTransactionModeSales)
             {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using QuaneRen.Globals.Units;
-using QuaneRen.Globals.FormServices;
 using QuaneRen.Devices.BankTerminals;
 
 namespace QuaneRen.Devices.BankTerminals

@@ -6,7 +6,13 @@ namespace QuaneRen.Devices.IO
 		Odd,
 		Even,
 		Mark,
-		Space
+		Space,
+		NoParity = None,
+		NONE = None,
+		OddParity = Odd,
+		EvenParity = Even,
+		MarkParity = Mark,
+		SpaceParity = Space
 	};
 
 	/// <summary>
@@ -16,7 +22,13 @@ namespace QuaneRen.Devices.IO
 	{
 		One,
 		OneAndHalf = 1,
-		Two
+		Two,
+		None,
+		OneBit = One,
+		OneStopBit = One,
+		OnePointFive = OneAndHalf,
+		OnePointFiveStopBits = OneAndHalf,
+		TwoStopBits = Two
 	};
 
 	public enum FlowControl
@@ -24,7 +36,19 @@ namespace QuaneRen.Devices.IO
 		None,
 		XOnXOff,
 		Hardware,
-		OutxCtsFlow
+		OutxCtsFlow,
+		DtrDsr,
+		RtsDtr,
+		RequestToSendXOnXOff,
+		NoFlowControl = None,
+		NoOne = None,
+		NONE = None,
+		XonXoff = XOnXOff,
+		XON_XOFF = XOnXOff,
+		Software = XOnXOff,
+		RtsCts = Hardware,
+		RTS_CTS = Hardware,
+		RequestToSend = Hardware
 	};
 
 	/// <summary>

@@ -47,4 +47,15 @@ namespace QuaneRen.Devices.IO
 		void Reset();
 		bool IsOpen{ get; }
 	}
+
+	/// <summary>
+	/// Read with a ref argument, as some drivers call it; same as IComPort.Read(out).
+	/// </summary>
+	public static class ComPortExtensions
+	{
+		public static bool Read(this IComPort comPort, ref byte data)
+		{
+			return comPort.Read(out data);
+		}
+	}
 }

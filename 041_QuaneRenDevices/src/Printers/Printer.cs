@@ -15,6 +15,19 @@ namespace QuaneRen.Devices.Printers
 		NoFiscalSales,
 		NoFiscalRefund,
 		Nulabel,
+		CheckServiceIn,
+		Sale = Sales,
+		SALE = Sales,
+		CheckSale = Sales,
+		REFUND = Refund,
+		CheckRefund = Refund,
+		DUPLICATE = Copy,
+		TextDoc = Text,
+		TEXTDOCUMENT = Text,
+		CheckNotFiscal = Text,
+		NoFiscalSale = NoFiscalSales,
+		SALE_NOT_FISCAL = NoFiscalSales,
+		REFUND_NOT_FISCAL = NoFiscalRefund
 	}
 
 	public enum PaymentType
@@ -25,7 +38,20 @@ namespace QuaneRen.Devices.Printers
 		Credit,
 		Ext1,
 		Ext2,
-		Ext3
+		Ext3,
+		ConsumedCard,
+		GiftCard,
+		CASH = Cash,
+		Money = Cash,
+		CashPayment = Cash,
+		CARD = Card,
+		Cashless = Card,
+		CASHLESS = Card,
+		NONCASH = Card,
+		BankCard = Card,
+		Cheque = Check,
+		Additional1 = Ext1,
+		Additional2 = Ext2
 	}
 
 	public enum DisplayLineType
@@ -34,7 +60,12 @@ namespace QuaneRen.Devices.Printers
 		/// Both values are explicit, so the order of members cannot shift them.
 		/// </summary>
 		Top = 0,
-		Bootom = 1
+		Bootom = 1,
+		OneLineAndAutoScroll = 2,
+		Extended = 3,
+		Bottom = Bootom,
+		DISP1 = Top,
+		DISP2 = Bootom
 	}
 
 	public enum ReportType
@@ -42,7 +73,15 @@ namespace QuaneRen.Devices.Printers
 		XReport,        // гашение без обнуления
 		ZReport,        // гашение с обнулением
 		ArtReport,      // гашение с деталицазией по наименованиям
-		SavedSales
+		SavedSales,
+		X = XReport,
+		X_REPORT = XReport,
+		Z = ZReport,
+		Z_REPORT = ZReport,
+		GoodSold = ArtReport,
+		ARTICLE_REPORT = ArtReport,
+		SAVED_SALES_REPORT = SavedSales,
+		SavedSalesReport = SavedSales
 	}
 
 	/// <summary>
@@ -55,6 +94,12 @@ namespace QuaneRen.Devices.Printers
 		TaxC = 3,
 		TaxD = 4,
 		TaxE = 5,
-		TaxFree = 0
+		TaxFree = 0,
+		Tax1 = TaxA, Tax2 = TaxB, Tax3 = TaxC, Tax4 = TaxD, Tax5 = TaxE,
+		TaxGrp1 = TaxA, TaxGrp2 = TaxB, TaxGrp3 = TaxC, TaxGrp4 = TaxD, TaxGrp5 = TaxE,
+		TaxGrp_A = TaxA, TaxGrp_B = TaxB, TaxGrp_C = TaxC, TaxGrp_D = TaxD,
+		A = TaxA, B = TaxB, C = TaxC, D = TaxD, E = TaxE,
+		NoTax = TaxFree,
+		None = TaxFree
 	}
 }

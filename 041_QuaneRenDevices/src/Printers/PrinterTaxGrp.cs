@@ -7,7 +7,9 @@ namespace QuaneRen.Devices.Printers
     /// </summary>
     public struct PrinterTaxGrp
     {
-        public enum TaxType { InTaxType, OverTaxType }
+        public enum TaxType { InTaxType, OverTaxType, DownMarkup,
+            Included = InTaxType, Include = InTaxType, IncludeInSum = InTaxType,
+            Summary = OverTaxType, UpMarkup = OverTaxType, AddToSum = OverTaxType }
 
         private TaxType type;
         private Percent rate;

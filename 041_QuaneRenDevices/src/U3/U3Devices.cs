@@ -1,6 +1,5 @@
 using System;
 
-using QuaneRen.Globals.Windows.Forms.Design;
 
 namespace QuaneRen.Devices.U3
 {
@@ -20,6 +19,8 @@ namespace QuaneRen.Devices.U3
 		DTR     = 28,        //DTR 
 		BUS8    = 29,        //8 bit bus port
 		Ping    = 30,       // Server ping
+		OP_CLIENT_PING = Ping,  // Client ping, as the U3 server reports it
+		U3pcPST = 1,        // Packet parsed out of the port data by the U3 parser
 
 		/// <summary>
 		/// Configuration codes sit in the range 225 to 239.
