@@ -1,6 +1,6 @@
 using System.Reflection;
 
-using QuaneRen.Globals.Log;
+using MessageType = QuaneRen.Globals.Log.MessageType;
 
 namespace QuaneRen.Globals
 {

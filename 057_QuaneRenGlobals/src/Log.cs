@@ -22,10 +22,39 @@ namespace QuaneRen.Globals
 		public enum MessageType
 		{
 			Ignore = 0,
+			Alert = 3,
+			Critical = 5,
+			critical = Critical,
 			Error = 10,
+			ERROR = Error,
+			Exception = Error,
+			Stop = Error,
+			Failure = 12,
+			Fault = Failure,
+			SecurityFail = 15,
+			PermissionViolation = 16,
+			NoPermission = PermissionViolation,
+			Permission = 17,
+			NotifyAdministrator = 18,
 			Warning = 20,
+			WARNING = Warning,
+			Warn = Warning,
+			Exclamation = Warning,
+			IMPORTANT = 21,
+			Notice = 22,
+			Notification = 23,
+			Event = 24,
 			Message = 25,
 			Info = 30,
+			Information = Info,
+			APIInformation = 31,
+			Service = 35,
+			DEVICE = 36,
+			SocketServer = 37,
+			CashDeskDataBaseSync = 38,
+			Debug = 40,
+			DebugMessage = Debug,
+			Trace = 50,
 			StatInfo = 100
 		}
 
@@ -309,6 +338,34 @@ namespace QuaneRen.Globals
 		public static void Write(Exception error, MessageType messageType, object objectCaller, Type[] writers)
 		{
 			WriteMessage(error, messageType, objectCaller, writers, Assembly.GetCallingAssembly());
+		}
+
+		public static void Write(Exception error)
+		{
+			WriteMessage(error, MessageType.Error, null, null, Assembly.GetCallingAssembly());
+		}
+
+		public static void Write(Exception error, MessageType messageType)
+		{
+			WriteMessage(error, messageType, null, null, Assembly.GetCallingAssembly());
+		}
+
+		/// <summary>
+		/// Settles Write(ex, type, null), which would otherwise fit both the caller and the writers overloads.
+		/// </summary>
+		public static void Write(Exception error, MessageType messageType, Type[] writers)
+		{
+			WriteMessage(error, messageType, null, writers, Assembly.GetCallingAssembly());
+		}
+
+		public static void Write(string message, MessageType messageType)
+		{
+			WriteMessage(message, messageType, null, null, Assembly.GetCallingAssembly());
+		}
+
+		public static void Write(MessageType messageType, string message)
+		{
+			WriteMessage(message, messageType, null, null, Assembly.GetCallingAssembly());
 		}
 
 		/// <summary>
