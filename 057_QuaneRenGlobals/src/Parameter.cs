@@ -141,7 +141,15 @@ namespace QuaneRen.Globals
                                         Int = 2,
                                         StringEnum = 3,
                                         IntEnum = 4,
-                                        Boolean = 5};
+                                        Boolean = 5,
+                                        // names used by callers of other versions
+                                        Combine = 6, CodePage = 7, Byte = 8, Char = 9,
+                                        BYTE = 10, WORD = 11, DWORD = 12,
+                                        BOOL = Boolean, YesNoType = Boolean,
+                                        STRING = String, StringIntervalType = String,
+                                        NumIntervalType = Int,
+                                        IntList = IntEnum, NumListType = IntEnum,
+                                        StringList = StringEnum, StringListType = StringEnum};
 					                    
 		                               
         

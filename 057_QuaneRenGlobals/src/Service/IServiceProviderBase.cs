@@ -7,7 +7,9 @@ namespace QuaneRen.Globals.Service
 		/// <summary>
 		/// Flags value covering both sides.
 		/// </summary>
-		Both = Server | Client
+		Both = Server | Client,
+		CompressProviderServer = 0x4,
+		CompressProviderClient = 0x8
 	}
 
 	public interface IServiceProviderBase

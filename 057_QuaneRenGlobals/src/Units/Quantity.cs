@@ -26,7 +26,20 @@ namespace QuaneRen.Globals.Units
 			/// <summary>
 			/// Частичный
 			/// </summary>
-			Partial
+			Partial,
+			// Names that callers of other versions use; each is one of the three kinds above,
+			// as its callers treat it (whole pieces, thousandths, or steps of a PartialTypes).
+			Wieght = Weight, Weigth = Weight, Weighting = Weight, WeighBarcode = Weight,
+			Gramm = Weight, kg = Weight, Long = Weight, SINGLE = Weight,
+			Piece = NoWeight, Pieces = NoWeight, piece = NoWeight, Sht = NoWeight, Unit = NoWeight,
+			Units = NoWeight, Count = NoWeight, Counted = NoWeight, Number = NoWeight,
+			Whole = NoWeight, Exact = NoWeight, Quantitative = NoWeight, DISCRETE = NoWeight,
+			QUANTITY_TYPE_COUNTABLE = NoWeight, Package = NoWeight, Packaged = NoWeight,
+			Packed = NoWeight, COMPOSITE = NoWeight, Universal = NoWeight, Undefined = NoWeight,
+			Transaction = NoWeight, Seconds = NoWeight, RUBL = NoWeight, Amount = NoWeight,
+			StandartMeasure = NoWeight, VolumeEach = NoWeight, FErrorCode = NoWeight,
+			Fractional = Partial, PartialNumber = Partial, PartialUnit = Partial,
+			PartialWeight = Partial, COMPLEX = Partial, Liquid = Partial, Discrete = Partial
 		}
 
 		/// <summary>
@@ -49,7 +62,9 @@ namespace QuaneRen.Globals.Units
 			/// <summary>
 			/// 1/10
 			/// </summary>
-			Ten
+			Ten,
+			Tenth = Ten, TenKg = Ten, HalfKg = Half, QuarterKg = Quarter, OneKg = One,
+			Full = One, None = One, Integral = One, Fractionless = One
 		}
 
 		/// <summary>
