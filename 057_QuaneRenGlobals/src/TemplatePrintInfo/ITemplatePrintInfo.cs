@@ -25,6 +25,7 @@ namespace QuaneRen.Globals.TemplatePrintInfo
 		SmallFont	= 0
 		, MediumFont	= 1
 		, LargeFont		= 2
+		, Small = SmallFont, Normal = SmallFont, Medium = MediumFont, Middle = MediumFont, Large = LargeFont
 	}
 
 	public interface ITemplatePrintInfo
@@ -64,6 +65,10 @@ namespace QuaneRen.Globals.TemplatePrintInfo
 		, Barcode			= 2
 		, RotatedString		= 3
 		, CompositeBitmap	= 4
+		, Image				= 5
+		, TextLabel = String, FormattedAsText = String, TextItem = String
+		, Picture = Bitmap, BarcodeLabel = Barcode, BarCode = Barcode
+		, RotatedTextLabel = RotatedString, CompositeItemBand = CompositeBitmap
 	}
 
 	/// <summary>
@@ -81,13 +86,21 @@ namespace QuaneRen.Globals.TemplatePrintInfo
 	{
 		String		= 0,
 		Bitmap		= 1,
-		Combined	= 2
+		Combined	= 2,
+		// Printers that lay pages out in character cells; only Standard (pixel layout) is
+		// treated apart by the template.
+		Facial		= 3,
+		Dot			= 4,
+		Lexmark_25xx = 5,
+		Check		= 6,
+		Standard	= Bitmap
 	}
 
 	public enum PrinterColorType
 	{
 		GrayScale		= 0,
 		BlackAndWhite	= 1,
-		Color			= 2
+		Color			= 2,
+		Monochrome		= BlackAndWhite
 	}
 }

@@ -77,6 +77,11 @@ namespace QuaneRen.Globals.Units
 		/// <param name="m1">Деньги.</param>
 		/// <param name="m2">Деньги.</param>
 		/// <returns>Равенство.</returns>
+		public static implicit operator Money(decimal amount)
+		{
+			return new Money(amount);
+		}
+
 		public static bool operator==(Money m1, Money m2)
 		{
 			return m1.Equals(m2);

@@ -23,6 +23,11 @@ namespace QuaneRen.Globals.Units
 			this.percent = percent;
 		}
 
+		public static implicit operator Percent(uint percent)
+		{
+			return new Percent(percent);
+		}
+
 		public static bool operator == (Percent p1,  Percent p2) 
 		{
 			return p1.Equals(p2);
