@@ -98,6 +98,13 @@ namespace QuaneRen.Globals.Units
 			SetQuantity(decimalQuantity, quantityType, PartialTypes.One);
 		}
 
+		/// <summary>
+		/// Whole pieces.
+		/// </summary>
+		public Quantity(int quantity) : this(quantity, QuantityTypes.NoWeight)
+		{
+		}
+
 		public Quantity(int quantity, QuantityTypes quantityType, PartialTypes partialType) 
 		{
 			this.quantityType = quantityType;
@@ -575,6 +582,11 @@ namespace QuaneRen.Globals.Units
         /// <summary>
         /// Превращает кол-во в любые другие типы кол-ва.
         /// </summary>
+        public void ConvertType(QuantityTypes quantityType)
+        {
+            ConvertType(quantityType, this.partialType);
+        }
+
         public void ConvertType(QuantityTypes quantityType, PartialTypes partialType)
         {
             switch (this.Type)
