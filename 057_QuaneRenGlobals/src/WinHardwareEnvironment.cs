@@ -26,6 +26,19 @@ namespace QuaneRen.Globals
             {
                 String MACAddress = String.Empty;
                 List<string> resultList = new List<string>();
+                if (System.Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    // No WMI here: each interface's address from /sys/class/net, in the WMI form.
+                    string[] netDirs = Directory.Exists("/sys/class/net") ? Directory.GetDirectories("/sys/class/net") : new string[0];
+                    Array.Sort(netDirs);
+                    foreach (string netDir in netDirs)
+                    {
+                        string str = File.Exists(netDir + "/address") ? File.ReadAllText(netDir + "/address").Trim().Replace(":", String.Empty).ToUpper() : "";
+                        if (str.Length == 12 && str != "000000000000" && str != "005345000000")
+                            resultList.Add(str);
+                    }
+                    return resultList.ToArray();
+                }
                 ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
                 try
                 {
