@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO.Ports;
 using QuaneRen.Devices.IO;
+using Parity = System.IO.Ports.Parity;
+using StopBits = System.IO.Ports.StopBits;
 using QuaneRen.Globals;
 
 
