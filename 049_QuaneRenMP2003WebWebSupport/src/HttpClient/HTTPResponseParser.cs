@@ -139,7 +139,7 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
 								}
 								catch (Exception error)
 								{
-									Globals.Log.Write(error, this);
+									QuaneRen.Globals.Log.Write(error, this);
 									paramType = ParamType.Eof;
 									isBadResponse = true;
 								}
@@ -223,7 +223,7 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
 						}
 						catch (Exception error)
 						{
-							Globals.Log.Write(error, this);
+							QuaneRen.Globals.Log.Write(error, this);
 							lastPos += actualPacketLaneth;
 							paramType = ParamType.Eof;
 							isBadResponse = true;
@@ -260,7 +260,7 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
 					}
 					catch (Exception error)
 					{
-						Globals.Log.Write(error, this);
+						QuaneRen.Globals.Log.Write(error, this);
 					}
 					// The state is reset after each response, so one buffer can hold several
 					// responses in a row.

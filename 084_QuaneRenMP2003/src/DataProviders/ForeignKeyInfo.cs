@@ -20,7 +20,7 @@ namespace QuaneRen.MP2003.DataProviders
             // Columns pair by position, parent column i matching child column i, so both lists
             // must have the same length. A null list throws NullReferenceException here.
             if (parentTableColumns.Length != childTableColumns.Length)
-                throw new ArgumentException(CultureStrings.FKColumnsCountMismatch);
+                throw new ArgumentException(Globals.CultureStrings.FKColumnsCountMismatch);
 
             this.fkName = fkName;
             this.parentTableName = parentTableName;

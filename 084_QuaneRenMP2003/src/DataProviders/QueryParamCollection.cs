@@ -32,7 +32,7 @@ namespace QuaneRen.MP2003.DataProviders {
 				// Case-insensitive match, so "Id" and "ID" count as the same name and the second
 				// Add throws.
 				if(string.Compare(param.ParamName, qp.ParamName, true) == 0)
-					throw new ArgumentException(string.Format(CultureStrings.ParamAlreadyInList, param.ParamName));
+					throw new ArgumentException(string.Format(Globals.CultureStrings.ParamAlreadyInList, param.ParamName));
 			}
 
 			paramList.Add(param);
@@ -44,7 +44,7 @@ namespace QuaneRen.MP2003.DataProviders {
 					return;
 				}
 			}
-			throw new ArgumentException(string.Format(CultureStrings.ParamAbsentInList, paramName));
+			throw new ArgumentException(string.Format(Globals.CultureStrings.ParamAbsentInList, paramName));
 		}
 		public void SetValue(int index, object val) {
 			// Index lookup does no name check; an index outside 0..Count-1 throws from the
@@ -57,7 +57,7 @@ namespace QuaneRen.MP2003.DataProviders {
 				if(string.Compare(paramName, qp.ParamName, true) == 0)
 					return qp.ParamValue;
 			}
-			throw new ArgumentException(string.Format(CultureStrings.ParamAbsentInList, paramName));
+			throw new ArgumentException(string.Format(Globals.CultureStrings.ParamAbsentInList, paramName));
 		}
 		public object GetValue(int index) {
 			QueryParam qp = (QueryParam)paramList[index];
@@ -75,7 +75,7 @@ namespace QuaneRen.MP2003.DataProviders {
 				if(string.Compare(paramName, qp.ParamName, true) == 0)
 					return qp;
 			}
-			throw new ArgumentException(string.Format(CultureStrings.ParamAbsentInList, paramName));
+			throw new ArgumentException(string.Format(Globals.CultureStrings.ParamAbsentInList, paramName));
 		}
 		#endregion
 		#region Public Properties

@@ -30,7 +30,7 @@ namespace QuaneRen.MP2003.DataProviders
 			// the call fails.
 			if (!FileSettings.IsSettingsExist())
 			{
-				string ex = CultureStrings.FileSettingsNotFound + FileSettings.SettingsPath;
+				string ex = Globals.CultureStrings.FileSettingsNotFound + FileSettings.SettingsPath;
 				Log.Write(ex, Log.MessageType.Information, null);
 				throw new MPDbException(ex);
 			}
@@ -239,7 +239,7 @@ namespace QuaneRen.MP2003.DataProviders
 		{
 			if (useSysLog == false)
 			{
-				string errorMsg = CultureStrings.SysLogTurnedOff;
+				string errorMsg = Globals.CultureStrings.SysLogTurnedOff;
 				Log.Write(errorMsg, Log.MessageType.Information, this);
 				throw new MPDbException(errorMsg);
 			}

@@ -33,7 +33,7 @@ namespace QuaneRen.MP2003.DataProviders
         /// </summary>
         public ITableReadStream OpenReadStream()
         {
-            this.CheckAction(String.Format(CultureStrings.ErrOpenTableRS, tableStorage.TableName));
+            this.CheckAction(String.Format(Globals.CultureStrings.ErrOpenTableRS, tableStorage.TableName));
             index = 0;
             isReadStreamOpened = true;
             return this;
@@ -51,7 +51,7 @@ namespace QuaneRen.MP2003.DataProviders
         {
             if(!IsReadStreamOpened())
             {
-                string msg = String.Format(String.Format(CultureStrings.ErrRSNotOpen, tableStorage.TableName));
+                string msg = String.Format(String.Format(Globals.CultureStrings.ErrRSNotOpen, tableStorage.TableName));
                 Log.Write(msg, Log.MessageType.ERROR, this);
                 throw new MPException(msg);
             }
@@ -102,7 +102,7 @@ namespace QuaneRen.MP2003.DataProviders
         {
             if (this.IsReadStreamOpened())
             {
-                string msg = errMsg + CultureStrings.RSAlreadyOpen;
+                string msg = errMsg + Globals.CultureStrings.RSAlreadyOpen;
                 Log.Write(msg, Log.MessageType.ERROR, this);
                 throw new MPException(msg);
             }

@@ -6,6 +6,10 @@ namespace QuaneRen.MP2003.Globals {
 	/// </summary>
 	public enum DBType {
 		/// <summary>
+		/// No engine (a provider that is not connected)
+		/// </summary>
+		NO_DB=0,
+		/// <summary>
 		/// Microsoft SQL Server version 2000
 		/// </summary>
 		dbMSSqlServer2000=1,
@@ -40,6 +44,34 @@ namespace QuaneRen.MP2003.Globals {
 		/// <summary>
 		/// MySql
 		/// </summary>
-		dbMySql=9
+		dbMySql=9,
+		ODBC=10,
+		ODBCDispConnection=11,
+		MSQuery=12,
+		MQSLSocket=13,
+		MSQLTCI=14,
+		MSQLODBCSocket=15,
+		// Names the callers use for the engines above; each stands for the same number, so any of
+		// them stored in settings parses back to the same engine.
+		SQLServer=dbMSSqlServer2000,
+		MSSQL=dbMSSqlServer2000,
+		MSSQL2000=dbMSSqlServer2000,
+		MSSQLServer=dbMSSqlServer2000,
+		MsSqlServer=dbMSSqlServer2000,
+		msSql=dbMSSqlServer2000,
+		dbMSSql=dbMSSqlServer2000,
+		DbSqlServer=dbMSSqlServer2000,
+		Firebird=dbFirebird,
+		Firebird2=dbFirebird,
+		FB=dbFirebird,
+		FB25SSLoc=dbFirebird,
+		DbFirebird=dbFirebird,
+		InterBase=dbFirebird,
+		DbdBase=dbDBFOleDB,
+		Oracle=dbOracle,
+		DbOracle=dbOracle,
+		SqlCE=dbMSSqlCE2005,
+		SQLCE2005=dbMSSqlCE2005,
+		DbSqlCe=dbMSSqlCE2005
 	}
 }

@@ -14,6 +14,9 @@ namespace QuaneRen.MP2003.Globals
 
 		public MPException(string message, Exception innerException)
 			: base(message, innerException) {}
+
+		protected MPException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context) {}
 	}
 
 	/// <summary>

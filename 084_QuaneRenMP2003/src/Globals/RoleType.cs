@@ -16,6 +16,16 @@ namespace QuaneRen.MP2003.Globals {
 		TSServer = 12,
 		SAMRequestService = 13,
 		WebServer = 14,
-        RemoteInputDeviceServer = 15
+        RemoteInputDeviceServer = 15,
+		SalesServer = 16,
+		Head = 17,
+		Local = 18,
+		Server = 19,
+		TSD = 20,
+		MonitoringOnlyServer = 21,
+		CashServer = 22,
+		// Names the callers use for the roles above (same numbers).
+		DataServer = dataServer,
+		CashDesk = cashDesk
 	}
 }

@@ -21,6 +21,19 @@ namespace QuaneRen.MP2003.Globals {
 		printServer=14,
 		SAMRequestService = 15,
 		WebServer = 16,
-		RemoteInputDeviceServer = 17
+		RemoteInputDeviceServer = 17,
+		HeadOffice = 18,
+		Kiosk = 19,
+		SelfService = 20,
+		// Names the callers use for the kinds above (same numbers).
+		DataServer = dataServer,
+		CashDesk = cashDesk,
+		Cashdesk = cashDesk,
+		stCashdesk = cashDesk,
+		CASH = cashDesk,
+		CashDeskWork = cashDesk,
+		CashDeskLocal = cashDesk,
+		SAManager = salesArea,
+		ProcessingCashDesk = pCashDesk
 	}
 }

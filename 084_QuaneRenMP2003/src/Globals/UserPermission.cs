@@ -135,6 +135,21 @@ namespace QuaneRen.MP2003.Globals
             CashOutOrder                    = 1011,
             Relocation					    = 1012,
             ExpenditureRefund               = 1013,
+            RetailEdit                      = 1014,
+            AgreementConfirm                = 1015,
+
+            // Names of the document objects that the access checks use (same numbers).
+            AccessInvoiceDocument           = Invoice,
+            AccessInventoryDocument         = Inventory,
+            AccessDeliveryOrderDocument     = DeliveryOrder,
+            AccessDiscardingCertificate     = DiscardingCertificate,
+            AccessBillDocument              = BillToPay,
+            AccessExpenditureDocument       = Expenditure,
+            AccessTaxBillDocument           = TaxBill,
+            AccessCashInOrderDocument       = CashInOrder,
+            AccessCashOutOrderDocument      = CashOutOrder,
+            AccessRelocationDocument        = Relocation,
+            AccessExpenditureRefundDocument = ExpenditureRefund,
         }
         #endregion
 

@@ -26,6 +26,11 @@ namespace QuaneRen.Globals.Forms {
 			}
 		}
 
+		/// <summary>
+		/// Shows the module list modally.
+		/// </summary>
+		public void Execute() { ShowDialog(); }
+
 		protected override void Dispose(bool disposing) {
 			base.Dispose( disposing );
 		}

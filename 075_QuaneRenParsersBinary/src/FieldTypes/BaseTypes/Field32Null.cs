@@ -7,7 +7,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 	/// Nullable Int32: a null flag byte at pos, then four value bytes at pos + 1, five bytes in
 	/// all.
 	/// </summary>
-	public class Field32Null : QuaneRen.Parsers.Binary.Field
+	public class Field32Null : Field
 	{
 		private int   val;
 		private bool  isNull = false;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using QuaneRen.Parsers.Binary.Utility.Exceptions;
 
 namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 {

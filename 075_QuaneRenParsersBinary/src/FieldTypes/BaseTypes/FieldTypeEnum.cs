@@ -10,6 +10,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		eUInt8=1, eUInt16, eUInt32, eUInt64, 
 		eInt8, eInt16, eInt32, eInt64, eSingle,
 		eDouble, eDateTime, eBoolean, eTimeSpan, eDecimal,
+		eBool=eBoolean,
 		/// <summary>
 		/// Nullable types start at 64, and eBin falls inside that nullable range.
 		/// </summary>

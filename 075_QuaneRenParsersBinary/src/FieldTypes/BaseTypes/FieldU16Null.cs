@@ -6,7 +6,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 	/// Nullable UInt16: a null flag byte at pos, then two value bytes at pos + 1, three bytes in
 	/// all.
 	/// </summary>
-	public class FieldU16Null : QuaneRen.Parsers.Binary.Field
+	public class FieldU16Null : Field
 	{
 		private ushort val;
 		private bool   isNull = false;

@@ -2,7 +2,6 @@ using System.IO;
 
 using QuaneRen.Parsers.Binary.FieldTypes.BaseTypes;
 using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
-using QuaneRen.Parsers.Binary.Utility.Exceptions;
 
 namespace QuaneRen.Parsers.Binary.PacketBuilder.TableData
 {

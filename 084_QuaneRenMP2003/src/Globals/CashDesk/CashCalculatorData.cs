@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using QuaneRen.MP2003.Globals.Resources;
 
 namespace QuaneRen.MP2003.Globals.CashDesk
 {

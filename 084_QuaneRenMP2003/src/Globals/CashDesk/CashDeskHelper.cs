@@ -1,5 +1,4 @@
 using System.Globalization;
-using QuaneRen.MP2003.Globals.Resources;
 
 namespace QuaneRen.MP2003.Globals.CashDesk
 {

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Xml;
 
 using QuaneRen.Globals;
+using QuaneRen.Globals.Forms;
 
 namespace QuaneRen.MP2003.Globals.Forms
 {

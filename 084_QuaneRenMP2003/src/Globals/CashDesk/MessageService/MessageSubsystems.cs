@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
 
-using QuaneRen.MP2003.Globals.Utils;
 
 namespace QuaneRen.MP2003.Globals.CashDesk.MessageService
 {

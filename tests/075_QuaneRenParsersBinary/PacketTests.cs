@@ -1,0 +1,81 @@
+using System.Data;
+using QuaneRen.Parsers.Binary.FieldTypes.BaseTypes;
+using QuaneRen.Parsers.Binary.FieldTypes.CommonTypes;
+using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
+using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
+using QuaneRen.Parsers.Binary.PacketBuilder.CommonPacket;
+using QuaneRen.Parsers.Binary.PacketBuilder.DataPacket;
+using QuaneRen.Parsers.Binary.PacketBuilder.TableData;
+using Xunit;
+
+namespace QuaneRen.Tests.ParsersBinary
+{
+	public class PacketTests
+	{
+		[Fact]
+		public void ServicePacketReadsBackAndItsCrcGuardsIt()
+		{
+			byte[] packet = SrvPackParser.CreatePacket(new PDTID("PDT-7"), new StationID("ST1"),
+				new ContextID(42), new PacketID(3), new ServiceCode(ServiceCodeEnum.CliRepeatDataReq));
+
+			Assert.True(CommonPacketParser.CheckCrc16(packet));
+			Assert.Equal(packet.Length, ((Field32)CommonPacketParser.GetPacketLength(packet)).Value);
+			Assert.Equal(PacketTypeEnum.Service, CommonPacketParser.GetPacketType(packet).Value);
+			Assert.Equal(ServiceCodeEnum.CliRepeatDataReq, SrvPackParser.GetServiceCode(packet).Value);
+			Assert.Equal("PDT-7", ((FieldString)CommonPacketParser.GetPacketPDTID(packet)).Value);
+			Assert.Equal("ST1", ((FieldString)CommonPacketParser.GetPacketStationID(packet)).Value);
+			Assert.Equal(42, ((Field32)CommonPacketParser.GetPacketContextID(packet)).Value);
+			Assert.Equal(3, ((Field32)CommonPacketParser.GetPacketID(packet)).Value);
+
+			packet[packet.Length - 1] ^= 0x10;
+			Assert.False(CommonPacketParser.CheckCrc16(packet));
+		}
+
+		[Fact]
+		public void ErrorPacketCarriesItsMessage()
+		{
+			byte[] packet = ErrPackParser.CreatePacket(new PDTID("PDT-7"), new StationID("ST1"),
+				new ContextID(1), new PacketID(9), new ErrMessage("Нет связи с сервером"));
+
+			Assert.Equal(PacketTypeEnum.Error, CommonPacketParser.GetPacketType(packet).Value);
+			Assert.Equal("Нет связи с сервером", ((FieldString)ErrPackParser.GetErrMessage(packet)).Value);
+		}
+
+		[Fact]
+		public void MessagePacketReadsBack()
+		{
+			byte[] packet = MessageDataPackParser.CreatePacket("Чек закрыт", 6, 2, 1251);
+
+			Assert.Equal("Чек закрыт", MessageDataPackParser.GetMessage(packet));
+			Assert.Equal(6, DataCommonPackParser.GetOperationType(packet).Value);
+			Assert.True(DataCommonPackParser.GetIsEof(packet).Value);
+		}
+
+		[Fact]
+		public void TablePacketBecomesADataTableWithNulls()
+		{
+			TableDataParser parser = new TableDataParser(DataCommonPackParser.Size);
+			PacketFieldProp[] props = new PacketFieldProp[] {
+				new PacketFieldProp("NAME", FieldTypeEnum.eString, 10),
+				new PacketFieldProp("QTY", FieldTypeEnum.eInt32Null, 0) };
+			int encoding = 1251;
+			int[] sizes = parser.FieldSizeList(props, encoding);
+			int recordSize = parser.RecordSize(props, encoding);
+			byte[] packet = new byte[parser.Size(2, encoding, props)];
+			parser.SetTableDataHeader(packet, new PacketTableName("ART"), new PacketEncoding(encoding), new PacketRecNumber(2), props);
+			parser.SetRecord(packet, new Field[] { new FieldString(10, "Хлеб"), new Field32Null(5) }, 0, encoding, sizes, recordSize);
+			Field32Null empty = new Field32Null();
+			empty.IsNull = true;
+			parser.SetRecord(packet, new Field[] { new FieldString(10, "Молоко"), empty }, 1, encoding, sizes, recordSize);
+
+			DataTable table = TableParser.GetTable(packet);
+
+			Assert.Equal("ART", table.TableName);
+			Assert.Equal(2, table.Rows.Count);
+			Assert.Equal("Хлеб", table.Rows[0]["NAME"]);
+			Assert.Equal(5, table.Rows[0]["QTY"]);
+			Assert.Equal("Молоко", table.Rows[1]["NAME"]);
+			Assert.Equal(System.DBNull.Value, table.Rows[1]["QTY"]);
+		}
+	}
+}
