@@ -47,6 +47,16 @@ namespace QuaneRen.MP2003.Globals
         /// <summary>
         /// Источник запроса Integer 10
         /// </summary>
-        SourceSystemType = 10
+        SourceSystemType = 10,
+        AuAccounDid = 11,
+        AuCloseAttachedCards = 12,
+        AuStatus = 13,
+        AuWFlags = 14,
+        AuRFlags = 15,
+        AuWRFlags = 16,
+        AuClientingDID = 17,
+        AuSetUserLimitFormatMessage = 18,
+        AuAMaximumCredit = 19,
+        AuSummValue = 20
     }
 }

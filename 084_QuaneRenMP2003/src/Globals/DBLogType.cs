@@ -5,6 +5,8 @@ namespace QuaneRen.MP2003.Globals	{
 	public enum DBLogType	{
 		SysLog=1,
 		ClntActivity=2,
-		ClntSyncActivity=3
+		ClntSyncActivity=3,
+		// Names the callers use for the members above (same numbers).
+		MPLog = SysLog
 	}
 }

@@ -31,6 +31,9 @@ namespace QuaneRen.MP2003.Globals
 
         RestRequest = 17,
 
-        CreateClientWithCard = 18
+        CreateClientWithCard = 18,
+        // Names the callers use for the members above (same numbers).
+        CreateClientWithMagCard = CreateClientWithCard,
+        CreateAccount = OpenAccount
     }
 }

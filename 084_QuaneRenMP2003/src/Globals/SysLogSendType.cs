@@ -5,6 +5,7 @@ namespace QuaneRen.MP2003.Globals	{
 	public enum SysLogSendType {
 		SendNothing,
 		SendCashDeskData,
-		SendAllData
+		SendAllData,
+		Server
 	}
 }

@@ -45,6 +45,8 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         ProcessingPaymentImage = 0x001A,
         Ext1PaymentImage = 0x001B,
         Ext2PaymentImage = 0x001C,
-        Ext3PaymentImage = 0x001D
+        Ext3PaymentImage = 0x001D,
+        Logo = 30,
+        CashDeskCalculatorData = 31
     }
 }

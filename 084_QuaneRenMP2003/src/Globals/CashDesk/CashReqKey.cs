@@ -8,5 +8,10 @@ namespace QuaneRen.MP2003.Globals.CashDesk
 	{
 		LastSRecNum = 0,
 		LastSalesNum = 1,
+		key_SalesRecNum = 2,
+		XReport = 3,
+		ZReport = 4,
+		Check = 5,
+		ReceiptNumber = 6
 	}
 }
