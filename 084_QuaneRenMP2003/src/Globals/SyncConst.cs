@@ -5496,6 +5496,22 @@ namespace QuaneRen.MP2003.Globals
         /// root server (RootTableName). The column names are the same in all three. Ids are split
         /// into two parts, ...ID1 and ...ID2, so a key lookup needs both.
         /// </summary>
+        /// <summary>
+        /// Keys of the request items of an account request; the processing server reads them as
+        /// AccountRequestKey, so each has that key's number.
+        /// </summary>
+        public enum AccParamName
+        {
+            AccountTypeId = AccountRequestKey.AccountType,
+            ClientID = AccountRequestKey.ClientID,
+            CurrencyID = AccountRequestKey.CurrencyID,
+            AccountSum = AccountRequestKey.AccountSum,
+            MaxCredit = AccountRequestKey.MaxCredit,
+            IsBlocked = AccountRequestKey.IsBlocked,
+            Comment = AccountRequestKey.Comment,
+            EntityType = AccountRequestKey.AuSummValue + 1
+        }
+
         public class Account
         {
             /// <summary>

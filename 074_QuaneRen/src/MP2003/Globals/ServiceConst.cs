@@ -7,5 +7,12 @@ namespace QuaneRen.MP2003.Globals {
 		/// installs and starts.
 		/// </summary>
 		public static readonly string IrDAServiceName="MDSIRSERVICE";
+
+		/// <summary>
+		/// Remoting URIs under which the processing server publishes its account service and the
+		/// account sync service that client servers connect to.
+		/// </summary>
+		public static readonly string RemoteAccountServiceName="AccountService.rem";
+		public static readonly string RemoteAccountSyncServiceName="AccountSyncService.rem";
 	}
 }
