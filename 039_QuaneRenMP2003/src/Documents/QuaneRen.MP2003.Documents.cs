@@ -45,7 +45,15 @@ namespace QuaneRen.MP2003.Documents {
 		None = 0,
 		ReceiveStarted = 1,
 		ReceiveComplete = 2,
-		SendComplete = 4
+		SendComplete = 4,
+		SentToBOSS = 8,
+		// names the task log and the mobile data server use for the states above (same numbers)
+		DocNotSync = None,
+		Insert = None,
+		Open = None,
+		TaskPreparedForReceive = ReceiveStarted,
+		TaskReceived = ReceiveComplete,
+		TaskSent = SendComplete
 	}
 
 	/// <summary>

@@ -23,7 +23,14 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.ReceiptServiceProxy
 		eReceiptNew,
 		eReceiptAddItem,
 		eReceiptCancelItem,
-		eReceiptItemsList
+		eReceiptItemsList,
+		eReceiptCurrentItems,
+		ePropertyGetScrSaver,
+		eSetPropertyScrSaver,
+		// names the terminal client uses for the receipt operations above (same numbers)
+		eNewReceipt = eReceiptNew,
+		eAddItem = eReceiptAddItem,
+		eRemoveItem = eReceiptCancelItem
 	}
 
 	/// <summary>
