@@ -74,6 +74,78 @@ namespace QuaneRen.MP2003.DataProviders {
                 return ResourceManager.GetString("ParamNotFound", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Ошибка открытия потока чтения таблицы {0}. .
+        /// </summary>
+        internal static string ErrOpenTableRS {
+            get {
+                return ResourceManager.GetString("ErrOpenTableRS", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Поток чтения таблицы {0} не открыт.
+        /// </summary>
+        internal static string ErrRSNotOpen {
+            get {
+                return ResourceManager.GetString("ErrRSNotOpen", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Не найден файл настроек: .
+        /// </summary>
+        internal static string FileSettingsNotFound {
+            get {
+                return ResourceManager.GetString("FileSettingsNotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Количество колонок внешнего ключа не совпадает с количеством колонок первичного ключа.
+        /// </summary>
+        internal static string FKColumnsCountMismatch {
+            get {
+                return ResourceManager.GetString("FKColumnsCountMismatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Параметр {0} отсутствует в списке.
+        /// </summary>
+        internal static string ParamAbsentInList {
+            get {
+                return ResourceManager.GetString("ParamAbsentInList", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Параметр {0} уже есть в списке.
+        /// </summary>
+        internal static string ParamAlreadyInList {
+            get {
+                return ResourceManager.GetString("ParamAlreadyInList", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на  Поток чтения уже открыт.
+        /// </summary>
+        internal static string RSAlreadyOpen {
+            get {
+                return ResourceManager.GetString("RSAlreadyOpen", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Запись в журнал событий отключена.
+        /// </summary>
+        internal static string SysLogTurnedOff {
+            get {
+                return ResourceManager.GetString("SysLogTurnedOff", resourceCulture);
+            }
+        }
     }
 }
 #pragma warning restore 1591

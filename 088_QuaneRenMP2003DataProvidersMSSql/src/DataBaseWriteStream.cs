@@ -500,7 +500,7 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlDataProvider
 								Type misType = dbTableSchema.Columns[ii].DataType;
 								object tmp = null;
 
-								bool hasReplace = IsFieldToIgnore(dbTableSchema.Columns[ii].ColumnName, fieldsToIgnore, ref tmp);
+								bool hasReplace = IsFieldToIgnore(dbTableSchema.Columns[ii].ColumnName, fieldsToIgnore, out tmp);
 								// A replacement from fieldsToIgnore is used only when it is
 								// non-null; otherwise the incoming value is kept.
 								if (hasReplace && tmp != null) 

@@ -1,0 +1,99 @@
+using System;
+using System.Data;
+using System.IO;
+using QuaneRen.MP2003.DataProviders;
+using QuaneRen.MP2003.DBManager.Updater;
+using QuaneRen.MP2003.Globals;
+using QuaneRen.Tests.Firebird;
+using Xunit;
+
+namespace QuaneRen.Tests.DBManager
+{
+    /// <summary>DBUpdater against a Firebird database made from db/firebird.</summary>
+    public class DBUpdaterTests : IClassFixture<FirebirdDbFixture>, IDisposable
+    {
+        private readonly MPBaseMediator db = new MPBaseMediator();
+        private readonly string scriptPath = Path.Combine(Path.GetTempPath(), "dbscript_" + Guid.NewGuid().ToString("N") + ".xml");
+
+        public DBUpdaterTests(FirebirdDbFixture fixture)
+        {
+            db.Open(fixture.Params);
+            db.ExecuteNonQuery("delete from PKHOLDER");
+            db.ExecuteNonQuery("delete from MPDBINFO where INFOKEY='APPLICATION'");
+            db.ExecuteNonQuery("update MPDBINFO set INFOVAL='1.0' where INFOKEY='VERSION'");
+            ScriptFile.CreateFile(scriptPath);
+        }
+
+        public void Dispose()
+        {
+            db.Close();
+            File.Delete(scriptPath);
+        }
+
+        private void AddStep(string version, string sql)
+        {
+            ScriptFile file = new ScriptFile(scriptPath, false);
+            ScriptUpdateKey key = new ScriptUpdateKey();
+            key.dbType = db.GetEngineType();
+            key.dbVersion = new BaseVersion(version);
+            key.systemType = SystemType.CashDesk;
+            file.AddScript(key, sql, ScriptType.SQLScript);
+            file.Close();
+        }
+
+        private int Holder(string table)
+        {
+            DataTable t = db.GetDir("PKHOLDER", 0, "TABLENAME='" + table + "'", "");
+            return t.Rows.Count == 0 ? -1 : Convert.ToInt32(t.Rows[0]["LASTPK"]);
+        }
+
+        [Fact]
+        public void ReadsTheBaseVersionAndSystemType()
+        {
+            Assert.Equal("1.0", DBUpdater.GetBaseVersion(db).Ver);
+            Assert.Equal((SystemType)0, DBUpdater.GetBaseSystemType(db));
+
+            db.ExecuteNonQuery("insert into MPDBINFO values ('APPLICATION', 'CashDesk')");
+            Assert.Equal(SystemType.CashDesk, DBUpdater.GetBaseSystemType(db));
+        }
+
+        [Fact]
+        public void UpdateRunsNewerStepsInVersionOrderBelowTheCeiling()
+        {
+            db.ExecuteNonQuery("insert into MPDBINFO values ('APPLICATION', 'CashDesk')");
+            AddStep("1.2", "update PKHOLDER set LASTPK=LASTPK*10 where TABLENAME='A'");
+            AddStep("1.1", "insert into PKHOLDER values ('A', 'ID', 1); insert into PKHOLDER values ('B', 'ID', 2)");
+            AddStep("1.0", "insert into PKHOLDER values ('OLD', 'ID', 0)");
+            AddStep("2.0", "insert into PKHOLDER values ('NEW', 'ID', 0)");
+
+            DBUpdater.UpdateBase(db, SystemType.CashDesk, 2, scriptPath);
+
+            Assert.Equal("1.2", DBUpdater.GetBaseVersion(db).Ver);
+            Assert.Equal(new[] { 10, 2, -1, -1 }, new[] { Holder("A"), Holder("B"), Holder("OLD"), Holder("NEW") });
+        }
+
+        [Fact]
+        public void AFailingStepIsRolledBackWithItsVersion()
+        {
+            db.ExecuteNonQuery("insert into MPDBINFO values ('APPLICATION', 'CashDesk')");
+            AddStep("1.1", "insert into PKHOLDER values ('A', 'ID', 1)");
+            AddStep("1.2", "insert into PKHOLDER values ('B', 'ID', 2); insert into NOSUCHTABLE values (1)");
+
+            Assert.Throws<MPDbException>(() => DBUpdater.UpdateBase(db, SystemType.CashDesk, 2, scriptPath));
+
+            Assert.Equal("1.1", DBUpdater.GetBaseVersion(db).Ver);
+            Assert.Equal(-1, Holder("B"));
+            Assert.False(db.InTransaction());
+        }
+
+        [Fact]
+        public void ADatabaseOfAnotherSystemIsNotUpdated()
+        {
+            db.ExecuteNonQuery("insert into MPDBINFO values ('APPLICATION', 'DataServer')");
+            AddStep("1.1", "insert into PKHOLDER values ('A', 'ID', 1)");
+
+            Assert.Throws<MPDbException>(() => DBUpdater.UpdateBase(db, SystemType.CashDesk, 2, scriptPath));
+            Assert.Equal(-1, Holder("A"));
+        }
+    }
+}

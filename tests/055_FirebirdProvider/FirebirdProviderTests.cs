@@ -1,0 +1,151 @@
+using System;
+using System.Collections;
+using System.Data;
+using QuaneRen.MP2003.DataProviders;
+using QuaneRen.MP2003.Globals;
+using Xunit;
+
+namespace QuaneRen.Tests.Firebird
+{
+    /// <summary>One database made from db/firebird for the whole class, dropped at the end.</summary>
+    public class FirebirdDbFixture : IDisposable
+    {
+        public readonly Hashtable Params;
+
+        public FirebirdDbFixture()
+        {
+            Params = FirebirdTestDb.Params(FirebirdTestDb.Create("provider"));
+        }
+
+        public void Dispose()
+        {
+            new MPBaseMediator().DeleteDatabase(Params);
+        }
+    }
+
+    public class FirebirdProviderTests : IClassFixture<FirebirdDbFixture>, IDisposable
+    {
+        private readonly MPBaseMediator db = new MPBaseMediator();
+
+        public FirebirdProviderTests(FirebirdDbFixture fixture)
+        {
+            db.Open(fixture.Params);
+        }
+
+        public void Dispose()
+        {
+            db.Close();
+        }
+
+        private static PrepQuery Insert(string table, string field, int lastPK)
+        {
+            QueryParamCollection pars = new QueryParamCollection();
+            pars.Add(new QueryParam(DBConst.PkHolder.TableName, DBConst.PkHolder.pkTableName, "t", table));
+            pars.Add(new QueryParam(DBConst.PkHolder.TableName, DBConst.PkHolder.pkFieldName, "f", field));
+            pars.Add(new QueryParam(DBConst.PkHolder.TableName, DBConst.PkHolder.lastPK, "l", lastPK));
+            char p = QueryParam.ParamsPref;
+            return new PrepQuery(string.Format("insert into PKHOLDER (TABLENAME, FIELDNAME, LASTPK) values ({0}t, {0}f, {0}l)", p), pars);
+        }
+
+        private DataTable SelectHolder(string table)
+        {
+            QueryParamCollection pars = new QueryParamCollection();
+            pars.Add(new QueryParam("t", DbType.AnsiString, 31, 0, 0, table));
+            PrepQuery q = new PrepQuery(string.Format("select * from PKHOLDER where TABLENAME={0}t", QueryParam.ParamsPref), pars);
+            return ((IMPDataBase)db).GetDir(q, true);
+        }
+
+        [Fact]
+        public void ParameterisedCommandRunsAndReadsBack()
+        {
+            Assert.Equal(1, db.ExecuteNonQuery(Insert("ART", "ARTID", 41)));
+
+            DataTable res = SelectHolder("ART");
+            Assert.Single(res.Rows);
+            Assert.Equal(41, Convert.ToInt32(res.Rows[0]["LASTPK"]));
+            Assert.Equal(DBType.dbFirebird, db.GetEngineType());
+        }
+
+        [Fact]
+        public void RolledBackTransactionLeavesNoRow()
+        {
+            db.BeginTransaction();
+            Assert.True(db.InTransaction());
+            db.ExecuteNonQuery(Insert("ROLLED", "ID", 1));
+            Assert.Single(SelectHolder("ROLLED").Rows);
+            db.EndTransaction(false);
+
+            Assert.False(db.InTransaction());
+            Assert.Empty(SelectHolder("ROLLED").Rows);
+            Assert.Throws<MPDbException>(() => db.EndTransaction(true));
+        }
+
+        [Fact]
+        public void ReservePKHandsOutConsecutiveKeysFromTheHolder()
+        {
+            db.ExecuteNonQuery(Insert("CLIENT", "CLIENTID", 100));
+
+            Assert.Equal(new[] { 101, 102, 103 }, db.ReservePK("client", "clientid", 3));
+            Assert.Equal(104, db.ReservePK("CLIENT", "CLIENTID"));
+            Assert.Throws<MPDbException>(() => db.ReservePK("NOSUCH", "ID", 1));
+            Assert.Throws<MPDbException>(() => db.ReservePK("CLIENT", "CLIENTID", 0));
+        }
+
+        [Fact]
+        public void SyncKeysRaisesTheHolderToTheTablesMaximum()
+        {
+            db.ExecuteNonQuery(Insert("SYSLOG", "SEQ", 0));
+            db.SaveToSysLog(7, 1, 2, 300, "started");
+            db.SaveToSysLog(7, 1, 2, 301, "stopped");
+
+            db.SyncKeys();
+
+            DataTable log = db.GetDir("SYSLOG", 0, "SYSTEMID=7", "SEQ");
+            Assert.Equal(2, log.Rows.Count);
+            Assert.Equal("stopped", log.Rows[1]["EVENTDATA"]);
+            Assert.Equal(Convert.ToInt32(log.Rows[1]["SEQ"]), Convert.ToInt32(SelectHolder("SYSLOG").Rows[0]["LASTPK"]));
+        }
+
+        [Fact]
+        public void UpdateDirInsertsNewRowsAndUpdatesChangedOnes()
+        {
+            DataTable dir = db.GetDirSchema("PKHOLDER");
+            dir.Rows.Add("GOODS", "GOODSID", 5);
+            dir.Rows.Add("GOODS", "PACKID", 6);
+            Assert.Equal(2, db.UpdateDir(dir));
+
+            dir.Rows[1]["LASTPK"] = 60;
+            Assert.Equal(1, db.UpdateDir(dir));
+            DataTable back = db.GetDir("PKHOLDER", 0, "TABLENAME='GOODS'", "FIELDNAME");
+            Assert.Equal(new object[] { 5, 60 }, new object[] { back.Rows[0]["LASTPK"], back.Rows[1]["LASTPK"] });
+
+            Assert.Equal(2, db.ClearDir(back, false));
+        }
+
+        [Fact]
+        public void ReadStreamReturnsBatchesUntilEof()
+        {
+            for (int i = 0; i < 5; i++)
+                db.SaveToDataSyncLog(9, i, "batch" + i);
+
+            db.OpenReadStream(SyncConst.DataSyncLog.TableName, "SYSTEMID=9", "SEQ", "", false);
+            bool isEof;
+            Assert.Equal(3, db.ReadRecords(3, out isEof).Rows.Count);
+            Assert.False(isEof);
+            DataTable rest = db.ReadRecords(3, out isEof);
+            db.FinishReading();
+            Assert.True(isEof);
+            Assert.Equal("batch4", rest.Rows[1]["SYNCDATA"]);
+        }
+
+        [Fact]
+        public void SchemaProviderNamesThePrimaryKey()
+        {
+            ISchemaProvider schema = db.CreateSchemaProvider();
+            Assert.StartsWith("INTEG_", schema.LoadPKName("PKHOLDER"));
+            Assert.Equal("", schema.LoadPKName("NOSUCHTABLE"));
+            Assert.True(db.HasDir("syslog"));
+            Assert.False(db.HasDir("NOSUCHTABLE"));
+        }
+    }
+}
