@@ -32,12 +32,17 @@ namespace QuaneRen.Tests.DBManager
 
         private void AddStep(string version, string sql)
         {
+            AddStep(version, sql, ScriptType.SQLScript);
+        }
+
+        private void AddStep(string version, string sql, ScriptType type)
+        {
             ScriptFile file = new ScriptFile(scriptPath, false);
             ScriptUpdateKey key = new ScriptUpdateKey();
             key.dbType = db.GetEngineType();
             key.dbVersion = new BaseVersion(version);
             key.systemType = SystemType.CashDesk;
-            file.AddScript(key, sql, ScriptType.SQLScript);
+            file.AddScript(key, sql, type);
             file.Close();
         }
 
@@ -84,6 +89,24 @@ namespace QuaneRen.Tests.DBManager
             Assert.Equal("1.1", DBUpdater.GetBaseVersion(db).Ver);
             Assert.Equal(-1, Holder("B"));
             Assert.False(db.InTransaction());
+        }
+
+        [Fact]
+        public void ADllStepRunsTheCodeUpgradeOfItsVersion()
+        {
+            db.ExecuteNonQuery("insert into MPDBINFO values ('APPLICATION', 'CashDesk')");
+            db.ExecuteNonQuery("create table SALESHEAD (ID integer not null primary key)");
+            db.ExecuteNonQuery("create table SALES (ID integer not null primary key, HEADID integer references SALESHEAD (ID))");
+            ISchemaProvider schema = db.CreateSchemaProvider();
+            ForeignKeyInfo fk = schema.LoadForeignKeyInfo("SALES")[0];
+            Assert.Equal(new[] { "SALESHEAD", "ID", "HEADID" }, new[] { fk.ParentTableName, fk.ParentTableColumns[0], fk.ChildTableColumns[0] });
+            AddStep("4.1", "", ScriptType.DLLScript);
+
+            // CashDesk 4.1 (086) drops the foreign key of SALES
+            DBUpdater.UpdateBase(db, SystemType.CashDesk, 5, scriptPath);
+
+            Assert.Equal("4.1", DBUpdater.GetBaseVersion(db).Ver);
+            Assert.Empty(schema.LoadForeignKeyInfo("SALES"));
         }
 
         [Fact]

@@ -54,6 +54,10 @@ namespace QuaneRen.Tests.DataProviders
             Assert.Throws<MPDbException>(() => db.Open(p));
             Assert.False(db.IsOpened());
             Assert.Throws<MPDbException>(() => db.GetDir("MPDBINFO"));
+
+            // the MS SQL provider is found too; it creates no databases
+            p[DBConst.dbType] = "dbMSSql";
+            Assert.Contains("not supported", Assert.Throws<MPDbException>(() => db.CreateDatabase(p)).Message);
         }
     }
 }
