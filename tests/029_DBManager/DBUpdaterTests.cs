@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.IO;
 using QuaneRen.MP2003.DataProviders;
@@ -107,6 +108,38 @@ namespace QuaneRen.Tests.DBManager
 
             Assert.Equal("4.1", DBUpdater.GetBaseVersion(db).Ver);
             Assert.Empty(schema.LoadForeignKeyInfo("SALES"));
+        }
+
+        [Fact]
+        public void CreateBaseMakesTheDatabaseAndRunsItsSchemaScriptsInOrder()
+        {
+            ScriptFile file = new ScriptFile(scriptPath, false);
+            string[] scripts = { "insert into T values (2)", "create table T (A integer)", "create table OTHER (A integer)" };
+            for (int i = 0; i < scripts.Length; i++)
+            {
+                ScriptSchemaKey key = new ScriptSchemaKey();
+                key.dbType = db.GetEngineType();
+                key.scriptOrder = i == 0 ? 2 : 1;
+                key.systemType = i == 2 ? SystemType.DataServer : SystemType.CashDesk;
+                file.AddScript(key, scripts[i]);
+            }
+            file.Close();
+            Hashtable p = FirebirdTestDb.Params("/var/lib/firebird/3.0/data/created_" + Guid.NewGuid().ToString("N") + ".fdb");
+
+            DBUpdater.CreateBase(p, SystemType.CashDesk, scriptPath);
+
+            MPBaseMediator created = new MPBaseMediator();
+            created.Open(p, false, false);
+            try
+            {
+                Assert.Equal(2, Convert.ToInt32(created.GetDir("T").Rows[0]["A"]));
+                Assert.False(created.HasDir("OTHER"));
+            }
+            finally
+            {
+                created.Close();
+                created.DeleteDatabase(p);
+            }
         }
 
         [Fact]
