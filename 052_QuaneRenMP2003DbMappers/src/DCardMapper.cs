@@ -4,6 +4,7 @@ using System.Linq;
 using System.Data;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.CommonUnits.DataAccess;
 
 namespace QuaneRen.MP2003.DbMappers
 {

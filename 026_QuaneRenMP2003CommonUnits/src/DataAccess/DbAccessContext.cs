@@ -4,6 +4,8 @@ using System.Data;
 
 namespace QuaneRen.MP2003.CommonUnits.DataAccess
 {
+	using Globals = QuaneRen.Globals;
+
 	/// <summary>
 	/// A single unit of work handed out by DbContextManager. Every call goes to the shared executor
 	/// and key holder; a failure marks this context for rollback, and disposing it reports back to

@@ -6,6 +6,8 @@ using QuaneRen.MP2003.DataProviders;
 
 namespace QuaneRen.MP2003.CommonUnits.DataAccess
 {
+	using Globals = QuaneRen.Globals;
+
 	#region IDataProvider classe
 	/// <summary>
 	/// Implenetntation of ISqlExecutor based on MPBaseMediator classe

@@ -6,7 +6,7 @@ namespace QuaneRen.MP2003.CommonUnits.SessionManagement
 	/// <summary>
 	/// A logged-in user's session, giving permission checks and gateways.
 	/// </summary>
-	public interface ISession
+	public partial interface ISession
 	{
 		User User { get; }
 		Guid Guid { get; }
@@ -15,8 +15,6 @@ namespace QuaneRen.MP2003.CommonUnits.SessionManagement
 
 		DateTime CreationTime { get; }
 		DateTime OpenTime { get; }
-
-		IPermissionChecker PermissionChecker { get; }
 
 		TGateway GetGateway<TGateway>();
 	}

@@ -2,7 +2,7 @@ using QuaneRen.MP2003.CommonUnits.Permissions;
 
 namespace QuaneRen.MP2003.CommonUnits.SessionManagement
 {
-    public interface ISession
+    public partial interface ISession
     {
         /// <summary>
         /// The permission checker that a session uses to make access decisions.

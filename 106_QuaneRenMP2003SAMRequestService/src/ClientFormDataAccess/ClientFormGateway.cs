@@ -177,5 +177,10 @@ namespace QuaneRen.MP2003.SAMRequestService.ClientFormDataAccess
         private ClientFormDbExecutor dbExecutor;
 
         private ClientFormMapper mapper;
+
+        /// <summary>
+        /// Update number that marks a request taken for processing but not yet found whole.
+        /// </summary>
+        private const RequestUpdateNumberCodes CurrentUpdateNumberForProcessing = RequestUpdateNumberCodes.NonIntegrityRequest;
     }
 }
