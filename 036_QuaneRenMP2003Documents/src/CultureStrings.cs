@@ -8,7 +8,7 @@ namespace QuaneRen.MP2003.Documents {
     // with the /str option, or rebuild your VS project.
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class CultureStrings {
+    internal partial class CultureStrings {
         
         /// <summary>
         /// This field is shared by all callers and is written at most once in normal use (see the
@@ -376,11 +376,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string DocHeaderKeyUnknown {
-            get {
-                return ResourceManager.GetString("DocHeaderKeyUnknown", resourceCulture);
-            }
-        }
         
         internal static string DocIDMismatch {
             get {
@@ -418,53 +413,13 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string DocNameDeliveryOrder {
-            get {
-                return ResourceManager.GetString("DocNameDeliveryOrder", resourceCulture);
-            }
-        }
         
-        internal static string DocNameDeliveryOrderRequest {
-            get {
-                return ResourceManager.GetString("DocNameDeliveryOrderRequest", resourceCulture);
-            }
-        }
         
-        internal static string DocNameDiscardingCertificate {
-            get {
-                return ResourceManager.GetString("DocNameDiscardingCertificate", resourceCulture);
-            }
-        }
         
-        internal static string DocNameInventory {
-            get {
-                return ResourceManager.GetString("DocNameInventory", resourceCulture);
-            }
-        }
         
-        internal static string DocNameInventoryRequest {
-            get {
-                return ResourceManager.GetString("DocNameInventoryRequest", resourceCulture);
-            }
-        }
         
-        internal static string DocNameInventoryTask {
-            get {
-                return ResourceManager.GetString("DocNameInventoryTask", resourceCulture);
-            }
-        }
         
-        internal static string DocNameInvoice {
-            get {
-                return ResourceManager.GetString("DocNameInvoice", resourceCulture);
-            }
-        }
         
-        internal static string DocNameInvoiceTask {
-            get {
-                return ResourceManager.GetString("DocNameInvoiceTask", resourceCulture);
-            }
-        }
         
         internal static string DocNameTaskDocument {
             get {
@@ -544,11 +499,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string DocStatusUnknown {
-            get {
-                return ResourceManager.GetString("DocStatusUnknown", resourceCulture);
-            }
-        }
         
         internal static string DocSupplierIsEmpty {
             get {
@@ -556,11 +506,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string DocTypeUnknown {
-            get {
-                return ResourceManager.GetString("DocTypeUnknown", resourceCulture);
-            }
-        }
         
         internal static string DocWarehouseIsEmpty {
             get {
@@ -949,11 +894,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string PartialTypeUnknown {
-            get {
-                return ResourceManager.GetString("PartialTypeUnknown", resourceCulture);
-            }
-        }
         
         internal static string PrcLevelNotFound {
             get {
@@ -967,15 +907,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        /// <summary>
-        /// This key is spelled exactly like the property, letter for letter. The resource entry
-        /// must use the same spelling, or this lookup returns null.
-        /// </summary>
-        internal static string QuantitylTypeUnknown {
-            get {
-                return ResourceManager.GetString("QuantitylTypeUnknown", resourceCulture);
-            }
-        }
         
         internal static string QuantMaskIsNull {
             get {
@@ -1106,11 +1037,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string TaskDocTypeNotFound {
-            get {
-                return ResourceManager.GetString("TaskDocTypeNotFound", resourceCulture);
-            }
-        }
         
         internal static string TaskNotFound {
             get {
@@ -1140,11 +1066,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string TaskStatusUnknown {
-            get {
-                return ResourceManager.GetString("TaskStatusUnknown", resourceCulture);
-            }
-        }
         
         internal static string TaskTransLogAlreadyExists {
             get {
@@ -1238,11 +1159,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string UnknownDocType {
-            get {
-                return ResourceManager.GetString("UnknownDocType", resourceCulture);
-            }
-        }
         
         internal static string UnknownItemName {
             get {

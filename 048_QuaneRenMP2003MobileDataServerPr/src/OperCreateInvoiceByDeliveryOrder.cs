@@ -3,14 +3,12 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 	using System;
 	using System.Data;
 	using QuaneRen.Globals;
-	using QuaneRen.MP2003.MobileDataServer.Proxy.ClientOperationAttrib;
 	using QuaneRen.MP2003.MobileDataServer.Service.Documents;
 	using QuaneRen.MP2003.MobileDataServer.Service.Documents.Gateways;
 	using QuaneRen.MP2003.Globals;
 	using QuaneRen.Parsers.Binary.FieldTypes.BaseTypes;
 	using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
 	using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
-	using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket.CommonDataTypes;
 	using QuaneRen.Parsers.Binary.PacketBuilder.DataPacket;
 	using QuaneRen.Parsers.Binary.PacketBuilder.TableData;
 

@@ -7,8 +7,6 @@ using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
 
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Lib.MobileDataServer.DocService.Documents;
-using QuaneRen.MP2003.Client.MobileDataServer.Parser.DocServiceParser;
 using QuaneRen.MP2003.MobileDataServer.Service.Documents.Gateways;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
 

@@ -8,8 +8,6 @@ using QuaneRen.Parsers.Binary.PacketBuilder.TableData;
 using QuaneRen.Parsers.Binary.PacketBuilder.DataPacket;
 using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
-using QuaneRen.MP2003.Lib.MobileDataServer.DocService.Documents;
-using QuaneRen.MP2003.Client.MobileDataServer.Parser.DocServiceParser;
 using QuaneRen.MP2003.MobileDataServer.Service.Documents.Gateways;
 
 namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy

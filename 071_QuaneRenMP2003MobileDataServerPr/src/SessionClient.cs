@@ -10,8 +10,6 @@ using QuaneRen.Parsers.Binary.FieldTypes.BaseTypes;
 using QuaneRen.Parsers.Binary.FieldTypes.CommonTypes;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonPacket;
 
-using QuaneRen.Globals.IO;
-using QuaneRen.Globals.IO.LogFiles.InfoTrace;
 using QuaneRen.Globals.Threads;
 
 using QuaneRen.MP2003.MobileDataServer.Proxy;

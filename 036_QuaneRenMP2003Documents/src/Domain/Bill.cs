@@ -1,14 +1,9 @@
 using System;
 
 using QuaneRen.Globals;
-using QuaneRen.Globals.Logging;
 using QuaneRen.Globals.Units;
-using QuaneRen.MP2003.Info;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Cache;
-using QuaneRen.MP2003.Database;
 using QuaneRen.MP2003.Documents.Services;
-using QuaneRen.MP2003.Documents.Globals;
 using QuaneRen.MP2003.Documents.Gateways;
 
 

@@ -4,7 +4,6 @@ using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Documents.Services;
 using QuaneRen.MP2003.Documents.Gateways;
-using QuaneRen.MP2003.Documents.Gateways.DocumentDataSetTableAdapters;
 
 namespace QuaneRen.MP2003.Documents.Domain
 {

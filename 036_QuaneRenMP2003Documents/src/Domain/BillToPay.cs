@@ -1,13 +1,11 @@
 using System;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Globals.UserPermission;
+using static QuaneRen.MP2003.Globals.UserPermission;
 using QuaneRen.MP2003.Documents.Gateways;
-using QuaneRen.MP2003.Documents.Diagnostic;
 using QuaneRen.MP2003.Documents.Services;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
-using QuaneRen.Globals.Log;
-using QuaneRen.Globals.Collections;
+using static QuaneRen.Globals.Log;
 
 namespace QuaneRen.MP2003.Documents.Domain
 {

@@ -2,7 +2,7 @@ using System;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Documents.Gateways;
 using QuaneRen.MP2003.Documents.Services;
-using QuaneRen.MP2003.Globals.UserPermission;
+using static QuaneRen.MP2003.Globals.UserPermission;
 using QuaneRen.Globals.Units;
 using QuaneRen.Globals;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QuaneRen.Globals;
-using QuaneRen.MP2003.Globals.UserPermission;
+using static QuaneRen.MP2003.Globals.UserPermission;
 using QuaneRen.MP2003.Globals;
 
 

@@ -5,7 +5,7 @@ using QuaneRen.MP2003.Documents.Domain;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Globals.UserPermission;
+using static QuaneRen.MP2003.Globals.UserPermission;
 using QuaneRen.MP2003.Documents.Gateways;
 using QuaneRen.MP2003.Documents.Services;
 using El=QuaneRen.MP2003.Globals.LogEventCodes.DocManager;

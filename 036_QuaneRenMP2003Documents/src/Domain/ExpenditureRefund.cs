@@ -6,10 +6,9 @@ namespace QuaneRen.MP2003.Documents.Domain
     using QuaneRen.Globals;
     using QuaneRen.Globals.Units;
     using QuaneRen.MP2003.Documents.Gateways;
-    using QuaneRen.MP2003.Documents.Gateways.DocumentDataSetTableAdapters;
     using QuaneRen.MP2003.Documents.Services;
     using QuaneRen.MP2003.Globals;
-    using QuaneRen.MP2003.Globals.UserPermission;
+    using static QuaneRen.MP2003.Globals.UserPermission;
 
     public sealed class ExpenditureRefund : GoodDocument, ITaskProvider, ICopyProvider, IQuantityDifferenceSupport
     {

@@ -1,7 +1,6 @@
 using System;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
-using QuaneRen.MP2003.Main;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Documents.Gateways;
 

@@ -1,4 +1,4 @@
-using QuaneRen.MP2003.Globals.UserPermission;
+using static QuaneRen.MP2003.Globals.UserPermission;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.Globals;
 

@@ -1,8 +1,7 @@
 using System;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Globals.UserPermission;
-using QuaneRen.MP2003.Globals.Security;
+using static QuaneRen.MP2003.Globals.UserPermission;
 using QuaneRen.MP2003.Documents.Gateways;
 using QuaneRen.MP2003.Documents.Domain;
 using QuaneRen.MP2003.Documents.Services;

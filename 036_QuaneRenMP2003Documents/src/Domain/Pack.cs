@@ -5,7 +5,6 @@ using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Documents.Gateways;
 using QuaneRen.MP2003.Documents.Services;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.PermissionAccess;
 
 namespace QuaneRen.MP2003.Documents.Domain {
     public class Pack: SessionContextObject {

@@ -1,7 +1,6 @@
 using System;
 
 using QuaneRen.Globals;
-using QuaneRen.Globals.Localization;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Documents.Services;
 using QuaneRen.MP2003.Documents.Gateways;

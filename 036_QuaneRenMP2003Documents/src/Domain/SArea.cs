@@ -4,9 +4,7 @@ using QuaneRen.Globals;
 using QuaneRen.MP2003.Documents.Services;
 using QuaneRen.MP2003.Documents.Gateways;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Globals.DataProvider;
 using System.Data.SqlClient;
-using QuaneRen.MP2003.Documents.Gateways.CompanyDataSetTableAdapters;
 
 namespace QuaneRen.MP2003.Documents.Domain
 {

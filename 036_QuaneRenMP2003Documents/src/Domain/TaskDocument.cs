@@ -4,9 +4,6 @@ using QuaneRen.Globals;
 using QuaneRen.MP2003.Documents.Services;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Documents.Gateways;
-using QuaneRen.MP2003.Documents.Domain.Dictionaries;
-using QuaneRen.MP2003.Bonuses.Domain;
-using QuaneRen.MP2003.Globals.DataProvider;
 using System.Data.SqlClient;
 
 namespace QuaneRen.MP2003.Documents.Domain

@@ -3,10 +3,8 @@ using System.Data;
 
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
-using QuaneRen.Globals.VersionSupport;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Globals.UserPermission;
-using QuaneRen.MP2003.Globals.VersionCheck;
+using static QuaneRen.MP2003.Globals.UserPermission;
 
 using QuaneRen.MP2003.Documents.Services;
 using QuaneRen.MP2003.Documents.Gateways;

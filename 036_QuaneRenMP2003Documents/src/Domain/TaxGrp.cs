@@ -2,7 +2,6 @@ namespace QuaneRen.MP2003.Documents.Domain
 {
 	using System;
 	using QuaneRen.MP2003.Documents.Gateways;
-	using QuaneRen.MP2003.Documents.Gateways.ArticleDataSetTableAdapters;
 	using QuaneRen.MP2003.Documents.Services;
 	using QuaneRen.MP2003.Globals;
 	using QuaneRen.Globals;

@@ -11,7 +11,6 @@ using mpGlobals = QuaneRen.MP2003.Globals;
 using gGlobals = QuaneRen.Globals;
 
 
-using QuaneRen.MP2005.Documents.Domain;
 
 #endregion
 

@@ -1,10 +1,5 @@
 using QuaneRen.Globals;
-using QuaneRen.Globals.Logging;
-using QuaneRen.MP2003.Cache;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Info;
-using QuaneRen.MP2003.Database;
-using QuaneRen.MP2003.Documents.Globals;
 using QuaneRen.MP2003.Documents.Gateways;
 using QuaneRen.MP2003.Documents.Services;
 

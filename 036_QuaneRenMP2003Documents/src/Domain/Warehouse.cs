@@ -3,10 +3,9 @@ namespace QuaneRen.MP2003.Documents.Domain {
 	
 	using QuaneRen.Globals;
 	using QuaneRen.MP2003.Globals;
-	using QuaneRen.MP2003.Documents.Global;
 	using QuaneRen.MP2003.Documents.Gateways;
 	using QuaneRen.MP2003.Documents.Services;
-	using QuaneRen.MP2003.Documents.Gateways.CompanyDataSet;
+	using static QuaneRen.MP2003.Documents.Gateways.CompanyDataSet;
 
 
 	public class Warehouse: SessionContextObject

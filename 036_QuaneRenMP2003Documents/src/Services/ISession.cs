@@ -1,12 +1,9 @@
 using System;
-using QuaneRen.MP2003.Globals.UserPermission;
+using static QuaneRen.MP2003.Globals.UserPermission;
 using QuaneRen.MP2003.Documents.Domain;
 using QuaneRen.MP2003.Globals;
 
-using QuaneRen.Gateways.Database;
-using QuaneRen.MP2003.DocGateways.Docs;
 using QuaneRen.Globals;
-using QuaneRen.MP2003.Documents.Domain.DocumentList;
 
 namespace QuaneRen.MP2003.Documents.Services
 {

@@ -24,12 +24,12 @@ namespace QuaneRen.MP2003.Documents
 		/// <summary>
 		/// Состояния документа
 		/// </summary>
-		public enum DocumentState { Any, Opened, Closed }
+		public enum DocumentState { Any, Opened, Closed, Delete = Any, Active = Opened }
 
 		/// <summary>
 		/// Признак статуса удаленности документа
 		/// </summary>
-		public enum DelflagStatus { Skip, Deleted, Alive };
+		public enum DelflagStatus { Skip, Deleted, Alive, DataAll = Skip, NoMarkedOnly = Alive, NoDeleted = Alive, False = Alive };
 
 		#endregion
 

@@ -1,5 +1,5 @@
 using System;
-using QuaneRen.Globals.Units.Quantity;
+using static QuaneRen.Globals.Units.Quantity;
 using QuaneRen.MP2003.Globals;
 
 namespace QuaneRen.MP2003.Documents

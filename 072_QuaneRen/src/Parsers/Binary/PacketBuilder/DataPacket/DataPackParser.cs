@@ -7,8 +7,6 @@ using QuaneRen.Parsers.Binary.PacketBuilder.TableData;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
 using QuaneRen.MP2003.MobileDataServer.Proxy;
 using QuaneRen.MP2003.MobileDataServer.Proxy.ReceiptServiceProxy;
-using QuaneRen.MP2003.MobileDataServer.Proxy.SynchronisationServiceProxy;
-using QuaneRen.ResEnv.ResTranslator;
 
 namespace QuaneRen.Parsers.Binary.PacketBuilder.DataPacket
 {
