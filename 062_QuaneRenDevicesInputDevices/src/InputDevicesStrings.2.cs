@@ -51,7 +51,7 @@ namespace QuaneRen.Devices.InputDevices{
 	#endregion
 
 
-	internal class InputDevicesStrings{
+	internal partial class InputDevicesStrings{
 
 		#region Singleton Methods
 

@@ -11,7 +11,7 @@ namespace QuaneRen.Devices.InputDevices
     /// 
     /// Использование в коде - InputDevicesStrings.GetString(1);
     /// </summary>
-    class InputDevicesStrings
+    partial class InputDevicesStrings
     {
         static ResourceManager LocRM;
 

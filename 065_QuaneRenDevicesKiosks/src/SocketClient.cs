@@ -138,8 +138,6 @@ namespace QuaneRen.Devices.Kiosks {
         private void LoadMACAddress() {
 			IPAddress remoteARPIPAddress;
 			string str;
-			ARP.ARPEntry[] table = ARP.LoadARP();
-			
 			// Loopback is not in the ARP table, so the local machine's MAC is used.
 			if(((IPEndPoint)socket.RemoteEndPoint).Address.ToString() == "127.0.0.1") {
                 remoteMACAddress = FormatMAC(EnvironmentFactory.
@@ -147,6 +145,7 @@ namespace QuaneRen.Devices.Kiosks {
                 return;
             }
 			
+			ARP.ARPEntry[] table = ARP.LoadARP();
 		    bool matchFound = false;	
 			foreach (ARP.ARPEntry arpEntry in table) {
 				try {

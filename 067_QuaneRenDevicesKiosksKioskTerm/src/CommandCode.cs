@@ -9,7 +9,7 @@ namespace QuaneRen.Devices.Kiosks.KioskTerm {
 		Ver,
 
 		Label,
-		GoodsData,
+		Goods,
 
 		ReqSum,
 		Summ,

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Net;
 using System.Net.Sockets;
-using QuaneRen.Communication;
 using QuaneRen.Globals;
 using QuaneRen.Devices.Kiosks;
 

@@ -20,5 +20,32 @@ namespace QuaneRen.Devices.Scales.Mira
 		{
 			return LocRM.GetString(msg.ToString());
 		}
+
+		/// <summary>
+		/// Names the driver uses for the Message texts; each takes the number of its Message.
+		/// </summary>
+		internal enum KeysOfStrings
+		{
+			UnsupportedPortType = Message.PortTypeCorrupt,
+			ConnectionNotEstablished = Message.NotConnect,
+			ConnectionError = Message.NotConnect,
+			PortNotOpened = Message.DeviceNotOpened,
+			UnsupportedDir = Message.DirNotSupported,
+			ScaleNumber = Message.ScaleNumber,
+			ArticleIDOverflow = Message.ArtIdToMuch,
+			PriceOverflow = Message.PriceToMuch,
+			TareIDOverflow = Message.TareIdToMuch,
+			ShelfLifeOverflow = Message.ShelfLifeToMuch,
+			TareWeightOverflow = Message.TareWeigthToMuch,
+			KeyNumberOverflow = Message.FixedKeyIdToMuch,
+			InvalidDataReceived = Message.CorruptResponse,
+			PackOfWeight = Message.Precision,
+			ModelName = Message.DeviceFriendlyName
+		}
+
+		public static string GetString(KeysOfStrings key)
+		{
+			return GetString((int)key);
+		}
 	}
 }

@@ -131,7 +131,7 @@ namespace QuaneRen.Devices.Scales.Tiger
         /// Формирование&nbsp;вызова&nbsp;события появления полезного веса
         /// </summary>
         /// <param name="weight">Вес</param>
-        protected void OnWeightInputed(Units.Quantity weight)
+        protected void OnWeightInputed(Globals.Units.Quantity weight)
         {
             // The handler is copied to a local first so an unsubscribe on another thread cannot
             // null it between the check and the call.
@@ -200,7 +200,7 @@ namespace QuaneRen.Devices.Scales.Tiger
                         uint weight = _scale.GetData();
                         // A zero reading raises no event.
                         if (weight != 0)
-                            OnWeightInputed(new Units.Quantity(weight, Units.Quantity.QuantityTypes.Weight));
+                            OnWeightInputed(new Globals.Units.Quantity(weight, Globals.Units.Quantity.QuantityTypes.Weight));
                     }
                     catch (DeviceException)
                     {

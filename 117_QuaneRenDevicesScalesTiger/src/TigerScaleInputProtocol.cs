@@ -4,7 +4,6 @@ using System;
 using System.Globalization;
 using System.Text;
 using System.IO.Ports;
-using QuaneRen.Devices.Resources;
 
 #endregion
 

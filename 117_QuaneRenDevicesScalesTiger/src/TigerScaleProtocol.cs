@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Text;
 using QuaneRen.Devices;
-using QuaneRen.Devices.Serial;
 
 namespace QuaneRen.Devices.Scales.Tiger {
     internal class TigerScaleProtocol {

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Text;
 using QuaneRen.Devices.IO;
 using System.IO.Ports;
+using Parity = System.IO.Ports.Parity;
+using StopBits = System.IO.Ports.StopBits;
 using QuaneRen.Globals;
 using QuaneRen.Devices;
 

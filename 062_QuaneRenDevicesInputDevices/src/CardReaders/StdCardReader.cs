@@ -4,6 +4,8 @@ using System.Text;
 using System.IO.Ports;
 using QuaneRen.Devices.IO;
 using QuaneRen.Globals;
+using Parity = System.IO.Ports.Parity;
+using StopBits = System.IO.Ports.StopBits;
 
 #pragma warning disable 67
 
