@@ -77,8 +77,13 @@ namespace QuaneRen.Devices.InputDevices{
 				Assembly executingAssembly=Assembly.GetExecutingAssembly();
 				manager=new ResourceManager("QuaneRen.Devices.InputDevices.Strings", executingAssembly);
 				// Every lookup uses this fixed culture, so the current thread culture never
-				// affects the text.
-				esperanto=new CultureInfo("eo-UY");
+				// affects the text. Runtimes without "eo-UY" (Mono) take the neutral resources,
+				// which that culture falls back to anyway.
+				try {
+					esperanto=new CultureInfo("eo-UY");
+				} catch(CultureNotFoundException) {
+					esperanto=CultureInfo.InvariantCulture;
+				}
 			}
 
 			static public string GetString(Message message) {
