@@ -10,11 +10,11 @@ using QuaneRen.MP2003.DocManager.Enviroment;
 using QuaneRen.MP2003.DocManager.Forms;
 using QuaneRen.MP2003.MobileDataServer.ProxyManager;
 using QuaneRen.MP2003.DBManager.Updater;
+using Updater = QuaneRen.MP2003.DBManager.Updater;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Forms;
 using QuaneRen.MP2003.Globals.Forms;
-using QuaneRen.Globals.Utils;
 
 namespace QuaneRen.MP2003.DocManager
 {
@@ -256,6 +256,8 @@ namespace QuaneRen.MP2003.DocManager
                 return false;
 
             DBSettings.GetUniqueInstance().SaveDBSettings(valForm.DBSettings);
+            // Создаёт базу по скрипту, если выбранного файла ещё нет
+            EnviromentSettings.InitEnviroment();
             return true;            
         }
 

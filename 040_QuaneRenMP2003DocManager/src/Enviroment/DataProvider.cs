@@ -68,7 +68,7 @@ namespace QuaneRen.MP2003.DocManager.Enviroment
         /// </summary>
         private DeviceClient InitDevice()
         {
-            if (AppSettings.GetUniqueInstance().ChannelType == ChannelType.IrDA)
+            if (AppSettings.GetUniqueInstance().ChannelType == AppSettings.DeviceChannelType.IrDA)
             {
                 IrDAClient.Params paramsDevice = new IrDAClient.Params(QuaneRen.MP2003.Globals.ServiceConst.IrDAServiceName);
                 return DeviceClientFactory.Instance(paramsDevice);

@@ -1,15 +1,10 @@
 namespace QuaneRen.MP2003.DocManager.Forms
 {
-    using Helpers;
-    using QuaneRen.Controls;
     using QuaneRen.Globals;
-    using QuaneRen.Globals.Utils;
     using QuaneRen.MP2003.Documents;
     using QuaneRen.MP2003.DocManager.Enviroment;
-    using QuaneRen.MP2003.Documents.DocumentsV2;
     using QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy;
     using QuaneRen.MP2003.MobileDataServer.ProxyManager;
-    using QuaneRen.MP2003.Resources;
     using System.Windows.Forms;
 
 
