@@ -37,8 +37,18 @@ namespace QuaneRen.Tests.Firebird
             }
         }
 
-        /// <summary>Creates the database and returns the path the server knows it by.</summary>
+        private static readonly object creating = new object();
+
+        /// <summary>
+        /// Creates the database and returns the path the server knows it by. Test classes run in
+        /// parallel; one isql-fb at a time.
+        /// </summary>
         public static string Create(string name)
+        {
+            lock (creating) return CreateOne(name);
+        }
+
+        private static string CreateOne(string name)
         {
             string path = "/var/lib/firebird/3.0/data/" + name + "_" + Guid.NewGuid().ToString("N") + ".fdb";
             Isql("-q", string.Format("create database '{0}:{1}' user 'SYSDBA' password '{2}' default character set UTF8;", Server, path, Password));
