@@ -418,7 +418,9 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
 					{
 						result[i].MaxLength = Convert.ToInt32(maxLength);
 					}
-					int subType = Convert.ToInt32(row["rdb$field_sub_type"]);
+					// Firebird 3 leaves the sub type empty for date, time and floating point columns.
+					object subTypeVal = row["rdb$field_sub_type"];
+					int subType = subTypeVal is DBNull ? 0 : Convert.ToInt32(subTypeVal);
 					FbDbType clrType =  
 						GetSqlType(row["rdb$type_name"].ToString(), subType);
 					result[i].DataType = clrType;
@@ -466,6 +468,8 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
 				return FbDbType.Char;
 			else if (typeName.ToLower()=="date") 
 				return FbDbType.Date;
+			else if (typeName.ToLower()=="timestamp") 
+				return FbDbType.TimeStamp;
 			else if (typeName.ToLower()=="double") 
 				return FbDbType.Double;
 			else if (typeName.ToLower()=="float") 

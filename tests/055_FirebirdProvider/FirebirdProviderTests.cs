@@ -123,6 +123,18 @@ namespace QuaneRen.Tests.Firebird
         }
 
         [Fact]
+        public void UpdateDirWritesDatesDecimalsAndTextBlobs()
+        {
+            db.ExecuteNonQuery("create table TYPED (ID integer not null primary key, PRICE numeric(15,2), D date, TS timestamp, NOTE blob sub_type text, Q double precision)");
+            DataTable t = db.GetDirSchema("TYPED");
+            object[] row = { 1, 12.34m, new DateTime(2020, 1, 2), new DateTime(2020, 1, 2, 3, 4, 5), "long text", 0.5 };
+            t.Rows.Add(row);
+
+            Assert.Equal(1, db.UpdateDir(t));
+            Assert.Equal(row, db.GetDir("TYPED").Rows[0].ItemArray);
+        }
+
+        [Fact]
         public void ReadStreamReturnsBatchesUntilEof()
         {
             for (int i = 0; i < 5; i++)
