@@ -9,6 +9,11 @@ using QuaneRen.MP2003.Globals;
 
 namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
 {
+    /// <summary>
+    /// Firebird provider (FirebirdSql.Data.FirebirdClient) found by DatabaseFactory for
+    /// DBType.dbFirebird: the same members as the MS SQL provider, with Firebird's catalogue
+    /// (rdb$relations), its generators for the log sequences and FbConnection.CreateDatabase.
+    /// </summary>
     public class FirebirdDB : RDMSCommon, IMPDataBase, IMPDataBaseReadStream, ITableReadStream, ITableReader, IMPDataBaseWriteStream, ITableWriteStream, IMPBaseKeysHolder, IMPDbCommandExecuter, IMPDataBaseService
     {
         private ConnectionParam   dbConnParam;
@@ -201,7 +206,7 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
                 }
 
                 // The prepared commands and the syslog command are kept between calls, so they
-                // must be bound to the new transaction; SqlClient rejects a command with no
+                // must be bound to the new transaction; FbClient rejects a command with no
                 // transaction on a connection that has one open.
                 SetCmdTransacion(dbConnParam.dbTrans);
             }
@@ -1051,7 +1056,7 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
                 cmdadd = dbConnParam.dbConn.CreateCommand();
                 cmdadd.CommandTimeout = dbConnParam.dbTimeout;
                 // This command is built directly rather than through the helper, so it must copy
-                // the timeout and join any open transaction by hand; SqlClient rejects a command
+                // the timeout and join any open transaction by hand; FbClient rejects a command
                 // with no transaction while one is open.
                 if (dbConnParam.inTransaction) cmdadd.Transaction = dbConnParam.dbTrans;
 
@@ -1343,8 +1348,8 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
             
                     // Update the value in PK holder table
                     // If all the records was deleted pkMax == 0 and not null value
-                    // of MSSQL server returnes so what we must do is sync MSSQL value to 0 if
-                    // MSSQL.pkMax != pkHolder.pkLast
+                    // of the server returnes so what we must do is sync the value to 0 if
+                    // server.pkMax != pkHolder.pkLast
                     cmdSelect.CommandText = string.Format (
                         "update {0} set {1}={2} where {3}=@pkTableName and {4}=@pkFieldName and {1}<{2}",
                         DBConst.PkHolder.TableName, DBConst.PkHolder.lastPK, pkMax,
