@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.IO;
+using QuaneRen.MP2003.DBManager.Updater;
 using QuaneRen.MP2003.Mask;
 using Xunit;
 
@@ -21,6 +23,8 @@ namespace QuaneRen.Tests.Mask
             MaskDataset.FrontDirsRow art = mask.FrontDirs.NewFrontDirsRow();
             art.FrontDirName = "ART";
             art.BackDirName = "GOODS";
+            art.Sales = false;
+            art.Fixed = false;
             mask.FrontDirs.AddFrontDirsRow(art);
             parser.AddBackDir("GOODS", true);
             parser.SetBackSourceDir("GOODS", "ART");
@@ -34,6 +38,7 @@ namespace QuaneRen.Tests.Mask
             f.FieldType = type;
             f.Nullable = true;
             f.PrimaryKey = name == "ARTID";
+            f.Unique = false;
             mask.FrontFields.AddFrontFieldsRow(f);
             return f;
         }
@@ -99,6 +104,34 @@ namespace QuaneRen.Tests.Mask
             back.Columns.Add("NAME", typeof(int));
             back.Rows[0]["NAME"] = 1;
             Assert.Throws<MaskException>(() => parser.ParseTableForRead(back, "ART"));
+        }
+
+        [Fact]
+        public void MaskKeptInTheScriptFileComesBackEqualAndUpdatesAnOlderMask()
+        {
+            Front("ARTID", Int);
+            Front("NAME", Str);
+            string path = Path.GetTempFileName();
+            try
+            {
+                ScriptFile.CreateFile(path);
+                ScriptFile file = new ScriptFile(path, false);
+                file.SetMask(mask);
+                file.Close();
+                MaskDataset stored = new ScriptFile(path, true).GetMask();
+
+                Assert.True(MaskParser.IsMaskEquals(mask, stored));
+                foreach (MaskDataset.FrontFieldsRow f in stored.FrontDirs.FindByFrontDirName("ART").GetFrontFieldsRows())
+                    if (f.FieldName == "NAME") f.Delete();
+                string[] changes = MaskParser.UpdateMask(mask, stored);
+                Assert.Single(changes);
+                Assert.Contains("NAME", changes[0]);
+                Assert.Equal(2, stored.FrontDirs.FindByFrontDirName("ART").GetFrontFieldsRows().Length);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }
