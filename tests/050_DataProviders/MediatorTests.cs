@@ -5,7 +5,6 @@ using QuaneRen.Globals;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.Tests.Firebird;
-using QuaneRen.Tests.Globals;
 using Xunit;
 
 namespace QuaneRen.Tests.DataProviders
@@ -22,35 +21,27 @@ namespace QuaneRen.Tests.DataProviders
         [Fact]
         public void OpenWithoutParamsPicksTheProviderNamedInTheSettingsFile()
         {
-            string settings = Path.Combine(Path.GetTempPath(), "settings_" + Guid.NewGuid().ToString("N") + ".xml");
-            string[] arg = { settings, (string)dbParams[DBConst.dbName], (string)dbParams[DBConst.psw] };
-            try
-            {
-                // FileSettings holds one file per start, so the program's start is played in an
-                // AppDomain of its own
-                Assert.Equal("True|True|Firebird|DBFIREBIRD|False", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, OpenFromSettings, arg));
-            }
-            finally
-            {
-                File.Delete(settings);
-            }
-        }
-
-        private static void OpenFromSettings()
-        {
-            string[] arg = (string[])FreshStart.Argument;
-            FileSettings.Init(arg[0]);
+            if (!FileSettings.IsInitialized)
+                FileSettings.Init(Path.Combine(Path.GetTempPath(), "quaneren-tests-settings.xml"));
+            foreach (string key in new[] { DBConst.srvLocation, DBConst.dbName, DBConst.login, DBConst.psw })
+                FileSettings.SetParameter(key, (string)dbParams[key]);
             FileSettings.SetParameter(DBConst.dbType, "DBFIREBIRD");
-            FileSettings.SetParameter(DBConst.srvLocation, FirebirdTestDb.Server);
-            FileSettings.SetParameter(DBConst.dbName, arg[1]);
-            FileSettings.SetParameter(DBConst.login, "SYSDBA");
-            FileSettings.SetParameter(DBConst.psw, arg[2], true);
 
             MPBaseMediator db = new MPBaseMediator();
             db.Open(null);
-            string result = db.IsOpened() + "|" + (db.GetEngineType() == DBType.dbFirebird) + "|" + db.GetRDMSName() + "|" + db.DBParam[DBConst.dbType];
-            db.Close();
-            FreshStart.Result = result + "|" + db.IsOpened();
+            try
+            {
+                Assert.True(db.IsOpened());
+                Assert.Equal(DBType.dbFirebird, db.GetEngineType());
+                Assert.Equal("Firebird", db.GetRDMSName());
+                Assert.Equal("DBFIREBIRD", db.DBParam[DBConst.dbType]);
+            }
+            finally
+            {
+                db.Close();
+            }
+            Assert.False(db.IsOpened());
+            Assert.Null(db.DBParam);
         }
 
         [Fact]
