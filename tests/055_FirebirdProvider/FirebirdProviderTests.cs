@@ -151,6 +151,20 @@ namespace QuaneRen.Tests.Firebird
         }
 
         [Fact]
+        public void ReadingWithMarkSetsTheUpdateNumberOfTheRowsRead()
+        {
+            db.SaveToDataSyncLog(11, 1, "first");
+            db.SaveToDataSyncLog(12, 1, "other");
+
+            DataTable read = db.GetDir(SyncConst.DataSyncLog.TableName, "SYSTEMID=11", "", "", true);
+
+            Assert.Equal(0, Convert.ToInt32(read.Rows[0]["UPDATENUM"]));
+            Assert.Equal(1, Convert.ToInt32(db.GetDir(SyncConst.DataSyncLog.TableName, 0, "SYSTEMID=11", "").Rows[0]["UPDATENUM"]));
+            Assert.Equal(0, Convert.ToInt32(db.GetDir(SyncConst.DataSyncLog.TableName, 0, "SYSTEMID=12", "").Rows[0]["UPDATENUM"]));
+            Assert.False(db.InTransaction());
+        }
+
+        [Fact]
         public void SchemaProviderNamesThePrimaryKey()
         {
             ISchemaProvider schema = db.CreateSchemaProvider();
