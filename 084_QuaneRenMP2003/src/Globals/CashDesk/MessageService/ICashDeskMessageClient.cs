@@ -17,5 +17,16 @@ namespace QuaneRen.MP2003.Globals.CashDesk.MessageService
         /// Input subsystem name and the description of its message preprocessor.
         /// </summary>
         Dictionary<string, string> InputSubsystemsInfo { get; }
+
+        ICashDeskMessageClientParamLoader ParametersLoader { get; set; }
+
+        /// <summary>
+        /// Only active clients are started by the message center.
+        /// </summary>
+        bool IsActive { get; }
+
+        void Start(ICashDeskMessage[] cashDeskMessageSubsystems);
+
+        void Stop();
     }
 }

@@ -1,0 +1,9 @@
+namespace QuaneRen.MP2003.Globals.CashDesk.MessageService
+{
+    /// <summary>
+    /// Loads the parameters of the message clients; the message center hands one to every client.
+    /// </summary>
+    public interface ICashDeskMessageClientParamLoader
+    {
+    }
+}
