@@ -246,8 +246,8 @@ namespace QuaneRen.MP2003.Documents.Gateways
 				SyncConst.DelFlagField,
 				SyncConst.Task.TaskUserID,
 				SyncConst.Task.TaskStatus,
-				(int)TaskType.Denied,
-				(int)TaskType.Stoped
+				(int)TaskStatus.Denied,
+				(int)TaskStatus.Stoped
 				);
 
 			parameters.Add(new QueryParam(SyncConst.Task.TableName, SyncConst.Task.TaskUserID, SyncConst.Task.TaskUserID));

@@ -28,7 +28,12 @@ namespace QuaneRen.MP2003.Documents {
 	public enum TaskStatus {
 		New			= 0,
 		Finished	= 3,
-		Imported	= 4
+		Imported	= 4,
+		// names the task gateway and the documents domain use
+		Opened		= New,
+		Denied		= 1,
+		Stoped		= 2,
+		Closed		= 5
 	}
 
 	public enum PaymentModeType {
@@ -174,7 +179,10 @@ namespace QuaneRen.MP2003.Documents {
 		LowDifferenceSumTotalVATBound				= 77,
 		HiDifferenceSumTotalVATBound				= 78,
 		ExpectedTotalSumVAT					= 79,
-		CanModifyDocGoodsList					= 80
+		CanModifyDocGoodsList					= 80,
+		// names the document search uses for the keys above
+		FirmID								= DocumentFirmID,
+		DocumentOwnerID						= OwnerID
 	}
 
 	/// <summary>
