@@ -43,7 +43,8 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.Documents.Gateways
 		public enum ReceiveType
 		{
 			Task = 0,
-			TaskList = 1
+			TaskList = 1,
+			ForPDT = Task
 		}
 
 		/// <summary>

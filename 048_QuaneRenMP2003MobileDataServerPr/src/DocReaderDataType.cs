@@ -20,6 +20,8 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 		/// </summary>
 		Error = 0,
 
+		ErrorMessage = Error,
+
 		/// <summary>
 		/// Тип заголовка пакета равен Confirm
 		/// </summary>

@@ -195,12 +195,12 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 				// 1. set sendDataType
 				if (parameters.FinishTask) 
 				{
-					sendDataType = new DataType ((int) DataPacketTypes.FinishDocTaskToSend);
+					sendDataType = new DataType ((int) DocReaderDataType.FinishTaskData);
 					retDataType = DocReaderDataType.FinishTaskPrepareQuery;
 				}
 				else 
 				{
-					sendDataType = new DataType ((int) DataPacketTypes.PostponeDocTaskToSend);
+					sendDataType = new DataType ((int) DocReaderDataType.PostponeTaskData);
 					retDataType = DocReaderDataType.PostponeTaskPrepareQuery;
 				}
 
@@ -304,7 +304,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 			// eof flag
 			bool isEof = false;
 			// table with data
-			DataTable table = tableReadStream.ReadRecords (packetRecCount, ref isEof);
+			DataTable table = tableReadStream.ReadRecords (packetRecCount, out isEof);
 			// change table name
 			table.TableName = SyncConst.LocalDocItems.TableName;
 			// create packet
@@ -373,7 +373,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 			// flag eof
 			bool isEof = false;
 			// table
-			DataTable table = tableReadStream.ReadRecords (0, ref isEof);
+			DataTable table = tableReadStream.ReadRecords (0, out isEof);
 			// size of common part of packet
 			TableDataParser temp = new TableDataParser (DataCommonPackParser.Size);
 			// create parser

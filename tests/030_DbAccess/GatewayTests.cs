@@ -14,6 +14,7 @@ using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.Tests.Firebird;
 using Xunit;
+using PermissionException = QuaneRen.MP2003.CommonUnits.Permissions.PermissionException;
 
 namespace QuaneRen.Tests.DbAccess
 {
