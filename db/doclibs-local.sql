@@ -7,7 +7,7 @@ create table PKHOLDER (TABLENAME nvarchar(50) not null, FIELDNAME nvarchar(50) n
 create unique index PKHOLDER_PK on PKHOLDER (TABLENAME, FIELDNAME);
 create table UNIT (UNITID int not null, UNITNAME nvarchar(255) not null, DELFLAG smallint not null, UPDATENUM int not null, UNITFULLNAME nvarchar(255), primary key (UNITID));
 create unique index UNIT_PK on UNIT (UNITID);
-create table TAXGRP (TAXGRPID int not null, TAXGRPNAME nvarchar(255) not null, TAXGRPRATE int not null, TAXGRPTYPE int not null, DELFLAG smallint not null, UPDATENUM int not null, primary key (TAXGRPID));
+create table TAXGRP (TAXGRPID int not null, TAXGRPNAME nvarchar(255), TAXGRPRATE float not null, TAXGRPTYPE int not null, DELFLAG smallint not null, UPDATENUM int not null, primary key (TAXGRPID));
 create unique index TAXGRP_PK on TAXGRP (TAXGRPID);
 create table EXBARC (EXBARCID int not null, PACKID int not null, EXBARCTYPE int not null, EXBARCBODY nvarchar(255) not null, DELFLAG smallint not null, UPDATENUM int not null, primary key (EXBARCID));
 create unique index EXBARC_PK on EXBARC (EXBARCID);
@@ -61,7 +61,7 @@ create table LOCALDOCHEADER (DOCID int not null, FIELDKEY int not null, FIELDVAL
 create unique index LOCALDOCHEADER_PK on LOCALDOCHEADER (DOCID, FIELDKEY);
 create table LOCALDOCITEMS (DOCID int not null, DOCITEMNUM int not null, ARTID int, ARTCODE int, ARTNAME nvarchar(255), PACKID int, PACKNAME nvarchar(255), QUANTMASK int, PACKDTYPE int, UNITID int, UNITNAME nvarchar(255), TAXGRPRATE int, QUANTITY int, PRICE numeric(18,4), PRICEVAT numeric(18,4), ITEMSUM numeric(18,4), ITEMSUMVAT numeric(18,4), BARCODE nvarchar(255), DISCSUM numeric(18,4), EXPECTEDQUANTITY int, primary key (DOCID, DOCITEMNUM));
 create unique index LOCALDOCITEMS_PK on LOCALDOCITEMS (DOCID, DOCITEMNUM);
-create table TASK (DOCID int not null, TASKUSERID int not null, TASKSTATUS int not null, primary key (DOCID));
+create table TASK (DOCID int not null, TASKUSERID int not null, TASKUSERFULLNAME nvarchar(255), TASKDATE nvarchar(255) not null, TASKSTATUS int not null, primary key (DOCID));
 create unique index TASK_PK on TASK (DOCID);
 create table TASKTRANSLOG (DOCID int not null, SYNCSTATUS int not null, ISMODIFIED smallint not null, primary key (DOCID));
 create unique index TASKTRANSLOG_PK on TASKTRANSLOG (DOCID);

@@ -223,7 +223,7 @@ namespace QuaneRen.MP2003.Documents.Gateways
 			LoadItemsBy(docID, SyncConst.LocalDocItems.PackID, packID, table);
 		}
 
-		public void LoadDocumentItemsByCode(int docID, int artCode, DocumentDataSet.LOCALDOCITEMSDataTable table)
+		public void LoadDocumentItemsByCode(int docID, string artCode, DocumentDataSet.LOCALDOCITEMSDataTable table)
 		{
 			LoadItemsBy(docID, SyncConst.LocalDocItems.ArtCode, artCode, table);
 		}

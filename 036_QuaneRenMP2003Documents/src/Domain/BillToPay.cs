@@ -559,7 +559,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 					SetChanged();
 					// The time part is dropped: 2:35 PM on a given day is stored as that day at
 					// midnight.
-					localDoc.DOCDATE = value.Date.ToLogDate();
+					localDoc.DOCDATE = DateTimeHelper.ToLogDate(value.Date);
 				}
 				catch (PermissionException ex)
 				{

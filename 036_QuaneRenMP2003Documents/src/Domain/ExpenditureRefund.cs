@@ -6,6 +6,7 @@ namespace QuaneRen.MP2003.Documents.Domain
     using QuaneRen.Globals;
     using QuaneRen.Globals.Units;
     using QuaneRen.MP2003.Documents.Gateways;
+    using CultureStrings = QuaneRen.MP2003.Documents.CultureStrings;
     using QuaneRen.MP2003.Documents.Services;
     using QuaneRen.MP2003.Globals;
     using static QuaneRen.MP2003.Globals.UserPermission;

@@ -269,7 +269,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 
                 // Устанавливаем тип и статус документа
                 inputDataSet.LOCALDOC.Rows[0][SyncConst.LocalDoc.DocType] = (int)DocumentType.Transfer;
-                inputDataSet.LOCALDOC.Rows[0][SyncConst.LocalDoc.DocStatus] = (int)DocStatus.Added;
+                inputDataSet.LOCALDOC.Rows[0][SyncConst.LocalDoc.DocStatus] = (int)DocumentStatus.Added;
 
                 // Очищаем ссылку на накладную
                 foreach (DocumentDataSet.LOCALDOCHEADERRow h in inputDataSet.LOCALDOCHEADER.Rows)

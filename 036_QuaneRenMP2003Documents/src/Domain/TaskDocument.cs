@@ -114,7 +114,7 @@ namespace QuaneRen.MP2003.Documents.Domain
                 DomainDocumentHelper.CreateHeaderItem(
                     dataSet.LOCALDOCHEADER,
                     taskDocID,
-                    Document.DocumentHeaderKey.Firm,
+                    DocumentHeaderKey.DocumentFirmID,
                     taskProvider.Document.Firm.FirmID);
 
                 //загружаем задание

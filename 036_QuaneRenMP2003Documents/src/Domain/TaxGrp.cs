@@ -2,6 +2,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 {
 	using System;
 	using QuaneRen.MP2003.Documents.Gateways;
+	using CultureStrings = QuaneRen.MP2003.Documents.CultureStrings;
 	using QuaneRen.MP2003.Documents.Services;
 	using QuaneRen.MP2003.Globals;
 	using QuaneRen.Globals;

@@ -4,6 +4,7 @@ namespace QuaneRen.MP2003.Documents.Domain {
 	using QuaneRen.Globals;
 	using QuaneRen.MP2003.Globals;
 	using QuaneRen.MP2003.Documents.Gateways;
+	using CultureStrings = QuaneRen.MP2003.Documents.CultureStrings;
 	using QuaneRen.MP2003.Documents.Services;
 	using static QuaneRen.MP2003.Documents.Gateways.CompanyDataSet;
 

@@ -8,12 +8,28 @@ namespace QuaneRen.MP2003.Documents {
 		New			= 0,
 		BrowseOnly	= 1,
 		Closed		= 2,
-		Created		= 3
+		Created		= 3,
+		// names the documents domain (036) uses
+		Opened = New,
+		Draft = New,
+		Active = New,
+		Saved = Created,
+		STATUS_LOCKED = BrowseOnly,
+		STATUS_COMPLETED = Closed,
+		Ready = 4,
+		Different = 5,
+		Editing = 6,
+		NotConfirmed = 7,
+		Clear = 8,
+		Added = 9
 	}
 	
 	public enum PaymentAccountType {
 		Cash			= 0, // Наличные
-		Cashless		= 1	 // Безналичные
+		Cashless		= 1, // Безналичные
+		// names the documents domain (036) uses
+		CashAccount = Cash,
+		CheckingAccount = Cashless
 	}
 	
 	public enum PriceType {
@@ -88,7 +104,22 @@ namespace QuaneRen.MP2003.Documents {
 		ExpenditureRefund		= 20,
 		ExpenditureRefundTask		= 21,
 		RelocationRequest		= 22,
-		ExpenditureRefundRequest		= 23
+		ExpenditureRefundRequest		= 23,
+		// names the documents domain (036) uses
+		IncomingInventory = Inventory,
+		OutcomingInventory = 24,
+		Demand = 25,
+		InternalOutcoming = Relocation,
+		InterstoreTransfer = 26,
+		IncomingExpRefund = ExpenditureRefund,
+		OutcomingExpRefund = 27,
+		Transfer = 28,
+		CopyTransfer = 29,
+		InventoryActStatement = 30,
+		PAR_OUTPUT = 31,
+		SC_OUTPUT = 32,
+		CN = 33,
+		Undef = -1
 	}
 
 	/// <summary>
@@ -97,7 +128,13 @@ namespace QuaneRen.MP2003.Documents {
 	/// </summary>
 	public enum PaymentSchemeType {
 		FrontMoney			= 1,	// Предоплата
-		GoodCredit			= 2		// Товарный кредит
+		GoodCredit			= 2, // Товарный кредит
+		// names the documents domain (036) uses
+		Money = FrontMoney,
+		Commodity = GoodCredit,
+		Cash = 3,
+		NotCash = 4,
+		ByPallet = 5
 	}
 
 	/// <summary>
@@ -182,7 +219,136 @@ namespace QuaneRen.MP2003.Documents {
 		CanModifyDocGoodsList					= 80,
 		// names the document search uses for the keys above
 		FirmID								= DocumentFirmID,
-		DocumentOwnerID						= OwnerID
+		DocumentOwnerID						= OwnerID,
+		// names the documents domain (036) uses
+		BaseDocID = ParentDocID,
+		BaseDocNum = ParentDocNumber,
+		BaseDocType = ParentDocType,
+		CompanyAddress = CompanyJuridicalAddress,
+		CompanyFirmName = CompanyName,
+		CreatorID = OwnerID,
+		CreatorName = OwnerFullName,
+		CurWarehouseID = PrimaryWarehouseID,
+		DestWarehouseId = SecondaryWarehouseID,
+		DifferenceBound1 = LowDifferenceBound,
+		DifferenceBound2 = HiDifferenceBound,
+		DifferenceTotalSumVATBound1 = LowDifferenceSumTotalVATBound,
+		DifferenceTotalSumVATBound2 = HiDifferenceSumTotalVATBound,
+		DiscountsSum = DiscountSum,
+		DocCurrName = CurrencyName,
+		DocCurrencyName = CurrencyName,
+		FixCurName = CurrencyName,
+		Valuta = CurrencyName,
+		DocHeaderChairmanFullName = CommitteeChairmanFullName,
+		DocHeaderChairmanID = CommitteeChairmanID,
+		DocHeaderFirstMemberFullName = FirstCommitteeMemberFullName,
+		DocHeaderFirstMemberID = FirstCommitteeMemberID,
+		DocHeaderSecondMemberFullName = SecondCommitteeMemberFullName,
+		DocHeaderSecondMemberID = SecondCommitteeMemberID,
+		DocHeaderThirdMemberFullName = ThirdCommitteeMemberFullName,
+		DocHeaderThirdMemberID = ThirdCommitteeMemberID,
+		DocHeaderClientID = CompanyID,
+		IDKlient = CompanyID,
+		SupplierID = CompanyID,
+		DocHeaderPriceID = PrcLevelID,
+		IDPrcLevel = PrcLevelID,
+		PrcLevel = PrcLevelID,
+		PriceLevel = PrcLevelID,
+		DocHeaderWarehouseID = PrimaryWarehouseID,
+		IDSklad = PrimaryWarehouseID,
+		WarehouseID = PrimaryWarehouseID,
+		Warehouse = PrimaryWarehouseID,
+		PrimaryWarehouse = PrimaryWarehouseID,
+		SourceWarehouseID = PrimaryWarehouseID,
+		SrcWarehouseID = PrimaryWarehouseID,
+		WarehouseSourceID = PrimaryWarehouseID,
+		HiPartialDifference = HiPartialDifferenceBound,
+		LowPartialDifference = LowPartialDifferenceBound,
+		PartialDifferenceBound1 = LowPartialDifferenceBound,
+		PartialDifferenceBound2 = HiPartialDifferenceBound,
+		ItemsSum = Sum,
+		Summa = Sum,
+		SummaNDS = SumVAT,
+		Total = SumTotal,
+		TotalSum = SumTotal,
+		TotalVAT = SumTotalVAT,
+		Note = Comment,
+		PackageRefundSum = RefundPackageSum,
+		ParentPaymentDocDate = TaxBillParentPaymentDocDate,
+		ParentPaymentDocNum = TaxBillParentPaymentDocNum,
+		PayVAT = UseVAT,
+		PaymentSchemeTypeID = PaymentSchemeType,
+		RelocationDownLimit = LowDifferenceBound,
+		RelocationUpLimit = HiDifferenceBound,
+		RelocationPartialDownLimit = LowPartialDifferenceBound,
+		RelocationPartialUpLimit = HiPartialDifferenceBound,
+		RelocationSumDownLimit = LowDifferenceSumTotalVATBound,
+		RelocationSumUpLimit = HiDifferenceSumTotalVATBound,
+		RelocationSumExpected = ExpectedTotalSumVAT,
+		ResultDocCanChangeTDStructure = CanModifyDocGoodsList,
+		SourceUserFullName = SourcePersonName,
+		SourceUserID = SourcePersonID,
+		TargetUserFullName = TargetPersonName,
+		TargetUserID = TargetPersonID,
+		WarrantNum = WarrantNumber,
+		AccNumber = 100,
+		AccountConID = 101,
+		AccountProvID = 102,
+		AddressHistoryAddress = 103,
+		AddressHistoryDesc = 104,
+		BillDocType = 105,
+		BillID = 106,
+		BillNumber = 107,
+		CompanyDesc = 108,
+		ContactAddress = 109,
+		ContactDesc = 110,
+		CorrectionReason = 111,
+		DWODocument = 112,
+		DeliveryOrderDocType = 113,
+		DeliveryOrderID = 114,
+		DeliveryOrderNumber = 115,
+		DestAgentID = 116,
+		Discount = 117,
+		DiscountPercent = 118,
+		DocFactNum = 119,
+		DocHeaderCurrencyID = 120,
+		DocHeaderVATPriceID = 121,
+		DocNumber = 122,
+		DocSubType = 123,
+		ExpenditureID = 124,
+		ExpenditureNumber = 125,
+		FakSumma = 126,
+		IDDodOb = 127,
+		InvoiceID = 128,
+		InvoiceNumber = 129,
+		InvoiceRoute = 130,
+		ItemsSumPurchase = 131,
+		MaxEtapDuration = 132,
+		MaxMilestonesDuration = 133,
+		OplataTip = 134,
+		OrderRequisites = 135,
+		Owner = 136,
+		Payment = 137,
+		PaymentDate = 138,
+		PriceListID = 139,
+		ProvContactAddress = 140,
+		ProvContactDesc = 141,
+		PurchaseSource = 142,
+		SAUserDesc = 143,
+		SAUserID = 144,
+		SumTotalNV = 145,
+		SummaNDSRevised = 146,
+		SummaRevised = 147,
+		SupplierDesc = 148,
+		TotalDiscNDSSum = 149,
+		TotalDiscNDSSumForSF = 150,
+		TotalDiscSum = 151,
+		TotalDiscSumForSF = 152,
+		WarehouseAddress = 153,
+		WarehouseDesc = 154,
+		beginEditAppPath = 155,
+		beginEditOn = 156,
+		beginEditWS = 157
 	}
 
 	/// <summary>

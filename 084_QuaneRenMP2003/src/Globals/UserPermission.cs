@@ -54,7 +54,49 @@ namespace QuaneRen.MP2003.Globals
 
             CreateByParent = 0x00800000,
 
-            DeleteOpenDoc = 0x01000000
+            DeleteOpenDoc = 0x01000000,
+
+            // Names the documents domain (036) checks (same flags)
+            Add = Create,
+            AddFromBill = CreateDocByBillPaid,
+            Allow = Browse,
+            Archive = Delete,
+            Close = CloseDocument,
+            CloseBelowBound = CloseDocumentWithDifference,
+            CloseDoc = CloseDocument,
+            CloseTaxBill = CloseDocument,
+            Close_value = CloseDocument,
+            Commit = CloseDocument,
+            CopyToDocument = CreateByParent,
+            CreateByManager = CreateTask,
+            CreateFromSource = CreateByParent,
+            Create_value = Create,
+            DeriveObject = CreateByParent,
+            FormFromDocument = CreateByParent,
+            DocDBClose = CloseDocument,
+            DocDBEdit = Modify,
+            DocRestore = Restore,
+            DocumentDelete = Delete,
+            DocumentModify = Modify,
+            DocumentsLockedDelete = DeleteOpenDoc,
+            Edit = Modify,
+            docCreate = Create,
+            docDelete = Delete,
+            docModify = Modify,
+            Update = Modify,
+            UpdateBody = ModifyDocBody,
+            FillInQuantityFromPattern = ModifyTaskResult,
+            SaveQuantityDifference = CloseDocumentWithDifference,
+            SkipArithmeticDiffOnClose = CloseDocumentWithDifference,
+            ImportTask = ImportTaskResult,
+            TaskExecution = ModifyTaskResult,
+            Insert = Create,
+            Inserting = Create,
+            Read = Browse,
+            ReadOther = Browse,
+            ReadAndWrite = Modify,
+            Select = Browse,
+            FullPermission = 0x01FFFFFF
 		}
 	
 		#endregion
@@ -150,6 +192,16 @@ namespace QuaneRen.MP2003.Globals
             AccessCashOutOrderDocument      = CashOutOrder,
             AccessRelocationDocument        = Relocation,
             AccessExpenditureRefundDocument = ExpenditureRefund,
+
+            // Names the documents domain (036) checks
+            DocManager = DocManagerSettings,
+            MPDeliveryOrdersProc = DeliveryOrder,
+            MPInvoicesProc = Invoice,
+            Document = 1016,
+            DocumentCopy = 1017,
+            PermSecDepGoodDocs = 1018,
+            PermSecGoodDocs = 1019,
+            TabDocOut = 1020,
         }
         #endregion
 

@@ -155,7 +155,7 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnTAXGRPID);
                 this.columnTAXGRPNAME = new DataColumn("TAXGRPNAME", typeof(string), null, MappingType.Element);
                 base.Columns.Add(this.columnTAXGRPNAME);
-                this.columnTAXGRPRATE = new DataColumn("TAXGRPRATE", typeof(int), null, MappingType.Element);
+                this.columnTAXGRPRATE = new DataColumn("TAXGRPRATE", typeof(double), null, MappingType.Element);
                 base.Columns.Add(this.columnTAXGRPRATE);
                 this.columnTAXGRPTYPE = new DataColumn("TAXGRPTYPE", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnTAXGRPTYPE);
@@ -165,7 +165,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnTAXGRPID }, true));
                 this.columnTAXGRPID.AllowDBNull = false;
-                this.columnTAXGRPNAME.AllowDBNull = false;
                 this.columnTAXGRPRATE.AllowDBNull = false;
                 this.columnTAXGRPTYPE.AllowDBNull = false;
                 this.columnDELFLAG.AllowDBNull = false;
@@ -236,15 +235,16 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             [DebuggerNonUserCode]
             public string TAXGRPNAME {
                 get {
-                    return ((string)(this[this.tableTAXGRP.TAXGRPNAMEColumn]));
+                    try { return ((string)(this[this.tableTAXGRP.TAXGRPNAMEColumn])); }
+                    catch (InvalidCastException e) { throw new StrongTypingException("The value for column 'TAXGRPNAME' in table 'TAXGRP' is DBNull.", e); }
                 }
                 set { this[this.tableTAXGRP.TAXGRPNAMEColumn] = value; }
             }
 
             [DebuggerNonUserCode]
-            public int TAXGRPRATE {
+            public double TAXGRPRATE {
                 get {
-                    return ((int)(this[this.tableTAXGRP.TAXGRPRATEColumn]));
+                    return ((double)(this[this.tableTAXGRP.TAXGRPRATEColumn]));
                 }
                 set { this[this.tableTAXGRP.TAXGRPRATEColumn] = value; }
             }
@@ -272,6 +272,12 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 }
                 set { this[this.tableTAXGRP.UPDATENUMColumn] = value; }
             }
+
+            [DebuggerNonUserCode]
+            public bool IsTAXGRPNAMENull() { return this.IsNull(this.tableTAXGRP.TAXGRPNAMEColumn); }
+
+            [DebuggerNonUserCode]
+            public void SetTAXGRPNAMENull() { this[this.tableTAXGRP.TAXGRPNAMEColumn] = Convert.DBNull; }
         }
 
         public class TAXGRPRowChangeEvent : EventArgs {

@@ -933,6 +933,10 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             private DataColumn columnTASKUSERID;
 
+            private DataColumn columnTASKUSERFULLNAME;
+
+            private DataColumn columnTASKDATE;
+
             private DataColumn columnTASKSTATUS;
 
             private TASKRowChangeEventHandler TASKRowChangingEvent;
@@ -961,6 +965,12 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public DataColumn TASKUSERIDColumn { get { return this.columnTASKUSERID; } }
+
+            [DebuggerNonUserCode]
+            public DataColumn TASKUSERFULLNAMEColumn { get { return this.columnTASKUSERFULLNAME; } }
+
+            [DebuggerNonUserCode]
+            public DataColumn TASKDATEColumn { get { return this.columnTASKDATE; } }
 
             [DebuggerNonUserCode]
             public DataColumn TASKSTATUSColumn { get { return this.columnTASKSTATUS; } }
@@ -1016,6 +1026,8 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             internal void InitVars() {
                 this.columnDOCID = base.Columns["DOCID"];
                 this.columnTASKUSERID = base.Columns["TASKUSERID"];
+                this.columnTASKUSERFULLNAME = base.Columns["TASKUSERFULLNAME"];
+                this.columnTASKDATE = base.Columns["TASKDATE"];
                 this.columnTASKSTATUS = base.Columns["TASKSTATUS"];
             }
 
@@ -1025,11 +1037,16 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnDOCID);
                 this.columnTASKUSERID = new DataColumn("TASKUSERID", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnTASKUSERID);
+                this.columnTASKUSERFULLNAME = new DataColumn("TASKUSERFULLNAME", typeof(string), null, MappingType.Element);
+                base.Columns.Add(this.columnTASKUSERFULLNAME);
+                this.columnTASKDATE = new DataColumn("TASKDATE", typeof(string), null, MappingType.Element);
+                base.Columns.Add(this.columnTASKDATE);
                 this.columnTASKSTATUS = new DataColumn("TASKSTATUS", typeof(int), null, MappingType.Element);
                 base.Columns.Add(this.columnTASKSTATUS);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnDOCID }, true));
                 this.columnDOCID.AllowDBNull = false;
                 this.columnTASKUSERID.AllowDBNull = false;
+                this.columnTASKDATE.AllowDBNull = false;
                 this.columnTASKSTATUS.AllowDBNull = false;
             }
 
@@ -1103,12 +1120,35 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
+            public string TASKUSERFULLNAME {
+                get {
+                    try { return ((string)(this[this.tableTASK.TASKUSERFULLNAMEColumn])); }
+                    catch (InvalidCastException e) { throw new StrongTypingException("The value for column 'TASKUSERFULLNAME' in table 'TASK' is DBNull.", e); }
+                }
+                set { this[this.tableTASK.TASKUSERFULLNAMEColumn] = value; }
+            }
+
+            [DebuggerNonUserCode]
+            public string TASKDATE {
+                get {
+                    return ((string)(this[this.tableTASK.TASKDATEColumn]));
+                }
+                set { this[this.tableTASK.TASKDATEColumn] = value; }
+            }
+
+            [DebuggerNonUserCode]
             public int TASKSTATUS {
                 get {
                     return ((int)(this[this.tableTASK.TASKSTATUSColumn]));
                 }
                 set { this[this.tableTASK.TASKSTATUSColumn] = value; }
             }
+
+            [DebuggerNonUserCode]
+            public bool IsTASKUSERFULLNAMENull() { return this.IsNull(this.tableTASK.TASKUSERFULLNAMEColumn); }
+
+            [DebuggerNonUserCode]
+            public void SetTASKUSERFULLNAMENull() { this[this.tableTASK.TASKUSERFULLNAMEColumn] = Convert.DBNull; }
         }
 
         [Serializable]

@@ -45,7 +45,7 @@ namespace QuaneRen.Parsers.Binary.PacketBuilder.DataPacket
             // A new-receipt packet is only the common header, with no table data, so its length is
             // exactly tableDataPos.
             byte[] packet = new byte[tableDataPos];
-            Fill(packet, new Binary.FieldTypes.DataPacketTypes.OperationType((int)PacketOperEnum.eReceipt), new Binary.FieldTypes.DataPacketTypes.DataType((int)ReceiptDataTypeEnum.eReceiptNew), new Binary.FieldTypes.DataPacketTypes.PacketCurNumber(1), new Binary.FieldTypes.DataPacketTypes.PacketIsEof(true));
+            CommonDataPacket.DataCommonPackParser.Fill(packet, new Binary.FieldTypes.DataPacketTypes.OperationType((int)PacketOperEnum.eReceipt), new Binary.FieldTypes.DataPacketTypes.DataType((int)ReceiptDataTypeEnum.eReceiptNew), new Binary.FieldTypes.DataPacketTypes.PacketCurNumber(1), new Binary.FieldTypes.DataPacketTypes.PacketIsEof(true));
             return packet;
         }
         
@@ -69,7 +69,7 @@ namespace QuaneRen.Parsers.Binary.PacketBuilder.DataPacket
             int[] sizeList = this.FieldSizeList(fieldPropList, encoding);
             int recSize = this.RecordSize(fieldPropList, encoding);
 
-            Fill(packet, new Binary.FieldTypes.DataPacketTypes.OperationType((int)PacketOperEnum.eReceipt), new Binary.FieldTypes.DataPacketTypes.DataType((int)ReceiptDataTypeEnum.eReceiptCurrentItems), new Binary.FieldTypes.DataPacketTypes.PacketCurNumber(packCurNumber), new Binary.FieldTypes.DataPacketTypes.PacketIsEof(packIsEof));
+            CommonDataPacket.DataCommonPackParser.Fill(packet, new Binary.FieldTypes.DataPacketTypes.OperationType((int)PacketOperEnum.eReceipt), new Binary.FieldTypes.DataPacketTypes.DataType((int)ReceiptDataTypeEnum.eReceiptCurrentItems), new Binary.FieldTypes.DataPacketTypes.PacketCurNumber(packCurNumber), new Binary.FieldTypes.DataPacketTypes.PacketIsEof(packIsEof));
             this.SetTableDataHeader(packet, new Binary.FieldTypes.DataPacketTypes.PacketTableName(""), new Binary.FieldTypes.DataPacketTypes.PacketEncoding(encoding), new Binary.FieldTypes.DataPacketTypes.PacketRecNumber(recordList.Length), fieldPropList);
 
             for (int rec = 0; rec < recordList.Length; rec++)
@@ -87,7 +87,7 @@ namespace QuaneRen.Parsers.Binary.PacketBuilder.DataPacket
             int packSize = this.Size(0, encoding, new PacketFieldProp[0]);
             byte[] packet = new byte[packSize];
 
-            Fill(packet, new Binary.FieldTypes.DataPacketTypes.OperationType((int)PacketOperEnum.ePropertyGet), new Binary.FieldTypes.DataPacketTypes.DataType((int)ReceiptDataTypeEnum.ePropertyGetScrSaver), new Binary.FieldTypes.DataPacketTypes.PacketCurNumber(1), new Binary.FieldTypes.DataPacketTypes.PacketIsEof(true));
+            CommonDataPacket.DataCommonPackParser.Fill(packet, new Binary.FieldTypes.DataPacketTypes.OperationType((int)PacketOperEnum.ePropertyGet), new Binary.FieldTypes.DataPacketTypes.DataType((int)ReceiptDataTypeEnum.ePropertyGetScrSaver), new Binary.FieldTypes.DataPacketTypes.PacketCurNumber(1), new Binary.FieldTypes.DataPacketTypes.PacketIsEof(true));
             this.SetEncodingType(packet, new Binary.FieldTypes.DataPacketTypes.PacketEncoding(encoding));
             return packet;
         }
@@ -101,7 +101,7 @@ namespace QuaneRen.Parsers.Binary.PacketBuilder.DataPacket
             int packSize = this.Size(1, encoding, timePackFieldProp);
             byte[] packet = new byte[packSize];
 
-            Fill(packet, new Binary.FieldTypes.DataPacketTypes.OperationType((int)PacketOperEnum.eSetProperty), new Binary.FieldTypes.DataPacketTypes.DataType((int)ReceiptDataTypeEnum.eSetPropertyScrSaver), new Binary.FieldTypes.DataPacketTypes.PacketCurNumber(1), new Binary.FieldTypes.DataPacketTypes.PacketIsEof(true));
+            CommonDataPacket.DataCommonPackParser.Fill(packet, new Binary.FieldTypes.DataPacketTypes.OperationType((int)PacketOperEnum.eSetProperty), new Binary.FieldTypes.DataPacketTypes.DataType((int)ReceiptDataTypeEnum.eSetPropertyScrSaver), new Binary.FieldTypes.DataPacketTypes.PacketCurNumber(1), new Binary.FieldTypes.DataPacketTypes.PacketIsEof(true));
             this.SetTableDataHeader(packet, new Binary.FieldTypes.DataPacketTypes.PacketTableName(""), new Binary.FieldTypes.DataPacketTypes.PacketEncoding(encoding), new Binary.FieldTypes.DataPacketTypes.PacketRecNumber(1), timePackFieldProp);
 
             // Record slots are indexed by ScrSaverParamsEnum, so each value sits at the position
@@ -210,7 +210,7 @@ namespace QuaneRen.Parsers.Binary.PacketBuilder.DataPacket
             int packSize = this.Size(1, encoding, fieldPropList);
             byte[] packet = new byte[packSize];
 
-            Fill(packet, new Binary.FieldTypes.DataPacketTypes.OperationType((int)PacketOperEnum.eReceipt), new Binary.FieldTypes.DataPacketTypes.DataType((int)dataType), new Binary.FieldTypes.DataPacketTypes.PacketCurNumber(1), new Binary.FieldTypes.DataPacketTypes.PacketIsEof(true));
+            CommonDataPacket.DataCommonPackParser.Fill(packet, new Binary.FieldTypes.DataPacketTypes.OperationType((int)PacketOperEnum.eReceipt), new Binary.FieldTypes.DataPacketTypes.DataType((int)dataType), new Binary.FieldTypes.DataPacketTypes.PacketCurNumber(1), new Binary.FieldTypes.DataPacketTypes.PacketIsEof(true));
             this.SetTableDataHeader(packet, new Binary.FieldTypes.DataPacketTypes.PacketTableName(""), new Binary.FieldTypes.DataPacketTypes.PacketEncoding(encoding), new Binary.FieldTypes.DataPacketTypes.PacketRecNumber(1), fieldPropList);
 
             Field[] record = new Field[1];
