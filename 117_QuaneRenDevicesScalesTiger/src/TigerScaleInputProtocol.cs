@@ -21,7 +21,11 @@ namespace QuaneRen.Devices.Scales.Tiger
 		{
 			SetTare = 1,
 			SetPrice = 2,
-			GetTotal = 3
+			GetTotal = 3,
+			/// <summary>
+			/// Запрос веса (как GetDisplayWeight в протоколе весов Масса-К)
+			/// </summary>
+			Draw100 = 69
 		}
 
 		/// <summary>
