@@ -143,7 +143,7 @@ namespace QuaneRen.MP2003.DocManager
 					string[] fields = line.Split('|');
 					DeviceType deviceType = (DeviceType)Enum.Parse(typeof(DeviceType), fields[2]);
 					DeviceInfo deviceInfo = DeviceInfo.GetDevice(deviceType, fields[3]);
-					if (deviceInfo == null)
+					if (deviceInfo.DeviceDriver == null)
 						throw new Exception(fields[3]);
 
 					Port port = new Port((PortType)Enum.Parse(typeof(PortType), fields[4]), Convert.ToInt32(fields[5]), fields[6]);
