@@ -1,6 +1,6 @@
--- Local database of the mobile document manager (SQL CE; the database script file MobileDbScript.xml
--- is built from this file). The tables the document library reads and the terminal exchange fills,
--- and their first data: the database info, the server of the exchange and the first user.
+-- Local database of the mobile document manager (SQL CE), built into the script file MobileDbScript.xml.
+-- The tables the document library reads and the terminal exchange fills, and their first data: the
+-- database info, the server of the exchange and the first user. No semicolon may stand inside a statement.
 create table MPDBINFO (INFOKEY nvarchar(50) not null primary key, INFOVAL nvarchar(255));
 create table PKHOLDER (TABLENAME nvarchar(50) not null, FIELDNAME nvarchar(50) not null, LASTPK int not null, primary key (TABLENAME, FIELDNAME));
 create table DOCMOBILECFG (CFGKEY int not null primary key, CFGVALUE nvarchar(255));

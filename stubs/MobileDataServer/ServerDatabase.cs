@@ -29,10 +29,10 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
             if (File.Exists((string)conParam[DBConst.dbName]))
                 return;
 
-            DBUpdater.CreateBase(conParam, SystemType.mobileDocManager, DBConst.UpdateScriptFileName);
-            string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ServerData.sql"));
-            lock (this)
+            try
             {
+                DBUpdater.CreateBase(conParam, SystemType.mobileDocManager, DBConst.UpdateScriptFileName);
+                string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ServerData.sql"));
                 MPBaseMediator dataBase = Open();
                 try
                 {
@@ -44,6 +44,12 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
                 {
                     dataBase.Close();
                 }
+            }
+            catch (Exception)
+            {
+                // A half-made database would be taken for a ready one on the next start
+                File.Delete((string)conParam[DBConst.dbName]);
+                throw;
             }
         }
 
@@ -57,7 +63,7 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
                 MPBaseMediator dataBase = Open();
                 try
                 {
-                    DataTable table = dataBase.GetDir(CreateQuery(tableName, query, values), true);
+                    DataTable table = ((IMPDataBase)dataBase).GetDir(CreateQuery(tableName, query, values), true);
                     table.TableName = tableName;
                     return table;
                 }
