@@ -6,83 +6,7 @@ namespace QuaneRen.MP2003.Documents {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class CultureStrings {
-        
-        /// <summary>
-        /// This field is shared by all callers and is written at most once in normal use (see the
-        /// getter below). Replacing it would send every later lookup to another resource source.
-        /// </summary>
-        private static global::System.Resources.ResourceManager resourceMan;
-        
-        /// <summary>
-        /// Null here, which is the default until Culture is set, makes every lookup below use the
-        /// calling thread's CurrentUICulture at the moment of the call. A non-null value fixes one
-        /// culture for all threads at once, because the field is static.
-        /// </summary>
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
-        /// <summary>
-        /// The instance constructor only exists for the suppression above. Every member is static,
-        /// and nothing in this class reads instance state.
-        /// </summary>
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal CultureStrings() {
-        }
-        
-        /// <summary>
-        ///   Returns the cached ResourceManager instance used by this class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
-            // This is internal, so other code in this assembly can call GetString or GetObject
-            // directly with keys that have no property here. Those calls get the same culture
-            // fallback as the properties below.
-            get {
-                // The manager is built on first use, not in a static constructor, so loading this
-                // type costs nothing until a string is read. There is no lock here. Two threads
-                // making the first call together may each build a manager, and the last assignment
-                // is kept. Both read the same embedded resources, so callers see the same strings
-                // either way.
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    // The base name must equal the name the resource file is embedded under in
-                    // this assembly. If the class or namespace is renamed without renaming the
-                    // resource, every property below fails at its first lookup with
-                    // MissingManifestResourceException instead of returning text.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("QuaneRen.MP2003.Documents.CultureStrings", typeof(CultureStrings).Assembly);
-                    // The manager is stored in a local first and published in one assignment.
-                    // Another thread that reads the field sees null or a complete manager, never a
-                    // partial one.
-                    resourceMan = temp;
-                }
-                // Once set, the same manager is returned for the life of the process. Its
-                // per-culture resource sets are cached inside it, so repeated lookups do not
-                // reload the resources.
-                return resourceMan;
-            }
-        }
-        
-        /// <summary>
-        ///   Overrides the current thread's CurrentUICulture property for all
-        ///   resource lookups using this strongly typed resource class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
-            // This returns the override only, not the culture actually in effect. Null means the
-            // thread's UI culture is being used.
-            get {
-                return resourceCulture;
-            }
-            set {
-                // The setter does no validation and accepts null. Assigning null restores
-                // per-thread CurrentUICulture lookups. A value set from one thread changes the
-                // text every other thread gets from this class, so it suits a process-wide
-                // language choice, not a per-request one.
-                resourceCulture = value;
-            }
-        }
-        
+    internal partial class CultureStrings {
         /// <summary>
         /// The key literal inside each getter is spelled exactly like its property name. Renaming a
         /// property alone leaves the key in place, so lookups still work. Renaming an entry in the
@@ -376,11 +300,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string DocHeaderKeyUnknown {
-            get {
-                return ResourceManager.GetString("DocHeaderKeyUnknown", resourceCulture);
-            }
-        }
         
         internal static string DocIDMismatch {
             get {
@@ -418,53 +337,13 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string DocNameDeliveryOrder {
-            get {
-                return ResourceManager.GetString("DocNameDeliveryOrder", resourceCulture);
-            }
-        }
         
-        internal static string DocNameDeliveryOrderRequest {
-            get {
-                return ResourceManager.GetString("DocNameDeliveryOrderRequest", resourceCulture);
-            }
-        }
         
-        internal static string DocNameDiscardingCertificate {
-            get {
-                return ResourceManager.GetString("DocNameDiscardingCertificate", resourceCulture);
-            }
-        }
         
-        internal static string DocNameInventory {
-            get {
-                return ResourceManager.GetString("DocNameInventory", resourceCulture);
-            }
-        }
         
-        internal static string DocNameInventoryRequest {
-            get {
-                return ResourceManager.GetString("DocNameInventoryRequest", resourceCulture);
-            }
-        }
         
-        internal static string DocNameInventoryTask {
-            get {
-                return ResourceManager.GetString("DocNameInventoryTask", resourceCulture);
-            }
-        }
         
-        internal static string DocNameInvoice {
-            get {
-                return ResourceManager.GetString("DocNameInvoice", resourceCulture);
-            }
-        }
         
-        internal static string DocNameInvoiceTask {
-            get {
-                return ResourceManager.GetString("DocNameInvoiceTask", resourceCulture);
-            }
-        }
         
         internal static string DocNameTaskDocument {
             get {
@@ -544,11 +423,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string DocStatusUnknown {
-            get {
-                return ResourceManager.GetString("DocStatusUnknown", resourceCulture);
-            }
-        }
         
         internal static string DocSupplierIsEmpty {
             get {
@@ -556,11 +430,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string DocTypeUnknown {
-            get {
-                return ResourceManager.GetString("DocTypeUnknown", resourceCulture);
-            }
-        }
         
         internal static string DocWarehouseIsEmpty {
             get {
@@ -949,11 +818,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string PartialTypeUnknown {
-            get {
-                return ResourceManager.GetString("PartialTypeUnknown", resourceCulture);
-            }
-        }
         
         internal static string PrcLevelNotFound {
             get {
@@ -967,15 +831,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        /// <summary>
-        /// This key is spelled exactly like the property, letter for letter. The resource entry
-        /// must use the same spelling, or this lookup returns null.
-        /// </summary>
-        internal static string QuantitylTypeUnknown {
-            get {
-                return ResourceManager.GetString("QuantitylTypeUnknown", resourceCulture);
-            }
-        }
         
         internal static string QuantMaskIsNull {
             get {
@@ -1106,11 +961,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string TaskDocTypeNotFound {
-            get {
-                return ResourceManager.GetString("TaskDocTypeNotFound", resourceCulture);
-            }
-        }
         
         internal static string TaskNotFound {
             get {
@@ -1140,11 +990,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string TaskStatusUnknown {
-            get {
-                return ResourceManager.GetString("TaskStatusUnknown", resourceCulture);
-            }
-        }
         
         internal static string TaskTransLogAlreadyExists {
             get {
@@ -1238,11 +1083,6 @@ namespace QuaneRen.MP2003.Documents {
             }
         }
         
-        internal static string UnknownDocType {
-            get {
-                return ResourceManager.GetString("UnknownDocType", resourceCulture);
-            }
-        }
         
         internal static string UnknownItemName {
             get {

@@ -3,14 +3,12 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 	using System;
 	using System.Data;
 	using QuaneRen.Globals;
-	using QuaneRen.MP2003.MobileDataServer.Proxy.ClientOperationAttrib;
 	using QuaneRen.MP2003.MobileDataServer.Service.Documents;
 	using QuaneRen.MP2003.MobileDataServer.Service.Documents.Gateways;
 	using QuaneRen.MP2003.Globals;
 	using QuaneRen.MP2003.DataProviders;
 	using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
 	using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
-	using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket.CommonDataTypes;
 	using QuaneRen.Parsers.Binary.PacketBuilder.DataPacket;
 	using QuaneRen.Parsers.Binary.PacketBuilder.TableData;
 
@@ -197,12 +195,12 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 				// 1. set sendDataType
 				if (parameters.FinishTask) 
 				{
-					sendDataType = new DataType ((int) DataPacketTypes.FinishDocTaskToSend);
+					sendDataType = new DataType ((int) DocReaderDataType.FinishTaskData);
 					retDataType = DocReaderDataType.FinishTaskPrepareQuery;
 				}
 				else 
 				{
-					sendDataType = new DataType ((int) DataPacketTypes.PostponeDocTaskToSend);
+					sendDataType = new DataType ((int) DocReaderDataType.PostponeTaskData);
 					retDataType = DocReaderDataType.PostponeTaskPrepareQuery;
 				}
 
@@ -306,7 +304,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 			// eof flag
 			bool isEof = false;
 			// table with data
-			DataTable table = tableReadStream.ReadRecords (packetRecCount, ref isEof);
+			DataTable table = tableReadStream.ReadRecords (packetRecCount, out isEof);
 			// change table name
 			table.TableName = SyncConst.LocalDocItems.TableName;
 			// create packet
@@ -375,7 +373,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 			// flag eof
 			bool isEof = false;
 			// table
-			DataTable table = tableReadStream.ReadRecords (0, ref isEof);
+			DataTable table = tableReadStream.ReadRecords (0, out isEof);
 			// size of common part of packet
 			TableDataParser temp = new TableDataParser (DataCommonPackParser.Size);
 			// create parser

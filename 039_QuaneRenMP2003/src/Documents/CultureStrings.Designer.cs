@@ -4,7 +4,7 @@ namespace QuaneRen.MP2003.Documents
     ///   Класс с нужными локализованными строками для документов
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class CultureStrings
+    internal partial class CultureStrings
     {
         private static global::System.Resources.ResourceManager resourceMan;
         
