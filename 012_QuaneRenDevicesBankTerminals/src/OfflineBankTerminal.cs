@@ -343,8 +343,9 @@ namespace QuaneRen.Devices.BankTerminals
         /// </summary>
         public void OfflineAuthorization(string authorizationCode)
         {
-            isOfflineAuthorization = true;
+            // The code is stored before the flag, which the waiting transaction polls.
             this.authorizationCode = authorizationCode;
+            isOfflineAuthorization = true;
         }
 
         public void VirtualPort(string message) { }

@@ -6,8 +6,7 @@ namespace QuaneRen.Devices.BankTerminals
     public static class BankTerminalHelper
     {
         /// <summary>
-        /// Maps a mode to its localized text. A value outside the listed cases yields an empty
-        /// string, not an exception.
+        /// Maps a mode to its localized text.
         /// </summary>
         public static string BankTerminalTransactionModeToString(this BankTerminalTransactionMode transactionMode) 
         {
@@ -26,7 +25,8 @@ namespace QuaneRen.Devices.BankTerminals
                 case BankTerminalTransactionMode.Ext3:
                     return CultureStrings.BankTerminalTransactionModeExt3;  
             }
-            return string.Empty;
+            // The modes of single drivers have no localized text: they go by their names.
+            return transactionMode.ToString();
         }
 
         /// <summary>
@@ -65,22 +65,28 @@ namespace QuaneRen.Devices.BankTerminals
                 return BankTerminalTransactionMode.Ext3;
             }
 
-            // Any unmatched text, including null, empty or text from another culture, falls back
+            if (!string.IsNullOrEmpty(description) && Enum.IsDefined(typeof(BankTerminalTransactionMode), description))
+            {
+                return (BankTerminalTransactionMode)Enum.Parse(typeof(BankTerminalTransactionMode), description);
+            }
+
+            // Any other text, including null, empty or text from another culture, falls back
             // to Sales.
             return BankTerminalTransactionMode.Sales;
 
         }
 
         /// <summary>
-        /// One entry per enum member, in the enum's numeric order. A member without a case above
-        /// appears as an empty string.
+        /// One entry per mode, in the enum's numeric order.
         /// </summary>
         public static string[] GetBankTerminalTransactionModeDescriptions()
         {
             List<string> descriptions = new List<string>();
             foreach (BankTerminalTransactionMode type in Enum.GetValues(typeof(BankTerminalTransactionMode)))
             {
-                descriptions.Add(BankTerminalTransactionModeToString(type));
+                // Names of one value under other branches' names give its text once.
+                if (!descriptions.Contains(BankTerminalTransactionModeToString(type)))
+                    descriptions.Add(BankTerminalTransactionModeToString(type));
             }
             return descriptions.ToArray();
         }
