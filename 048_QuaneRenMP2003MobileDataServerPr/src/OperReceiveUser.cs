@@ -62,6 +62,8 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 			}
 		}
 
+		private const int passwordLength = 50;
+
 		private Parameters parameters;
 		private Result result;
 		private DocReaderDataType curRespondType;
@@ -128,13 +130,14 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 		}
 
 		/// <summary>
-		/// The request carries the password in one SAUSERPASSWORD row.
+		/// The request carries the password in one SAUSERPASSWORD row; the packet keeps strings at
+		/// a fixed length, that of the SAUSER column.
 		/// </summary>
 		private byte[] CreateQueryPacket(DocReaderDataType query, DocReaderDataType respondType)
 		{
 			curRespondType = respondType;
 			DataTable criteria = new DataTable();
-			criteria.Columns.Add(SyncConst.SAUser.SAUserPassword, typeof(string));
+			criteria.Columns.Add(SyncConst.SAUser.SAUserPassword, typeof(string)).MaxLength = passwordLength;
 			criteria.Rows.Add(new object[] { parameters.Password });
 			return new TableParser(new PacketEncoding(parameters.Encoding)).CreatePacket(operationType,
 				new DataType((int)query), new PacketCurNumber(0), new PacketIsEof(true), criteria);
