@@ -17,7 +17,9 @@ namespace QuaneRen.Tests.Threads
 				Running.Set();
 				if (Fail)
 					throw new InvalidOperationException("device lost");
-				stopEvent.WaitOne(10000, false);
+				// the stop event is polled, as the MobileDataServer workers do
+				for (int i = 0; i < 1000 && !stopEvent.WaitOne(0, false); i++)
+					Thread.Sleep(10);
 			}
 
 			protected override string StartComment() { return "start"; }
