@@ -2968,7 +2968,9 @@ namespace QuaneRen.MP2003.Globals
 				/// <summary>
 				/// client message
 				/// </summary>
-				ClntMessage = 50
+				ClntMessage = 50,
+				ARTICLE_PLACES = 51,
+				PropertyClientExtMessage = 52
 			}
 
 			/// <summary>
@@ -3108,6 +3110,18 @@ namespace QuaneRen.MP2003.Globals
 				AdditionalReceiptItemArtCode2 = 12,
 				HasAntiShopliftingDevice = 13,
 				HasAgeRestriction = 14,
+				AVAILABLE = 15,
+				MODIFICATOR_AVAILABLE = 16,
+				Image = 17,
+				AUTHORIZE_ZERO_PRICE = 18,
+				SI_TYPE = 19,
+				IS_ALLOW_DISCOUNT = 20,
+				ConfirmPrice = 21,
+				ALCOHOL = 22,
+				PayInstrument = 23,
+				// Names the cash desk uses for the keys above (same numbers).
+				IS_TARIFFICATION = IsTariffication,
+				ANTISHOPLIFTING = HasAntiShopliftingDevice
 			}
 
 			/// <summary>
@@ -3223,6 +3237,10 @@ namespace QuaneRen.MP2003.Globals
 				/// Article info image (for showing on second display)
 				/// </summary>
 				ArtInfoImage = 3,
+				min = 4,
+				// Names the cash desk uses for the image key (same number).
+				IMAGE = keyImage,
+				Image = keyImage
 			}
 
 			/// <summary>
