@@ -165,10 +165,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnTAXGRPID }, true));
                 this.columnTAXGRPID.AllowDBNull = false;
-                this.columnTAXGRPRATE.AllowDBNull = false;
-                this.columnTAXGRPTYPE.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -425,11 +421,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnEXBARCID }, true));
                 this.columnEXBARCID.AllowDBNull = false;
-                this.columnPACKID.AllowDBNull = false;
-                this.columnEXBARCTYPE.AllowDBNull = false;
-                this.columnEXBARCBODY.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -789,15 +780,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnPACKID }, true));
                 this.columnPACKID.AllowDBNull = false;
-                this.columnARTID.AllowDBNull = false;
-                this.columnUNITID.AllowDBNull = false;
-                this.columnPACKQUANT.AllowDBNull = false;
-                this.columnQUANTMASK.AllowDBNull = false;
-                this.columnPACKDTYPE.AllowDBNull = false;
-                this.columnPACKSHELFLIFE.AllowDBNull = false;
-                this.columnISDEFAULT.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1015,11 +997,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnPACKID, this.columnPRCLEVELID }, true));
                 this.columnPACKID.AllowDBNull = false;
                 this.columnPRCLEVELID.AllowDBNull = false;
-                this.columnPACKPRICE.AllowDBNull = false;
-                this.columnPACKMINPRICE.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
-                this.columnPACKBONUSMINPRICE.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1252,12 +1229,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnARTID }, true));
                 this.columnARTID.AllowDBNull = false;
-                this.columnGRPID.AllowDBNull = false;
-                this.columnTAXGRPID.AllowDBNull = false;
-                this.columnARTNAME.AllowDBNull = false;
-                this.columnARTCODE.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1451,10 +1422,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnSAREAID, this.columnPACKID }, true));
                 this.columnSAREAID.AllowDBNull = false;
                 this.columnPACKID.AllowDBNull = false;
-                this.columnRESTQUANT.AllowDBNull = false;
-                this.columnRESTDATE.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1703,10 +1670,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnCOMPOSCARDID }, true));
                 this.columnCOMPOSCARDID.AllowDBNull = false;
-                this.columnCOMPOSCARDNUM.AllowDBNull = false;
-                this.columnCOMPOSCARDDATE.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1945,11 +1908,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnCOMPOSINGRID }, true));
                 this.columnCOMPOSINGRID.AllowDBNull = false;
-                this.columnCOMPOSCARDID.AllowDBNull = false;
-                this.columnARTID.AllowDBNull = false;
-                this.columnCOMPOSINGRDATE.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -2267,9 +2225,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnEXTGRPID }, true));
                 this.columnEXTGRPID.AllowDBNull = false;
-                this.columnEXTGRPNAME.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -2533,8 +2488,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnEXTGRPID, this.columnARTID }, true));
                 this.columnEXTGRPID.AllowDBNull = false;
                 this.columnARTID.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]

@@ -595,7 +595,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnACTIVITYTIME);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnSAUSERID }, true));
                 this.columnSAUSERID.AllowDBNull = false;
-                this.columnACTIVITYTIME.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -932,9 +931,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnWAREHOUSEID }, true));
                 this.columnWAREHOUSEID.AllowDBNull = false;
-                this.columnWAREHOUSENAME.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1119,9 +1115,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnPRCLEVELID }, true));
                 this.columnPRCLEVELID.AllowDBNull = false;
-                this.columnPRCLEVELNAME.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1378,11 +1371,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnUPDATENUM);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnCOMPANYID }, true));
                 this.columnCOMPANYID.AllowDBNull = false;
-                this.columnCOMPANYGRPID.AllowDBNull = false;
-                this.columnCOMPANYNAME.AllowDBNull = false;
-                this.columnPAYVAT.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1639,9 +1627,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnASKPINCODE);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnFIRMID }, true));
                 this.columnFIRMID.AllowDBNull = false;
-                this.columnFIRMNAME.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]

@@ -311,11 +311,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnDELFLAG);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnDOCID }, true));
                 this.columnDOCID.AllowDBNull = false;
-                this.columnDOCNUM.AllowDBNull = false;
-                this.columnDOCDATE.AllowDBNull = false;
-                this.columnDOCTYPE.AllowDBNull = false;
-                this.columnDOCSTATUS.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1045,9 +1040,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnTASKSTATUS);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnDOCID }, true));
                 this.columnDOCID.AllowDBNull = false;
-                this.columnTASKUSERID.AllowDBNull = false;
-                this.columnTASKDATE.AllowDBNull = false;
-                this.columnTASKSTATUS.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1253,8 +1245,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 base.Columns.Add(this.columnISMODIFIED);
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnDOCID }, true));
                 this.columnDOCID.AllowDBNull = false;
-                this.columnSYNCSTATUS.AllowDBNull = false;
-                this.columnISMODIFIED.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1462,12 +1452,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.columnSAREAID.AllowDBNull = false;
                 this.columnSYSTEMID.AllowDBNull = false;
                 this.columnDOCID.AllowDBNull = false;
-                this.columnDOCDATE.AllowDBNull = false;
-                this.columnDOCTYPE.AllowDBNull = false;
-                this.columnHEADERQTY.AllowDBNull = false;
-                this.columnITEMSQTY.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1652,7 +1636,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.columnSYSTEMID.AllowDBNull = false;
                 this.columnDOCID.AllowDBNull = false;
                 this.columnFIELDKEY.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -1957,12 +1940,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.columnSYSTEMID.AllowDBNull = false;
                 this.columnDOCID.AllowDBNull = false;
                 this.columnDOCITEMNUM.AllowDBNull = false;
-                this.columnARTID.AllowDBNull = false;
-                this.columnARTCODE.AllowDBNull = false;
-                this.columnPACKID.AllowDBNull = false;
-                this.columnARTNAME.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -2121,8 +2098,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnDOCID, this.columnSAREAID }, true));
                 this.columnDOCID.AllowDBNull = false;
                 this.columnSAREAID.AllowDBNull = false;
-                this.columnTIMEPARSED.AllowDBNull = false;
-                this.columnPARSEMSG.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -2329,14 +2304,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnSAREAID, this.columnDOCID }, true));
                 this.columnSAREAID.AllowDBNull = false;
                 this.columnDOCID.AllowDBNull = false;
-                this.columnDOCTYPE.AllowDBNull = false;
-                this.columnDOCNUM.AllowDBNull = false;
-                this.columnDOCDATE.AllowDBNull = false;
-                this.columnPRICETYPE.AllowDBNull = false;
-                this.columnHEADERQTY.AllowDBNull = false;
-                this.columnITEMSQTY.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -2512,8 +2479,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.columnSAREAID.AllowDBNull = false;
                 this.columnDOCID.AllowDBNull = false;
                 this.columnFIELDKEY.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
@@ -2713,9 +2678,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.columnSAREAID.AllowDBNull = false;
                 this.columnDOCID.AllowDBNull = false;
                 this.columnDOCITEMNUM.AllowDBNull = false;
-                this.columnPACKID.AllowDBNull = false;
-                this.columnDELFLAG.AllowDBNull = false;
-                this.columnUPDATENUM.AllowDBNull = false;
             }
 
             [DebuggerNonUserCode]
