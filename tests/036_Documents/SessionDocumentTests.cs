@@ -26,6 +26,13 @@ namespace QuaneRen.Tests.Documents
 			Assert.Equal("True|False|1@PDA-1|released", result);
 		}
 
+		[Fact]
+		public void DeletedDocumentIsFoundOnlyWhenDeletedOnesAreAskedFor()
+		{
+			string result = (string)FreshStart.Run(FreshStart.CopyOfBaseFolder(), FindDeleted, LocalDatabase.SchemaPath());
+			Assert.Equal("alive 1|deleted: alive 0, all 1|restored: alive 1", result);
+		}
+
 		static DocumentDataSet NewDocument()
 		{
 			DocumentDataSet ds = new DocumentDataSet();
@@ -99,6 +106,23 @@ namespace QuaneRen.Tests.Documents
 			{
 				ManagementService.GetUniqueInstance().CloseAllSessions();
 			}
+		}
+
+		static void FindDeleted()
+		{
+			LocalDatabase.Prepare((string)FreshStart.Argument);
+			DocumentGateway gateway = new DocumentGateway(Connected());
+			gateway.SaveDocument(NewDocument(), true, false);
+			string result = "alive " + Count(gateway, DocumentFilter.DelflagStatus.NoDeleted);
+			gateway.MarkDocumentDeleted(10);
+			result += "|deleted: alive " + Count(gateway, DocumentFilter.DelflagStatus.NoDeleted) + ", all " + Count(gateway, DocumentFilter.DelflagStatus.DataAll);
+			gateway.RestoreDocument(10);
+			FreshStart.Result = result + "|restored: alive " + Count(gateway, DocumentFilter.DelflagStatus.NoDeleted);
+		}
+
+		static int Count(DocumentGateway gateway, DocumentFilter.DelflagStatus status)
+		{
+			return gateway.FindDocuments(DocumentType.InventoryTask, "N-17", true, status).Rows.Count;
 		}
 
 		static void BlockTwice()
