@@ -1,16 +1,13 @@
 -- Local database of the mobile DocManager (SQL CE through 087; SQLite through the SqlServerCe
--- replacement in stubs/): the tables that the 038/022 gateways and the 039 typed DataSets use, and the
--- MobileDataServer settings (MDSCFG, MDSDOCMANAGERCFG) that the environment gateway reads.
+-- replacement in stubs/): the tables that the 038/022 gateways and the 039 typed DataSets use. The
+-- settings tables that the environment gateway reads (MDSCFG, MDSDOCMANAGERCFG) come with the
+-- program's own script (programs/DocManager/MobileDb.sql).
 -- Columns and keys match the typed DataSet tables, since UpdateDir writes a table only when the
 -- column counts agree; DirectLoad seeks the TABLE_PK index. Only key columns are NOT NULL: the
 -- rows come from the server as it keeps them. One statement per line.
 
 create table PKHOLDER (TABLENAME nvarchar(50) not null, FIELDNAME nvarchar(50) not null, LASTPK int not null, primary key (TABLENAME, FIELDNAME));
 create unique index PKHOLDER_PK on PKHOLDER (TABLENAME, FIELDNAME);
-create table MDSCFG (CFGKEY int not null, CFGVALUE nvarchar(255), primary key (CFGKEY));
-create unique index MDSCFG_PK on MDSCFG (CFGKEY);
-create table MDSDOCMANAGERCFG (CFGKEY int not null, CFGVALUE nvarchar(255), primary key (CFGKEY));
-create unique index MDSDOCMANAGERCFG_PK on MDSDOCMANAGERCFG (CFGKEY);
 create table UNIT (UNITID int not null, UNITNAME nvarchar(255), DELFLAG smallint, UPDATENUM int, UNITFULLNAME nvarchar(255), primary key (UNITID));
 create unique index UNIT_PK on UNIT (UNITID);
 create table TAXGRP (TAXGRPID int not null, TAXGRPNAME nvarchar(255), TAXGRPRATE float, TAXGRPTYPE int, DELFLAG smallint, UPDATENUM int, primary key (TAXGRPID));

@@ -9,7 +9,8 @@ namespace QuaneRen.Tests.Documents
 {
 	/// <summary>
 	/// The DocManager's local database as its settings name it: a SQL CE file made from
-	/// db/doclibs-local.sql, with one user (password "111"). Call Prepare in a fresh start.
+	/// db/doclibs-local.sql and the program's settings tables, with two users (passwords "111"
+	/// and "222"). Call Prepare in a fresh start.
 	/// </summary>
 	internal static class LocalDatabase
 	{
@@ -44,6 +45,8 @@ namespace QuaneRen.Tests.Documents
 				foreach (string line in File.ReadAllLines(schemaPath))
 					if (line.StartsWith("create "))
 						db.ExecuteNonQuery(line.TrimEnd(';'));
+				db.ExecuteNonQuery("create table MDSCFG (CFGKEY int not null primary key, CFGVALUE nvarchar(255))");
+				db.ExecuteNonQuery("create table MDSDOCMANAGERCFG (CFGKEY int not null primary key, CFGVALUE nvarchar(255))");
 				db.ExecuteNonQuery("insert into SAUSERPROFILE (SAUSERPROFILEID, SAUSERPROFILENAME, DELFLAG, UPDATENUM) values (1, 'Storekeeper', 0, 0)");
 				db.ExecuteNonQuery("insert into SAUSER (SAUSERID, SAUSERPROFILEID, SAUSERPASSWORD, SAUSERNAME, SAUSERDISABLED, USERSAREACONTROL, DELFLAG, UPDATENUM) values (1, 1, '111', 'Ivanov', 0, 0, 0, 0)");
 				db.ExecuteNonQuery("insert into SAUSER (SAUSERID, SAUSERPROFILEID, SAUSERPASSWORD, SAUSERNAME, SAUSERDISABLED, USERSAREACONTROL, DELFLAG, UPDATENUM) values (2, 1, '222', 'Petrov', 0, 0, 0, 0)");
