@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using QuaneRen.Devices;
+using QuaneRen.Devices.Kiosks;
+using QuaneRen.Devices.Kiosks.KioskTerm;
+using Xunit;
+
+namespace QuaneRen.Tests.KioskTerm
+{
+    [Collection("devices")]
+    public class KioskTermTests
+    {
+        [Fact]
+        public void EmulatorScanReachesServerAndHostAnswerGoesBack()
+        {
+            // The kiosk service finds the server driver by name among the kiosk servers
+            IKioskServer server = (IKioskServer)DeviceInfo.GetDriver(DeviceType.KioskServer, "A5EBD77C-9829-4c88-8737-C61BF63A6E36");
+            string scanned = null;
+            server.Scanned += (s, e) => { scanned = e.Barcode; e.HostResponse = "P;Milk 2.5%;1250"; };
+
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            ((IDevice)server).Open(new Port(PortType.Tcp, port, "127.0.0.1"));
+
+            TermNetEmulator kiosk = new TermNetEmulator();
+            List<string> shown = new List<string>();
+            kiosk.Message += (s, e) => { lock (shown) shown.Add(e.Message); };
+            try
+            {
+                kiosk.Start(IPAddress.Loopback, port);
+                // Setup (timeouts, promo, mode) runs first; the label goes after it
+                Thread.Sleep(1500);
+                kiosk.SendBarcode("4820000000017");
+                for (int i = 0; i < 100 && !Shown(shown, "Milk"); i++)
+                    Thread.Sleep(100);
+
+                Assert.Equal("4820000000017", scanned);
+                Assert.True(Shown(shown, "Milk 2.5%"), string.Join(" | ", shown.ToArray()));
+            }
+            finally
+            {
+                kiosk.Stop();
+                ((IDevice)server).Close();
+            }
+        }
+
+        static bool Shown(List<string> shown, string text)
+        {
+            lock (shown)
+                foreach (string s in shown)
+                    if (s.Contains(text))
+                        return true;
+            return false;
+        }
+    }
+}
