@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
@@ -29,11 +30,14 @@ namespace QuaneRen.Tests.KioskTerm
             TermNetEmulator kiosk = new TermNetEmulator();
             List<string> shown = new List<string>();
             kiosk.Message += (s, e) => { lock (shown) shown.Add(e.Message); };
+            int lastPacket = 0;
+            kiosk.PacketProcessed += (s, e) => lastPacket = Environment.TickCount;
             try
             {
                 kiosk.Start(IPAddress.Loopback, port);
-                // Setup (timeouts, promo, mode) runs first; the label goes after it
-                Thread.Sleep(1500);
+                // Setup (timeouts, promo, mode) runs first; the label goes once it is quiet
+                for (int i = 0; i < 100 && (lastPacket == 0 || Environment.TickCount - lastPacket < 700); i++)
+                    Thread.Sleep(100);
                 kiosk.SendBarcode("4820000000017");
                 for (int i = 0; i < 100 && !Shown(shown, "Milk"); i++)
                     Thread.Sleep(100);
