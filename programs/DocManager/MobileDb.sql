@@ -1,40 +1,21 @@
--- Local database of the mobile document manager (SQL CE), built into the script file MobileDbScript.xml.
--- The tables the document library reads and the terminal exchange fills, and their first data: the
--- database info, the server of the exchange and the first user. No semicolon may stand inside a statement.
+-- The mobile document manager's own part of its local database (SQL CE). MobileDbScript.xml is built
+-- from db/doclibs-local.sql (the document tables) and this file: the database info that DBUpdater
+-- reads, the exchange settings (AppSettings), the system and document settings (036 EnviromentSettings)
+-- and the first user. Comment lines are left out of the script, and no semicolon may stand inside
+-- a statement.
 create table MPDBINFO (INFOKEY nvarchar(50) not null primary key, INFOVAL nvarchar(255));
-create table PKHOLDER (TABLENAME nvarchar(50) not null, FIELDNAME nvarchar(50) not null, LASTPK int not null, primary key (TABLENAME, FIELDNAME));
 create table DOCMOBILECFG (CFGKEY int not null primary key, CFGVALUE nvarchar(255));
-create table SAUSER (SAUSERID int not null primary key, SAUSERPROFILEID int, SAUSERPASSWORD nvarchar(50) not null, SAUSERNAME nvarchar(50) not null, SAUSERDISABLED smallint not null, USERSAREACONTROL smallint not null, DELFLAG smallint not null, UPDATENUM int not null);
-create table SAUSERPROFILE (SAUSERPROFILEID int not null primary key, SAUSERPROFILENAME nvarchar(50) not null, DELFLAG smallint not null, UPDATENUM int not null);
-create table SAUSERPVG (SAUSERPVGKEY int not null, SAUSERPROFILEID int not null, SAUSERPVGVALUE int not null, DELFLAG smallint not null, UPDATENUM int not null, primary key (SAUSERPVGKEY, SAUSERPROFILEID));
-create table SAUSERLOCALSETT (USERID int not null, CFGKEY int not null, CFGVALUE nvarchar(255), primary key (USERID, CFGKEY));
-create table CURRENTUSERS (SAUSERID int not null primary key, ACTIVITYTIME datetime);
-create table SAREASAUSER (SAREAID int not null, SAUSERID int not null, DELFLAG smallint not null, UPDATENUM int not null, primary key (SAREAID, SAUSERID));
-create table SAREA (SAREAID int not null primary key, PRCLEVELID int, CASHPROFILEID int, ARTHOTKEYSETID int, FIRMID int, WAREHOUSEID int, PRNSCHEMEID int, CURRENCYID int, SAREANAME nvarchar(50) not null, SAREAADDR nvarchar(255), DELFLAG smallint not null, ASKPINCODE smallint, UPDATENUM int not null, RECEIPTHEADER nvarchar(255), RECEIPTFOOTER nvarchar(255), RECEIPTFIRSTHEADER nvarchar(255), RECEIPTENDFOOTER nvarchar(255));
-create table WAREHOUSE (WAREHOUSEID int not null primary key, WAREHOUSENAME nvarchar(50) not null, DELFLAG smallint not null, UPDATENUM int not null);
-create table PRCLEVEL (PRCLEVELID int not null primary key, PRCLEVELNAME nvarchar(50) not null, PRCLEVELKEY int, DELFLAG smallint not null, UPDATENUM int not null);
-create table FIRM (FIRMID int not null primary key, LOYALTYCLUBID int, FIRMNAME nvarchar(100) not null, CURRENCYID int, FIRMADDR nvarchar(255), DOCPREFIX nvarchar(10), CERTIFICATENUM nvarchar(50), DELFLAG smallint not null, MAILADDR nvarchar(255), UPDATENUM int not null, PHONES nvarchar(100), REGISTRYNUM nvarchar(50), TAXIDENTNUM nvarchar(50), ASKPINCODE smallint);
-create table COMPANYGRP (COMPANYGRPID int not null primary key, COMPANYGRPNAME nvarchar(100) not null, PARENTCOMPANYGRPID int, DELFLAG smallint not null, UPDATENUM int not null);
-create table COMPANY (COMPANYID int not null primary key, COMPANYGRPID int, PURCHPRCLEVELID int, COMPANYNAME nvarchar(100) not null, COMPANYSNAME nvarchar(50), CERTIFICATENUM nvarchar(50), MAILADDR nvarchar(255), JURIDICALADDR nvarchar(255), PHONES nvarchar(100), REGISTRYNUM nvarchar(50), TAXIDENTNUM nvarchar(50), PAYVAT smallint, DELFLAG smallint not null, UPDATENUM int not null);
-create table GRP (GRPID int not null primary key, OFFERID int, PARENTGRPID int, GRPNAME nvarchar(50) not null, DELFLAG smallint not null, UPDATENUM int not null);
-create table TAXGRP (TAXGRPID int not null primary key, TAXGRPNAME nvarchar(50) not null, TAXGRPRATE int not null, TAXGRPTYPE int, DELFLAG smallint not null, UPDATENUM int not null);
-create table UNIT (UNITID int not null primary key, UNITNAME nvarchar(20) not null, DELFLAG smallint not null, UPDATENUM int not null, UNITFULLNAME nvarchar(50));
-create table ART (ARTID int not null primary key, GRPID int not null, OFFERID int, TAXGRPID int not null, MODGRPID int, ARTNAME nvarchar(50) not null, COMPOSCARDID int, ARTSNAME nvarchar(50), ARTCODE int not null, DELFLAG smallint not null, UPDATENUM int not null);
-create table PACK (PACKID int not null primary key, ARTID int not null, BARCID int, TAREID int, UNITID int not null, OFFERID int, PROPERTYGRPID int, PACKNAME nvarchar(50), PACKQUANT int not null, QUANTMASK int not null, PACKSHELFLIFE int not null, PACKDTYPE int not null, ISDEFAULT smallint not null, DELFLAG smallint not null, UPDATENUM int not null);
-create table BARC (BARCID int not null primary key, BARCNAME nvarchar(50), DELFLAG smallint not null, UPDATENUM int not null);
-create table EXBARC (EXBARCID int not null primary key, PACKID int not null, EXBARCTYPE int not null, EXBARCBODY nvarchar(30) not null, DELFLAG smallint not null, UPDATENUM int not null);
-create table PACKPRC (PACKID int not null, PRCLEVELID int not null, TRFSCHEMEID int, PACKPRICE numeric(18,4), PACKMINPRICE numeric(18,4), DELFLAG smallint not null, UPDATENUM int not null, PACKBONUSMINPRICE numeric(18,4), PACKEXTMINPRICE numeric(18,4), primary key (PACKID, PRCLEVELID));
-create table REST (SAREAID int not null, PACKID int not null, RESTQUANT int, RESTDATE datetime, DELFLAG smallint not null, UPDATENUM int not null, primary key (SAREAID, PACKID));
-create table LOCALDOC (DOCID int not null primary key, SAREAID int, PARENTDOCID int, BLOCKSAUSERID int, BLOCKSTATION nvarchar(25), DOCNUM nvarchar(50), DOCDATE datetime, DOCTYPE int not null, DOCSTATUS int, DELFLAG smallint);
-create table LOCALDOCHEADER (DOCID int not null, FIELDKEY int not null, FIELDVALUE nvarchar(255), primary key (DOCID, FIELDKEY));
-create table LOCALDOCITEMS (DOCID int not null, DOCITEMNUM int not null, ARTID int, ARTCODE int, ARTNAME nvarchar(50), PACKID int, PACKNAME nvarchar(50), QUANTMASK int, PACKDTYPE int, UNITID int, UNITNAME nvarchar(20), TAXGRPRATE int, QUANTITY int, PRICE numeric(18,4), PRICEVAT numeric(18,4), ITEMSUM numeric(18,4), ITEMSUMVAT numeric(18,4), BARCODE nvarchar(30), DISCSUM numeric(18,4), EXPECTEDQUANTITY int, primary key (DOCID, DOCITEMNUM));
-create table TASK (DOCID int not null primary key, TASKUSERID int, TASKSTATUS int not null);
-create table TASKTRANSLOG (DOCID int not null primary key, SYNCSTATUS int not null, ISMODIFIED smallint not null);
+create table MDSCFG (CFGKEY int not null primary key, CFGVALUE nvarchar(255));
+create table MDSDOCMANAGERCFG (CFGKEY int not null primary key, CFGVALUE nvarchar(255));
 insert into MPDBINFO (INFOKEY, INFOVAL) values ('APPLICATION', 'mobileDocManager');
 insert into MPDBINFO (INFOKEY, INFOVAL) values ('VERSION', '1.0');
+-- The MobileDataServer (the stand-in in stubs/ listens here): address, port, channel, its system ID
 insert into DOCMOBILECFG (CFGKEY, CFGVALUE) values (1, '127.0.0.1');
 insert into DOCMOBILECFG (CFGKEY, CFGVALUE) values (2, '5020');
 insert into DOCMOBILECFG (CFGKEY, CFGVALUE) values (3, 'NetworkOnline');
 insert into DOCMOBILECFG (CFGKEY, CFGVALUE) values (4, '1');
+-- This terminal's system ID, and no sales area of its own (0)
+insert into MDSCFG (CFGKEY, CFGVALUE) values (1, '1');
+insert into MDSCFG (CFGKEY, CFGVALUE) values (2, '0');
 insert into SAUSERPROFILE (SAUSERPROFILEID, SAUSERPROFILENAME, DELFLAG, UPDATENUM) values (1, 'Кладовщик', 0, 0);
 insert into SAUSER (SAUSERID, SAUSERPROFILEID, SAUSERPASSWORD, SAUSERNAME, SAUSERDISABLED, USERSAREACONTROL, DELFLAG, UPDATENUM) values (1, 1, '1111', 'Оператор', 0, 0, 0, 0);

@@ -2,6 +2,7 @@
 // terminal's queries (the data types of the DocServiceProxy operations) from the server database.
 using System;
 using System.Data;
+using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
@@ -242,6 +243,7 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
             doc["PARENTDOCID"] = sourceDocID;
             doc["DOCTYPE"] = docType;
             doc["DOCNUM"] = docID.ToString();
+            doc["DOCDATE"] = DateTimeHelper.ToLogDate(DateTime.Now);
             doc["BLOCKSAUSERID"] = DBNull.Value;
             doc["BLOCKSTATION"] = DBNull.Value;
             docs.Rows.Add(doc);
@@ -262,6 +264,8 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
                 DataRow task = tasks.NewRow();
                 task["DOCID"] = docID;
                 task["TASKUSERID"] = userID;
+                task["TASKUSERFULLNAME"] = database.Select("SAUSER", "select SAUSERNAME from SAUSER where SAUSERID={0}", userID).Rows[0][0];
+                task["TASKDATE"] = DateTimeHelper.ToLogDate(DateTime.Now);
                 task["TASKSTATUS"] = 0;
                 tasks.Rows.Add(task);
                 database.Update(tasks);

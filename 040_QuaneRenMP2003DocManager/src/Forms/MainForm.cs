@@ -93,7 +93,7 @@ namespace QuaneRen.MP2003.DocManager.Forms
         }
 
         /// <summary>
-        /// Общая обработка команд: ошибки показываются, список обновляется
+        /// Общая обработка команд: список обновляется, ошибки показываются
         /// </summary>
         private void RunCommand(MethodInvoker command)
         {
@@ -101,6 +101,7 @@ namespace QuaneRen.MP2003.DocManager.Forms
             {
                 Cursor.Current = Cursors.WaitCursor;
                 command();
+                RefreshTasks();
             }
             catch (Exception ex)
             {
@@ -110,7 +111,6 @@ namespace QuaneRen.MP2003.DocManager.Forms
             finally
             {
                 Cursor.Current = Cursors.Default;
-                RefreshTasks();
             }
         }
 
