@@ -3,35 +3,41 @@ using System.Data;
 
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.Parsers.Binary.PacketBuilder.TableData;
+using QuaneRen.Parsers.Binary.PacketBuilder.DataPacket;
 using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
-using QuaneRen.Parsers.Binary.PacketBuilder.DataPacket;
-using QuaneRen.Parsers.Binary.PacketBuilder.TableData;
 using QuaneRen.MP2003.MobileDataServer.Service.Documents.Gateways;
 
 namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 {
 	/// <summary>
-	/// Receives the user with the given password from the server, then his profile and its
-	/// privileges, and saves them into the local database. A user the server does not know comes
-	/// back as an Error reply whose message is the result.
+	/// Logon on the server: the user with the password, its profile and the profile's privileges
+	/// are received one query after another and written into the local database.
 	/// </summary>
 	[ClientOperation(PacketOperEnum.ReceiveUser)]
 	public sealed class OperReceiveUser : BusinessLogicClientOperation
 	{
 		public class Parameters
 		{
-			private string psw;
+			private string password;
 			private int encoding;
 
-			public Parameters(string psw, int encoding)
+			public Parameters(string password, int encoding)
 			{
-				this.psw = psw;
+				this.password = password;
 				this.encoding = encoding;
 			}
 
-			public string Password { get { return psw; } }
-			public int Encoding { get { return encoding; } }
+			public string Password
+			{
+				get { return password; }
+			}
+
+			public int Encoding
+			{
+				get { return encoding; }
+			}
 		}
 
 		public class Result
@@ -45,9 +51,18 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 				this.msg = msg;
 			}
 
-			public bool IsError { get { return isError; } }
-			public string Message { get { return msg; } }
+			public bool IsError
+			{
+				get { return isError; }
+			}
+
+			public string Message
+			{
+				get { return msg; }
+			}
 		}
+
+		private const int passwordLength = 50;
 
 		private Parameters parameters;
 		private Result result;
@@ -65,34 +80,32 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 					return CreateQueryPacket(DocReaderDataType.GetSAUserByUserPswQuery, DocReaderDataType.GetSAUserByUserPswQueryResult);
 
 				DocReaderDataType dataType = (DocReaderDataType)DataCommonPackParser.GetDataType(packet).Value;
-				if (dataType == DocReaderDataType.Error)
+				if (dataType == DocReaderDataType.ErrorMessage)
 				{
-					result = new Result(true, MessageDataPackParser.GetMessage(packet));
-					Log.Write(result.Message, Log.MessageType.Error);
-					return null;
+					string message = MessageDataPackParser.GetMessage(packet);
+					Log.Write(message, Log.MessageType.Error);
+					return Finish(new Result(true, message));
 				}
 				if (dataType != curRespondType)
 				{
-					string msg = string.Format(CultureStrings.InvalidStateQueryResultFull, dataType.ToString());
+					string msg = String.Format(CultureStrings.InvalidStateQueryResultFull, dataType.ToString());
 					Log.Write(msg, Log.MessageType.Error);
-					result = new Result(true, msg);
-					return null;
+					return Finish(new Result(true, msg));
 				}
 
 				tableGateway.SaveData(TableParser.GetTable(packet));
-
-				// Not the last portion of the reply - confirm it and wait for the next one
 				if (!DataCommonPackParser.GetIsEof(packet).Value)
 					return OperHelper.CreateConfirmPacket(operationType, packet);
 
-				if (dataType == DocReaderDataType.GetSAUserByUserPswQueryResult)
-					return CreateQueryPacket(DocReaderDataType.GetSAUserProfileByUserPswQuery, DocReaderDataType.GetSAUserProfileByUserPswQueryResult);
-				if (dataType == DocReaderDataType.GetSAUserProfileByUserPswQueryResult)
-					return CreateQueryPacket(DocReaderDataType.GetSAUserPvgByUserPswQuery, DocReaderDataType.GetSAUserPvgByUserPswQueryResult);
-
-				result = new Result(false, "");
-				tableGateway.Dispose();
-				return null;
+				switch (dataType)
+				{
+					case DocReaderDataType.GetSAUserByUserPswQueryResult:
+						return CreateQueryPacket(DocReaderDataType.GetSAUserProfileByUserPswQuery, DocReaderDataType.GetSAUserProfileByUserPswQueryResult);
+					case DocReaderDataType.GetSAUserProfileByUserPswQueryResult:
+						return CreateQueryPacket(DocReaderDataType.GetSAUserPvgByUserPswQuery, DocReaderDataType.GetSAUserPvgByUserPswQueryResult);
+					default:
+						return Finish(new Result(false, ""));
+				}
 			}
 		}
 
@@ -111,28 +124,30 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 		{
 			lock (Guard)
 			{
-				if (IsSyncDisposed)
-					return;
 				tableGateway.Dispose();
 				base.SyncDispose();
 			}
 		}
 
 		/// <summary>
-		/// One row with the password; the server finds the user, his profile or its privileges by it.
+		/// The request carries the password in one SAUSERPASSWORD row; the packet keeps strings at
+		/// a fixed length, that of the SAUSER column.
 		/// </summary>
-		private byte[] CreateQueryPacket(DocReaderDataType queryType, DocReaderDataType resultType)
+		private byte[] CreateQueryPacket(DocReaderDataType query, DocReaderDataType respondType)
 		{
-			curRespondType = resultType;
-			TableParser tableParser = new TableParser(new PacketEncoding(parameters.Encoding));
+			curRespondType = respondType;
+			DataTable criteria = new DataTable();
+			criteria.Columns.Add(SyncConst.SAUser.SAUserPassword, typeof(string)).MaxLength = passwordLength;
+			criteria.Rows.Add(new object[] { parameters.Password });
+			return new TableParser(new PacketEncoding(parameters.Encoding)).CreatePacket(operationType,
+				new DataType((int)query), new PacketCurNumber(0), new PacketIsEof(true), criteria);
+		}
 
-			DataTable table = new DataTable(SyncConst.SAUser.TableName);
-			DataColumn column = new DataColumn(SyncConst.SAUser.SAUserPassword, typeof(string));
-			column.MaxLength = Math.Max(1, parameters.Password.Length);
-			table.Columns.Add(column);
-			table.Rows.Add(parameters.Password);
-
-			return tableParser.CreatePacket(operationType, new DataType((int)queryType), new PacketCurNumber(0), new PacketIsEof(true), table);
+		private byte[] Finish(Result result)
+		{
+			this.result = result;
+			tableGateway.Dispose();
+			return null;
 		}
 	}
 }
