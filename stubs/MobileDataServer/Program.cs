@@ -15,6 +15,11 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
     internal static class Server
     {
         /// <summary>
+        /// The database of the server last started in this process
+        /// </summary>
+        public static ServerDatabase Database;
+
+        /// <summary>
         /// MobileDataServer.exe [port] [database file]
         /// </summary>
         private static void Main(string[] args)
@@ -31,6 +36,7 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
         {
             ServerDatabase database = new ServerDatabase(dbName);
             database.Prepare();
+            Database = database;
 
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
