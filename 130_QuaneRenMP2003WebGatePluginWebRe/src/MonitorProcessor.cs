@@ -12,7 +12,6 @@ using QuaneRen.MP2003.WebGate.Plugin.WGFRViewerSupport;
 using System.Threading;
 using System.Web;
 using System.Text;
-using QuaneRen.MP2003.Web.WebSupport.ReportPrivilege;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor
 {

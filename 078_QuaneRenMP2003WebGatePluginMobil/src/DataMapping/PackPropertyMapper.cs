@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using System.Collections.Generic;
 
-using QuaneRen.Globals.Dtx;
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support;
 using QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.Entities;
 

@@ -8,6 +8,7 @@ using System.Xml;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Web.WebSupport.HttpClient;
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support;
+using CultureStrings = QuaneRen.MP2003.Web.WebSupport.HttpClient.CultureStrings;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.Support
 {
