@@ -8,10 +8,11 @@ using System.Xml;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Web.WebSupport.HttpClient;
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support;
-using CultureStrings = QuaneRen.MP2003.Web.WebSupport.HttpClient.CultureStrings;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.Support
 {
+    using CultureStrings = QuaneRen.MP2003.Web.WebSupport.HttpClient.CultureStrings;
+
     /// <summary>
     /// Sends requests with the session cookies, parses XML replies into a DataSet, and triggers
     /// sign-in when the server asks for it.
