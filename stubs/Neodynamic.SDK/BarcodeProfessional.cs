@@ -44,7 +44,7 @@ namespace Neodynamic.SDK
 				return new Bitmap(1, bars + TextHeight);
 			BarcodeWriter writer = new BarcodeWriter();
 			writer.Format = BarcodeFormat.CODE_128;
-			writer.Options = new EncodingOptions { Height = bars + TextHeight, Width = 0, Margin = 0, PureBarcode = false };
+			writer.Options = new EncodingOptions { Height = bars + TextHeight, Width = 0, PureBarcode = false };
 			return writer.Write(code);
 		}
 
