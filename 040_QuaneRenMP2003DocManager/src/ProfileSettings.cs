@@ -209,8 +209,19 @@ namespace QuaneRen.MP2003.DocManager
 			{
 				string[] keyValue = pair.Split(new char[] { '=' }, 2);
 				foreach (Parameter parameter in parameters)
-					if (parameter.Key.ToString() == keyValue[0])
+				{
+					if (parameter.Key.ToString() != keyValue[0])
+						continue;
+					// A value the driver no longer accepts leaves its default in place
+					try
+					{
 						SetValue(parameter, keyValue[1]);
+					}
+					catch (ParameterException error)
+					{
+						Log.Write(error);
+					}
+				}
 			}
 			driver.Parameters = parameters;
 		}

@@ -38,10 +38,11 @@ namespace QuaneRen.MP2003.DocManager.Forms
         }
 
         /// <summary>
-        /// Перечитать задания из локальной базы
+        /// Перечитать задания из локальной базы; выбранное задание остаётся выбранным
         /// </summary>
         private void RefreshTasks()
         {
+            int selectedTaskDocID = SelectedTaskDocID;
             ctlTasks.Items.Clear();
             foreach (Task task in Task.LoadAll(Program.UserSession))
             {
@@ -53,6 +54,7 @@ namespace QuaneRen.MP2003.DocManager.Forms
                 item.SubItems.Add(transLog == null ? "" : transLog.SyncStatus.ToString());
                 item.Tag = task.TaskDocumentID;
                 ctlTasks.Items.Add(item);
+                item.Selected = (task.TaskDocumentID == selectedTaskDocID);
             }
         }
 

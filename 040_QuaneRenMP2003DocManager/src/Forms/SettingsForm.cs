@@ -269,8 +269,8 @@ namespace QuaneRen.MP2003.DocManager.Forms
                 throw new Globals.MPException("port is not selected");
             }
 
-            // Port types without their own case fall back to a virtual port.
-            Port port = new Port(PortType.Virtual);
+            // Port types without their own case fall back to a virtual port (devices number virtual ports from 1).
+            Port port = new Port(PortType.Virtual, 1);
 
             PortType portType = (PortType)ctlPortType.SelectedItem;
 
@@ -285,7 +285,7 @@ namespace QuaneRen.MP2003.DocManager.Forms
 
                 case PortType.Virtual:
                     {
-                        port = new Port(portType);
+                        port = new Port(portType, 1);
                         break;
                     }
 
