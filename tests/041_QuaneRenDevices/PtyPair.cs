@@ -25,7 +25,7 @@ namespace QuaneRen.Tests.Devices
             Number = Interlocked.Increment(ref next);
             near = "/dev/ttyS" + Number;
             string far = Path.Combine(Path.GetTempPath(), "far" + Number + "_" + Process.GetCurrentProcess().Id);
-            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + near + " pty,raw,echo=0,link=" + far) { UseShellExecute = false });
+            socat = Process.Start(new ProcessStartInfo("socat", "-T 60 pty,raw,echo=0,link=" + near + " pty,raw,echo=0,link=" + far) { UseShellExecute = false });
             for (int i = 0; i < 50 && !(File.Exists(near) && File.Exists(far)); i++)
                 Thread.Sleep(100);
             Far = new SerialPort(far, 9600) { ReadTimeout = 3000 };
