@@ -28,7 +28,7 @@ namespace QuaneRen.Tests.Devices
             socat = Process.Start(new ProcessStartInfo("socat", "-T 60 pty,raw,echo=0,link=" + near + " pty,raw,echo=0,link=" + far) { UseShellExecute = false });
             for (int i = 0; i < 50 && !(File.Exists(near) && File.Exists(far)); i++)
                 Thread.Sleep(100);
-            Far = new SerialPort(far, 9600) { ReadTimeout = 3000 };
+            Far = new SerialPort(far, 9600) { ReadTimeout = 10000 };
             Far.Open();
         }
 

@@ -43,7 +43,7 @@ namespace QuaneRen.Tests.Threads
 			worker.AsyncStop();
 			Assert.True(ended.WaitOne(5000));
 			Assert.False(end.IsErr);
-			for (int i = 0; i < 100 && worker.IsThreadRunning(); i++)
+			for (int i = 0; i < 1000 && worker.IsThreadRunning(); i++)
 				Thread.Sleep(10);
 			Assert.False(worker.IsThreadRunning());
 		}

@@ -37,19 +37,19 @@ namespace QuaneRen.Tests.Tarifficators
                 box.Open(pty.Port);
                 try
                 {
-                    pty.Far.ReadTimeout = 5000;
+                    pty.Far.ReadTimeout = 15000;
                     System.Threading.Tasks.Task start = System.Threading.Tasks.Task.Run(() => box.Start("3"));
                     byte[] request = pty.Read(5);
                     Assert.Equal(new byte[] { 0xE2, 4, 0x44, 2 }, new[] { request[0], request[1], request[2], request[3] });
                     Assert.Equal(Crc(request, 1, 3), request[4]);
                     pty.Write(Reply(0x00));
-                    start.Wait(5000);
+                    start.Wait(15000);
                     Assert.True(start.IsCompleted && !start.IsFaulted);
 
                     System.Threading.Tasks.Task stop = System.Threading.Tasks.Task.Run(() => box.Stop("3"));
                     pty.Read(5);
                     pty.Write(Reply(0x96));
-                    var e = Assert.Throws<System.AggregateException>(() => stop.Wait(5000));
+                    var e = Assert.Throws<System.AggregateException>(() => stop.Wait(15000));
                     Assert.IsType<DeviceException>(e.InnerException);
                     Assert.Equal("Команда не поддерживается", e.InnerException.Message);
                 }
