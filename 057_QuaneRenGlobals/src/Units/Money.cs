@@ -71,17 +71,17 @@ namespace QuaneRen.Globals.Units
 			this.amount = Round(amount, precision);
 		}
 
+		public static implicit operator Money(decimal amount)
+		{
+			return new Money(amount);
+		}
+
 		/// <summary>
 		/// Операция равенства.
 		/// </summary>
 		/// <param name="m1">Деньги.</param>
 		/// <param name="m2">Деньги.</param>
 		/// <returns>Равенство.</returns>
-		public static implicit operator Money(decimal amount)
-		{
-			return new Money(amount);
-		}
-
 		public static bool operator==(Money m1, Money m2)
 		{
 			return m1.Equals(m2);

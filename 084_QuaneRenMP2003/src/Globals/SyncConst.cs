@@ -5510,11 +5510,6 @@ namespace QuaneRen.MP2003.Globals
         #region ACCOUNTING
 
         /// <summary>
-        /// The account tables come in three variants: local (TableName), sync (SyncTableName) and
-        /// root server (RootTableName). The column names are the same in all three. Ids are split
-        /// into two parts, ...ID1 and ...ID2, so a key lookup needs both.
-        /// </summary>
-        /// <summary>
         /// Keys of the request items of an account request; the processing server reads them as
         /// AccountRequestKey, so each has that key's number.
         /// </summary>
@@ -5530,6 +5525,11 @@ namespace QuaneRen.MP2003.Globals
             EntityType = AccountRequestKey.AuSummValue + 1
         }
 
+        /// <summary>
+        /// The account tables come in three variants: local (TableName), sync (SyncTableName) and
+        /// root server (RootTableName). The column names are the same in all three. Ids are split
+        /// into two parts, ...ID1 and ...ID2, so a key lookup needs both.
+        /// </summary>
         public class Account
         {
             /// <summary>
