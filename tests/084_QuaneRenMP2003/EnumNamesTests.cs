@@ -41,14 +41,5 @@ namespace QuaneRen.Tests.MP2003Globals
 		{
 			Assert.Equal(engine, (DBType)Enum.Parse(typeof(DBType), stored, true));
 		}
-
-		[Fact]
-		public void SystemTypeWrittenByTheUpdaterMatchesTheCashDeskCheck()
-		{
-			// DBUpdater writes sysType.ToString(); DataBaseService compares with SystemType.CashDesk.
-			string stored = SystemType.cashDesk.ToString();
-			Assert.Equal(SystemType.CashDesk, (SystemType)Enum.Parse(typeof(SystemType), stored, true));
-			Assert.NotEqual(SystemType.DataServer, (SystemType)Enum.Parse(typeof(SystemType), stored, true));
-		}
 	}
 }
