@@ -33,8 +33,16 @@ namespace QuaneRen.Tests.DBManager
                     new object[] { 2, "20000101000000", 12000, 0 },
                     new object[] { 3, "20000101000000", 12000, 1 },
                     new object[] { 4, DateTime.Now.ToString("yyyyMMddHHmmss"), 5000, 1 } };
+                string[] fields = { "SEQ", "EVENTTIME", "EVENTCODE", "UPDATENUM" };
                 foreach (object[] r in rows)
-                    db.ExecuteNonQuery(string.Format("insert into SYSLOG (SYSTEMID, SEQ, EVENTTIME, EVENTCODE, UPDATENUM) values (3, {0}, '{1}', {2}, {3})", r));
+                {
+                    QueryParamCollection pars = new QueryParamCollection();
+                    for (int i = 0; i < fields.Length; i++)
+                        pars.Add(new QueryParam("SYSLOG", fields[i], fields[i], r[i]));
+                    db.ExecuteNonQuery(new PrepQuery(string.Format(
+                        "insert into SYSLOG (SYSTEMID, SEQ, EVENTTIME, EVENTCODE, UPDATENUM) values (3, {0}SEQ, {0}EVENTTIME, {0}EVENTCODE, {0}UPDATENUM)",
+                        QueryParam.ParamsPref), pars));
+                }
 
                 DBCleaner cleaner = new DBCleaner(RoleType.cashDesk);
                 ManualResetEvent finished = new ManualResetEvent(false);

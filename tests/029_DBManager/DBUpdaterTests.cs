@@ -49,7 +49,9 @@ namespace QuaneRen.Tests.DBManager
 
         private int Holder(string table)
         {
-            DataTable t = db.GetDir("PKHOLDER", 0, "TABLENAME='" + table + "'", "");
+            QueryParamCollection pars = new QueryParamCollection();
+            pars.Add(new QueryParam("PKHOLDER", "TABLENAME", "TABLENAME", table));
+            DataTable t = ((IMPDataBase)db).GetDir(new PrepQuery(string.Format("select * from PKHOLDER where TABLENAME={0}TABLENAME", QueryParam.ParamsPref), pars), true);
             return t.Rows.Count == 0 ? -1 : Convert.ToInt32(t.Rows[0]["LASTPK"]);
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using QuaneRen.MP2003.CommonUnits.DataAccess;
@@ -18,24 +17,12 @@ using PermissionException = QuaneRen.MP2003.CommonUnits.Permissions.PermissionEx
 
 namespace QuaneRen.Tests.DbAccess
 {
-    /// <summary>One database made from db/firebird for the data-access tests, dropped at the end.</summary>
-    public class GatewayDbFixture : IDisposable
+    /// <summary>The test database of FirebirdDbFixture, reached through the data-access stack.</summary>
+    public class GatewayDbFixture : FirebirdDbFixture
     {
-        public readonly Hashtable Params;
-
-        public GatewayDbFixture()
-        {
-            Params = FirebirdTestDb.Params(FirebirdTestDb.Create("gateways"));
-        }
-
         public DbContextManager NewContextManager()
         {
             return new DbContextManager(new DbDataProvider(Params), new DbPrimaryKeyHolder(Params));
-        }
-
-        public void Dispose()
-        {
-            new MPBaseMediator().DeleteDatabase(Params);
         }
     }
 
