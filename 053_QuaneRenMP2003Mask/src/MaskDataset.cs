@@ -76,12 +76,10 @@ namespace QuaneRen.MP2003.Mask
 			public bool IsSalesNull() { return IsNull("Sales"); }
 			public void SetSalesNull() { this["Sales"] = DBNull.Value; }
 			public bool IsFixedNull() { return IsNull("Fixed"); }
-			public void SetFixedNull() { this["Fixed"] = DBNull.Value; }
 			public bool IsFixedValuesNull() { return IsNull("FixedValues"); }
 			public void SetFixedValuesNull() { this["FixedValues"] = DBNull.Value; }
 			public FrontFieldsRow[] GetFrontFieldsRows() { return (FrontFieldsRow[])GetChildRows(Table.DataSet.Relations["FrontDirs_FrontFields"]); }
 			public BackDirsRow BackDirsRow { get { return (BackDirsRow)GetParentRow(Table.DataSet.Relations["BackDirs_FrontDirs"]); } }
-			public BackDirsRow[] GetBackDirsRows() { return (BackDirsRow[])GetChildRows(Table.DataSet.Relations["FrontDirs_BackDirs"]); }
 		}
 
 		public class FrontFieldsDataTable : DataTable, IEnumerable
@@ -111,7 +109,6 @@ namespace QuaneRen.MP2003.Mask
 			public FrontFieldsRow NewFrontFieldsRow() { return (FrontFieldsRow)NewRow(); }
 			public void AddFrontFieldsRow(FrontFieldsRow row) { Rows.Add(row); }
 			public void RemoveFrontFieldsRow(FrontFieldsRow row) { Rows.Remove(row); }
-			public FrontFieldsRow FindByFrontFieldId(int frontFieldId) { return (FrontFieldsRow)Rows.Find(new object[] { frontFieldId }); }
 			protected override Type GetRowType() { return typeof(FrontFieldsRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new FrontFieldsRow(builder); }
 		}
@@ -148,7 +145,6 @@ namespace QuaneRen.MP2003.Mask
 			public bool IsPrimaryKeyNull() { return IsNull("PrimaryKey"); }
 			public void SetPrimaryKeyNull() { this["PrimaryKey"] = DBNull.Value; }
 			public bool IsUniqueNull() { return IsNull("Unique"); }
-			public void SetUniqueNull() { this["Unique"] = DBNull.Value; }
 			public bool IsBackFieldIdNull() { return IsNull("BackFieldId"); }
 			public void SetBackFieldIdNull() { this["BackFieldId"] = DBNull.Value; }
 			public FrontDirsRow FrontDirsRow { get { return (FrontDirsRow)GetParentRow(Table.DataSet.Relations["FrontDirs_FrontFields"]); } }
@@ -173,7 +169,6 @@ namespace QuaneRen.MP2003.Mask
 			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public BackDirsRow NewBackDirsRow() { return (BackDirsRow)NewRow(); }
 			public void AddBackDirsRow(BackDirsRow row) { Rows.Add(row); }
-			public void RemoveBackDirsRow(BackDirsRow row) { Rows.Remove(row); }
 			public BackDirsRow FindByBackDirName(string backDirName) { return (BackDirsRow)Rows.Find(new object[] { backDirName }); }
 			protected override Type GetRowType() { return typeof(BackDirsRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new BackDirsRow(builder); }
@@ -192,12 +187,9 @@ namespace QuaneRen.MP2003.Mask
 			public void SetFrontDirNameNull() { this["FrontDirName"] = DBNull.Value; }
 			public bool IsDescriptionNull() { return IsNull("Description"); }
 			public void SetDescriptionNull() { this["Description"] = DBNull.Value; }
-			public bool IsCodePageNull() { return IsNull("CodePage"); }
-			public void SetCodePageNull() { this["CodePage"] = DBNull.Value; }
 			public bool IsSalesNull() { return IsNull("Sales"); }
 			public void SetSalesNull() { this["Sales"] = DBNull.Value; }
 			public BackFieldsRow[] GetBackFieldsRows() { return (BackFieldsRow[])GetChildRows(Table.DataSet.Relations["BackDirs_BackFields"]); }
-			public FrontDirsRow[] GetFrontDirsRows() { return (FrontDirsRow[])GetChildRows(Table.DataSet.Relations["BackDirs_FrontDirs"]); }
 			public FrontDirsRow FrontDirsRow { get { return (FrontDirsRow)GetParentRow(Table.DataSet.Relations["FrontDirs_BackDirs"]); } }
 		}
 
@@ -227,7 +219,6 @@ namespace QuaneRen.MP2003.Mask
 			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public BackFieldsRow NewBackFieldsRow() { return (BackFieldsRow)NewRow(); }
 			public void AddBackFieldsRow(BackFieldsRow row) { Rows.Add(row); }
-			public void RemoveBackFieldsRow(BackFieldsRow row) { Rows.Remove(row); }
 			public BackFieldsRow FindByBackFieldId(int backFieldId) { return (BackFieldsRow)Rows.Find(new object[] { backFieldId }); }
 			protected override Type GetRowType() { return typeof(BackFieldsRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new BackFieldsRow(builder); }
@@ -256,8 +247,6 @@ namespace QuaneRen.MP2003.Mask
 			public void SetFieldTypeNull() { this["FieldType"] = DBNull.Value; }
 			public bool IsDescriptionNull() { return IsNull("Description"); }
 			public void SetDescriptionNull() { this["Description"] = DBNull.Value; }
-			public bool IsMaskNull() { return IsNull("Mask"); }
-			public void SetMaskNull() { this["Mask"] = DBNull.Value; }
 			public bool IsDefaultNull() { return IsNull("Default"); }
 			public void SetDefaultNull() { this["Default"] = DBNull.Value; }
 			public bool IsUseDefaultNull() { return IsNull("UseDefault"); }

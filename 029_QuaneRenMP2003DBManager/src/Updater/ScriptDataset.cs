@@ -100,8 +100,6 @@ namespace QuaneRen.MP2003.DBManager.Updater
 			public MaskRow this[int index] { get { return (MaskRow)Rows[index]; } }
 			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public MaskRow NewMaskRow() { return (MaskRow)NewRow(); }
-			public void AddMaskRow(MaskRow row) { Rows.Add(row); }
-			public void RemoveMaskRow(MaskRow row) { Rows.Remove(row); }
 			protected override Type GetRowType() { return typeof(MaskRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new MaskRow(builder); }
 		}

@@ -58,9 +58,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public bool IsUNITFULLNAMENull() { return this.IsNull(this.tableUNIT.UNITFULLNAMEColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetUNITFULLNAMENull() { this[this.tableUNIT.UNITFULLNAMEColumn] = Convert.DBNull; }
         }
 
         public class UNITRowChangeEvent : EventArgs {
@@ -116,14 +113,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             public event TAXGRPRowChangeEventHandler TAXGRPRowDeleted {
                 add { this.TAXGRPRowDeletedEvent += value; }
                 remove { this.TAXGRPRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddTAXGRPRow(TAXGRPRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public TAXGRPRow FindByTAXGRPID(int TAXGRPID) {
-                return ((TAXGRPRow)(this.Rows.Find(new object[] { TAXGRPID })));
             }
 
             [DebuggerNonUserCode]
@@ -207,9 +196,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.TAXGRPRowDeletingEvent(this, new TAXGRPRowChangeEvent(((TAXGRPRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveTAXGRPRow(TAXGRPRow row) { this.Rows.Remove(row); }
         }
 
         public partial class TAXGRPRow : DataRow {
@@ -271,9 +257,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public bool IsTAXGRPNAMENull() { return this.IsNull(this.tableTAXGRP.TAXGRPNAMEColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetTAXGRPNAMENull() { this[this.tableTAXGRP.TAXGRPNAMEColumn] = Convert.DBNull; }
         }
 
         public class TAXGRPRowChangeEvent : EventArgs {
@@ -308,14 +291,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnDELFLAG;
 
             private DataColumn columnUPDATENUM;
-
-            private EXBARCRowChangeEventHandler EXBARCRowChangingEvent;
-
-            private EXBARCRowChangeEventHandler EXBARCRowChangedEvent;
-
-            private EXBARCRowChangeEventHandler EXBARCRowDeletingEvent;
-
-            private EXBARCRowChangeEventHandler EXBARCRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public EXBARCDataTable() {
@@ -353,34 +328,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public EXBARCRow this[int index] { get { return ((EXBARCRow)(this.Rows[index])); } }
-
-            public event EXBARCRowChangeEventHandler EXBARCRowChanging {
-                add { this.EXBARCRowChangingEvent += value; }
-                remove { this.EXBARCRowChangingEvent -= value; }
-            }
-
-            public event EXBARCRowChangeEventHandler EXBARCRowChanged {
-                add { this.EXBARCRowChangedEvent += value; }
-                remove { this.EXBARCRowChangedEvent -= value; }
-            }
-
-            public event EXBARCRowChangeEventHandler EXBARCRowDeleting {
-                add { this.EXBARCRowDeletingEvent += value; }
-                remove { this.EXBARCRowDeletingEvent -= value; }
-            }
-
-            public event EXBARCRowChangeEventHandler EXBARCRowDeleted {
-                add { this.EXBARCRowDeletedEvent += value; }
-                remove { this.EXBARCRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddEXBARCRow(EXBARCRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public EXBARCRow FindByEXBARCID(int EXBARCID) {
-                return ((EXBARCRow)(this.Rows.Find(new object[] { EXBARCID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -424,48 +371,11 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public EXBARCRow NewEXBARCRow() { return ((EXBARCRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new EXBARCRow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(EXBARCRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.EXBARCRowChangedEvent != null)) {
-                    this.EXBARCRowChangedEvent(this, new EXBARCRowChangeEvent(((EXBARCRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.EXBARCRowChangingEvent != null)) {
-                    this.EXBARCRowChangingEvent(this, new EXBARCRowChangeEvent(((EXBARCRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.EXBARCRowDeletedEvent != null)) {
-                    this.EXBARCRowDeletedEvent(this, new EXBARCRowChangeEvent(((EXBARCRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.EXBARCRowDeletingEvent != null)) {
-                    this.EXBARCRowDeletingEvent(this, new EXBARCRowChangeEvent(((EXBARCRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemoveEXBARCRow(EXBARCRow row) { this.Rows.Remove(row); }
         }
 
         public partial class EXBARCRow : DataRow {
@@ -524,25 +434,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 set { this[this.tableEXBARC.UPDATENUMColumn] = value; }
             }
         }
-
-        public class EXBARCRowChangeEvent : EventArgs {
-            private EXBARCRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public EXBARCRowChangeEvent(EXBARCRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public EXBARCRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void EXBARCRowChangeEventHandler(object sender, EXBARCRowChangeEvent e);
 
         public partial class BARCDataTable {
             private DataColumn columnBARCID;
@@ -623,14 +514,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddBARCRow(BARCRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public BARCRow FindByBARCID(int BARCID) {
-                return ((BARCRow)(this.Rows.Find(new object[] { BARCID })));
-            }
-
-            [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
         }
 
@@ -692,11 +575,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 set { this[this.tableBARC.UPDATENUMColumn] = value; }
             }
 
-            [DebuggerNonUserCode]
-            public bool IsPREFIXLENNull() { return this.IsNull(this.tableBARC.PREFIXLENColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetPREFIXLENNull() { this[this.tableBARC.PREFIXLENColumn] = Convert.DBNull; }
         }
 
         public class BARCRowChangeEvent : EventArgs {
@@ -822,9 +700,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.PACKRowDeletingEvent(this, new PACKRowChangeEvent(((PACKRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemovePACKRow(PACKRow row) { this.Rows.Remove(row); }
         }
 
         public class PACKRowChangeEvent : EventArgs {
@@ -865,14 +740,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnPACKBONUSMINPRICE;
 
             private DataColumn columnPACKEXTMINPRICE;
-
-            private PACKPRCRowChangeEventHandler PACKPRCRowChangingEvent;
-
-            private PACKPRCRowChangeEventHandler PACKPRCRowChangedEvent;
-
-            private PACKPRCRowChangeEventHandler PACKPRCRowDeletingEvent;
-
-            private PACKPRCRowChangeEventHandler PACKPRCRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public PACKPRCDataTable() {
@@ -919,34 +786,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public PACKPRCRow this[int index] { get { return ((PACKPRCRow)(this.Rows[index])); } }
-
-            public event PACKPRCRowChangeEventHandler PACKPRCRowChanging {
-                add { this.PACKPRCRowChangingEvent += value; }
-                remove { this.PACKPRCRowChangingEvent -= value; }
-            }
-
-            public event PACKPRCRowChangeEventHandler PACKPRCRowChanged {
-                add { this.PACKPRCRowChangedEvent += value; }
-                remove { this.PACKPRCRowChangedEvent -= value; }
-            }
-
-            public event PACKPRCRowChangeEventHandler PACKPRCRowDeleting {
-                add { this.PACKPRCRowDeletingEvent += value; }
-                remove { this.PACKPRCRowDeletingEvent -= value; }
-            }
-
-            public event PACKPRCRowChangeEventHandler PACKPRCRowDeleted {
-                add { this.PACKPRCRowDeletedEvent += value; }
-                remove { this.PACKPRCRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddPACKPRCRow(PACKPRCRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public PACKPRCRow FindByPACKIDPRCLEVELID(int PACKID, int PRCLEVELID) {
-                return ((PACKPRCRow)(this.Rows.Find(new object[] { PACKID, PRCLEVELID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -1000,68 +839,12 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public PACKPRCRow NewPACKPRCRow() { return ((PACKPRCRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PACKPRCRow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(PACKPRCRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.PACKPRCRowChangedEvent != null)) {
-                    this.PACKPRCRowChangedEvent(this, new PACKPRCRowChangeEvent(((PACKPRCRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.PACKPRCRowChangingEvent != null)) {
-                    this.PACKPRCRowChangingEvent(this, new PACKPRCRowChangeEvent(((PACKPRCRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.PACKPRCRowDeletedEvent != null)) {
-                    this.PACKPRCRowDeletedEvent(this, new PACKPRCRowChangeEvent(((PACKPRCRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.PACKPRCRowDeletingEvent != null)) {
-                    this.PACKPRCRowDeletingEvent(this, new PACKPRCRowChangeEvent(((PACKPRCRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemovePACKPRCRow(PACKPRCRow row) { this.Rows.Remove(row); }
         }
-
-        public class PACKPRCRowChangeEvent : EventArgs {
-            private PACKPRCRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public PACKPRCRowChangeEvent(PACKPRCRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public PACKPRCRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void PACKPRCRowChangeEventHandler(object sender, PACKPRCRowChangeEvent e);
 
         [Serializable]
         public partial class ARTDataTable : DataTable, IEnumerable {
@@ -1086,14 +869,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnDELFLAG;
 
             private DataColumn columnUPDATENUM;
-
-            private ARTRowChangeEventHandler ARTRowChangingEvent;
-
-            private ARTRowChangeEventHandler ARTRowChangedEvent;
-
-            private ARTRowChangeEventHandler ARTRowDeletingEvent;
-
-            private ARTRowChangeEventHandler ARTRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public ARTDataTable() {
@@ -1146,34 +921,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public ARTRow this[int index] { get { return ((ARTRow)(this.Rows[index])); } }
-
-            public event ARTRowChangeEventHandler ARTRowChanging {
-                add { this.ARTRowChangingEvent += value; }
-                remove { this.ARTRowChangingEvent -= value; }
-            }
-
-            public event ARTRowChangeEventHandler ARTRowChanged {
-                add { this.ARTRowChangedEvent += value; }
-                remove { this.ARTRowChangedEvent -= value; }
-            }
-
-            public event ARTRowChangeEventHandler ARTRowDeleting {
-                add { this.ARTRowDeletingEvent += value; }
-                remove { this.ARTRowDeletingEvent -= value; }
-            }
-
-            public event ARTRowChangeEventHandler ARTRowDeleted {
-                add { this.ARTRowDeletedEvent += value; }
-                remove { this.ARTRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddARTRow(ARTRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public ARTRow FindByARTID(int ARTID) {
-                return ((ARTRow)(this.Rows.Find(new object[] { ARTID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -1240,60 +987,7 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(ARTRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.ARTRowChangedEvent != null)) {
-                    this.ARTRowChangedEvent(this, new ARTRowChangeEvent(((ARTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.ARTRowChangingEvent != null)) {
-                    this.ARTRowChangingEvent(this, new ARTRowChangeEvent(((ARTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.ARTRowDeletedEvent != null)) {
-                    this.ARTRowDeletedEvent(this, new ARTRowChangeEvent(((ARTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.ARTRowDeletingEvent != null)) {
-                    this.ARTRowDeletingEvent(this, new ARTRowChangeEvent(((ARTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemoveARTRow(ARTRow row) { this.Rows.Remove(row); }
         }
-
-        public class ARTRowChangeEvent : EventArgs {
-            private ARTRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public ARTRowChangeEvent(ARTRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public ARTRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void ARTRowChangeEventHandler(object sender, ARTRowChangeEvent e);
 
         [Serializable]
         public partial class RESTDataTable : DataTable, IEnumerable {
@@ -1308,14 +1002,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnDELFLAG;
 
             private DataColumn columnUPDATENUM;
-
-            private RESTRowChangeEventHandler RESTRowChangingEvent;
-
-            private RESTRowChangeEventHandler RESTRowChangedEvent;
-
-            private RESTRowChangeEventHandler RESTRowDeletingEvent;
-
-            private RESTRowChangeEventHandler RESTRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public RESTDataTable() {
@@ -1353,34 +1039,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public RESTRow this[int index] { get { return ((RESTRow)(this.Rows[index])); } }
-
-            public event RESTRowChangeEventHandler RESTRowChanging {
-                add { this.RESTRowChangingEvent += value; }
-                remove { this.RESTRowChangingEvent -= value; }
-            }
-
-            public event RESTRowChangeEventHandler RESTRowChanged {
-                add { this.RESTRowChangedEvent += value; }
-                remove { this.RESTRowChangedEvent -= value; }
-            }
-
-            public event RESTRowChangeEventHandler RESTRowDeleting {
-                add { this.RESTRowDeletingEvent += value; }
-                remove { this.RESTRowDeletingEvent -= value; }
-            }
-
-            public event RESTRowChangeEventHandler RESTRowDeleted {
-                add { this.RESTRowDeletedEvent += value; }
-                remove { this.RESTRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddRESTRow(RESTRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public RESTRow FindBySAREAIDPACKID(int SAREAID, int PACKID) {
-                return ((RESTRow)(this.Rows.Find(new object[] { SAREAID, PACKID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -1425,68 +1083,12 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public RESTRow NewRESTRow() { return ((RESTRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new RESTRow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(RESTRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.RESTRowChangedEvent != null)) {
-                    this.RESTRowChangedEvent(this, new RESTRowChangeEvent(((RESTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.RESTRowChangingEvent != null)) {
-                    this.RESTRowChangingEvent(this, new RESTRowChangeEvent(((RESTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.RESTRowDeletedEvent != null)) {
-                    this.RESTRowDeletedEvent(this, new RESTRowChangeEvent(((RESTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.RESTRowDeletingEvent != null)) {
-                    this.RESTRowDeletingEvent(this, new RESTRowChangeEvent(((RESTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemoveRESTRow(RESTRow row) { this.Rows.Remove(row); }
         }
-
-        public class RESTRowChangeEvent : EventArgs {
-            private RESTRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public RESTRowChangeEvent(RESTRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public RESTRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void RESTRowChangeEventHandler(object sender, RESTRowChangeEvent e);
 
         [Serializable]
         public partial class COMPOSCARDDataTable : DataTable, IEnumerable {
@@ -1515,14 +1117,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnDELFLAG;
 
             private DataColumn columnUPDATENUM;
-
-            private COMPOSCARDRowChangeEventHandler COMPOSCARDRowChangingEvent;
-
-            private COMPOSCARDRowChangeEventHandler COMPOSCARDRowChangedEvent;
-
-            private COMPOSCARDRowChangeEventHandler COMPOSCARDRowDeletingEvent;
-
-            private COMPOSCARDRowChangeEventHandler COMPOSCARDRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public COMPOSCARDDataTable() {
@@ -1581,34 +1175,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public COMPOSCARDRow this[int index] { get { return ((COMPOSCARDRow)(this.Rows[index])); } }
-
-            public event COMPOSCARDRowChangeEventHandler COMPOSCARDRowChanging {
-                add { this.COMPOSCARDRowChangingEvent += value; }
-                remove { this.COMPOSCARDRowChangingEvent -= value; }
-            }
-
-            public event COMPOSCARDRowChangeEventHandler COMPOSCARDRowChanged {
-                add { this.COMPOSCARDRowChangedEvent += value; }
-                remove { this.COMPOSCARDRowChangedEvent -= value; }
-            }
-
-            public event COMPOSCARDRowChangeEventHandler COMPOSCARDRowDeleting {
-                add { this.COMPOSCARDRowDeletingEvent += value; }
-                remove { this.COMPOSCARDRowDeletingEvent -= value; }
-            }
-
-            public event COMPOSCARDRowChangeEventHandler COMPOSCARDRowDeleted {
-                add { this.COMPOSCARDRowDeletedEvent += value; }
-                remove { this.COMPOSCARDRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddCOMPOSCARDRow(COMPOSCARDRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public COMPOSCARDRow FindByCOMPOSCARDID(int COMPOSCARDID) {
-                return ((COMPOSCARDRow)(this.Rows.Find(new object[] { COMPOSCARDID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -1673,82 +1239,12 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public COMPOSCARDRow NewCOMPOSCARDRow() { return ((COMPOSCARDRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new COMPOSCARDRow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(COMPOSCARDRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.COMPOSCARDRowChangedEvent != null)) {
-                    this.COMPOSCARDRowChangedEvent(this, new COMPOSCARDRowChangeEvent(((COMPOSCARDRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.COMPOSCARDRowChangingEvent != null)) {
-                    this.COMPOSCARDRowChangingEvent(this, new COMPOSCARDRowChangeEvent(((COMPOSCARDRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.COMPOSCARDRowDeletedEvent != null)) {
-                    this.COMPOSCARDRowDeletedEvent(this, new COMPOSCARDRowChangeEvent(((COMPOSCARDRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.COMPOSCARDRowDeletingEvent != null)) {
-                    this.COMPOSCARDRowDeletingEvent(this, new COMPOSCARDRowChangeEvent(((COMPOSCARDRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemoveCOMPOSCARDRow(COMPOSCARDRow row) { this.Rows.Remove(row); }
         }
-
-        public partial class COMPOSCARDRow {
-            [DebuggerNonUserCode]
-            public bool IsFEATURENull() { return this.IsNull(this.tableCOMPOSCARD.FEATUREColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetFEATURENull() { this[this.tableCOMPOSCARD.FEATUREColumn] = Convert.DBNull; }
-
-            [DebuggerNonUserCode]
-            public bool IsMENUWEIGHTNull() { return this.IsNull(this.tableCOMPOSCARD.MENUWEIGHTColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetMENUWEIGHTNull() { this[this.tableCOMPOSCARD.MENUWEIGHTColumn] = Convert.DBNull; }
-        }
-
-        public class COMPOSCARDRowChangeEvent : EventArgs {
-            private COMPOSCARDRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public COMPOSCARDRowChangeEvent(COMPOSCARDRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public COMPOSCARDRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void COMPOSCARDRowChangeEventHandler(object sender, COMPOSCARDRowChangeEvent e);
 
         [Serializable]
         public partial class COMPOSINGRDataTable : DataTable, IEnumerable {
@@ -1771,14 +1267,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnDELFLAG;
 
             private DataColumn columnUPDATENUM;
-
-            private COMPOSINGRRowChangeEventHandler COMPOSINGRRowChangingEvent;
-
-            private COMPOSINGRRowChangeEventHandler COMPOSINGRRowChangedEvent;
-
-            private COMPOSINGRRowChangeEventHandler COMPOSINGRRowDeletingEvent;
-
-            private COMPOSINGRRowChangeEventHandler COMPOSINGRRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public COMPOSINGRDataTable() {
@@ -1828,34 +1316,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public COMPOSINGRRow this[int index] { get { return ((COMPOSINGRRow)(this.Rows[index])); } }
-
-            public event COMPOSINGRRowChangeEventHandler COMPOSINGRRowChanging {
-                add { this.COMPOSINGRRowChangingEvent += value; }
-                remove { this.COMPOSINGRRowChangingEvent -= value; }
-            }
-
-            public event COMPOSINGRRowChangeEventHandler COMPOSINGRRowChanged {
-                add { this.COMPOSINGRRowChangedEvent += value; }
-                remove { this.COMPOSINGRRowChangedEvent -= value; }
-            }
-
-            public event COMPOSINGRRowChangeEventHandler COMPOSINGRRowDeleting {
-                add { this.COMPOSINGRRowDeletingEvent += value; }
-                remove { this.COMPOSINGRRowDeletingEvent -= value; }
-            }
-
-            public event COMPOSINGRRowChangeEventHandler COMPOSINGRRowDeleted {
-                add { this.COMPOSINGRRowDeletedEvent += value; }
-                remove { this.COMPOSINGRRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddCOMPOSINGRRow(COMPOSINGRRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public COMPOSINGRRow FindByCOMPOSINGRID(int COMPOSINGRID) {
-                return ((COMPOSINGRRow)(this.Rows.Find(new object[] { COMPOSINGRID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -1911,48 +1371,11 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public COMPOSINGRRow NewCOMPOSINGRRow() { return ((COMPOSINGRRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new COMPOSINGRRow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(COMPOSINGRRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.COMPOSINGRRowChangedEvent != null)) {
-                    this.COMPOSINGRRowChangedEvent(this, new COMPOSINGRRowChangeEvent(((COMPOSINGRRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.COMPOSINGRRowChangingEvent != null)) {
-                    this.COMPOSINGRRowChangingEvent(this, new COMPOSINGRRowChangeEvent(((COMPOSINGRRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.COMPOSINGRRowDeletedEvent != null)) {
-                    this.COMPOSINGRRowDeletedEvent(this, new COMPOSINGRRowChangeEvent(((COMPOSINGRRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.COMPOSINGRRowDeletingEvent != null)) {
-                    this.COMPOSINGRRowDeletingEvent(this, new COMPOSINGRRowChangeEvent(((COMPOSINGRRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemoveCOMPOSINGRRow(COMPOSINGRRow row) { this.Rows.Remove(row); }
         }
 
         public partial class COMPOSINGRRow : DataRow {
@@ -2047,49 +1470,7 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 set { this[this.tableCOMPOSINGR.UPDATENUMColumn] = value; }
             }
 
-            [DebuggerNonUserCode]
-            public bool IsNETWEIGHTNull() { return this.IsNull(this.tableCOMPOSINGR.NETWEIGHTColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetNETWEIGHTNull() { this[this.tableCOMPOSINGR.NETWEIGHTColumn] = Convert.DBNull; }
-
-            [DebuggerNonUserCode]
-            public bool IsGROSSWEIGHTNull() { return this.IsNull(this.tableCOMPOSINGR.GROSSWEIGHTColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetGROSSWEIGHTNull() { this[this.tableCOMPOSINGR.GROSSWEIGHTColumn] = Convert.DBNull; }
-
-            [DebuggerNonUserCode]
-            public bool IsWEIGHTNull() { return this.IsNull(this.tableCOMPOSINGR.WEIGHTColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetWEIGHTNull() { this[this.tableCOMPOSINGR.WEIGHTColumn] = Convert.DBNull; }
-
-            [DebuggerNonUserCode]
-            public bool IsPURCHPRICENull() { return this.IsNull(this.tableCOMPOSINGR.PURCHPRICEColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetPURCHPRICENull() { this[this.tableCOMPOSINGR.PURCHPRICEColumn] = Convert.DBNull; }
         }
-
-        public class COMPOSINGRRowChangeEvent : EventArgs {
-            private COMPOSINGRRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public COMPOSINGRRowChangeEvent(COMPOSINGRRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public COMPOSINGRRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void COMPOSINGRRowChangeEventHandler(object sender, COMPOSINGRRowChangeEvent e);
 
         [Serializable]
         public partial class EXTGRPDataTable : DataTable, IEnumerable {
@@ -2106,14 +1487,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnDELFLAG;
 
             private DataColumn columnUPDATENUM;
-
-            private EXTGRPRowChangeEventHandler EXTGRPRowChangingEvent;
-
-            private EXTGRPRowChangeEventHandler EXTGRPRowChangedEvent;
-
-            private EXTGRPRowChangeEventHandler EXTGRPRowDeletingEvent;
-
-            private EXTGRPRowChangeEventHandler EXTGRPRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public EXTGRPDataTable() {
@@ -2154,34 +1527,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public EXTGRPRow this[int index] { get { return ((EXTGRPRow)(this.Rows[index])); } }
-
-            public event EXTGRPRowChangeEventHandler EXTGRPRowChanging {
-                add { this.EXTGRPRowChangingEvent += value; }
-                remove { this.EXTGRPRowChangingEvent -= value; }
-            }
-
-            public event EXTGRPRowChangeEventHandler EXTGRPRowChanged {
-                add { this.EXTGRPRowChangedEvent += value; }
-                remove { this.EXTGRPRowChangedEvent -= value; }
-            }
-
-            public event EXTGRPRowChangeEventHandler EXTGRPRowDeleting {
-                add { this.EXTGRPRowDeletingEvent += value; }
-                remove { this.EXTGRPRowDeletingEvent -= value; }
-            }
-
-            public event EXTGRPRowChangeEventHandler EXTGRPRowDeleted {
-                add { this.EXTGRPRowDeletedEvent += value; }
-                remove { this.EXTGRPRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddEXTGRPRow(EXTGRPRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public EXTGRPRow FindByEXTGRPID(int EXTGRPID) {
-                return ((EXTGRPRow)(this.Rows.Find(new object[] { EXTGRPID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -2228,48 +1573,11 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public EXTGRPRow NewEXTGRPRow() { return ((EXTGRPRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new EXTGRPRow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(EXTGRPRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.EXTGRPRowChangedEvent != null)) {
-                    this.EXTGRPRowChangedEvent(this, new EXTGRPRowChangeEvent(((EXTGRPRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.EXTGRPRowChangingEvent != null)) {
-                    this.EXTGRPRowChangingEvent(this, new EXTGRPRowChangeEvent(((EXTGRPRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.EXTGRPRowDeletedEvent != null)) {
-                    this.EXTGRPRowDeletedEvent(this, new EXTGRPRowChangeEvent(((EXTGRPRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.EXTGRPRowDeletingEvent != null)) {
-                    this.EXTGRPRowDeletingEvent(this, new EXTGRPRowChangeEvent(((EXTGRPRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemoveEXTGRPRow(EXTGRPRow row) { this.Rows.Remove(row); }
         }
 
         public partial class EXTGRPRow : DataRow {
@@ -2353,29 +1661,7 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public bool IsEXTGRPPICTURENull() { return this.IsNull(this.tableEXTGRP.EXTGRPPICTUREColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetEXTGRPPICTURENull() { this[this.tableEXTGRP.EXTGRPPICTUREColumn] = Convert.DBNull; }
         }
-
-        public class EXTGRPRowChangeEvent : EventArgs {
-            private EXTGRPRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public EXTGRPRowChangeEvent(EXTGRPRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public EXTGRPRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void EXTGRPRowChangeEventHandler(object sender, EXTGRPRowChangeEvent e);
 
         [Serializable]
         public partial class ARTEXTGRPDataTable : DataTable, IEnumerable {
@@ -2386,14 +1672,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnDELFLAG;
 
             private DataColumn columnUPDATENUM;
-
-            private ARTEXTGRPRowChangeEventHandler ARTEXTGRPRowChangingEvent;
-
-            private ARTEXTGRPRowChangeEventHandler ARTEXTGRPRowChangedEvent;
-
-            private ARTEXTGRPRowChangeEventHandler ARTEXTGRPRowDeletingEvent;
-
-            private ARTEXTGRPRowChangeEventHandler ARTEXTGRPRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public ARTEXTGRPDataTable() {
@@ -2425,34 +1703,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public ARTEXTGRPRow this[int index] { get { return ((ARTEXTGRPRow)(this.Rows[index])); } }
-
-            public event ARTEXTGRPRowChangeEventHandler ARTEXTGRPRowChanging {
-                add { this.ARTEXTGRPRowChangingEvent += value; }
-                remove { this.ARTEXTGRPRowChangingEvent -= value; }
-            }
-
-            public event ARTEXTGRPRowChangeEventHandler ARTEXTGRPRowChanged {
-                add { this.ARTEXTGRPRowChangedEvent += value; }
-                remove { this.ARTEXTGRPRowChangedEvent -= value; }
-            }
-
-            public event ARTEXTGRPRowChangeEventHandler ARTEXTGRPRowDeleting {
-                add { this.ARTEXTGRPRowDeletingEvent += value; }
-                remove { this.ARTEXTGRPRowDeletingEvent -= value; }
-            }
-
-            public event ARTEXTGRPRowChangeEventHandler ARTEXTGRPRowDeleted {
-                add { this.ARTEXTGRPRowDeletedEvent += value; }
-                remove { this.ARTEXTGRPRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddARTEXTGRPRow(ARTEXTGRPRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public ARTEXTGRPRow FindByEXTGRPIDARTID(int EXTGRPID, int ARTID) {
-                return ((ARTEXTGRPRow)(this.Rows.Find(new object[] { EXTGRPID, ARTID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -2491,48 +1741,11 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public ARTEXTGRPRow NewARTEXTGRPRow() { return ((ARTEXTGRPRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ARTEXTGRPRow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(ARTEXTGRPRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.ARTEXTGRPRowChangedEvent != null)) {
-                    this.ARTEXTGRPRowChangedEvent(this, new ARTEXTGRPRowChangeEvent(((ARTEXTGRPRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.ARTEXTGRPRowChangingEvent != null)) {
-                    this.ARTEXTGRPRowChangingEvent(this, new ARTEXTGRPRowChangeEvent(((ARTEXTGRPRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.ARTEXTGRPRowDeletedEvent != null)) {
-                    this.ARTEXTGRPRowDeletedEvent(this, new ARTEXTGRPRowChangeEvent(((ARTEXTGRPRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.ARTEXTGRPRowDeletingEvent != null)) {
-                    this.ARTEXTGRPRowDeletingEvent(this, new ARTEXTGRPRowChangeEvent(((ARTEXTGRPRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemoveARTEXTGRPRow(ARTEXTGRPRow row) { this.Rows.Remove(row); }
         }
 
         public partial class ARTEXTGRPRow : DataRow {
@@ -2576,23 +1789,5 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
         }
 
-        public class ARTEXTGRPRowChangeEvent : EventArgs {
-            private ARTEXTGRPRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public ARTEXTGRPRowChangeEvent(ARTEXTGRPRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public ARTEXTGRPRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void ARTEXTGRPRowChangeEventHandler(object sender, ARTEXTGRPRowChangeEvent e);
     }
 }

@@ -282,9 +282,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.COMPANYGRPRowDeletingEvent(this, new COMPANYGRPRowChangeEvent(((COMPANYGRPRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveCOMPANYGRPRow(COMPANYGRPRow row) { this.Rows.Remove(row); }
         }
 
         public class COMPANYGRPRowChangeEvent : EventArgs {
@@ -440,9 +437,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddSAREARow(SAREARow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
             public SAREARow FindBySAREAID(int SAREAID) {
                 return ((SAREARow)(this.Rows.Find(new object[] { SAREAID })));
             }
@@ -561,9 +555,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddCURRENTUSERSRow(CURRENTUSERSRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
             public CURRENTUSERSRow FindBySAUSERID(int SAUSERID) {
                 return ((CURRENTUSERSRow)(this.Rows.Find(new object[] { SAUSERID })));
             }
@@ -596,9 +587,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.Constraints.Add(new UniqueConstraint("Constraint1", new DataColumn[] { this.columnSAUSERID }, true));
                 this.columnSAUSERID.AllowDBNull = false;
             }
-
-            [DebuggerNonUserCode]
-            public CURRENTUSERSRow NewCURRENTUSERSRow() { return ((CURRENTUSERSRow)(this.NewRow())); }
 
             [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CURRENTUSERSRow(builder); }
@@ -637,9 +625,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.CURRENTUSERSRowDeletingEvent(this, new CURRENTUSERSRowChangeEvent(((CURRENTUSERSRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveCURRENTUSERSRow(CURRENTUSERSRow row) { this.Rows.Remove(row); }
         }
 
         public delegate void CURRENTUSERSRowChangeEventHandler(object sender, CURRENTUSERSRowChangeEvent e);
@@ -653,14 +638,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnCFGVALUE;
 
             private DataColumn columnCFGEXTVALUE;
-
-            private SAUSERLOCALSETTRowChangeEventHandler SAUSERLOCALSETTRowChangingEvent;
-
-            private SAUSERLOCALSETTRowChangeEventHandler SAUSERLOCALSETTRowChangedEvent;
-
-            private SAUSERLOCALSETTRowChangeEventHandler SAUSERLOCALSETTRowDeletingEvent;
-
-            private SAUSERLOCALSETTRowChangeEventHandler SAUSERLOCALSETTRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public SAUSERLOCALSETTDataTable() {
@@ -692,34 +669,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public SAUSERLOCALSETTRow this[int index] { get { return ((SAUSERLOCALSETTRow)(this.Rows[index])); } }
-
-            public event SAUSERLOCALSETTRowChangeEventHandler SAUSERLOCALSETTRowChanging {
-                add { this.SAUSERLOCALSETTRowChangingEvent += value; }
-                remove { this.SAUSERLOCALSETTRowChangingEvent -= value; }
-            }
-
-            public event SAUSERLOCALSETTRowChangeEventHandler SAUSERLOCALSETTRowChanged {
-                add { this.SAUSERLOCALSETTRowChangedEvent += value; }
-                remove { this.SAUSERLOCALSETTRowChangedEvent -= value; }
-            }
-
-            public event SAUSERLOCALSETTRowChangeEventHandler SAUSERLOCALSETTRowDeleting {
-                add { this.SAUSERLOCALSETTRowDeletingEvent += value; }
-                remove { this.SAUSERLOCALSETTRowDeletingEvent -= value; }
-            }
-
-            public event SAUSERLOCALSETTRowChangeEventHandler SAUSERLOCALSETTRowDeleted {
-                add { this.SAUSERLOCALSETTRowDeletedEvent += value; }
-                remove { this.SAUSERLOCALSETTRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddSAUSERLOCALSETTRow(SAUSERLOCALSETTRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public SAUSERLOCALSETTRow FindByUSERIDCFGKEY(int USERID, int CFGKEY) {
-                return ((SAUSERLOCALSETTRow)(this.Rows.Find(new object[] { USERID, CFGKEY })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -758,68 +707,12 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public SAUSERLOCALSETTRow NewSAUSERLOCALSETTRow() { return ((SAUSERLOCALSETTRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SAUSERLOCALSETTRow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(SAUSERLOCALSETTRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.SAUSERLOCALSETTRowChangedEvent != null)) {
-                    this.SAUSERLOCALSETTRowChangedEvent(this, new SAUSERLOCALSETTRowChangeEvent(((SAUSERLOCALSETTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.SAUSERLOCALSETTRowChangingEvent != null)) {
-                    this.SAUSERLOCALSETTRowChangingEvent(this, new SAUSERLOCALSETTRowChangeEvent(((SAUSERLOCALSETTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.SAUSERLOCALSETTRowDeletedEvent != null)) {
-                    this.SAUSERLOCALSETTRowDeletedEvent(this, new SAUSERLOCALSETTRowChangeEvent(((SAUSERLOCALSETTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.SAUSERLOCALSETTRowDeletingEvent != null)) {
-                    this.SAUSERLOCALSETTRowDeletingEvent(this, new SAUSERLOCALSETTRowChangeEvent(((SAUSERLOCALSETTRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemoveSAUSERLOCALSETTRow(SAUSERLOCALSETTRow row) { this.Rows.Remove(row); }
         }
-
-        public class SAUSERLOCALSETTRowChangeEvent : EventArgs {
-            private SAUSERLOCALSETTRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public SAUSERLOCALSETTRowChangeEvent(SAUSERLOCALSETTRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public SAUSERLOCALSETTRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void SAUSERLOCALSETTRowChangeEventHandler(object sender, SAUSERLOCALSETTRowChangeEvent e);
 
         [Serializable]
         public partial class WAREHOUSEDataTable : DataTable, IEnumerable {
@@ -830,14 +723,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnDELFLAG;
 
             private DataColumn columnUPDATENUM;
-
-            private WAREHOUSERowChangeEventHandler WAREHOUSERowChangingEvent;
-
-            private WAREHOUSERowChangeEventHandler WAREHOUSERowChangedEvent;
-
-            private WAREHOUSERowChangeEventHandler WAREHOUSERowDeletingEvent;
-
-            private WAREHOUSERowChangeEventHandler WAREHOUSERowDeletedEvent;
 
             [DebuggerNonUserCode]
             public WAREHOUSEDataTable() {
@@ -869,34 +754,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public WAREHOUSERow this[int index] { get { return ((WAREHOUSERow)(this.Rows[index])); } }
-
-            public event WAREHOUSERowChangeEventHandler WAREHOUSERowChanging {
-                add { this.WAREHOUSERowChangingEvent += value; }
-                remove { this.WAREHOUSERowChangingEvent -= value; }
-            }
-
-            public event WAREHOUSERowChangeEventHandler WAREHOUSERowChanged {
-                add { this.WAREHOUSERowChangedEvent += value; }
-                remove { this.WAREHOUSERowChangedEvent -= value; }
-            }
-
-            public event WAREHOUSERowChangeEventHandler WAREHOUSERowDeleting {
-                add { this.WAREHOUSERowDeletingEvent += value; }
-                remove { this.WAREHOUSERowDeletingEvent -= value; }
-            }
-
-            public event WAREHOUSERowChangeEventHandler WAREHOUSERowDeleted {
-                add { this.WAREHOUSERowDeletedEvent += value; }
-                remove { this.WAREHOUSERowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddWAREHOUSERow(WAREHOUSERow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public WAREHOUSERow FindByWAREHOUSEID(int WAREHOUSEID) {
-                return ((WAREHOUSERow)(this.Rows.Find(new object[] { WAREHOUSEID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -934,68 +791,12 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public WAREHOUSERow NewWAREHOUSERow() { return ((WAREHOUSERow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new WAREHOUSERow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(WAREHOUSERow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.WAREHOUSERowChangedEvent != null)) {
-                    this.WAREHOUSERowChangedEvent(this, new WAREHOUSERowChangeEvent(((WAREHOUSERow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.WAREHOUSERowChangingEvent != null)) {
-                    this.WAREHOUSERowChangingEvent(this, new WAREHOUSERowChangeEvent(((WAREHOUSERow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.WAREHOUSERowDeletedEvent != null)) {
-                    this.WAREHOUSERowDeletedEvent(this, new WAREHOUSERowChangeEvent(((WAREHOUSERow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.WAREHOUSERowDeletingEvent != null)) {
-                    this.WAREHOUSERowDeletingEvent(this, new WAREHOUSERowChangeEvent(((WAREHOUSERow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemoveWAREHOUSERow(WAREHOUSERow row) { this.Rows.Remove(row); }
         }
-
-        public class WAREHOUSERowChangeEvent : EventArgs {
-            private WAREHOUSERow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public WAREHOUSERowChangeEvent(WAREHOUSERow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public WAREHOUSERow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void WAREHOUSERowChangeEventHandler(object sender, WAREHOUSERowChangeEvent e);
 
         [Serializable]
         public partial class PRCLEVELDataTable : DataTable, IEnumerable {
@@ -1008,14 +809,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnDELFLAG;
 
             private DataColumn columnUPDATENUM;
-
-            private PRCLEVELRowChangeEventHandler PRCLEVELRowChangingEvent;
-
-            private PRCLEVELRowChangeEventHandler PRCLEVELRowChangedEvent;
-
-            private PRCLEVELRowChangeEventHandler PRCLEVELRowDeletingEvent;
-
-            private PRCLEVELRowChangeEventHandler PRCLEVELRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public PRCLEVELDataTable() {
@@ -1050,34 +843,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public PRCLEVELRow this[int index] { get { return ((PRCLEVELRow)(this.Rows[index])); } }
-
-            public event PRCLEVELRowChangeEventHandler PRCLEVELRowChanging {
-                add { this.PRCLEVELRowChangingEvent += value; }
-                remove { this.PRCLEVELRowChangingEvent -= value; }
-            }
-
-            public event PRCLEVELRowChangeEventHandler PRCLEVELRowChanged {
-                add { this.PRCLEVELRowChangedEvent += value; }
-                remove { this.PRCLEVELRowChangedEvent -= value; }
-            }
-
-            public event PRCLEVELRowChangeEventHandler PRCLEVELRowDeleting {
-                add { this.PRCLEVELRowDeletingEvent += value; }
-                remove { this.PRCLEVELRowDeletingEvent -= value; }
-            }
-
-            public event PRCLEVELRowChangeEventHandler PRCLEVELRowDeleted {
-                add { this.PRCLEVELRowDeletedEvent += value; }
-                remove { this.PRCLEVELRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddPRCLEVELRow(PRCLEVELRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public PRCLEVELRow FindByPRCLEVELID(int PRCLEVELID) {
-                return ((PRCLEVELRow)(this.Rows.Find(new object[] { PRCLEVELID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -1118,68 +883,12 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public PRCLEVELRow NewPRCLEVELRow() { return ((PRCLEVELRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PRCLEVELRow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(PRCLEVELRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.PRCLEVELRowChangedEvent != null)) {
-                    this.PRCLEVELRowChangedEvent(this, new PRCLEVELRowChangeEvent(((PRCLEVELRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.PRCLEVELRowChangingEvent != null)) {
-                    this.PRCLEVELRowChangingEvent(this, new PRCLEVELRowChangeEvent(((PRCLEVELRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.PRCLEVELRowDeletedEvent != null)) {
-                    this.PRCLEVELRowDeletedEvent(this, new PRCLEVELRowChangeEvent(((PRCLEVELRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.PRCLEVELRowDeletingEvent != null)) {
-                    this.PRCLEVELRowDeletingEvent(this, new PRCLEVELRowChangeEvent(((PRCLEVELRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemovePRCLEVELRow(PRCLEVELRow row) { this.Rows.Remove(row); }
         }
-
-        public class PRCLEVELRowChangeEvent : EventArgs {
-            private PRCLEVELRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public PRCLEVELRowChangeEvent(PRCLEVELRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public PRCLEVELRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void PRCLEVELRowChangeEventHandler(object sender, PRCLEVELRowChangeEvent e);
 
         [Serializable]
         public partial class COMPANYDataTable : DataTable, IEnumerable {
@@ -1210,14 +919,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             private DataColumn columnDELFLAG;
 
             private DataColumn columnUPDATENUM;
-
-            private COMPANYRowChangeEventHandler COMPANYRowChangingEvent;
-
-            private COMPANYRowChangeEventHandler COMPANYRowChangedEvent;
-
-            private COMPANYRowChangeEventHandler COMPANYRowDeletingEvent;
-
-            private COMPANYRowChangeEventHandler COMPANYRowDeletedEvent;
 
             [DebuggerNonUserCode]
             public COMPANYDataTable() {
@@ -1279,34 +980,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
 
             [DebuggerNonUserCode]
             public COMPANYRow this[int index] { get { return ((COMPANYRow)(this.Rows[index])); } }
-
-            public event COMPANYRowChangeEventHandler COMPANYRowChanging {
-                add { this.COMPANYRowChangingEvent += value; }
-                remove { this.COMPANYRowChangingEvent -= value; }
-            }
-
-            public event COMPANYRowChangeEventHandler COMPANYRowChanged {
-                add { this.COMPANYRowChangedEvent += value; }
-                remove { this.COMPANYRowChangedEvent -= value; }
-            }
-
-            public event COMPANYRowChangeEventHandler COMPANYRowDeleting {
-                add { this.COMPANYRowDeletingEvent += value; }
-                remove { this.COMPANYRowDeletingEvent -= value; }
-            }
-
-            public event COMPANYRowChangeEventHandler COMPANYRowDeleted {
-                add { this.COMPANYRowDeletedEvent += value; }
-                remove { this.COMPANYRowDeletedEvent -= value; }
-            }
-
-            [DebuggerNonUserCode]
-            public void AddCOMPANYRow(COMPANYRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public COMPANYRow FindByCOMPANYID(int COMPANYID) {
-                return ((COMPANYRow)(this.Rows.Find(new object[] { COMPANYID })));
-            }
 
             [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
@@ -1374,68 +1047,12 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public COMPANYRow NewCOMPANYRow() { return ((COMPANYRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new COMPANYRow(builder); }
 
             [DebuggerNonUserCode]
             protected override Type GetRowType() { return typeof(COMPANYRow); }
 
-            [DebuggerNonUserCode]
-            protected override void OnRowChanged(DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.COMPANYRowChangedEvent != null)) {
-                    this.COMPANYRowChangedEvent(this, new COMPANYRowChangeEvent(((COMPANYRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowChanging(DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.COMPANYRowChangingEvent != null)) {
-                    this.COMPANYRowChangingEvent(this, new COMPANYRowChangeEvent(((COMPANYRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleted(DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.COMPANYRowDeletedEvent != null)) {
-                    this.COMPANYRowDeletedEvent(this, new COMPANYRowChangeEvent(((COMPANYRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            protected override void OnRowDeleting(DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.COMPANYRowDeletingEvent != null)) {
-                    this.COMPANYRowDeletingEvent(this, new COMPANYRowChangeEvent(((COMPANYRow)(e.Row)), e.Action));
-                }
-            }
-
-            [DebuggerNonUserCode]
-            public void RemoveCOMPANYRow(COMPANYRow row) { this.Rows.Remove(row); }
         }
-
-        public class COMPANYRowChangeEvent : EventArgs {
-            private COMPANYRow eventRow;
-            private DataRowAction eventAction;
-
-            [DebuggerNonUserCode]
-            public COMPANYRowChangeEvent(COMPANYRow row, DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-
-            [DebuggerNonUserCode]
-            public COMPANYRow Row { get { return this.eventRow; } }
-
-            [DebuggerNonUserCode]
-            public DataRowAction Action { get { return this.eventAction; } }
-        }
-
-        public delegate void COMPANYRowChangeEventHandler(object sender, COMPANYRowChangeEvent e);
 
         [Serializable]
         public partial class FIRMDataTable : DataTable, IEnumerable {

@@ -353,9 +353,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.LOCALDOCRowDeletingEvent(this, new LOCALDOCRowChangeEvent(((LOCALDOCRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveLOCALDOCRow(LOCALDOCRow row) { this.Rows.Remove(row); }
         }
 
         [Serializable]
@@ -503,9 +500,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.LOCALDOCHEADERRowDeletingEvent(this, new LOCALDOCHEADERRowChangeEvent(((LOCALDOCHEADERRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveLOCALDOCHEADERRow(LOCALDOCHEADERRow row) { this.Rows.Remove(row); }
         }
 
         public partial class LOCALDOCHEADERRow : DataRow {
@@ -701,11 +695,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             public void AddLOCALDOCITEMSRow(LOCALDOCITEMSRow row) { this.Rows.Add(row); }
 
             [DebuggerNonUserCode]
-            public LOCALDOCITEMSRow FindByDOCIDDOCITEMNUM(int DOCID, int DOCITEMNUM) {
-                return ((LOCALDOCITEMSRow)(this.Rows.Find(new object[] { DOCID, DOCITEMNUM })));
-            }
-
-            [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
 
             [DebuggerNonUserCode]
@@ -829,9 +818,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.LOCALDOCITEMSRowDeletingEvent(this, new LOCALDOCITEMSRowChangeEvent(((LOCALDOCITEMSRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveLOCALDOCITEMSRow(LOCALDOCITEMSRow row) { this.Rows.Remove(row); }
         }
 
         public partial class LOCALDOCITEMSRow {
@@ -997,9 +983,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddTASKRow(TASKRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
             public TASKRow FindByDOCID(int DOCID) {
                 return ((TASKRow)(this.Rows.Find(new object[] { DOCID })));
             }
@@ -1082,9 +1065,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.TASKRowDeletingEvent(this, new TASKRowChangeEvent(((TASKRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveTASKRow(TASKRow row) { this.Rows.Remove(row); }
         }
 
         public partial class TASKRow : DataRow {
@@ -1136,11 +1116,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 set { this[this.tableTASK.TASKSTATUSColumn] = value; }
             }
 
-            [DebuggerNonUserCode]
-            public bool IsTASKUSERFULLNAMENull() { return this.IsNull(this.tableTASK.TASKUSERFULLNAMEColumn); }
-
-            [DebuggerNonUserCode]
-            public void SetTASKUSERFULLNAMENull() { this[this.tableTASK.TASKUSERFULLNAMEColumn] = Convert.DBNull; }
         }
 
         [Serializable]
@@ -1206,9 +1181,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 add { this.TASKTRANSLOGRowDeletedEvent += value; }
                 remove { this.TASKTRANSLOGRowDeletedEvent -= value; }
             }
-
-            [DebuggerNonUserCode]
-            public void AddTASKTRANSLOGRow(TASKTRANSLOGRow row) { this.Rows.Add(row); }
 
             [DebuggerNonUserCode]
             public TASKTRANSLOGRow FindByDOCID(int DOCID) {
@@ -1287,9 +1259,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.TASKTRANSLOGRowDeletingEvent(this, new TASKTRANSLOGRowChangeEvent(((TASKTRANSLOGRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveTASKTRANSLOGRow(TASKTRANSLOGRow row) { this.Rows.Remove(row); }
         }
 
         [Serializable]
@@ -1392,14 +1361,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddDOCRow(DOCRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public DOCRow FindBySAREAIDSYSTEMIDDOCID(int SAREAID, int SYSTEMID, int DOCID) {
-                return ((DOCRow)(this.Rows.Find(new object[] { SAREAID, SYSTEMID, DOCID })));
-            }
-
-            [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
 
             [DebuggerNonUserCode]
@@ -1455,9 +1416,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public DOCRow NewDOCRow() { return ((DOCRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DOCRow(builder); }
 
             [DebuggerNonUserCode]
@@ -1494,9 +1452,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.DOCRowDeletingEvent(this, new DOCRowChangeEvent(((DOCRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveDOCRow(DOCRow row) { this.Rows.Remove(row); }
         }
 
         [Serializable]
@@ -1584,14 +1539,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddDOCHEADERRow(DOCHEADERRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public DOCHEADERRow FindBySAREAIDSYSTEMIDDOCIDFIELDKEY(int SAREAID, int SYSTEMID, int DOCID, int FIELDKEY) {
-                return ((DOCHEADERRow)(this.Rows.Find(new object[] { SAREAID, SYSTEMID, DOCID, FIELDKEY })));
-            }
-
-            [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
 
             [DebuggerNonUserCode]
@@ -1639,9 +1586,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public DOCHEADERRow NewDOCHEADERRow() { return ((DOCHEADERRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DOCHEADERRow(builder); }
 
             [DebuggerNonUserCode]
@@ -1678,9 +1622,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.DOCHEADERRowDeletingEvent(this, new DOCHEADERRowChangeEvent(((DOCHEADERRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveDOCHEADERRow(DOCHEADERRow row) { this.Rows.Remove(row); }
         }
 
         [Serializable]
@@ -1843,14 +1784,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddDOCITEMSRow(DOCITEMSRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public DOCITEMSRow FindBySAREAIDSYSTEMIDDOCIDDOCITEMNUM(int SAREAID, int SYSTEMID, int DOCID, int DOCITEMNUM) {
-                return ((DOCITEMSRow)(this.Rows.Find(new object[] { SAREAID, SYSTEMID, DOCID, DOCITEMNUM })));
-            }
-
-            [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
 
             [DebuggerNonUserCode]
@@ -1943,9 +1876,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public DOCITEMSRow NewDOCITEMSRow() { return ((DOCITEMSRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DOCITEMSRow(builder); }
 
             [DebuggerNonUserCode]
@@ -1982,9 +1912,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.DOCITEMSRowDeletingEvent(this, new DOCITEMSRowChangeEvent(((DOCITEMSRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveDOCITEMSRow(DOCITEMSRow row) { this.Rows.Remove(row); }
         }
 
         [Serializable]
@@ -2057,14 +1984,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddPROBLEMDOCRow(PROBLEMDOCRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public PROBLEMDOCRow FindByDOCIDSAREAID(int DOCID, int SAREAID) {
-                return ((PROBLEMDOCRow)(this.Rows.Find(new object[] { DOCID, SAREAID })));
-            }
-
-            [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
 
             [DebuggerNonUserCode]
@@ -2099,9 +2018,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                 this.columnDOCID.AllowDBNull = false;
                 this.columnSAREAID.AllowDBNull = false;
             }
-
-            [DebuggerNonUserCode]
-            public PROBLEMDOCRow NewPROBLEMDOCRow() { return ((PROBLEMDOCRow)(this.NewRow())); }
 
             [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PROBLEMDOCRow(builder); }
@@ -2140,9 +2056,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.PROBLEMDOCRowDeletingEvent(this, new PROBLEMDOCRowChangeEvent(((PROBLEMDOCRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemovePROBLEMDOCRow(PROBLEMDOCRow row) { this.Rows.Remove(row); }
         }
 
         [Serializable]
@@ -2245,14 +2158,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddDOCREQUESTRow(DOCREQUESTRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public DOCREQUESTRow FindBySAREAIDDOCID(int SAREAID, int DOCID) {
-                return ((DOCREQUESTRow)(this.Rows.Find(new object[] { SAREAID, DOCID })));
-            }
-
-            [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
 
             [DebuggerNonUserCode]
@@ -2307,9 +2212,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public DOCREQUESTRow NewDOCREQUESTRow() { return ((DOCREQUESTRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DOCREQUESTRow(builder); }
 
             [DebuggerNonUserCode]
@@ -2346,9 +2248,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.DOCREQUESTRowDeletingEvent(this, new DOCREQUESTRowChangeEvent(((DOCREQUESTRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveDOCREQUESTRow(DOCREQUESTRow row) { this.Rows.Remove(row); }
         }
 
         [Serializable]
@@ -2431,14 +2330,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddDOCREQUESTHEADERRow(DOCREQUESTHEADERRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public DOCREQUESTHEADERRow FindBySAREAIDDOCIDFIELDKEY(int SAREAID, int DOCID, int FIELDKEY) {
-                return ((DOCREQUESTHEADERRow)(this.Rows.Find(new object[] { SAREAID, DOCID, FIELDKEY })));
-            }
-
-            [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
 
             [DebuggerNonUserCode]
@@ -2482,9 +2373,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public DOCREQUESTHEADERRow NewDOCREQUESTHEADERRow() { return ((DOCREQUESTHEADERRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DOCREQUESTHEADERRow(builder); }
 
             [DebuggerNonUserCode]
@@ -2521,9 +2409,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.DOCREQUESTHEADERRowDeletingEvent(this, new DOCREQUESTHEADERRowChangeEvent(((DOCREQUESTHEADERRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveDOCREQUESTHEADERRow(DOCREQUESTHEADERRow row) { this.Rows.Remove(row); }
         }
 
         [Serializable]
@@ -2621,14 +2506,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public void AddDOCREQUESTITEMSRow(DOCREQUESTITEMSRow row) { this.Rows.Add(row); }
-
-            [DebuggerNonUserCode]
-            public DOCREQUESTITEMSRow FindBySAREAIDDOCIDDOCITEMNUM(int SAREAID, int DOCID, int DOCITEMNUM) {
-                return ((DOCREQUESTITEMSRow)(this.Rows.Find(new object[] { SAREAID, DOCID, DOCITEMNUM })));
-            }
-
-            [DebuggerNonUserCode]
             public virtual IEnumerator GetEnumerator() { return this.Rows.GetEnumerator(); }
 
             [DebuggerNonUserCode]
@@ -2681,9 +2558,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
             }
 
             [DebuggerNonUserCode]
-            public DOCREQUESTITEMSRow NewDOCREQUESTITEMSRow() { return ((DOCREQUESTITEMSRow)(this.NewRow())); }
-
-            [DebuggerNonUserCode]
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DOCREQUESTITEMSRow(builder); }
 
             [DebuggerNonUserCode]
@@ -2720,9 +2594,6 @@ namespace QuaneRen.MP2003.Documents.Gateways {
                     this.DOCREQUESTITEMSRowDeletingEvent(this, new DOCREQUESTITEMSRowChangeEvent(((DOCREQUESTITEMSRow)(e.Row)), e.Action));
                 }
             }
-
-            [DebuggerNonUserCode]
-            public void RemoveDOCREQUESTITEMSRow(DOCREQUESTITEMSRow row) { this.Rows.Remove(row); }
         }
     }
 }
