@@ -4,6 +4,7 @@ using System.IO;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.Tests.Globals;
 using Xunit;
 
 namespace QuaneRen.Tests.MP2003Globals
@@ -61,11 +62,11 @@ namespace QuaneRen.Tests.MP2003Globals
 			try
 			{
 				RDMSCommon.LoadConnectionParams();
-				AppDomain.CurrentDomain.SetData("result", "no exception");
+				FreshStart.Result = "no exception";
 			}
 			catch (MPDbException ex)
 			{
-				AppDomain.CurrentDomain.SetData("result", "MPDbException:" + ex.Message);
+				FreshStart.Result = "MPDbException:" + ex.Message;
 			}
 		}
 
@@ -74,30 +75,24 @@ namespace QuaneRen.Tests.MP2003Globals
 			string result = (string)dbInfo[DBConst.dbType] + "|";
 			foreach (string key in keys)
 				result += dbInfo.ContainsKey(key) ? (string)dbInfo[key] + "|" : "";
-			AppDomain.CurrentDomain.SetData("result", result);
+			FreshStart.Result = result;
 		}
 
 		static string Arg
 		{
-			get { return (string)AppDomain.CurrentDomain.GetData("argument"); }
+			get { return (string)FreshStart.Argument; }
 		}
 
 		static string Run(CrossAppDomainDelegate callback)
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "quanerentest-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
-			AppDomainSetup setup = new AppDomainSetup();
-			setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
-			AppDomain domain = AppDomain.CreateDomain("start", null, setup);
 			try
 			{
-				domain.SetData("argument", Path.Combine(dir, "settings.xml"));
-				domain.DoCallBack(callback);
-				return (string)domain.GetData("result");
+				return (string)FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, callback, Path.Combine(dir, "settings.xml"));
 			}
 			finally
 			{
-				AppDomain.Unload(domain);
 				Directory.Delete(dir, true);
 			}
 		}
