@@ -38,10 +38,11 @@ namespace QuaneRen.MP2003.DocManager.Forms
         }
 
         /// <summary>
-        /// Перечитать задания из локальной базы
+        /// Перечитать задания из локальной базы; выбранное задание остаётся выбранным
         /// </summary>
         private void RefreshTasks()
         {
+            int selectedTaskDocID = SelectedTaskDocID;
             ctlTasks.Items.Clear();
             foreach (Task task in Task.LoadAll(Program.UserSession))
             {
@@ -53,6 +54,7 @@ namespace QuaneRen.MP2003.DocManager.Forms
                 item.SubItems.Add(transLog == null ? "" : transLog.SyncStatus.ToString());
                 item.Tag = task.TaskDocumentID;
                 ctlTasks.Items.Add(item);
+                item.Selected = (task.TaskDocumentID == selectedTaskDocID);
             }
         }
 
@@ -93,7 +95,7 @@ namespace QuaneRen.MP2003.DocManager.Forms
         }
 
         /// <summary>
-        /// Общая обработка команд: ошибки показываются, список обновляется
+        /// Общая обработка команд: список обновляется, ошибки показываются
         /// </summary>
         private void RunCommand(MethodInvoker command)
         {
@@ -101,6 +103,7 @@ namespace QuaneRen.MP2003.DocManager.Forms
             {
                 Cursor.Current = Cursors.WaitCursor;
                 command();
+                RefreshTasks();
             }
             catch (Exception ex)
             {
@@ -110,7 +113,6 @@ namespace QuaneRen.MP2003.DocManager.Forms
             finally
             {
                 Cursor.Current = Cursors.Default;
-                RefreshTasks();
             }
         }
 
