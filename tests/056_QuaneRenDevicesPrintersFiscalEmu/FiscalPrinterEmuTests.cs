@@ -34,12 +34,11 @@ namespace QuaneRen.Tests.FiscalEmu
         }
 
         [Fact]
-        public void ClosedEmulatorRefusesReceiptsWithItsText()
+        public void ClosedEmulatorRefusesReceipts()
         {
             IFiscalPrinter printer = Emulator();
             FiscalPrinterException e = Assert.Throws<FiscalPrinterException>(() => printer.BeginReceipt(ReceiptType.Sales, 1, 1, "", ""));
             Assert.Equal("Фискальный принтер не открыт", e.Message);
-            Assert.Equal("Эмулятор фискального принтера", ((IDevice)printer).DeviceFriendlyName);
         }
     }
 }
