@@ -65,9 +65,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGFRViewerWebClient
 		/// </summary>
 		public SettingsProvider()
 		{
-			this.address = Settings.Default.ServerAddress;
-			this.port = Settings.Default.ServerPort;
-			this.receiveTimeout = Settings.Default.ReceiveTimeout;
+			this.address = Properties.Settings.Default.ServerAddress;
+			this.port = Properties.Settings.Default.ServerPort;
+			this.receiveTimeout = Properties.Settings.Default.ReceiveTimeout;
 		}
 
 		#endregion

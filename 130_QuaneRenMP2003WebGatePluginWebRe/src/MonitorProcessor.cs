@@ -83,10 +83,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor
             this.page = page;
             this.response = response;
 
-            this.address = Settings.Default.ServerAddress;
-            this.port = Settings.Default.ServerPort;
-            this.receiveTimeout = Settings.Default.ReceiveTimeout;
-            this.monitoringInterval = Settings.Default.MonitoringInterval;
+            this.address = Properties.Settings.Default.ServerAddress;
+            this.port = Properties.Settings.Default.ServerPort;
+            this.receiveTimeout = Properties.Settings.Default.ReceiveTimeout;
+            this.monitoringInterval = Properties.Settings.Default.MonitoringInterval;
 
             this.currentReportContent = new ReportContent();
             // Clear any Set left over from the previous Stop, or the new loop would exit on its
@@ -242,7 +242,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor
                 DateTime currentTime = DateTime.Now;
                 elapsedTime = (currentTime.Ticks - this.LastActivityTime.Ticks) / TimeSpan.TicksPerMillisecond;
                 if (elapsedTime >
-                    Settings.Default.InactiveMonitorLifetime)
+                    Properties.Settings.Default.InactiveMonitorLifetime)
                 {
                     this.Stop();
                 }

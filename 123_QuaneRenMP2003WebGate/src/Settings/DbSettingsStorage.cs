@@ -171,7 +171,7 @@ namespace QuaneRen.MP2003.WebGate.Settings
 			QueryParamCollection queryParamCollection = new QueryParamCollection();
 			
 			// символ обозначения параметров запроса, такой как "@"
-			string paramSymbol = QueryParam.ParamsPref;
+			string paramSymbol = QueryParam.ParamsPref.ToString();
 			
 			// создаем строку запроса
 			string sqlQuery = String.Format("SELECT * FROM {2} WHERE {1}={0}{1} ", paramSymbol, pluginIdFieldName, tableName);
@@ -193,7 +193,7 @@ namespace QuaneRen.MP2003.WebGate.Settings
 			QueryParamCollection queryParamCollection = new QueryParamCollection();
 			
 			// символ обозначения параметров запроса, такой как "@"
-			string paramSymbol = QueryParam.ParamsPref;
+			string paramSymbol = QueryParam.ParamsPref.ToString();
 			
 			// создаем строку запроса
 			string sqlQuery = String.Format("UPDATE {2} SET {3} = {0}{3} , {4} = {0}{4} WHERE {1} = {0}{1} ",
@@ -217,7 +217,7 @@ namespace QuaneRen.MP2003.WebGate.Settings
 			QueryParamCollection queryParamCollection = new QueryParamCollection();
 			
 			// символ обозначения параметров запроса, такой как "@"
-			string paramSymbol = QueryParam.ParamsPref;
+			string paramSymbol = QueryParam.ParamsPref.ToString();
 			
 			// создаем строку запроса
 			string sqlQuery = String.Format("INSERT INTO {1} ({2}, {3}, {4}) VALUES ({0}{2}, {0}{3}, {0}{4})",

@@ -234,7 +234,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateSqlCore.DataAccess
                     baseReadStream.OpenReadStream(prepQuery);
                     // Reads at most topCount records. Whether everything was read is not reported
                     // back to the caller.
-                    tmpTable = baseReadStream.ReadRecords(topCount, ref IsAllRecordsRead);
+                    tmpTable = baseReadStream.ReadRecords(topCount, out IsAllRecordsRead);
                 }
                 finally
                 {

@@ -136,7 +136,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateSqlCore.Execution
         {
             try
             {
-                IList<Parameter> parameters = function.Parameters;
+                IList<Domain.Parameter> parameters = function.Parameters;
                 QueryParamCollection paramCollection = new QueryParamCollection();                    
 
                 // Every declared parameter is required; a missing or repeated one aborts the

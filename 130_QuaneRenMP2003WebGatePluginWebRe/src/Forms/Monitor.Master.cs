@@ -19,7 +19,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor.Forms
         {
             this.Page.Title = AppHelper.AppTitle;
             // May be app-relative (~/...), since ImageUrl resolves it.
-            this.imageButtonBunner.ImageUrl = Settings.Default.BannerPicture;
+            this.imageButtonBunner.ImageUrl = Properties.Settings.Default.BannerPicture;
 
         }
         /// <summary>
@@ -33,7 +33,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor.Forms
                 string script = string.Format(
                       "myWindow = window.open('{0}', 'bannerUrl');" + Environment.NewLine +
                       " myWindow.focus();",
-                      Settings.Default.BannerUrl);
+                      Properties.Settings.Default.BannerUrl);
                 this.Page.ClientScript.RegisterStartupScript(this.GetType(), AppHelper.OpenPageScriptName, script, true);
             }
         }

@@ -33,7 +33,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor.Forms
             if (!IsPostBack)
             {
                 this.literalError.Text = string.Empty;
-                this.hyperLinkSysyLog.NavigateUrl = Settings.Default.SysLogUrl;
+                this.hyperLinkSysyLog.NavigateUrl = Properties.Settings.Default.SysLogUrl;
             }
 
             Control reportContent;
