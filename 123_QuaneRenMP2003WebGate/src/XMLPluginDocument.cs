@@ -15,7 +15,7 @@ namespace QuaneRen.MP2003.WebGate
         /// <summary>Имя корневого элемента.</summary>
         public static readonly string RootName = "WebGateResponse";
 
-        private StringWriter stringWriter;
+        private MemoryStream stream;
         private XmlWriter writer;
         private string document;
 
@@ -23,11 +23,11 @@ namespace QuaneRen.MP2003.WebGate
         /// <param name="writeDeclaration">Писать ли XML-декларацию.</param>
         public void Open(bool writeDeclaration)
         {
-            stringWriter = new StringWriter();
+            stream = new MemoryStream();
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.OmitXmlDeclaration = !writeDeclaration;
-            settings.Encoding = Encoding.UTF8;
-            writer = XmlWriter.Create(stringWriter, settings);
+            settings.Encoding = new UTF8Encoding(false);
+            writer = XmlWriter.Create(stream, settings);
             writer.WriteStartElement(RootName);
             document = null;
         }
@@ -100,7 +100,8 @@ namespace QuaneRen.MP2003.WebGate
         {
             writer.WriteEndElement();
             writer.Close();
-            document = stringWriter.ToString();
+            // документ объявлен в UTF-8: плагины отдают его байты Encoding.UTF8
+            document = Encoding.UTF8.GetString(stream.ToArray());
         }
 
         /// <summary>Текст документа (после Close).</summary>

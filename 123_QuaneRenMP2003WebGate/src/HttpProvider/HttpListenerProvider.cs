@@ -95,6 +95,7 @@ namespace QuaneRen.MP2003.WebGate.HttpProvider
         private static void WriteResponse(HttpListenerResponse response, IHttpResponsePacket packet)
         {
             response.StatusCode = packet.StatusCode;
+            response.ContentType = HttpConst.ResponseContentType;
             string status = HttpResponsePacketBase.GetStatusForCode(packet.StatusCode);
             if (status.Length > 4)
             {

@@ -1,0 +1,33 @@
+/* WebGate (123 and its start programs/WebGate): the gateway's settings, the active plug-ins and
+   the plug-ins' own settings. Names from SyncConst (WebGateCfg, WebGatePluginCfg, WGPluginSettings).
+   WEBGATECFG keys read by the start: HttpProviderID (DriverID of the HTTP provider), Port, Codepage
+   (of the request parameters). WEBGATEPLUGINCFG lists the plug-ins; ISACTIVE = 1 loads one. */
+SET SQL DIALECT 3;
+
+CREATE TABLE WEBGATECFG (
+  CFGKEY VARCHAR(50) NOT NULL,
+  CFGVALUE VARCHAR(250),
+  PRIMARY KEY (CFGKEY)
+);
+
+CREATE TABLE WEBGATEPLUGINCFG (
+  PLUGINID VARCHAR(50) NOT NULL,
+  ISACTIVE SMALLINT DEFAULT 0 NOT NULL,
+  POOLSIZE INTEGER DEFAULT 1 NOT NULL,
+  PRIMARY KEY (PLUGINID)
+);
+
+CREATE TABLE WGPLUGINSETTINGS (
+  PLUGINID VARCHAR(50) NOT NULL,
+  VERSION VARCHAR(20),
+  DATA BLOB SUB_TYPE TEXT,
+  PRIMARY KEY (PLUGINID)
+);
+
+INSERT INTO WEBGATECFG (CFGKEY, CFGVALUE) VALUES ('HttpProviderID', 'HttpListener');
+INSERT INTO WEBGATECFG (CFGKEY, CFGVALUE) VALUES ('Port', '8091');
+INSERT INTO WEBGATECFG (CFGKEY, CFGVALUE) VALUES ('Codepage', '65001');
+/* the example SQL plug-in of 124 (programs/WebGate/SqlExample) */
+INSERT INTO WEBGATEPLUGINCFG (PLUGINID, ISACTIVE, POOLSIZE) VALUES ('0E1D4C4A-6A0B-4F3E-9C51-7B2D3F5A8E10', 1, 1);
+
+COMMIT;
