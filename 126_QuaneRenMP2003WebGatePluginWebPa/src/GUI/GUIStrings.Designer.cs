@@ -77,5 +77,41 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.GUI {
                 return ResourceManager.GetString("AuthenticationDescription", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Пул.
+        /// </summary>
+        internal static string PoolShortName {
+            get {
+                return ResourceManager.GetString("PoolShortName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Пул подключений к базе.
+        /// </summary>
+        internal static string PoolName {
+            get {
+                return ResourceManager.GetString("PoolName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Размер пула.
+        /// </summary>
+        internal static string PoolMaxSize {
+            get {
+                return ResourceManager.GetString("PoolMaxSize", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Период проверки, с.
+        /// </summary>
+        internal static string PoolMonitorPeriod {
+            get {
+                return ResourceManager.GetString("PoolMonitorPeriod", resourceCulture);
+            }
+        }
     }
 }

@@ -58,5 +58,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.SettingsSupport {
 			get { return dbPoolMonitorPeriod; }
 			set { dbPoolMonitorPeriod = value; }
 		}
+
+		/// <summary>Копия настроек (окно настроек правит копию).</summary>
+		public virtual object Clone() {
+			return MemberwiseClone();
+		}
 	}
 }
