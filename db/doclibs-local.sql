@@ -8,6 +8,11 @@
 
 create table PKHOLDER (TABLENAME nvarchar(50) not null, FIELDNAME nvarchar(50) not null, LASTPK int not null, primary key (TABLENAME, FIELDNAME));
 create unique index PKHOLDER_PK on PKHOLDER (TABLENAME, FIELDNAME);
+-- The keys that 036 reserves here (087 ReservePK: LASTPK of the TABLENAME/FIELDNAME row): new local
+-- documents and new document lines. They count on from 1000000, above the documents and lines the
+-- server hands over, since UpdateDir would write a line over a received one with the same key.
+insert into PKHOLDER (TABLENAME, FIELDNAME, LASTPK) values ('LOCALDOC', 'DOCID', 1000000);
+insert into PKHOLDER (TABLENAME, FIELDNAME, LASTPK) values ('LOCALDOCITEMS', 'DOCITEMNUM', 1000000);
 create table UNIT (UNITID int not null, UNITNAME nvarchar(255), DELFLAG smallint, UPDATENUM int, UNITFULLNAME nvarchar(255), primary key (UNITID));
 create unique index UNIT_PK on UNIT (UNITID);
 create table TAXGRP (TAXGRPID int not null, TAXGRPNAME nvarchar(255), TAXGRPRATE float, TAXGRPTYPE int, DELFLAG smallint, UPDATENUM int, primary key (TAXGRPID));

@@ -43,6 +43,12 @@ namespace QuaneRen.Tests.DocManager
             Assert.Equal("unknown user refused|3|3", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, PostponeAndReceiveAgain, NewFolder()));
         }
 
+        [Fact]
+        public void ArticleNotInTheTaskIsAddedToItBesideTheReceivedLines()
+        {
+            Assert.Equal("1::0|-1:4600000000028:2", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, AddArticleNotInTheTask, NewFolder()));
+        }
+
         static void SaveAndLoadSettings()
         {
             Start(false);
@@ -89,15 +95,8 @@ namespace QuaneRen.Tests.DocManager
             DataProvider dataProvider = DataProvider.GetUniqueInstance();
             string unknownUser = Run(dataProvider.ReceiveUser("9999")) == null ? "unknown user taken" : "unknown user refused";
 
-            Program.OpenSession("1111");
+            int taskDocID = LogOnAndReceiveTask();
             Session session = Program.UserSession;
-            int userID = session.CurUser.UserID;
-            int serverSystemID = AppSettings.GetUniqueInstance().ServerSystemID;
-            string machine = session.EnviromentSettings.MachineName;
-
-            Check(Run(dataProvider.ReceiveTaskList(userID, serverSystemID)));
-            int taskDocID = Task.LoadAll(session)[0].TaskDocumentID;
-            Check(Run(dataProvider.ReceiveTask(userID, taskDocID, serverSystemID, machine, true)));
 
             // Collected as CollectForm does: 3 more of the pack found by its barcode
             SimpleTaskDocument document = SimpleTaskDocument.Load(taskDocID, session);
@@ -112,6 +111,52 @@ namespace QuaneRen.Tests.DocManager
             Check(Run(dataProvider.ReceiveTask(userID, taskDocID, serverSystemID, machine, true)));
             document = SimpleTaskDocument.Load(taskDocID, session);
             FreshStart.Result = unknownUser + "|" + onServer + "|" + document.FindDocumentItems(pack)[0].PackQuantity.Amount;
+        }
+
+        static void AddArticleNotInTheTask()
+        {
+            Start(true);
+            DataProvider dataProvider = DataProvider.GetUniqueInstance();
+            int taskDocID = LogOnAndReceiveTask();
+            Session session = Program.UserSession;
+
+            // Kefir is not in the task, so the terminal has not received its pack: CollectForm takes
+            // it as an unknown pack, makes a new line (its number reserved) and keeps the barcode
+            SimpleTaskDocument document = SimpleTaskDocument.Load(taskDocID, session);
+            string barcode = "4600000000028";
+            Assert.Empty(Pack.FindQuantityByBarcode(barcode, session));
+            Assert.Empty(document.FindDocumentItemsByBarcode(barcode));
+            GoodItem item = document.CreateDocumentItem(Pack.CreateUnknownPack(session));
+            item.Barcode = barcode;
+            item.PackQuantity += new Quantity(2m, item.PackQuantity.Type, item.PackQuantity.PartialType);
+            document.AddDocumentItem(item);
+            Check(Run(dataProvider.PostponeTask(userID, taskDocID, serverSystemID, false, machine)));
+
+            List<string> lines = new List<string>();
+            foreach (System.Data.DataRow row in Server.Database.Select("LOCALDOCITEMS", "select PACKID, BARCODE, QUANTITY from LOCALDOCITEMS where DOCID={0} order by DOCITEMNUM", taskDocID).Rows)
+                lines.Add(row[0] + ":" + row[1] + ":" + row[2]);
+            FreshStart.Result = string.Join("|", lines.ToArray());
+        }
+
+        static int userID, serverSystemID;
+        static string machine;
+
+        /// <summary>
+        /// Logs on with 1111 and takes the task list and the user's first task from the server, as
+        /// the main window does; the task's document ID.
+        /// </summary>
+        static int LogOnAndReceiveTask()
+        {
+            Program.OpenSession("1111");
+            Session session = Program.UserSession;
+            userID = session.CurUser.UserID;
+            serverSystemID = AppSettings.GetUniqueInstance().ServerSystemID;
+            machine = session.EnviromentSettings.MachineName;
+            DataProvider dataProvider = DataProvider.GetUniqueInstance();
+            Check(Run(dataProvider.ReceiveTaskList(userID, serverSystemID)));
+            int taskDocID = Task.LoadAll(session)[0].TaskDocumentID;
+            Check(Run(dataProvider.ReceiveTask(userID, taskDocID, serverSystemID, machine, true)));
+            return taskDocID;
         }
 
         static string NewFolder()
