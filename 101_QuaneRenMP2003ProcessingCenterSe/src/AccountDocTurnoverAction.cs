@@ -5,6 +5,7 @@ using QuaneRen.MP2003.AuditClient;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.ProcessingCenter.AccountManagement;
 
 namespace QuaneRen.MP2003.ProcessingCenter.Service
 {

@@ -52,7 +52,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
         /// <summary>
         /// Глобальный доступ к сервису, реализующему IAccountService для локального использования.
         /// </summary>
-        public static IAccountService Instance
+        public static AccountService Instance
         {
             get
             {

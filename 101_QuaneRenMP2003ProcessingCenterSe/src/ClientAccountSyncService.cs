@@ -250,7 +250,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		//////////////////////////////////////////////////////////////////////////
 		private bool SendAccounts()
 		{
-			IMPDbCommandExecuter commandExecuter = dataBase;
+			IMPDbCommandExecuter commandExecuter = (IMPDbCommandExecuter)dataBase;
 
 			PrepQuery selectAccount;
 
@@ -355,7 +355,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		//////////////////////////////////////////////////////////////////////////
 		private bool SendDocuments()
 		{
-			IMPDbCommandExecuter commandExecuter = dataBase;
+			IMPDbCommandExecuter commandExecuter = (IMPDbCommandExecuter)dataBase;
 
 			PrepQuery getChangedDocuments = AccountDocQueryBuilder.GetAccountDocByUpdateNumQuery();
 
@@ -493,7 +493,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 					string.Format(CultureStrings.ErrUpdateNum,
 					SyncConst.Account.TableName));
 
-			IMPDbCommandExecuter commandExecuter = dataBase;
+			IMPDbCommandExecuter commandExecuter = (IMPDbCommandExecuter)dataBase;
 
 			PrepQuery isExists =
 				AccountQueryBuilder.IsAccountExistsQuery();
@@ -618,7 +618,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		//////////////////////////////////////////////////////////////////////////
 		private bool HasNewDocuments(DataRow rowAccount, PrepQuery accountDocSentStatusQuery)
 		{
-			IMPDbCommandExecuter commandExecuter = dataBase;
+			IMPDbCommandExecuter commandExecuter = (IMPDbCommandExecuter)dataBase;
 
 			accountDocSentStatusQuery.Parameters[SyncConst.AccountTrans.AccountID1].ParamValue =
 				rowAccount[SyncConst.Account.AccountID1];
@@ -864,7 +864,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		//////////////////////////////////////////////////////////////////////////
 		private long GetAccountUpdateNum()
 		{
-			IMPDbCommandExecuter commandExecuter = dataBase;
+			IMPDbCommandExecuter commandExecuter = (IMPDbCommandExecuter)dataBase;
 
 			PrepQuery getUpdateNum =
 				SystemQueryBuilder.LoadPCDataSyncDirsUpdateNumQuery();

@@ -4,7 +4,6 @@ using System.Data;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Globals.LogEventCodes;
 
 namespace QuaneRen.MP2003.ProcessingCenter.Service
 {
@@ -58,7 +57,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
                 startUpdateNum = lastDirUpdateNum + 1;
 
                 PrepQuery getLoyaltyParamQuery = SystemQueryBuilder.GetAllLoyaltyParamQuery();
-                DataTable loyaltyDir = dataBase.GetDir(getLoyaltyParamQuery);
+                DataTable loyaltyDir = dataBase.GetDir(getLoyaltyParamQuery, false);
                 // With no loyalty clubs there is nothing to copy and the stored counter is left as
                 // is.
                 if (loyaltyDir.Rows.Count == 0)
@@ -106,7 +105,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
                 if (packetNum > this.maxPacketsCount && this.maxPacketsCount != 0)
                 {
                     Log.Write(CultureStrings.ClientSumMaxPacketsExceed, Log.MessageType.Warning,
-                        MPLogInfoHolder.GetLogInfo(ProcessingServer.BackTransMaxPacketsExceed)
+                        MPLogInfoHolder.GetLogInfo(LogEventCodes.ProcessingServer.BackTransMaxPacketsExceed)
                         );
 
                 }
@@ -122,7 +121,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
                 if (totalRecordCount > 0)
                 {
                     Log.Write(nominationStr, Log.MessageType.Information,
-                        MPLogInfoHolder.GetLogInfo(ProcessingServer.BackDocumentProcessingStarted)
+                        MPLogInfoHolder.GetLogInfo(LogEventCodes.ProcessingServer.BackDocumentProcessingStarted)
                         );
                 }
 
@@ -137,7 +136,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             catch (Exception ex)
             {
                 Log.Write(ex,
-                    MPLogInfoHolder.GetLogInfo(ProcessingServer.UnhandledException)
+                    MPLogInfoHolder.GetLogInfo(LogEventCodes.ProcessingServer.UnhandledException)
                     );
 
                 SendInfo(ex.Message);
@@ -197,7 +196,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
                     getAccountsForClntSumQuery.Parameters[SyncConst.LoyaltyClub.BonusAccountTypeID].ParamValue =
                         bonusAccountTypeID;
 
-                    DataTable accountDir = dataBase.GetDir(getAccountsForClntSumQuery);
+                    DataTable accountDir = dataBase.GetDir(getAccountsForClntSumQuery, false);
 
                     // One timestamp per club keeps every total written for that club in this pass
                     // on the same time.

@@ -2,13 +2,6 @@ using System;
 
 namespace QuaneRen.MP2003.ProcessingCenter.Service
 {
-    #region CheckTerminatedHandler
-    /// <summary>
-    /// Returns true when the owner has asked the running service to stop; polled between batches
-    /// and rows.
-    /// </summary>
-    delegate bool CheckTerminatedHandler();
-    #endregion
 
     #region IntegrationServiceBase
     /// <summary>

@@ -278,7 +278,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
 		private DataTable GetAccount(IMPDataBase dataBase, Guid accountID)
 		{
-			DataTable dirAccount = dataBase.GetDir(BuildAccountByIDQuery(accountID));
+			DataTable dirAccount = dataBase.GetDir(BuildAccountByIDQuery(accountID), false);
 			if (dirAccount.Rows.Count == 0)
 				throw new ProcessingException(CultureStrings.AccountNotFound, 147002);
 
@@ -296,7 +296,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		{
 			PrepQuery queryCurrency = BuildCurrencyQuery(currencyID);
 
-			DataTable dirCurrency = dataBase.GetDir(queryCurrency);
+			DataTable dirCurrency = dataBase.GetDir(queryCurrency, false);
 			if (dirCurrency.Rows.Count == 0)
 				throw new ProcessingException(string.Format(CultureStrings.CurrencyNotFound, currencyID), 147016);
 
@@ -305,7 +305,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
 		private DataTable GetAccountFKByID(IMPDataBase dataBase, Guid accountID)
 		{
-			DataTable dirAccount = dataBase.GetDir(BuildAccountFKByIDQuery(accountID));
+			DataTable dirAccount = dataBase.GetDir(BuildAccountFKByIDQuery(accountID), false);
 			if (dirAccount.Rows.Count == 0)
 				throw new ProcessingException(CultureStrings.AccountNotFound, 147002);
 
@@ -328,7 +328,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		{
 			currencyID = Convert.ToInt32(dirAccount.Rows[0][SyncConst.Account.CurrencyID]);
 
-			DataTable dirCurrency = dataBase.GetDir(BuildCurrencyQuery(currencyID));
+			DataTable dirCurrency = dataBase.GetDir(BuildCurrencyQuery(currencyID), false);
 			if (dirCurrency.Rows.Count == 0)
 				throw new ProcessingException(string.Format(CultureStrings.CurrencyNotFound, currencyID), 147016);
 
@@ -339,7 +339,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		{
 			int accountTypeID = Convert.ToInt32(dirAccount.Rows[0][SyncConst.Account.AccountTypeID]);
 
-			DataTable dirAccountType = dataBase.GetDir(BuildAccountTypeQuery(accountTypeID));
+			DataTable dirAccountType = dataBase.GetDir(BuildAccountTypeQuery(accountTypeID), false);
 			if (dirAccountType.Rows.Count == 0)
 				throw new ProcessingException(string.Format(CultureStrings.AccountTypeNotFound, accountTypeID), 147017);
 

@@ -263,7 +263,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			Int64 id1 = 0, id2 = 0;
 			// The Guid is stored as two Int64 columns. The split order is set by GuidHelper and
 			// must match whatever reads the account ID back.
-			QuaneRen.Globals.GuidHelper.ToInt64(accountID, ref id1, ref id2);
+			QuaneRen.Globals.GuidHelper.ToInt64(accountID, out id1, out id2);
 			
 			PrepQuery query = AccountQueryBuilder.GetCreateAccountQuery();
 			query.Parameters[Globals.SyncConst.Account.AccountID1].ParamValue = id1;

@@ -292,7 +292,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
                 //Формирование типа проводки
                 AccountTrans accountTrans = new AccountTrans();
-                GuidHelper.ToInt64(this.document.DocID, ref accountTrans.AccountDocID1, ref accountTrans.AccountDocID2);
+                GuidHelper.ToInt64(this.document.DocID, out accountTrans.AccountDocID1, out accountTrans.AccountDocID2);
                 accountTrans.AccountID1 = info.AccountID1;
                 accountTrans.AccountID2 = info.AccountID2;
                 accountTrans.ActionType = AccountActionType.Payment;
@@ -450,7 +450,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
         private PrepQuery BuildDocToRefundQuery()
         {
             long paymentDoc1 = 0, paymentDoc2 = 0;
-            GuidHelper.ToInt64(this.document.PaymentDocID, ref paymentDoc1, ref paymentDoc2);
+            GuidHelper.ToInt64(this.document.PaymentDocID, out paymentDoc1, out paymentDoc2);
 
             PrepQuery query = AccountDocQueryBuilder.GetAccountDocByIDQuery();
             query.Parameters[SyncConst.AccountDoc.AccountDocID1].ParamValue = paymentDoc1;
@@ -470,7 +470,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
         private PrepQuery BuildTransToRefundQuery()
         {
             long paymentDoc1 = 0, paymentDoc2 = 0;
-            GuidHelper.ToInt64(this.document.PaymentDocID, ref paymentDoc1, ref paymentDoc2);
+            GuidHelper.ToInt64(this.document.PaymentDocID, out paymentDoc1, out paymentDoc2);
 
             PrepQuery query = AccountDocQueryBuilder.GetAccountTransByDocIDQuery();
             query.Parameters[SyncConst.AccountDoc.AccountDocID1].ParamValue = paymentDoc1;
@@ -482,7 +482,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
         private PrepQuery BuildAccountsToRefundQuery()
         {
             long paymentDoc1 = 0, paymentDoc2 = 0;
-            GuidHelper.ToInt64(this.document.PaymentDocID, ref paymentDoc1, ref paymentDoc2);
+            GuidHelper.ToInt64(this.document.PaymentDocID, out paymentDoc1, out paymentDoc2);
 
             PrepQuery query = AccountDocQueryBuilder.GetAccountsByDocTransQuery();
             query.Parameters[SyncConst.AccountDoc.AccountDocID1].ParamValue = paymentDoc1;
@@ -494,7 +494,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
         private PrepQuery BuildPaymentRefundDocByParentQuery()
         {
             long paymentDoc1 = 0, paymentDoc2 = 0;
-            GuidHelper.ToInt64(this.document.PaymentDocID, ref paymentDoc1, ref paymentDoc2);
+            GuidHelper.ToInt64(this.document.PaymentDocID, out paymentDoc1, out paymentDoc2);
 
             PrepQuery query = AccountDocQueryBuilder.GetPaymentRefundDocByParentQuery();
             query.Parameters[SyncConst.AccountDoc.ParentDocID1].ParamValue = paymentDoc1;
@@ -506,10 +506,10 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
         private PrepQuery BuildCreateAccountDocQuery(int currencyID, decimal currencyRate, int transItemsCount)
         {
             long docID1 = 0, docID2 = 0;
-            GuidHelper.ToInt64(document.DocID, ref docID1, ref docID2);
+            GuidHelper.ToInt64(document.DocID, out docID1, out docID2);
 
             long paymentDocID1 = 0, paymentDocID2 = 0;
-            GuidHelper.ToInt64(this.document.PaymentDocID, ref paymentDocID1, ref paymentDocID2);
+            GuidHelper.ToInt64(this.document.PaymentDocID, out paymentDocID1, out paymentDocID2);
 
             PrepQuery query = AccountDocQueryBuilder.GetCreateAccountDocQuery();
             query.Parameters[SyncConst.AccountDoc.AccountDocID1].ParamValue = docID1;
@@ -606,7 +606,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
         private PrepQuery BuildIsCancelDocExists(Guid parentDocID)
         {
             long parentDocID1 = 0, parentDocID2 = 0;
-            GuidHelper.ToInt64(parentDocID, ref parentDocID1, ref parentDocID2);
+            GuidHelper.ToInt64(parentDocID, out parentDocID1, out parentDocID2);
 
             PrepQuery query = AccountDocQueryBuilder.GetIsCancelDocExistsByParentIDQuery();
             query.Parameters[SyncConst.AccountDoc.ParentDocID1].ParamValue = parentDocID1;

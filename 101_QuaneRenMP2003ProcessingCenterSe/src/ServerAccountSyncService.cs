@@ -74,7 +74,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		/// <value>Экземпляр службы.</value>
 		/// <remarks>Если глобальный экземпляр еще не создан, то он
 		/// создается при вызове данного свойства.</remarks>
-		public static IAccountSyncService Instance
+		public static ServerAccountSyncService Instance
 		{
 			get 
 			{
@@ -783,7 +783,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			}
 
 			RemotingConfiguration.RegisterWellKnownServiceType(
-				typeof(RemoteAccountSyncService), ServiceConst.RemoteAccountSyncServiceName,
+				typeof(RemoteAccountSyncService), Globals.ServiceConst.RemoteAccountSyncServiceName,
 				WellKnownObjectMode.Singleton);
 
 			this.isServiceRegistered = true;

@@ -3,6 +3,7 @@ using System.Data;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.ProcessingCenter.AccountManagement;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.Globals;
 
 namespace QuaneRen.MP2003.ProcessingCenter.Service
 {

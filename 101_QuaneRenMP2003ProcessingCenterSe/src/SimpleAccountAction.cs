@@ -277,7 +277,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			//получаем идентификатор 2 для документа по счету.
 			long accountDocID2 = 0;
 			//преобразуем идентификатор документа в формат БД.
-			GuidHelper.ToInt64(document.DocID, ref accountDocID1, ref accountDocID2);
+			GuidHelper.ToInt64(document.DocID, out accountDocID1, out accountDocID2);
 			//заполняем транзакцию по счету.
 			AccountTrans accountTrans = new AccountTrans();
 			// The transaction row uses the same DocID split as the document row inserted earlier,
@@ -321,7 +321,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			//получаем идентификатор 2 для счета.
 			long accountID2 = 0;
 			//преобразуем идентификатор счета в формат БД.
-			GuidHelper.ToInt64(document.AccountID, ref accountID1, ref accountID2);
+			GuidHelper.ToInt64(document.AccountID, out accountID1, out accountID2);
 			//получаем запрос, выбирающий счет по указанному идентификатору.
 			PrepQuery accountByIDQuery = AccountQueryBuilder.GetAccountByIDQuery();
 			//выставляем параметры запроса.
@@ -357,7 +357,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			//получаем идентификатор 2 для счета.
 			long accountID2 = 0;
 			//преобразуем идентификатор счета в формат БД.
-			GuidHelper.ToInt64(document.AccountID, ref accountID1, ref accountID2);
+			GuidHelper.ToInt64(document.AccountID, out accountID1, out accountID2);
 			//получаем запрос, выбирающий идентификаторы клиента и валюты счета по указанному идентификатору.
 			PrepQuery accountFKByIDQuery = AccountQueryBuilder.GetAccountFKByIDQuery();
 			//выставляем параметры запроса.
@@ -395,7 +395,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			//получаем идентификатор 2 для документа по счету.
 			long accountDocID2 = 0;
 			//преобразуем идентификатор документа в формат БД.
-			GuidHelper.ToInt64(((AccountDocument)document).DocID, ref accountDocID1, ref accountDocID2);
+			GuidHelper.ToInt64(((AccountDocument)document).DocID, out accountDocID1, out accountDocID2);
 			//получаем запрос, создающий запись в БД о документе по счету.
 			PrepQuery createAccountDocQuery = AccountDocQueryBuilder.GetCreateAccountDocQuery();
 			//выставляем параметры запроса.
@@ -468,7 +468,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			//получаем идентификатор 2 для счета.
 			long accountID2 = 0;
 			//преобразуем идентификатор счета в формат БД.
-			GuidHelper.ToInt64(document.AccountID, ref accountID1, ref accountID2);
+			GuidHelper.ToInt64(document.AccountID, out accountID1, out accountID2);
 			//создаем переменную, хранящую запрос, увеличивающий сумму счета.
 			PrepQuery updateQuery;
 			//если это не корневой сервер, и не локальный счет.
@@ -507,7 +507,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			//получаем идентификатор 2 для счета.
 			long accountID2 = 0;
 			//преобразуем идентификатор счета в формат БД.
-			GuidHelper.ToInt64(document.AccountID, ref accountID1, ref accountID2);
+			GuidHelper.ToInt64(document.AccountID, out accountID1, out accountID2);
 			//создаем переменную, хранящую запрос, уменьшающий сумму счета.
 			PrepQuery updateQuery;
 			//если это не корневой сервер, и не локальный счет.

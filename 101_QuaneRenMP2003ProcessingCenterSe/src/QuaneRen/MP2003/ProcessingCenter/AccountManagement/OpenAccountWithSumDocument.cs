@@ -49,7 +49,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.AccountManagement
 		{
 			get
 			{
-				return CultureStrings.OpenAccountAndAddDocName;
+				return Service.CultureStrings.OpenAccountAndAddDocName;
 			}
 		}
 	}
