@@ -232,8 +232,8 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
 			//получаем запрос, обновляющий сумму счета.
 			PrepQuery accountUpdateQuery;
-			//если это операция начисления.
-			if (actionType == AccountActionType.Add)
+			//если это операция списания.
+			if (actionType == AccountActionType.Subtract)
 			{
 				//если резерва хватает.
 				if (accountSum >= document.DocSum)

@@ -4,25 +4,28 @@ namespace QuaneRen.MP2003.ProcessingCenter.AccountManagement
     // numbers are what the ACCOUNTTYPE and CLNTGRP tables store.
 
     /// <summary>
-    /// Purpose of an account type (ACCOUNTTYPE.ACCOUNTTYPEVALUE).
+    /// Purpose of an account type (ACCOUNTTYPE.ACCOUNTTYPEVALUE): a deposit holds the client's
+    /// money (ACCOUNTSUM is the balance, a payment needs it); a credit account holds the debt
+    /// (ACCOUNTSUM is the used credit, a payment may raise it up to MAXCREDIT). The processing
+    /// center's actions and the cash desk name each kind in several ways.
     /// </summary>
     public enum AccountTargetType
     {
-        Regular = 0,
+        Deposit = 0,
+        Debet = Deposit,
+        Debit = Deposit,
+        Current = Deposit,
+        DepositAccount = Deposit,
+        DepositCard = Deposit,
+        PersonalAccount = Deposit,
         Credit = 1,
-        Deposit = 2,
-        Debet = 3,
-        Debit = Debet,
-        Current = 4,
-        Client = 5,
-        ClientAccount = 6,
-        PersonalAccount = 7,
-        CreditAccount = 8,
-        DepositAccount = 9,
-        CreditCard = 10,
-        DepositCard = 11,
-        Increase = 12,
-        Relating = 13
+        Regular = Credit,
+        Client = Credit,
+        ClientAccount = Credit,
+        CreditAccount = Credit,
+        CreditCard = Credit,
+        Increase = Credit,
+        Relating = Credit
     }
 
     /// <summary>

@@ -4,217 +4,291 @@ using QuaneRen.MP2003.Globals;
 
 namespace QuaneRen.MP2003.ProcessingCenter.Service
 {
+	/// <summary>
+	/// Запросы к счетам (ACCOUNT, ACCOUNTSYNC, ACCOUNTROOT) и справочникам видов счетов, валют и
+	/// платежных схем. Параметр запроса называется как поле, ":" в тексте - префикс параметра.
+	/// </summary>
 	internal static class AccountQueryBuilder
 	{
-		public static PrepQuery BuildOpenedAccountsByClientIDQuery()
+		private const string AccountColumns = "ACCOUNTID1,ACCOUNTID2,ACCOUNTTYPEID,CLNTID,CURRENCYID,ACCOUNTSUM,MAXCREDIT,ISBLOCKED,ISLOCAL,ISCLOSED,OPENTIME,CLOSETIME,DESCRIPTION,SYNCSTATUSFLAG,UPDATENUM";
+		private const string ByID = " where ACCOUNTID1=:ACCOUNTID1 and ACCOUNTID2=:ACCOUNTID2";
+
+		internal static PrepQuery Build(string table, string text, params string[] fields)
 		{
-			throw new NotImplementedException();
+			QueryParamCollection parameters = new QueryParamCollection();
+			foreach (string field in fields)
+			{
+				string[] parts = field.Split('=');
+				parameters.Add(new QueryParam(table, parts[0], parts.Length > 1 ? parts[1] : parts[0]));
+			}
+			return new PrepQuery(text.Replace(':', QueryParam.ParamsPref), parameters);
 		}
 
-		public static PrepQuery BuildOpenedUnlockedAccountsByClientIDQuery()
+		private static PrepQuery Account(string text, params string[] fields)
 		{
-			throw new NotImplementedException();
+			return Build(SyncConst.Account.TableName, text, fields);
 		}
 
-		public static PrepQuery ClearAccountSyncStatusFlagByIDQuery()
+		private static string[] Insert(string table, string columns)
 		{
-			throw new NotImplementedException();
+			string[] fields = columns.Split(',');
+			return new string[] { String.Format("insert into {0} ({1}) values (:{2})", table, columns, String.Join(",:", fields)) };
 		}
 
-		public static PrepQuery DeleteAccountSyncByIDAndSyncStatusFlagQuery()
-		{
-			throw new NotImplementedException();
-		}
-
+		#region ACCOUNT
 		public static PrepQuery GetAccountByIDQuery()
 		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetAccountClientByCommentQuery(string comment)
-		{
-			throw new NotImplementedException();
+			return Account("select * from ACCOUNT" + ByID, "ACCOUNTID1", "ACCOUNTID2");
 		}
 
 		public static PrepQuery GetAccountFKByIDQuery()
 		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetAccountForCancelByIDQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetAccountTypeDataQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetAccountTypeQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetAccountsByUpdateNumQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetAccountsForClntSumByUpdateNumQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetAccountsSyncQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetAllCurrencyDataQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetClientByAccountQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetCloseAccountQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetCreateAccountQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetCreateAccountRootQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetCreateAccountSyncQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetCurrencyDataQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetCurrencyQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetDecreaseAccountSumAndSyncStatusFlagQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetDecreaseAccountSumQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetFindOpenedAccountByAKQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetFindOpenedActiveAccountByAKQuery()
-		{
-			throw new NotImplementedException();
+			return GetAccountByIDQuery();
 		}
 
 		public static PrepQuery GetFullAccountByIDQuery()
 		{
-			throw new NotImplementedException();
+			return GetAccountByIDQuery();
 		}
 
-		public static PrepQuery GetFullAllAccountBySyncStatusFlagQuery()
+		public static PrepQuery GetAccountForCancelByIDQuery()
 		{
-			throw new NotImplementedException();
+			return GetAccountByIDQuery();
 		}
 
-		public static PrepQuery GetFullLocalAccountBySyncStatusFlagQuery()
+		public static PrepQuery GetClientByAccountQuery()
 		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetIncreaseAccountSumAndSyncStatusFlagQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetIncreaseAccountSumQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetIsAccountTypeAliveQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetIsCurrencyAliveQuery()
-		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery GetJointPaymentSchemeItemsQuery()
-		{
-			throw new NotImplementedException();
+			return Account("select CLNTID from ACCOUNT" + ByID, "ACCOUNTID1", "ACCOUNTID2");
 		}
 
 		public static PrepQuery IsAccountExistsQuery()
 		{
-			throw new NotImplementedException();
+			return Account("select count(*) from ACCOUNT" + ByID, "ACCOUNTID1", "ACCOUNTID2");
 		}
 
-		public static PrepQuery IsAccountRootExistsQuery()
+		public static PrepQuery GetCreateAccountQuery()
 		{
-			throw new NotImplementedException();
+			string[] fields = AccountColumns.Split(',');
+			return Account(Insert("ACCOUNT", AccountColumns)[0], fields);
 		}
 
-		public static PrepQuery IsAccountSyncExistsQuery()
+		public static PrepQuery GetCloseAccountQuery()
 		{
-			throw new NotImplementedException();
+			return Account("update ACCOUNT set ISCLOSED=1, CLOSETIME=:CLOSETIME, SYNCSTATUSFLAG=1, UPDATENUM=:UPDATENUM" + ByID,
+				"ACCOUNTID1", "ACCOUNTID2", "CLOSETIME", "UPDATENUM");
 		}
 
 		public static PrepQuery LockAccountQuery()
 		{
-			throw new NotImplementedException();
-		}
-
-		public static PrepQuery SetAccountMaxCreditQuery()
-		{
-			throw new NotImplementedException();
+			return Account("update ACCOUNT set ISBLOCKED=1, SYNCSTATUSFLAG=1, UPDATENUM=:UPDATENUM" + ByID, "ACCOUNTID1", "ACCOUNTID2", "UPDATENUM");
 		}
 
 		public static PrepQuery UnlockAccountQuery()
 		{
-			throw new NotImplementedException();
+			return Account("update ACCOUNT set ISBLOCKED=0, SYNCSTATUSFLAG=1, UPDATENUM=:UPDATENUM" + ByID, "ACCOUNTID1", "ACCOUNTID2", "UPDATENUM");
 		}
 
-		public static PrepQuery UpdateAccountRootParamByIDQuery()
+		public static PrepQuery SetAccountMaxCreditQuery()
 		{
-			throw new NotImplementedException();
+			return Account("update ACCOUNT set MAXCREDIT=:MAXCREDIT, SYNCSTATUSFLAG=1, UPDATENUM=:UPDATENUM" + ByID,
+				"ACCOUNTID1", "ACCOUNTID2", "MAXCREDIT", "UPDATENUM");
+		}
+
+		/// <summary>
+		/// Изменение суммы глобального счета филиалом: сам счет придет от корня.
+		/// </summary>
+		public static PrepQuery GetIncreaseAccountSumQuery()
+		{
+			return Account("update ACCOUNT set ACCOUNTSUM=ACCOUNTSUM+:ACCOUNTSUM" + ByID, "ACCOUNTID1", "ACCOUNTID2", "ACCOUNTSUM", "UPDATENUM");
+		}
+
+		public static PrepQuery GetDecreaseAccountSumQuery()
+		{
+			return Account("update ACCOUNT set ACCOUNTSUM=ACCOUNTSUM-:ACCOUNTSUM" + ByID, "ACCOUNTID1", "ACCOUNTID2", "ACCOUNTSUM", "UPDATENUM");
+		}
+
+		/// <summary>
+		/// Изменение суммы с отметкой для синхронизации и номером обновления.
+		/// </summary>
+		public static PrepQuery GetIncreaseAccountSumAndSyncStatusFlagQuery()
+		{
+			return Account("update ACCOUNT set ACCOUNTSUM=ACCOUNTSUM+:ACCOUNTSUM, SYNCSTATUSFLAG=1, UPDATENUM=:UPDATENUM" + ByID,
+				"ACCOUNTID1", "ACCOUNTID2", "ACCOUNTSUM", "UPDATENUM");
+		}
+
+		public static PrepQuery GetDecreaseAccountSumAndSyncStatusFlagQuery()
+		{
+			return Account("update ACCOUNT set ACCOUNTSUM=ACCOUNTSUM-:ACCOUNTSUM, SYNCSTATUSFLAG=1, UPDATENUM=:UPDATENUM" + ByID,
+				"ACCOUNTID1", "ACCOUNTID2", "ACCOUNTSUM", "UPDATENUM");
+		}
+
+		public static PrepQuery GetFindOpenedAccountByAKQuery()
+		{
+			return Account("select * from ACCOUNT where ACCOUNTTYPEID=:ACCOUNTTYPEID and CURRENCYID=:CURRENCYID and CLNTID=:CLNTID and ISCLOSED=0",
+				"ACCOUNTTYPEID", "CURRENCYID", "CLNTID");
+		}
+
+		public static PrepQuery GetFindOpenedActiveAccountByAKQuery()
+		{
+			return Account("select * from ACCOUNT where ACCOUNTTYPEID=:ACCOUNTTYPEID and CURRENCYID=:CURRENCYID and CLNTID=:CLNTID and ISCLOSED=0 and ISBLOCKED=0",
+				"ACCOUNTTYPEID", "CURRENCYID", "CLNTID");
+		}
+
+		public static PrepQuery BuildOpenedAccountsByClientIDQuery()
+		{
+			return Account("select * from ACCOUNT where CLNTID=:CLNTID and ISCLOSED=0 order by OPENTIME", "CLNTID");
+		}
+
+		public static PrepQuery BuildOpenedUnlockedAccountsByClientIDQuery()
+		{
+			return Account("select * from ACCOUNT where CLNTID=:CLNTID and ISCLOSED=0 and ISBLOCKED=0 order by OPENTIME", "CLNTID");
+		}
+
+		public static PrepQuery GetAccountClientByCommentQuery(string comment)
+		{
+			PrepQuery query = Account("select distinct CLNTID from ACCOUNT where DESCRIPTION=:DESCRIPTION and ISLOCAL=:ISLOCAL", "DESCRIPTION", "ISLOCAL");
+			query.Parameters[SyncConst.Account.Description].ParamValue = comment;
+			return query;
+		}
+
+		/// <summary>
+		/// Счета корня, измененные в диапазоне номеров обновления (для филиалов).
+		/// </summary>
+		public static PrepQuery GetAccountsByUpdateNumQuery()
+		{
+			return Account("select * from ACCOUNT where ISLOCAL=0 and UPDATENUM between :UpdateNumFromParam and :UpdateNumToParam order by UPDATENUM",
+				"UPDATENUM=UpdateNumFromParam", "UPDATENUM=UpdateNumToParam");
+		}
+
+		public static PrepQuery GetAccountsForClntSumByUpdateNumQuery()
+		{
+			return GetAccountsByUpdateNumQuery();
+		}
+
+		public static PrepQuery GetFullLocalAccountBySyncStatusFlagQuery()
+		{
+			return Account("select * from ACCOUNT where ISLOCAL=1 and SYNCSTATUSFLAG<>0");
+		}
+
+		public static PrepQuery GetFullAllAccountBySyncStatusFlagQuery()
+		{
+			return Account("select * from ACCOUNT where SYNCSTATUSFLAG<>0");
+		}
+
+		public static PrepQuery ClearAccountSyncStatusFlagByIDQuery()
+		{
+			return Account("update ACCOUNT set SYNCSTATUSFLAG=0" + ByID + " and SYNCSTATUSFLAG=:SYNCSTATUSFLAG",
+				"ACCOUNTID1", "ACCOUNTID2", "SYNCSTATUSFLAG");
+		}
+
+		/// <summary>
+		/// Обновление глобального счета филиала данными корня.
+		/// </summary>
+		public static PrepQuery UpdateSyncAccountParamByIDQuery()
+		{
+			return Account("update ACCOUNT set ACCOUNTSUM=:ACCOUNTSUM, CLOSETIME=:CLOSETIME, DESCRIPTION=:DESCRIPTION, ISBLOCKED=:ISBLOCKED, ISCLOSED=:ISCLOSED, MAXCREDIT=:MAXCREDIT, OPENTIME=:OPENTIME, UPDATENUM=:UPDATENUM" + ByID,
+				"ACCOUNTID1", "ACCOUNTID2", "ACCOUNTSUM", "CLOSETIME", "DESCRIPTION", "ISBLOCKED", "ISCLOSED", "MAXCREDIT", "OPENTIME", "UPDATENUM");
+		}
+		#endregion
+
+		#region ACCOUNTSYNC, ACCOUNTROOT
+		private const string SyncColumns = AccountColumns + ",ACCOUNTTYPEVALUE,ACCOUNTKINDVALUE";
+
+		private static PrepQuery SyncTable(string table, string text, params string[] fields)
+		{
+			return Build(table, text.Replace("ACCOUNT ", table + " "), fields);
+		}
+
+		public static PrepQuery IsAccountSyncExistsQuery()
+		{
+			return SyncTable(SyncConst.Account.SyncTableName, "select count(*) from ACCOUNT " + ByID, "ACCOUNTID1", "ACCOUNTID2");
+		}
+
+		public static PrepQuery GetCreateAccountSyncQuery()
+		{
+			return Build(SyncConst.Account.SyncTableName, Insert(SyncConst.Account.SyncTableName, SyncColumns)[0], SyncColumns.Split(','));
 		}
 
 		public static PrepQuery UpdateAccountSyncAndSyncStatusFlagParamByIDQuery()
 		{
-			throw new NotImplementedException();
+			return SyncTable(SyncConst.Account.SyncTableName, "update ACCOUNT set ACCOUNTSUM=:ACCOUNTSUM, CLOSETIME=:CLOSETIME, DESCRIPTION=:DESCRIPTION, ISBLOCKED=:ISBLOCKED, ISCLOSED=:ISCLOSED, MAXCREDIT=:MAXCREDIT, OPENTIME=:OPENTIME, SYNCSTATUSFLAG=SYNCSTATUSFLAG+1" + ByID,
+				"ACCOUNTID1", "ACCOUNTID2", "ACCOUNTSUM", "CLOSETIME", "DESCRIPTION", "ISBLOCKED", "ISCLOSED", "MAXCREDIT", "OPENTIME");
 		}
 
-		public static PrepQuery UpdateSyncAccountParamByIDQuery()
+		public static PrepQuery GetAccountsSyncQuery()
 		{
-			throw new NotImplementedException();
+			return SyncTable(SyncConst.Account.SyncTableName, "select * from ACCOUNT order by UPDATENUM");
 		}
 
+		public static PrepQuery DeleteAccountSyncByIDAndSyncStatusFlagQuery()
+		{
+			return SyncTable(SyncConst.Account.SyncTableName, "delete from ACCOUNT " + ByID + " and SYNCSTATUSFLAG=:SYNCSTATUSFLAG",
+				"ACCOUNTID1", "ACCOUNTID2", "SYNCSTATUSFLAG");
+		}
+
+		public static PrepQuery IsAccountRootExistsQuery()
+		{
+			return SyncTable(SyncConst.Account.RootTableName, "select count(*) from ACCOUNT " + ByID, "ACCOUNTID1", "ACCOUNTID2");
+		}
+
+		public static PrepQuery GetCreateAccountRootQuery()
+		{
+			return Build(SyncConst.Account.RootTableName, Insert(SyncConst.Account.RootTableName, SyncColumns)[0], SyncColumns.Split(','));
+		}
+
+		public static PrepQuery UpdateAccountRootParamByIDQuery()
+		{
+			return SyncTable(SyncConst.Account.RootTableName, "update ACCOUNT set ACCOUNTTYPEID=:ACCOUNTTYPEID, CLNTID=:CLNTID, CURRENCYID=:CURRENCYID, ACCOUNTSUM=:ACCOUNTSUM, MAXCREDIT=:MAXCREDIT, ISBLOCKED=:ISBLOCKED, ISLOCAL=:ISLOCAL, ISCLOSED=:ISCLOSED, OPENTIME=:OPENTIME, CLOSETIME=:CLOSETIME, DESCRIPTION=:DESCRIPTION, SYNCSTATUSFLAG=:SYNCSTATUSFLAG, UPDATENUM=:UPDATENUM, ACCOUNTTYPEVALUE=:ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE=:ACCOUNTKINDVALUE" + ByID,
+				SyncColumns.Split(','));
+		}
+		#endregion
+
+		#region Справочники
+		public static PrepQuery GetAccountTypeDataQuery()
+		{
+			return Build(SyncConst.AccountType.TableName, "select * from ACCOUNTTYPE where ACCOUNTTYPEID=:ACCOUNTTYPEID and DELFLAG=0", "ACCOUNTTYPEID");
+		}
+
+		public static PrepQuery GetAccountTypeQuery()
+		{
+			return GetAccountTypeDataQuery();
+		}
+
+		public static PrepQuery GetIsAccountTypeAliveQuery()
+		{
+			return Build(SyncConst.AccountType.TableName, "select 1 from ACCOUNTTYPE where ACCOUNTTYPEID=:ACCOUNTTYPEID and DELFLAG=0", "ACCOUNTTYPEID");
+		}
+
+		public static PrepQuery GetCurrencyDataQuery()
+		{
+			return Build(SyncConst.Currency.TableName, "select * from CURRENCY where CURRENCYID=:CURRENCYID and DELFLAG=0", "CURRENCYID");
+		}
+
+		public static PrepQuery GetCurrencyQuery()
+		{
+			return GetCurrencyDataQuery();
+		}
+
+		public static PrepQuery GetAllCurrencyDataQuery()
+		{
+			return GetCurrencyDataQuery();
+		}
+
+		public static PrepQuery GetIsCurrencyAliveQuery()
+		{
+			return Build(SyncConst.Currency.TableName, "select 1 from CURRENCY where CURRENCYID=:CURRENCYID and DELFLAG=0", "CURRENCYID");
+		}
+
+		/// <summary>
+		/// Позиции платежной схемы в порядке списания, с курсом валюты и назначением вида счета.
+		/// </summary>
+		public static PrepQuery GetJointPaymentSchemeItemsQuery()
+		{
+			return Build(SyncConst.PaymentSchemeItems.TableName,
+				"select I.ACCOUNTTYPEID, I.CURRENCYID, C.CURRENCYRATE, T.ACCOUNTTYPEVALUE, T.ACCOUNTKINDVALUE from PAYMENTSCHEMEITEMS I " +
+				"join CURRENCY C on C.CURRENCYID=I.CURRENCYID join ACCOUNTTYPE T on T.ACCOUNTTYPEID=I.ACCOUNTTYPEID " +
+				"where I.PAYMENTSCHEMEID=:PAYMENTSCHEMEID order by I.ORDERKEY", "PAYMENTSCHEMEID");
+		}
+		#endregion
 	}
 }

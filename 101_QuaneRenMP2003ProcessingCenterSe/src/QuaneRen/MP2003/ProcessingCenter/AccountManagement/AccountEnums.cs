@@ -71,9 +71,9 @@ namespace QuaneRen.MP2003.ProcessingCenter.AccountManagement
 		None = 0,
 		Waiting,
 		Active,
+		AllowedOut = Active,
 		AllowedAll,
 		AllowedIn,
-		AllowedOut,
 		Suspended,
 		Stopped
 	}
