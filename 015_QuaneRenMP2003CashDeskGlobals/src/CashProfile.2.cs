@@ -30,7 +30,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == bPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEBPVGRow cashProfileBpvgRow;
                     cashProfileBpvgRow = bPvgTable.FindByCASHPROFILEBPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileBpvgKeys.AvansOutTemplate, cashProfileId
+                        (int)CashBPvg.AvansOutTemplate, cashProfileId
                         );
                     if (null == cashProfileBpvgRow || cashProfileBpvgRow.IsCASHPROFILEBPVGVALUENull()) return result;
                     avansOutTemplate = new TfrxReportClass();
@@ -56,7 +56,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == bPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEBPVGRow cashProfileBpvgRow;
                     cashProfileBpvgRow = bPvgTable.FindByCASHPROFILEBPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileBpvgKeys.WarrantyTemplate, cashProfileId);
+                        (int)CashBPvg.WarrantyTemplate, cashProfileId);
                     if (null == cashProfileBpvgRow || cashProfileBpvgRow.IsCASHPROFILEBPVGVALUENull()) return result;
                     warrantyTemplate = new TfrxReportClass();
                     warrantyTemplate.ClearReport();
@@ -76,7 +76,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == bPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEBPVGRow cashProfileBpvgRow;
                     cashProfileBpvgRow = bPvgTable.FindByCASHPROFILEBPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileBpvgKeys.TicketTemplate, cashProfileId);
+                        (int)CashBPvg.TicketTemplate, cashProfileId);
                     if (null == cashProfileBpvgRow || cashProfileBpvgRow.IsCASHPROFILEBPVGVALUENull()) return result;
                     MemoryStream stream = new MemoryStream(cashProfileBpvgRow.CASHPROFILEBPVGVALUE);
                     ChequeBodyTemplate template = new ChequeBodyTemplate(TemplateType.Ticket);
@@ -94,7 +94,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == bPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEBPVGRow cashProfileBpvgRow;
                     cashProfileBpvgRow = bPvgTable.FindByCASHPROFILEBPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileBpvgKeys.OrderTemplate, cashProfileId);
+                        (int)CashBPvg.OrderTemplate, cashProfileId);
                     if (null == cashProfileBpvgRow || cashProfileBpvgRow.IsCASHPROFILEBPVGVALUENull()) return result;
                     MemoryStream stream = new MemoryStream(cashProfileBpvgRow.CASHPROFILEBPVGVALUE);
                     ChequeBodyTemplate template = new ChequeBodyTemplate(TemplateType.Cheque);
@@ -112,7 +112,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == bPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEBPVGRow cashProfileBpvgRow;
                     cashProfileBpvgRow = bPvgTable.FindByCASHPROFILEBPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileBpvgKeys.PrintOnlineTemplate, cashProfileId);
+                        (int)CashBPvg.PrintOnlineTemplate, cashProfileId);
                     if (null == cashProfileBpvgRow || cashProfileBpvgRow.IsCASHPROFILEBPVGVALUENull()) return result;
                     MemoryStream stream = new MemoryStream(cashProfileBpvgRow.CASHPROFILEBPVGVALUE);
                     ChequeBodyTemplate template = new ChequeBodyTemplate(TemplateType.Cheque);
@@ -131,7 +131,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == bPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEBPVGRow cashProfileBpvgRow;
                     cashProfileBpvgRow = bPvgTable.FindByCASHPROFILEBPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileBpvgKeys.CashCalculatorInfo, cashProfileId);
+                        (int)CashBPvg.CashCalculatorInfo, cashProfileId);
                     if (null == cashProfileBpvgRow || cashProfileBpvgRow.IsCASHPROFILEBPVGVALUENull()) return result;
                     MemoryStream stream = new MemoryStream(cashProfileBpvgRow.CASHPROFILEBPVGVALUE);
                     BinaryFormatter formatter = new BinaryFormatter();
@@ -148,7 +148,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.SlotCount, cashProfileId);
+                        (int)CashPvg.SlotCount, cashProfileId);
                     if (null == cashProfileIpvgRow) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -162,7 +162,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.DeleteRecordPeriod, cashProfileId);
+                        (int)CashPvg.DeleteRecordPeriod, cashProfileId);
                     if (null == cashProfileIpvgRow) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -176,7 +176,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.AdminPassword, cashProfileId);
+                        (int)CashSPvg.AdminPassword, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -192,7 +192,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.BarCodePrefix, cashProfileId);
+                        (int)CashSPvg.BarCodePrefix, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull()) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
                 }
@@ -207,7 +207,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.NullRecCount, cashProfileId);
+                        (int)CashPvg.NullRecCount, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -221,7 +221,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.DiscountName, cashProfileId);
+                        (int)CashSPvg.DiscountName, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -236,7 +236,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.CurrencyName, cashProfileId);
+                        (int)CashSPvg.CurrencyName, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -257,7 +257,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.ReceiptFooter, cashProfileId);
+                        (int)CashSPvg.ReceiptFooter, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE.Split(new Char[] { ';' });
@@ -278,7 +278,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.ReceiptHeader, cashProfileId);
+                        (int)CashSPvg.ReceiptHeader, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE.Split(new Char[] { ';' });
@@ -293,7 +293,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.PostponedReceiptTime, cashProfileId);
+                        (Int32)CashPvg.PostponedReceiptTime, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return new TimeSpan(cashProfileIpvgRow.CASHPROFILEPVGVALUE, 0, 0);
                 }
@@ -307,7 +307,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.PlaceSelectWidth, cashProfileId);
+                        (int)CashPvg.PlaceSelectWidth, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -323,7 +323,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.AppServerPath, cashProfileId);
+                        (int)CashSPvg.AppServerPath, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -339,7 +339,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.NullRecCount, cashProfileId);
+                        (Int32)CashPvg.NullRecCount, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 2) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -353,7 +353,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.DiscountMask, cashProfileId);
+                        (int)CashSPvg.DiscountMask, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -369,7 +369,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     int value;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.DiscountMaskPrefixCount, cashProfileId);
+                        (int)CashSPvg.DiscountMaskPrefixCount, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0 ||
                         !Int32.TryParse(cashProfileSpvgRow.CASHPROFILESPVGVALUE, out value)) return result;
@@ -385,7 +385,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.TimeErrorForWorkDayStatus, cashProfileId);
+                        (Int32)CashPvg.TimeErrorForWorkDayStatus, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -399,7 +399,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.NumberCountForRoundDiscount, cashProfileId);
+                        (Int32)CashPvg.NumberCountForRoundDiscount, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return (UInt32)cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -413,7 +413,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.PCServerTimeOut, cashProfileId);
+                        (Int32)CashPvg.PCServerTimeOut, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -427,7 +427,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.ApplicationServerTimeOut, cashProfileId);
+                        (Int32)CashPvg.ApplicationServerTimeOut, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -441,7 +441,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.DataServerTimeOut, cashProfileId);
+                        (Int32)CashPvg.DataServerTimeOut, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -455,7 +455,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.PrintServiceTimeOut, cashProfileId);
+                        (Int32)CashPvg.PrintServiceTimeOut, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -469,7 +469,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow printSchemeIdRow;
                     printSchemeIdRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.PrintSchemeId, cashProfileId);
+                        (int)CashPvg.PrintSchemeId, cashProfileId);
                     if (null == printSchemeIdRow) return result;
                     if (0 >= printSchemeIdRow.CASHPROFILEPVGVALUE) return null;
                     return printSchemeIdRow.CASHPROFILEPVGVALUE;
@@ -484,7 +484,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow extGrpIdRow;
                     extGrpIdRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.ExtGrpId, cashProfileId);
+                        (int)CashPvg.ExtGrpId, cashProfileId);
                     if (null == extGrpIdRow) return result;
                     if (0 >= extGrpIdRow.CASHPROFILEPVGVALUE) return null;
                     return extGrpIdRow.CASHPROFILEPVGVALUE;
@@ -499,7 +499,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == bPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEBPVGRow cashProfileBpvgRow;
                     cashProfileBpvgRow = bPvgTable.FindByCASHPROFILEBPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileBpvgKeys.AdditionalPrintInfoMask, cashProfileId);
+                        (int)CashBPvg.AdditionalPrintInfoMask, cashProfileId);
                     if (null == cashProfileBpvgRow || cashProfileBpvgRow.IsCASHPROFILEBPVGVALUENull()) return result;
                     return System.Text.Encoding.Unicode.GetString(cashProfileBpvgRow.CASHPROFILEBPVGVALUE);
                 }
@@ -513,7 +513,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.MaxBonusSumForPayment, cashProfileId);
+                        (int)CashPvg.MaxBonusSumForPayment, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 0) return result;
                     return new Money(cashProfileIpvgRow.CASHPROFILEPVGVALUE * 100);
                 }
@@ -527,7 +527,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.RightIndentForTouchScreen, cashProfileId);
+                        (int)CashPvg.RightIndentForTouchScreen, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -541,7 +541,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.ExtButtonWidthForTouchScreen, cashProfileId);
+                        (int)CashPvg.ExtButtonWidthForTouchScreen, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 1) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -555,7 +555,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.RestBonusPaymentSumForReceipt, cashProfileId);
+                        (int)CashPvg.RestBonusPaymentSumForReceipt, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 0) return result;
                     return new Money(cashProfileIpvgRow.CASHPROFILEPVGVALUE);
                 }
@@ -569,7 +569,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == bPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEBPVGRow cashProfileBpvgRow;
                     cashProfileBpvgRow = bPvgTable.FindByCASHPROFILEBPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileBpvgKeys.RestBonusPaymentFormMask, cashProfileId);
+                        (int)CashBPvg.RestBonusPaymentFormMask, cashProfileId);
                     if (null == cashProfileBpvgRow || cashProfileBpvgRow.IsCASHPROFILEBPVGVALUENull()) return result;
                     return System.Text.Encoding.Unicode.GetString(cashProfileBpvgRow.CASHPROFILEBPVGVALUE);
                 }
@@ -583,7 +583,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.FindArtSymbol, cashProfileId);
+                        (int)CashPvg.FindArtSymbol, cashProfileId);
                     if (null == cashProfileIpvgRow) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -597,7 +597,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.FindArtCount, cashProfileId);
+                        (int)CashPvg.FindArtCount, cashProfileId);
                     if (null == cashProfileIpvgRow) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -611,7 +611,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.BonusPaymentSum, cashProfileId);
+                        (int)CashSPvg.BonusPaymentSum, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -626,7 +626,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.ClientBonuses, cashProfileId);
+                        (int)CashSPvg.ClientBonuses, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -641,7 +641,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.Bonuses, cashProfileId);
+                        (int)CashSPvg.Bonuses, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -662,7 +662,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.ReceiptEndFooter, cashProfileId);
+                        (int)CashSPvg.ReceiptEndFooter, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE.Split(new Char[] { ';' });
@@ -683,7 +683,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.ReceiptFirstHeader, cashProfileId);
+                        (int)CashSPvg.ReceiptFirstHeader, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE.Split(new Char[] { ';' });
@@ -698,7 +698,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.ReceiptNumberForNoFiscalReceipt, cashProfileId);
+                        (int)CashSPvg.ReceiptNumberForNoFiscalReceipt, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -713,7 +713,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.ReceiptNumberForNoFiscalRefundReceipt, cashProfileId);
+                        (int)CashSPvg.ReceiptNumberForNoFiscalRefundReceipt, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -728,7 +728,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.TimeForForceCloseWorkDay, cashProfileId);
+                        (Int32)CashPvg.TimeForForceCloseWorkDay, cashProfileId);
                     if (null == cashProfileIpvgRow) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -742,7 +742,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.RoundAllSumValue, cashProfileId);
+                        (Int32)CashPvg.RoundAllSumValue, cashProfileId);
                     if (null == cashProfileIpvgRow || cashProfileIpvgRow.CASHPROFILEPVGVALUE < 0) return result;
                     return (UInt32)cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -756,7 +756,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (Int32)CashDeskSettings.CashProfileIpvgKeys.MinPasswordSymbolCount, cashProfileId);
+                        (Int32)CashPvg.MinPasswordSymbolCount, cashProfileId);
                     if (null == cashProfileIpvgRow) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }
@@ -771,7 +771,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     int value;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.RemouteControlLocalPort, cashProfileId);
+                        (int)CashSPvg.RemouteControlLocalPort, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0 ||
                         !Int32.TryParse(cashProfileSpvgRow.CASHPROFILESPVGVALUE, out value)) return result;
@@ -789,7 +789,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileSpvgKeys.RemouteAdminServicePath, cashProfileId);
+                        (int)CashSPvg.RemouteAdminServicePath, cashProfileId);
                     if (null == cashProfileSpvgRow || cashProfileSpvgRow.IsCASHPROFILESPVGVALUENull() ||
                         cashProfileSpvgRow.CASHPROFILESPVGVALUE.Length == 0) return result;
                     return cashProfileSpvgRow.CASHPROFILESPVGVALUE;
@@ -804,7 +804,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == iPvgTable) return result;
                     CashProfileDataSet.CASHPROFILEPVGRow cashProfileIpvgRow;
                     cashProfileIpvgRow = iPvgTable.FindByCASHPROFILEPVGKEYCASHPROFILEID(
-                        (int)CashDeskSettings.CashProfileIpvgKeys.ArtHotKeySetId, cashProfileId);
+                        (int)CashPvg.ArtHotKeySetId, cashProfileId);
                     if (null == cashProfileIpvgRow) return result;
                     return cashProfileIpvgRow.CASHPROFILEPVGVALUE;
                 }

@@ -1042,7 +1042,18 @@ namespace QuaneRen.MP2003.CashDesk.Globals
             /// <summary>
             /// Печать уведомлеия.
             /// </summary>
-            MessagePrinter
+            MessagePrinter,
+            /// <summary>
+            /// Устройства ввода кодов (сканер как устройство ввода).
+            /// </summary>
+            Input,
+            /// <summary>
+            /// Устройства вывода информации о клиенте.
+            /// </summary>
+            ClientInfo,
+            // Имена тех же подсистем, под которыми их зовёт DeviceManager.
+            Discounts = Discount,
+            SecondaryPrinterMessagePrint = MessagePrinter
         }
     }
 }

@@ -81,6 +81,7 @@ namespace QuaneRen.Devices
 		RawSerial,
 		Custom,
 		LinuxFile,
+		Unknown,
 
 		// Names the drivers of other branches use for the same ports.
 		Com = COM,

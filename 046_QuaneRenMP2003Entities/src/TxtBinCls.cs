@@ -12,5 +12,8 @@ namespace QuaneRen.MP2003.Entities {
 		CancelOrderReturn = 4,
 		PaymentReceipt = 5,
 		ReceiptNulabel = 6,
+		CashDeskSettings = 7,
+		CashInCashOut = CashIO,
+		None = 0,
 	}
 }

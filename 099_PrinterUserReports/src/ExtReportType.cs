@@ -11,5 +11,6 @@ namespace PrinterUserReports
         ReportGoods = 0,
         ReportCashiers = 1,
         ReportDepartment = 2,
+        ReportSale = ReportGoods,
     }
 }

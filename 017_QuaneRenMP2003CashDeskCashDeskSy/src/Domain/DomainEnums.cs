@@ -4,7 +4,9 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
     {
         Article,
         Package,
-        PackageFromExtSystem
+        PackageFromExtSystem,
+        // A pack id typed or handed in by a host (104) is looked up as a package.
+        Manual = Package
     }
 
     /// <summary>
@@ -25,7 +27,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         Percent,
         PriceLevel,
         AbsMoney,
-        Price
+        Price,
+        AbsolutSumma = AbsMoney
     }
 
     public enum ReportType
@@ -35,6 +38,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         ZReportByDate,
         ZReportByNumber,
         XReportByArticle,
-        SavedSales
+        SavedSales,
+        YReport
     }
 }

@@ -31,7 +31,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         /// <summary>
         /// Анулирование
         /// </summary>
-        Cancel
+        Cancel,
+
+        /// <summary>
+        /// Выплата (возврат денег)
+        /// </summary>
+        PaymentOut = Refund
     }
 
     /// <summary>
@@ -52,7 +57,9 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         /// <summary>
         /// Продолжить
         /// </summary>
-        Ok
+        Ok,
+
+        Repeate = Repeat
     }
 
     /// <summary>

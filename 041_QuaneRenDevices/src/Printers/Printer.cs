@@ -27,7 +27,8 @@ namespace QuaneRen.Devices.Printers
 		CheckNotFiscal = Text,
 		NoFiscalSale = NoFiscalSales,
 		SALE_NOT_FISCAL = NoFiscalSales,
-		REFUND_NOT_FISCAL = NoFiscalRefund
+		REFUND_NOT_FISCAL = NoFiscalRefund,
+		Payment = Sales
 	}
 
 	public enum PaymentType
@@ -41,6 +42,9 @@ namespace QuaneRen.Devices.Printers
 		Ext3,
 		ConsumedCard,
 		GiftCard,
+		Prepaid1,
+		Prepaid2,
+		Prepaid3,
 		CASH = Cash,
 		Money = Cash,
 		CashPayment = Cash,
@@ -51,7 +55,9 @@ namespace QuaneRen.Devices.Printers
 		BankCard = Card,
 		Cheque = Check,
 		Additional1 = Ext1,
-		Additional2 = Ext2
+		Additional2 = Ext2,
+		Card1 = Card,
+		NonCash = Card
 	}
 
 	public enum DisplayLineType
@@ -100,6 +106,7 @@ namespace QuaneRen.Devices.Printers
 		TaxGrp_A = TaxA, TaxGrp_B = TaxB, TaxGrp_C = TaxC, TaxGrp_D = TaxD,
 		A = TaxA, B = TaxB, C = TaxC, D = TaxD, E = TaxE,
 		NoTax = TaxFree,
-		None = TaxFree
+		None = TaxFree,
+		ZeroTax = TaxFree
 	}
 }

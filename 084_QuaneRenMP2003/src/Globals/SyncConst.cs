@@ -2970,7 +2970,10 @@ namespace QuaneRen.MP2003.Globals
 				/// </summary>
 				ClntMessage = 50,
 				ARTICLE_PLACES = 51,
-				PropertyClientExtMessage = 52
+				PropertyClientExtMessage = 52,
+				NAME = 53,
+				USAGEINFO = 54,
+				SERVICE_CONTRACT_ITEM_EXTERNALID = 55
 			}
 
 			/// <summary>

@@ -21,7 +21,8 @@ namespace QuaneRen.MP2003.CashDesk.Discount.DiscParser.ConditionNode
   public enum StringDataConditionTag
   {
     BarcExtData,
-    DateNow
+    DateNow,
+    Date = DateNow
   }
 
   public enum ArticleSubSetType

@@ -47,6 +47,7 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         Ext2PaymentImage = 0x001C,
         Ext3PaymentImage = 0x001D,
         Logo = 30,
-        CashDeskCalculatorData = 31
+        CashDeskCalculatorData = 31,
+        CashCalculatorInfo = CashCalculatorData
     }
 }

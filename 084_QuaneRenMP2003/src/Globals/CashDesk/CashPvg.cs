@@ -518,6 +518,10 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         UseAlternativeGroups = 494,
         EditQuantityForPartialTypes = 495,
         // Names the callers use for the members above (same numbers).
-        UsePOSIntellect = UsePosIntellect
+        UsePOSIntellect = UsePosIntellect,
+        NullRecCount = NullReceiptCount,
+        ApplicationServerTimeOut = AppServerTimeOut,
+        MinPasswordSymbolCount = PasswordSymbolCount,
+        DeleteRecordPeriod = DelRecordPeriod
     }
 }

@@ -93,6 +93,8 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         ReceiptAdditionalHeader = 75,
         BadBarcodeCmbPort = 76,
         // Names the callers use for the members above (same numbers).
-        POSIntellectPort = PosIntellectPort
+        POSIntellectPort = PosIntellectPort,
+        RemouteAdminServicePath = RemoteAdminServicePath,
+        RemouteControlLocalPort = RemoteAdminServiceLocalPort
     }
 }
