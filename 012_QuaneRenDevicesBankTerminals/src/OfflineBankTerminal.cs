@@ -449,5 +449,18 @@ namespace QuaneRen.Devices.BankTerminals
         #endregion
 
 
+
+        public BankTerminalTransactionMode TransactionMode
+        {
+            get { return transactionMode; }
+        }
+
+        /// <summary>
+        /// Cash withdrawal to a client's card needs the bank; the offline terminal does not do it.
+        /// </summary>
+        public void CreateClientWithdraw(Money summa)
+        {
+            throw new DeviceException(BankTerminalStrings.GetString((int)Message.TransactionTypeNotSupport));
+        }
     }
 }

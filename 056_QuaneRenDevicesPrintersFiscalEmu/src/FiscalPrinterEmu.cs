@@ -573,5 +573,42 @@ namespace QuaneRen.Devices.Printers.FiscalEmu
 		}
 
 		#endregion
+
+		#region IFiscalPrinter Members
+
+		public void PrintReceiptItem(PrinterReceiptItem item)
+		{
+			PrintReceiptItem(item.ArtCode, item.ArtName, item.UnitPrice, item.Count, item.UnitName, item.Cost, item.OfferName,
+				item.Discount, item.RecDiscount, item.TaxGrp, item.ArtNum, item.Cancelled, item.BarCode, item.PackName,
+				item.ItemType == ReceiptItemType.Service);
+		}
+
+		public void SetOrder(PrinterOrderInfo orderInfo)
+		{
+			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));
+		}
+
+		public void BillOrder(int orderNum)
+		{
+			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));
+		}
+
+		public void CreateClientWithdraw(Money sum)
+		{
+			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));
+		}
+
+		/// <summary>
+		/// The emulator keeps no printed receipts, so no receipt is ever found: the fiscal number
+		/// comes back empty.
+		/// </summary>
+		public string FindReceipt(ReceiptType type, string receiptBarcode, out string fiscalNumber)
+		{
+			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));
+			fiscalNumber = string.Empty;
+			return string.Empty;
+		}
+
+		#endregion
 	}
 }

@@ -538,5 +538,34 @@ namespace QuaneRen.Devices.OutputDevices
             _characterSetInfo.Add(31, "31 User-defined");
         }
 
+
+        #region IIndicator Members
+
+        /// <summary>
+        /// A text indicator is not an additional display: the cash desk sends it no receipt,
+        /// message or QR screens.
+        /// </summary>
+        public bool IsAddDisplay
+        {
+            get { return false; }
+        }
+
+        public void ShowAddDisplayReceipt(ReceiptInfo info)
+        {
+        }
+
+        public void ShowAddDisplayMessage(System.Drawing.Image image, string message)
+        {
+        }
+
+        public void CloseAddDisplayMessage()
+        {
+        }
+
+        public void ShowAddDisplayQr(string qr, string message)
+        {
+        }
+
+        #endregion
     }
 }

@@ -213,5 +213,34 @@ namespace QuaneRen.Devices.OutputDevices
 
             return output.ToString();
         }
+
+        #region IIndicator Members
+
+        /// <summary>
+        /// A text indicator is not an additional display: the cash desk sends it no receipt,
+        /// message or QR screens.
+        /// </summary>
+        public bool IsAddDisplay
+        {
+            get { return false; }
+        }
+
+        public void ShowAddDisplayReceipt(ReceiptInfo info)
+        {
+        }
+
+        public void ShowAddDisplayMessage(System.Drawing.Image image, string message)
+        {
+        }
+
+        public void CloseAddDisplayMessage()
+        {
+        }
+
+        public void ShowAddDisplayQr(string qr, string message)
+        {
+        }
+
+        #endregion
     }
 }

@@ -260,6 +260,8 @@ namespace QuaneRen.Devices.BankTerminals
 		void                    OpenWorkDay();
 		void                    CloseWorkDay();
 		object                  ExecuteUserCommand(int commandId, object commandData);
+		BankTerminalTransactionMode TransactionMode { get; }
+		void                    CreateClientWithdraw(Money summa);
 
 		event StatusMessageEventHandler StatusMessage;
 		event PrintMessageEventHandler PrintMessage;

@@ -55,6 +55,15 @@ namespace QuaneRen.Devices.OutputDevices
 	/// </summary>
 	public interface IIndicator : IOutputDevice
 	{
+		/// <summary>
+		/// True for a customer screen that shows the whole receipt, messages and QR codes
+		/// (an additional display); plain text indicators answer false.
+		/// </summary>
+		bool IsAddDisplay { get; }
+		void ShowAddDisplayReceipt(ReceiptInfo info);
+		void ShowAddDisplayMessage(System.Drawing.Image image, string message);
+		void CloseAddDisplayMessage();
+		void ShowAddDisplayQr(string qr, string message);
 	}
 }
 

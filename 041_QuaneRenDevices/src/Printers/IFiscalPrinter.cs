@@ -120,5 +120,23 @@ namespace QuaneRen.Devices.Printers
 		string LastRecNum { get; }
 		string NextRefRecNum { get; }
 		string LastRefRecNum { get; }
+
+		void PrintReceiptItem(PrinterReceiptItem item);
+		void SetOrder(PrinterOrderInfo orderInfo);
+		void BillOrder(int orderNum);
+		void CreateClientWithdraw(Money sum);
+		/// <summary>
+		/// Looks for a receipt of the given type printed with the given barcode; returns its uid and,
+		/// when found, its fiscal number (empty when the printer has no such receipt).
+		/// </summary>
+		string FindReceipt(ReceiptType type, string receiptBarcode, out string fiscalNumber);
+	}
+
+	/// <summary>
+	/// Fiscal printer that takes a block of text lines inside a receipt at once.
+	/// </summary>
+	public interface IPcsFiscalPrinter : IFiscalPrinter
+	{
+		void AddTextInReceipt(string[] lines);
 	}
 }
