@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 using System.Runtime.Serialization.Formatters.Binary;
-using FastReport;
 using QuaneRen.Globals.Units;
 using QuaneRen.Globals.PrintService.Templates;
 using QuaneRen.Globals.PrintService.Templates.Cheque;
@@ -813,11 +812,6 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 
         public partial class FastKey
         {
-            private String extDescription;
-            private String description;
-            private String shortDescription;
-            private Keys key;
-            private FastKeys fastKeyValue;
 
             public FastKey(Int32 fastKey, Keys key, string description, string extDescription)
             {

@@ -1,9 +1,7 @@
 using System.Data;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using QuaneRen.MP2003.Driver;
 using QuaneRen.MP2003.CashDesk.Globals.Properties;
-using QuaneRen.MP2003.Service.Protocol;
 
 
 namespace QuaneRen.MP2003.CashDesk.Globals

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.DriverGlobals;
-using QuaneRen.DriverGlobals.CashDesk;
 
 
 namespace QuaneRen.MP2003.CashDesk.Globals

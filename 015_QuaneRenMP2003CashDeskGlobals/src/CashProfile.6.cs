@@ -1,11 +1,5 @@
 using System.Windows.Forms;
-using MP2003Globals;
-using Globals.Environment;
-using DriverGlobals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using DataBaseManager;
-using QuaneRen.MP2003.CashDesk.Globals.CashProfileDataSetTableAdapters;
-using TemplateEditorSys;
 
 namespace QuaneRen.MP2003.CashDesk.Globals
 {

@@ -4,11 +4,10 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 
-using Const = QuaneRen.MP2003.Globals.CashDesk.Const; 
+using Const = QuaneRen.MP2003.CashDesk.Globals.Const; 
 
 using QuaneRen.Globals;
 using QuaneRen.Devices;
-using QuaneRen.Devices.Types;
 using QuaneRen.Devices.Printers;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.DataProviders;

@@ -2,61 +2,12 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.DataBaseManager;
-using QuaneRen.MP2003.Driver.Globals;
-using QuaneRen.MP2003.Driver;
 using QuaneRen.MP2003.Globals.CashDesk;
 
 namespace QuaneRen.MP2003.CashDesk.Globals
 {
     public sealed partial class CashProfile
     {
-        #region FastKey class
-
-        public partial class FastKey
-		{
-			public string ExtDescription
-			{
-				get
-				{
-					return extDescription;
-				}
-			}
-
-			public string Description
-			{
-				get
-				{
-					return description;
-				}
-			}
-
-			public string ShortDescription
-			{
-				get
-				{
-					return shortDescription;
-				}
-			}
-
-			public FastKeys FastKeyValue
-			{
-				get
-				{
-					return fastKeyValue;
-				}
-			}
-
-			public Keys Key
-			{
-				get
-				{
-					return key;
-				}
-			}
-		}
-        #endregion
-
 		private sealed class FastKeyComparer : IComparer
 		{
 			#region IComparer Members

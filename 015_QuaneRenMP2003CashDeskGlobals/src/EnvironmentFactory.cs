@@ -1,4 +1,3 @@
-using QuaneRen.MP2003.Globals.CashRegister.Environment;
 
 namespace QuaneRen.MP2003.CashDesk.Globals
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using QuaneRen.MP2005.Globals;
 using QuaneRen.Globals.Units;
 
 namespace QuaneRen.MP2003.CashDesk.Globals.Forms {

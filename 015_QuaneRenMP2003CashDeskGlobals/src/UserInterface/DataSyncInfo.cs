@@ -1,7 +1,5 @@
 using System;
 
-using QuaneRen.MP2005.Globals;
-using QuaneRen.MP2005.Globals.Serialization;
 
 namespace QuaneRen.MP2003.CashDesk.Globals.UserInterface {
 	/// <summary>
