@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 using System.Runtime.Serialization.Formatters.Binary;
+using FastReport;
 using QuaneRen.Globals.Units;
 using QuaneRen.Globals.PrintService.Templates;
 using QuaneRen.Globals.PrintService.Templates.Cheque;

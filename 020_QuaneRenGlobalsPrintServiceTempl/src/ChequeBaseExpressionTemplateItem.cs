@@ -71,7 +71,7 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque
         /// В этом случае, оно становитя "только для чтения".
         /// </summary>
         [ReadOnly(true)]
-        [TemplatePropertyName(CultureStrings.Font)]
+        [TemplatePropertyName("Размер шрифта")]
         public override FontSizeType FontSizeType
         {
             // Inside a CommonPropertyTemplateBand the band's font size wins and writes are

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using QuaneRen.Globals.TemplatePrintInfo;
-using QuaneRen.Globals.XmlBinding;
 using QuaneRen.Globals.PrintService.Templates.Cheque.Positions;
 
 namespace QuaneRen.Globals.PrintService.Templates.Cheque.Components

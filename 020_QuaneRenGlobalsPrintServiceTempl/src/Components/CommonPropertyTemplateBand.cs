@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using QuaneRen.Globals.TemplatePrintInfo;
 using System.Drawing;
-using QuaneRen.Globals.XmlBinding;
 using System.Security;
 using QuaneRen.Globals.PrintService.Templates.Cheque.Positions;
 

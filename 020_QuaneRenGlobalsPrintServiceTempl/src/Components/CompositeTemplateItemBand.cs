@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using QuaneRen.Globals.TemplatePrintInfo;
 using QuaneRen.Globals.PrintService.Templates.Cheque.Components;
-using QuaneRen.Globals.PrintService.Templates.Common;
 
 namespace QuaneRen.Globals.PrintService.Templates.Cheque.Components
 {

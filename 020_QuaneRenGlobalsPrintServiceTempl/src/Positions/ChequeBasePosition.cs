@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using QuaneRen.Globals.TemplatePrintInfo;
-using QuaneRen.Globals.XmlBinding;
 using QuaneRen.Globals.Units;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;

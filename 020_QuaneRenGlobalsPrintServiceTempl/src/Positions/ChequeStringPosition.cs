@@ -1,6 +1,5 @@
 using System;
 using QuaneRen.Globals.TemplatePrintInfo;
-using QuaneRen.Globals.XmlBinding;
 
 namespace QuaneRen.Globals.PrintService.Templates.Cheque.Positions
 {

@@ -5,6 +5,7 @@ using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.CashDesk.CashDeskSys;
 using QuaneRen.MP2003.Globals.CashDesk;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
 using System;
 
 namespace QuaneRen.MP2003.CashDesk.Globals.Forms
