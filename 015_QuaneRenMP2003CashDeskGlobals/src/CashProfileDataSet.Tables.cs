@@ -2451,6 +2451,74 @@ namespace QuaneRen.MP2003.CashDesk.Globals {
             public event SAREARowChangeEventHandler bs;
         }
         
+        public partial class SAREARow {
+            
+            public int CURRENCYID {
+                get {
+                    return ((int)(this[this.tableSAREA.CURRENCYIDColumn]));
+                }
+                set {
+                    this[this.tableSAREA.CURRENCYIDColumn] = value;
+                }
+            }
+            
+            public bool IsCURRENCYIDNull() {
+                return this.IsNull(this.tableSAREA.CURRENCYIDColumn);
+            }
+            
+            public string RECEIPTHEADER {
+                get {
+                    return ((string)(this[this.tableSAREA.RECEIPTHEADERColumn]));
+                }
+                set {
+                    this[this.tableSAREA.RECEIPTHEADERColumn] = value;
+                }
+            }
+            
+            public bool IsRECEIPTHEADERNull() {
+                return this.IsNull(this.tableSAREA.RECEIPTHEADERColumn);
+            }
+            
+            public string RECEIPTFOOTER {
+                get {
+                    return ((string)(this[this.tableSAREA.RECEIPTFOOTERColumn]));
+                }
+                set {
+                    this[this.tableSAREA.RECEIPTFOOTERColumn] = value;
+                }
+            }
+            
+            public bool IsRECEIPTFOOTERNull() {
+                return this.IsNull(this.tableSAREA.RECEIPTFOOTERColumn);
+            }
+            
+            public string RECEIPTFIRSTHEADER {
+                get {
+                    return ((string)(this[this.tableSAREA.RECEIPTFIRSTHEADERColumn]));
+                }
+                set {
+                    this[this.tableSAREA.RECEIPTFIRSTHEADERColumn] = value;
+                }
+            }
+            
+            public bool IsRECEIPTFIRSTHEADERNull() {
+                return this.IsNull(this.tableSAREA.RECEIPTFIRSTHEADERColumn);
+            }
+            
+            public string RECEIPTENDFOOTER {
+                get {
+                    return ((string)(this[this.tableSAREA.RECEIPTENDFOOTERColumn]));
+                }
+                set {
+                    this[this.tableSAREA.RECEIPTENDFOOTERColumn] = value;
+                }
+            }
+            
+            public bool IsRECEIPTENDFOOTERNull() {
+                return this.IsNull(this.tableSAREA.RECEIPTENDFOOTERColumn);
+            }
+        }
+        
         public partial class FIRMRow : global::System.Data.DataRow {
             
             private FIRMDataTable tableFIRM;

@@ -987,6 +987,11 @@ namespace QuaneRen.MP2003.CashDesk.Globals
         }
 
         /// <summary>
+        /// Описание параметра устройства с именем принтера (ключ 1).
+        /// </summary>
+        public static readonly string DeviceDefaultName = "Имя принтера";
+
+        /// <summary>
         /// Подсистемы касового аппарата.
         /// </summary>
         public enum Subsystems

@@ -1,6 +1,7 @@
 using System;
 using QuaneRen.Globals.PrintService.Templates.Cheque.Components;
 using QuaneRen.Globals.PrintService.Templates.Cheque.Positions;
+using QuaneRen.Globals.TemplatePrintInfo;
 
 namespace QuaneRen.Globals.PrintService.Templates.Cheque
 {

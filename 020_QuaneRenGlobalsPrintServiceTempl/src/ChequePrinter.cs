@@ -132,7 +132,7 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque
                 {
                     for (Int32 i = 0; i < band.TextSize.Height; i++)
                     {
-                        page.AddPageItem(new ChequePrinterPageItem(band.GetItemDataInTextPosition(i), band.TextSize.Width, 
+                        page.AddPageItem(new ChequePrinterPageItem((TemplateItem[])band.GetItemDataInTextPosition(i), band.TextSize.Width, 
                             new Size(new Point(band.CharSize)), i, PageFont, fontRatio));
                     }
                 }
@@ -155,7 +155,7 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque
                     {
                         for (Int32 i = 0; i < band.TextSize.Height; i++)
                         {
-                            ChequePrinterPageItem item = new ChequePrinterPageItem(band.GetItemDataInTextPosition(i), band.TextSize.Width, 
+                            ChequePrinterPageItem item = new ChequePrinterPageItem((TemplateItem[])band.GetItemDataInTextPosition(i), band.TextSize.Width, 
                                 new Size(new Point(band.CharSize)), i, PageFont, fontRatio);
                             // When a line does not fit, the current page is closed and the same
                             // line is retried on a fresh page. If it still does not fit an empty

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using QuaneRen.Globals.TemplatePrintInfo;
+using QuaneRen.Globals.PrintService.Templates.Cheque.Components;
 
 namespace QuaneRen.Globals.PrintService.Templates.Cheque
 {

@@ -239,6 +239,12 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque {
             }
         }
         
+        internal static string Text {
+            get {
+                return ResourceManager.GetString("Text", resourceCulture);
+            }
+        }
+        
         internal static string ChequeTextTemplateItem {
             get {
                 return ResourceManager.GetString("ChequeTextTemplateItem", resourceCulture);

@@ -13,6 +13,15 @@ namespace QuaneRen.Globals.PrintService.Templates
         /// <summary>
         /// Выполнить операцию с бэндом
         /// </summary>
-        Band
+        Band,
+
+        /// <summary>
+        /// Группы панели элементов шаблонов чека (020): элементы чека и общие элементы
+        /// относятся к элементам, служебные бэнды и бэнды со скриптом - к бэндам.
+        /// </summary>
+        Default = Item,
+        Common = Item,
+        Special = Band,
+        Script = Band
     }
 }

@@ -27,6 +27,12 @@ namespace QuaneRen.Globals.PrintService.Templates
         /// <summary>
         /// Левый маркер
         /// </summary>
-		Left = 16
+		Left = 16,
+		// Names the cheque templates (020) use for the grips they show.
+		TopLeft = Top | Left,
+		BottomLeft = Bottom | Left,
+		HorizontalStretch = Left | Right,
+		HorizontalResize = Right,
+		Well = Bottom
     }
 }
