@@ -2,35 +2,17 @@ using System.Runtime.CompilerServices;
 using System.Text;
 
 using QuaneRen.Globals;
-using QuaneRen.Globals.DataAccess;
-using QuaneRen.Globals.Language;
-using QuaneRen.Globals.MoneyStructures;
 using QuaneRen.Globals.Units;
-using QuaneRen.Globals.Log;
-using QuaneRen.Globals.DespatcherProvider;
+using static QuaneRen.Globals.Log;
 
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.CashDesk.Globals.Providers.Interfaces;
-using QuaneRen.MP2003.CashDesk.Globals.Devices.Interfaces;
-using QuaneRen.MP2003.CashDesk.Globals.Processors.Interfaces;
-using QuaneRen.MP2003.CashDesk.Globals.Visitors.Interfaces;
-using QuaneRen.MP2003.CashDesk.Globals.ArticleMoveProcessor;
 using QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices;
-using QuaneRen.MP2003.Globals.CashDesk.Visitor;
 
-using QuaneRen.MP2003.BankTerminalManager;
-using QuaneRen.MP2003.CashDesk.Domain.DeviceManagement;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.CashDesk.Domain.CashDeskSys.DataSetGateways;
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
-using QuaneRen.MP2003.CashDesk.DataSets.CashDataSet;
-using QuaneRen.MP2003.CashDesk.DataSets.CashDataSetTableAdapters;
-using QuaneRen.MP2003.Globals.CashDesk.Article;
-using QuaneRen.MP2003.CashDesk.DataSets.QueueDataSet;
 
 
-using QuaneRen.MP2003.CashDesk.Domain.SoldCheckSys;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

@@ -4,37 +4,16 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 using QuaneRen.Globals;
-using QuaneRen.Globals.DataAccess;
-using QuaneRen.Globals.DespatcherProvider;
 using QuaneRen.Globals.Units;
-using QuaneRen.Globals.Log;
-using QuaneRen.Globals.Language;
-using QuaneRen.Globals.FastReport;
+using static QuaneRen.Globals.Log;
 
-using QuaneRen.MP2003.CashDesk.DataSets.CashDataSet;
-using QuaneRen.MP2003.CashDesk.Domain.CashDeskSys.DataSetGateways;
-using QuaneRen.MP2003.CashDesk.Domain.CashDeskSys.DataSetGateways.QueueDataSetTableAdapters;
 
-using QuaneRen.MP2003.CashDesk.Domain.DeviceManagement;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.Globals.Devices.Interfaces;
-using QuaneRen.MP2003.CashDesk.Globals.Processors.Interfaces;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.CashDesk.Globals.Providers.Interfaces;
-using QuaneRen.MP2003.CashDesk.Globals.Templates;
-using QuaneRen.MP2003.CashDesk.Globals.ArticleMoveProcessor;
 using QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices;
-using QuaneRen.MP2003.Globals.CashDesk.Processor;
-using QuaneRen.MP2003.Globals.CashDesk.Visitor;
-using QuaneRen.MP2003.CashDesk.Globals.Visitors.Interfaces;
 
-using QuaneRen.MP2003.BankTerminalManager;
-using QuaneRen.MP2003.CashDesk.Domain.SoldCheckSys;
-using QuaneRen.MP2003.CashDesk.DataSets.CashDataSetTableAdapters;
-using QuaneRen.MP2003.CashDesk.DataSets.QueueDataSet;
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.CashDesk.Article;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

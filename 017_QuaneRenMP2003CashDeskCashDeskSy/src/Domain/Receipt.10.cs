@@ -3,16 +3,10 @@ using System.Drawing.Printing;
 
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.Entities;
-using QuaneRen.MP2003.CashDesk.PosPlugIn.Domain;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.Printing;
-using QuaneRen.DBManager;
-using QuaneRen.DBManager.EntityHelpers;
-using QuaneRen.Devices.ExtReceiptSystem;
 using QuaneRen.Devices.BankTerminals;
 using QuaneRen.Devices;
-using QuaneRen.MP2003.Globals.MPOnline;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using QuaneRen.Devices.Printers;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.Globals.CashProfile;
+using static QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
-using QuaneRen.MP2003.MpForms;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.OnlineService;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

@@ -3,17 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using QuaneRen.Devices;
 using QuaneRen.Devices.Printers;
-using QuaneRen.Devices.Readers;
 using QuaneRen.Globals;
-using QuaneRen.Globals.Exceptions;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Port;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.DataSync.Client.Common;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.CashDesk.JewelryMarking;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

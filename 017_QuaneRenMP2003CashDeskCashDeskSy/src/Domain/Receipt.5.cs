@@ -5,28 +5,16 @@ using System.Text;
 using System.Collections.Generic;
 
 using QuaneRen.Globals.Units;
-using QuaneRen.Globals.Conversion;
-using QuaneRen.Globals.Exceptions;
 using Log = QuaneRen.Globals.Log;
 
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.CashDesk.Modes;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.ERP;
-using QuaneRen.MP2003.Globals.CashDesk.OnlineService;
-using QuaneRen.MP2003.CashDesk.SystemTransactions;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.ProcessAccountancies;
 
 using TS = System.TimeSpan;
 using DT = System.DateTime;
 
 using AdditionalPrintData = System.Collections.Generic.Dictionary<QuaneRen.MP2003.Globals.CashDesk.AdditionalReceiptPrintEntity, object>;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DataSync;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.ExternalDiscounts;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.TransactionAccounting;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Security;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DataSync.Interfaces;
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain

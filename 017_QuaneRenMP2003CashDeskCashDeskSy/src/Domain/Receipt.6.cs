@@ -7,20 +7,12 @@ using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.ProductGlobals;
-using QuaneRen.MP2003.CashDesk.Globals.Const;
+using static QuaneRen.MP2003.CashDesk.Globals.Const;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.Globals.CashDesk.CashServer;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DataLayer;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.GuiLayer;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.PerformanceCenter;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Helpers;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.REST.BonusGatewayService.Client;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
+using static QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
 using QuaneRen.Devices.BankTerminals;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Restaurant.Database.Entity;
-using QuaneRen.MP2003.CashDesk.Globals.Extensions;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

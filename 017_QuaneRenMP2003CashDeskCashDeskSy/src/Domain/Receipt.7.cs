@@ -5,22 +5,10 @@ using System.Linq;
 using System.Text;
 
 using QuaneRen.Devices.BankTerminals;
-using QuaneRen.Devices.ExtReceiptSystem;
-using QuaneRen.Devices.FiscalRegister.Models;
 using QuaneRen.Globals;
-using QuaneRen.Globals.Printing;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.MyString;
-using QuaneRen.MP2003.OnlineService;
-using QuaneRen.MP2003.OnlineService.BonusSys;
-using QuaneRen.MP2003.OnlineService.Discounting;
-using QuaneRen.MP2003.OnlineService.PaymentSys;
-using QuaneRen.MP2003.OnlineService.PaymentSys.YandexTaxi;
-using QuaneRen.MP2005.ClientSyncProto.DataSyncBlock;
-using QuaneRen.MP2003.OnlineService.Tags;
-using QuaneRen.MP2003.RichTextBoxLayout;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
@@ -861,7 +849,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 
         private void CancelModificators(ReceiptItem parentItem)
         {
-            List<ReceiptItem> items = GetModificators(parentItem);
+            ReceiptItem[] items = GetModificators(parentItem);
             foreach (ReceiptItem item in items)
             {
                 // The item's flags are saved so that cancelling it as part of its parent changes

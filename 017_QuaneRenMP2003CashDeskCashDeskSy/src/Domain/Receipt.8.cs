@@ -11,7 +11,6 @@ using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
-using QuaneRen.MP2003.Globals.CashDesk.IdentificationService;
 using QuaneRen.Devices.Printers;
 using PrinterReceiptType = QuaneRen.Devices.Printers.ReceiptType;
 
@@ -611,7 +610,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			{
 				SetPaymentQuestion(msg);
 				showPrintInfoEvent.WaitOne();
-				if (repeatPayment == PaymentQuestionAction.Repeate)
+				if (repeatPayment == PaymentQuestionAction.Repeat)
 					this.isPrinting = true;
 				if (blocked)
 				{

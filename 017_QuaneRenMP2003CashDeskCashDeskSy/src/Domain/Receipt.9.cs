@@ -9,9 +9,6 @@ using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.CashDesk.Drivers;
-using QuaneRen.MP2003.Globals.Data;
-using QuaneRen.MP2003.PrintTemplates;
 using QuaneRen.Devices.Printers;
 using TaxGrp = QuaneRen.Devices.Printers.TaxGrp;
 

@@ -3,15 +3,11 @@ using System.Text.RegularExpressions;
 using System.Collections;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.Globals.Const;
+using static QuaneRen.MP2003.CashDesk.Globals.Const;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.PerformanceCenter;
 using QuaneRen.Globals;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.ChequeTemplates;
 using QuaneRen.Globals.Units;
-using Entities.Classes.Data;
-using Entities.Classes.ExternalData;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseManager;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
