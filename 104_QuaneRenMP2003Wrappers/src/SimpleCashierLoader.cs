@@ -1,22 +1,13 @@
 using System.Collections;
 using MP2005Globals;
-using MPBaseMediator;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Services;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Printering;
-using QuaneRen.MP2003.CashDesk.GoogleServices;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.Mediators;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Printering;
 using QuaneRen.MP2003.DataProviders;
-using QuaneRen.MP2003.DataProviders.SqlProviders;
-using QuaneRen.MP2003.DataProviders.XmlProviders;
 using QuaneRen.Globals;
-using QuaneRen.Common.Graphics;
 
 namespace QuaneRen.MP2003.Wrappers
 {

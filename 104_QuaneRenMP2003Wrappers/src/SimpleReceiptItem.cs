@@ -1,21 +1,12 @@
-using QuaneRen.Common.Graphics;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Printering;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.GoogleServices;
-using QuaneRen.MP2003.CashDesk.Mediators;
 using QuaneRen.MP2003.DataProviders;
-using QuaneRen.MP2003.DataProviders.XmlProviders;
-using QuaneRen.MP2003.DataProviders.SqlProviders;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Printering;
 using MP2005Globals;
-using MPBaseMediator;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Services;
 
 namespace QuaneRen.MP2003.Wrappers
 {

@@ -1,4 +1,4 @@
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using QuaneRen.Globals.Units;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using System.Collections.Generic;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain

@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using QuaneRen.Devices.Printers;
-using QuaneRen.Devices.Scanners;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
@@ -16,10 +15,8 @@ using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.Drivers;
-using QuaneRen.MP2003.Globals.Plugin;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.Globals.SyncConst.SyncExportName;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain

@@ -6,23 +6,12 @@ using System.IO;
 
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
-using QuaneRen.Globals.Exceptions;
 
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.Drivers;
-using QuaneRen.MP2003.Globals.Entities;
-using QuaneRen.MP2003.Globals.Discounts;
-using QuaneRen.MP2003.Globals.SyncConst;
-using QuaneRen.MP2003.Globals.StockCare;
-using QuaneRen.MP2003.Globals.TablesRelated;
-using QuaneRen.MP2003.Globals.DataSets.Service;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
-using QuaneRen.MP2003.BaseMediator;
-using QuaneRen.MP2003.Acquire.CashDesk;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.Globals.Setup;
-using QuaneRen.MP2003.CashDesk.Globals.Entities;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain {

@@ -11,50 +11,24 @@ using System.Threading;
 using System.IO;
 using System.Net.NetworkInformation;
 
-using QuaneRen.Globals.Protection;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Printing;
-using QuaneRen.MP2003.CashDesk.Forms;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
-using QuaneRen.MP2003.CashDesk.Globals.Configuration;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Printing.Device;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Printing.Device.Equip;
 
 
 using QuaneRen.MP2003.CashDesk.Globals;
 
-using QuaneRen.MP2003.CashDesk.Globals.Configuration.Registry;
-using QuaneRen.MP2003.CashDesk.Globals.Configuration.Static;
-using QuaneRen.MP2003.CashDesk.Globals.Configuration.SegmentControl;
 
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Printing.Visitor;
 
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.Drivers.FiscalPrinter;
 
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Security;
 
 using System.Xml.Schema;
-using QuaneRen.GeneratePrime;
 using QuaneRen.Globals;
-using XmlGenerator;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Force.Online;
-using QuaneRen.MP2003.CashDesk.Drivers.ExtDisplay;
 
 using QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices;
-using MPDataSyncClient;
 
-using QuaneRen.MP2003.CashDesk.Drivers.ESC;
-using QuaneRen.MP2003.CashDesk.Drivers.ESC.Data;
-using QuaneRen.MP2003.CashDesk.Drivers.ESC.Data.Binders;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices.SubOnlineServices;
-using Entities;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.CashDeskImport;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Force.Online.ManualMovementOfGoods;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Force.Printing;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Force.Printing.ShortReceipt;
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
     /// <summary>

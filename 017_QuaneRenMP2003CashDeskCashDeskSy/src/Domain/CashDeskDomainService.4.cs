@@ -2,31 +2,16 @@ using System;
 using System.Collections.Generic;
 
 using QuaneRen.Devices;
-using QuaneRen.Devices.Drivers;
-using QuaneRen.Devices.EventArgs;
-using QuaneRen.Devices.Events;
-using QuaneRen.Devices.Fiscals;
 using QuaneRen.Devices.Printers;
-using DrvMPInterfaces;
 
 using QuaneRen.Globals;
 
-using QuaneRen.MP2003.DataBase.DataBaseManager.Events;
 
-using QuaneRen.MP2003.BaseMediator.BaseMediatorBussinesObjects;
-using QuaneRen.MP2003.BaseMediator.BaseMediatorDataSet.BaseMediatorDataSetTableAdapters;
 
-using QuaneRen.MP2003.CashDesk.Behaviors.Extensions;
-using QuaneRen.MP2003.CashDesk.CashDeskBarCode;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.CashDeskBarCode;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.ChequeFormingEngine;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.CashDesk.Globals.Exceptions.DriverExceptions;
-using QuaneRen.MP2003.CashDesk.Globals.Services;
-using QuaneRen.MP2003.GlobalLib;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
 using RestaurantReceipt = QuaneRen.MP2003.CashDesk.CashDeskSys.ChequeFormingEngine.RestaurantReceipt;

@@ -6,30 +6,19 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using QuaneRen.Globals;
-using QuaneRen.Globals.Diagnostics;
 using QuaneRen.Globals.Units;
-using QuaneRen.Globals.Xml;
 
-using QuaneRen.MP2003.CashDesk.Globals.CashDesk;
 
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Globals.Xml;
 using QuaneRen.MP2003.Globals.CashDesk;
 
 using QuaneRen.Devices;
-using QuaneRen.MP2003.Devices;
 
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.CashDesk.Globals.Thread;
-using QuaneRen.MP2003.CashDesk.Globals.Generic;
 
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.Globals.Machine.Vs;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.SprDataSetTableAdapters;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.FilesDataSetTableAdapters;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.PersonalDataSetTableAdapters;
 
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Filters;
 
@@ -37,7 +26,6 @@ using QuaneRen.MP2003.DataProviders;
 
 using QuaneRen.MP2003.Entities;
 
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Commercial;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

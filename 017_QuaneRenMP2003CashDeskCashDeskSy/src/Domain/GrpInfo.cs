@@ -3,7 +3,7 @@ using System.Drawing;
 using System.IO;
 
 
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 

@@ -1,7 +1,7 @@
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.Devices.Printers;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain

@@ -1,10 +1,8 @@
 using System.Runtime.Serialization;
 using System.Collections.Generic;
 using QuaneRen.Globals.Units;
-using QuaneRen.MP2003.CashDesk.Globals.Localization;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.Globals.SessionParameters;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

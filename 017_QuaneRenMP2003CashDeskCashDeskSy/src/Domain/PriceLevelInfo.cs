@@ -1,5 +1,5 @@
 using System;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain

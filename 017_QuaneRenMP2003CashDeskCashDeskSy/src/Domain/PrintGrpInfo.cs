@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using QuaneRen.MP2003.Globals.ProdImport;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain

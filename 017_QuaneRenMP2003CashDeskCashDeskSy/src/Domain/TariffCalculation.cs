@@ -1,6 +1,6 @@
 using System;
 using QuaneRen.Globals.Units;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

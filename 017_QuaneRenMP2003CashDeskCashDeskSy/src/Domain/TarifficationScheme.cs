@@ -5,7 +5,7 @@ using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.Globals.Const.Tables;
+using static QuaneRen.MP2003.CashDesk.Globals.Const.Tables;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

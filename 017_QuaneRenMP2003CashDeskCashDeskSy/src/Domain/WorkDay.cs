@@ -13,7 +13,6 @@ using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.SyncService.DataSyncClient.DataSyncClientThread;
 
 #endregion
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using MP = QuaneRen.MP2003;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.Globals.Const;
+using static QuaneRen.MP2003.CashDesk.Globals.Const;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 

@@ -1,7 +1,7 @@
 using System;
 
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.Globals.Const;
+using static QuaneRen.MP2003.CashDesk.Globals.Const;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Filters
 {
