@@ -163,6 +163,12 @@ namespace QuaneRen.MP2003.Wrappers
 
 		public SessionInfo SessionInfo { get { return new SessionInfo(this.sessID, this.systemID, this.sareaID, this.cashierID, this.workdayID); } }
 
+		public SessionInfo GetSeesionInfo(int sessionId) { return new SessionInfo(sessionId, this.systemID, this.sareaID, this.cashierID, this.workdayID); }
+
+		public void CloseAllMessageForm()
+		{
+		}
+
 		 
 		private static System.Type discountLibType = null;
 		private static object iDiscountSyncObj = new object(); 

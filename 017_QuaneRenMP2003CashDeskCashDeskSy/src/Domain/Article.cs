@@ -17,7 +17,7 @@ using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
 using static QuaneRen.MP2003.Globals.SyncConst;
-using QuaneRen.MP2003.Globals.SyncConst.SyncExportName;
+using TaxGrp = QuaneRen.Devices.Printers.TaxGrp;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

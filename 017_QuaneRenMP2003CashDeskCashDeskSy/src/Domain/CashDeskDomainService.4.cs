@@ -14,9 +14,6 @@ using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
-using RestaurantReceipt = QuaneRen.MP2003.CashDesk.CashDeskSys.ChequeFormingEngine.RestaurantReceipt;
-using ListArticle = QuaneRen.MP2003.CashDesk.CashDeskSys.ChequeFormingEngine.ListArticle;
-using SentencedReturn = QuaneRen.MP2003.CashDesk.CashDeskSys.ChequeFormingEngine.SentencedReturn;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
@@ -128,5 +125,46 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         public delegate void RunActionEventHandler(object sender, RunActionEventArgs e);
 
         public delegate void ShowMessageEventHandler(object sender, ShowMessageEventArgs e);
+    }
+
+    /// <summary>
+    /// Действие домена для интерфейса: Result - ответ интерфейса (null, если никто не ответил).
+    /// </summary>
+    public class RunActionEventArgs : EventArgs
+    {
+        public RunActionEventArgs(DomainActions action, object extData)
+        {
+            Action = action;
+            ExtData = extData;
+        }
+        public DomainActions Action { get; }
+        public object ExtData { get; }
+        public object[] Result { get; set; }
+    }
+
+    /// <summary>
+    /// Сообщение домена: Result - ответ пользователя на вопрос (true, если никто не ответил).
+    /// </summary>
+    public class ShowMessageEventArgs : EventArgs
+    {
+        public ShowMessageEventArgs(MessageType messageType, bool useStackMsg, string message)
+        {
+            MessageType = messageType;
+            UseStackMsg = useStackMsg;
+            Message = message;
+            Result = true;
+        }
+        public MessageType MessageType { get; }
+        public bool UseStackMsg { get; }
+        public string Message { get; }
+        public bool Result { get; set; }
+    }
+
+    /// <summary>
+    /// Запрос состояния экрана кассы для удалённого управления.
+    /// </summary>
+    public class GetRemoteStateEventArgs : EventArgs
+    {
+        public CashDeskRemoteState State { get; set; }
     }
 }

@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 
 using QuaneRen.Globals;
@@ -17,6 +19,7 @@ using QuaneRen.Devices;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices;
 
 using QuaneRen.MP2003.CashDesk.Globals;
 
@@ -25,6 +28,10 @@ using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Filters;
 using QuaneRen.MP2003.DataProviders;
 
 using QuaneRen.MP2003.Entities;
+using QuaneRen.MP2003.DBManager.Cleaner;
+using QuaneRen.Globals.License;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
+using Cashier = QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.Cashier;
 
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
@@ -835,6 +842,542 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             }
         }
 
+        #region Core
+        private static CashDeskDomainService uniqueInstance;
+
+        private readonly DataHolder dataHolder;
+        private readonly CashProfile cashProfile;
+        private readonly IPrintManager printManager;
+        private CashDeskOnlineService cashDeskOnlineService;
+        private Cashier currentCashier;
+        private WorkDay workDay;
+        private MarketManager market;
+        private RestaurantManager restaurant;
+        private IDiscount discountLib;
+        private int prcLevelId;
+        private GrpInfo currentGUIGrpInfo;
+
+        private readonly ArticleDataSet articleDataSet = new ArticleDataSet();
+        private readonly FindArtDataSet findArtDataSet = new FindArtDataSet();
+        private readonly GrpGateway grpGateway;
+        private readonly ExtGrpGateway extGrpGateway;
+        private readonly ArtExtGrpGateway artExtGrpGateway;
+        private readonly ArtGateway artGateway;
+        private readonly PackGateway packGateway;
+        private readonly BinaryDataGateway binaryDataGateway;
+        private readonly BinaryPropertyGateway binaryPropertyGateway;
+        private readonly TareGateway tareGateway;
+        private readonly NumPropertyGateway numPropertyGateway;
+        private readonly NumbersGateway numbersGateway;
+        private readonly StrPropertyGateway strPropertyGateway;
+        private readonly StringsGateway stringsGateway;
+        private readonly PackPrcGateway packPrcGateway;
+        private readonly ExBarcGateway exBarcGateway;
+        private readonly SareaGateway sareaGateway;
+
+        /// <summary>
+        /// Действия для интерфейса кассы (формы, ожидание, выбор); без подписчика ответа нет.
+        /// </summary>
+        public event RunActionEventHandler RunAction;
+        /// <summary>
+        /// Сообщения домена; без подписчика на вопрос отвечается "да".
+        /// </summary>
+        public event ShowMessageEventHandler ShowMessage;
+        public event GetRemoteStateEventHandler GetRemoteState;
+
+        private CashDeskDomainService()
+        {
+            dataHolder = DataHolder.GetUniqueInstance();
+            cashProfile = CashProfile.GetUniqueInstance();
+            printManager = DeviceManager.GetUniqueInstance().PrintManager;
+
+            grpGateway = new GrpGateway(dataHolder, articleDataSet);
+            extGrpGateway = new ExtGrpGateway(dataHolder, articleDataSet);
+            artExtGrpGateway = new ArtExtGrpGateway(dataHolder, articleDataSet);
+            artGateway = new ArtGateway(dataHolder, articleDataSet);
+            packGateway = new PackGateway(dataHolder, articleDataSet);
+            binaryDataGateway = new BinaryDataGateway(dataHolder, articleDataSet);
+            binaryPropertyGateway = new BinaryPropertyGateway(dataHolder, articleDataSet);
+            tareGateway = new TareGateway(dataHolder, articleDataSet);
+            numPropertyGateway = new NumPropertyGateway(dataHolder, articleDataSet);
+            numbersGateway = new NumbersGateway(dataHolder, articleDataSet);
+            strPropertyGateway = new StrPropertyGateway(dataHolder, articleDataSet);
+            stringsGateway = new StringsGateway(dataHolder, articleDataSet);
+            packPrcGateway = new PackPrcGateway(dataHolder, articleDataSet);
+            exBarcGateway = new ExBarcGateway(dataHolder, articleDataSet);
+            sareaGateway = new SareaGateway(dataHolder, findArtDataSet);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        public static CashDeskDomainService GetUniqueInstance()
+        {
+            if (uniqueInstance == null)
+            {
+                uniqueInstance = new CashDeskDomainService();
+            }
+            return uniqueInstance;
+        }
+
+        #region IDomainCommon Members
+
+        public IPrintManager PrintManager
+        {
+            get { return printManager; }
+        }
+
+        public DataHolder DataHolder
+        {
+            get { return dataHolder; }
+        }
+
+        public CashProfile CurrentCashProfile
+        {
+            get { return cashProfile; }
+        }
+
+        public ICashDeskOnlineService CashDeskOnlineService
+        {
+            get
+            {
+                if (cashDeskOnlineService == null)
+                {
+                    cashDeskOnlineService = new CashDeskOnlineService(cashProfile);
+                }
+                return cashDeskOnlineService;
+            }
+        }
+
+        public string CurrentCashierName
+        {
+            get { return currentCashier == null ? "" : currentCashier.CashierName; }
+        }
+
+        public int CurrentCashierId
+        {
+            get { return currentCashier == null ? 0 : currentCashier.CashierId; }
+        }
+
+        /// <summary>
+        /// Чек не открывается, пока не открыта смена кассира.
+        /// </summary>
+        public bool IsBlockReceiptOpening
+        {
+            get { return !WorkDay.IsOpen || !WorkDay.CurrentSession.IsOpen; }
+        }
+
+        /// <summary>
+        /// Без права у текущего кассира интерфейс может поднять права (DomainActions.RisePermissions):
+        /// ответ - кассир, у которого это право есть.
+        /// </summary>
+        public bool CheckPermission(CashierPermissions pvg)
+        {
+            if (CheckPermissionNotRisePermissions(pvg))
+            {
+                return true;
+            }
+            object[] result = OnRunAction(DomainActions.RisePermissions, pvg);
+            Cashier cashier = result != null && result.Length > 0 ? result[0] as Cashier : null;
+            return cashier != null && cashier.ChekPermission(pvg);
+        }
+
+        public bool CheckPermissionNotRisePermissions(CashierPermissions pvg)
+        {
+            return currentCashier != null && currentCashier.ChekPermission(pvg);
+        }
+
+        public bool ShowDomainMessage(MessageType msgType, string message)
+        {
+            return ShowDomainMessage(msgType, false, message);
+        }
+
+        public bool ShowDomainMessage(MessageType msgType, bool useStackMsg, string message)
+        {
+            ShowMessageEventArgs e = new ShowMessageEventArgs(msgType, useStackMsg, message);
+            if (ShowMessage != null)
+            {
+                ShowMessage(this, e);
+            }
+            return e.Result;
+        }
+
+        public void CloseAllMessageForm()
+        {
+            OnRunAction(DomainActions.HideAllForms);
+        }
+
+        public void RunDomainAction(DomainActions action)
+        {
+            OnRunAction(action);
+        }
+
+        public object[] RunDomainAction(DomainActions action, object extData)
+        {
+            return OnRunAction(action, extData);
+        }
+
+        public SessionInfo GetSeesionInfo(int sessionId)
+        {
+            SessionInfo info = SessionInfo;
+            return new SessionInfo(sessionId, info.SystemId, info.SareaId, info.CashierId, info.WorkDayId);
+        }
+
+        public SessionInfo SessionInfo
+        {
+            get { return WorkDay.CurrentSession.Info; }
+        }
+
+        public List<CashProfile.CurrencyInfo> AllCurrencies
+        {
+            get { return WorkDay.AllCurrencies; }
+        }
+
+        public void ShowWait(string message)
+        {
+            OnRunAction(DomainActions.ShowWait, message);
+        }
+
+        public void HideWait()
+        {
+            OnRunAction(DomainActions.HideWait);
+        }
+
+        /// <summary>
+        /// Библиотека скидок профиля (DiscountName) из сборок рядом с программой.
+        /// </summary>
+        public IDiscount DiscountLib
+        {
+            get
+            {
+                if (discountLib == null)
+                {
+                    foreach (IDiscount discount in FactoryBase.LoadByInterface<IDiscount>())
+                    {
+                        if (discount.DiscountName == cashProfile.Parameters.DiscountName)
+                        {
+                            discountLib = discount;
+                            break;
+                        }
+                    }
+                }
+                return discountLib;
+            }
+        }
+
+        public void ReOpenWorkDay()
+        {
+            WorkDay.ReOpenWorkDay(currentCashier);
+        }
+
+        public void BankTerminalPayment(PaymentData paymentData)
+        {
+            OnRunAction(DomainActions.ChooseBankTerminalModal, paymentData);
+        }
+
+        #endregion
+
+        private object[] OnRunAction(DomainActions action)
+        {
+            return OnRunAction(action, null);
+        }
+
+        private object[] OnRunAction(DomainActions action, object extData)
+        {
+            RunActionEventArgs e = new RunActionEventArgs(action, extData);
+            if (RunAction != null)
+            {
+                RunAction(this, e);
+            }
+            return e.Result ?? new object[] { null };
+        }
+
+        private bool OnShowMessage(MessageType msgType, string message)
+        {
+            return ShowDomainMessage(msgType, message);
+        }
+
+        private CashDeskRemoteState OnGetRemoteState()
+        {
+            GetRemoteStateEventArgs e = new GetRemoteStateEventArgs();
+            if (GetRemoteState != null)
+            {
+                GetRemoteState(this, e);
+            }
+            return e.State ?? new CashDeskRemoteState();
+        }
+
+        #region Cashier, work day and session
+
+        /// <summary>
+        /// Вход кассира по ключу (пароль, карта, ключ TouchMemory).
+        /// </summary>
+        public void CashierLogin(string cashierKey)
+        {
+            Cashier cashier = new Cashier(dataHolder, cashProfile, cashierKey);
+            currentCashier = cashier;
+            printManager.SetCashierName(cashier.CashierName);
+        }
+
+        public Cashier CurrentCashier
+        {
+            get { return currentCashier; }
+        }
+
+        internal WorkDay WorkDay
+        {
+            get
+            {
+                if (workDay == null)
+                {
+                    workDay = new WorkDay(this);
+                }
+                return workDay;
+            }
+        }
+
+        public bool IsWorkDayOpen
+        {
+            get { return WorkDay.IsOpen; }
+        }
+
+        public bool IsSessionOpen
+        {
+            get { return WorkDay.IsOpen && WorkDay.CurrentSession.IsOpen; }
+        }
+
+        public int WorkDayId
+        {
+            get { return WorkDay.WorkDayId; }
+        }
+
+        public void OpenWorkDay()
+        {
+            WorkDay.OpenWorkDay(currentCashier);
+        }
+
+        public void CloseWorkDay()
+        {
+            WorkDay.CloseWorkDay(currentCashier, false);
+        }
+
+        public void OpenSession()
+        {
+            WorkDay.CurrentSession.OpenSession(currentCashier);
+        }
+
+        public void CloseSession()
+        {
+            WorkDay.CurrentSession.CloseSession(currentCashier, false);
+        }
+
+        public void PrintReport(ReportType reportType)
+        {
+            WorkDay.PrintReport(reportType);
+        }
+
+        /// <summary>
+        /// Внесение (cashIn) или выплата денег из кассы с сохранением в базе.
+        /// </summary>
+        public void CashIO(Money sum, bool cashIn, TxtBinInfo reason)
+        {
+            WorkDay.CurrentSession.CashIO(sum, cashIn ? 1 : 0, true, reason);
+        }
+
+        public Money SumInCashBox
+        {
+            get { return WorkDay.SumInCashBox; }
+        }
+
+        /// <summary>
+        /// Смена должна быть открыта: иначе MPDomainException.
+        /// </summary>
+        private bool CheckOpenSession()
+        {
+            if (!IsSessionOpen)
+            {
+                throw new MPDomainException(CashDeskSysStrings.GetString(1043));
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Внесение/выплата через форму интерфейса (DomainActions.CashIO): сумма, которую она вернула.
+        /// </summary>
+        public Money SynchroCashIO(CashIOMode cashIOMode)
+        {
+            object[] result = OnRunAction(DomainActions.CashIO, cashIOMode);
+            return result.Length > 0 && result[0] is Money ? (Money)result[0] : new Money(0);
+        }
+
+        /// <summary>
+        /// Очистка локальной базы от записей старше DeleteRecordPeriod дней.
+        /// </summary>
+        public void CleanDataBase()
+        {
+            int period = cashProfile.Parameters.DeleteRecordPeriod;
+            DBCleaner cleaner = new DBCleaner(RoleType.CashDesk);
+            cleaner.Start(period, period, dataHolder.LocalDB, new ArrayList());
+            while (cleaner.IsRunning)
+            {
+                System.Threading.Thread.Sleep(200);
+            }
+        }
+
+        /// <summary>
+        /// Дней до конца лицензии (0 - нет действующей лицензии).
+        /// </summary>
+        public int EndLicDay
+        {
+            get
+            {
+                int days = 0;
+                foreach (LicProviderEntry entry in new MPLicenseEx().GetValidLicProviders())
+                {
+                    if (entry.IsDateUnlimited)
+                    {
+                        return int.MaxValue;
+                    }
+                    days = Math.Max(days, (entry.ExpirationDate - DateTime.Now).Days);
+                }
+                return days;
+            }
+        }
+
+        #endregion
+
+        #region Slots
+
+        public bool RestaurantMode
+        {
+            get { return cashProfile.Parameters[CashPvg.UseRestaurant]; }
+        }
+
+        /// <summary>
+        /// Чеки кассы: ресторанные заказы или слоты обычных чеков.
+        /// </summary>
+        public ISlotManager Slots
+        {
+            get { return RestaurantMode ? (ISlotManager)Restaurant : Market; }
+        }
+
+        public RestaurantManager Restaurant
+        {
+            get
+            {
+                if (restaurant == null)
+                {
+                    restaurant = new RestaurantManager(this, this);
+                }
+                return restaurant;
+            }
+        }
+
+        public MarketManager Market
+        {
+            get
+            {
+                if (market == null)
+                {
+                    market = new MarketManager(this);
+                }
+                return market;
+            }
+        }
+
+        /// <summary>
+        /// Слоты обычных (не ресторанных) чеков, SlotCount из профиля, и чеки возврата и аванса.
+        /// </summary>
+        public class MarketManager : ISlotManager
+        {
+            private readonly IDomainCommon domainCommon;
+            private readonly List<Receipt> receiptList = new List<Receipt>();
+            private int currentSlotNumber;
+
+            internal MarketManager(IDomainCommon domainCommon)
+            {
+                this.domainCommon = domainCommon;
+                int slotCount = Math.Max(1, domainCommon.CurrentCashProfile.Parameters.SlotCount);
+                for (int i = 0; i < slotCount; i++)
+                {
+                    receiptList.Add(null);
+                }
+            }
+
+            public Receipt RefundReceipt { get; set; }
+
+            public Receipt AvansReceipt { get; set; }
+
+            public int CurrentSlotNumber
+            {
+                get { return currentSlotNumber; }
+                set
+                {
+                    if (value >= 0 && value < receiptList.Count)
+                    {
+                        currentSlotNumber = value;
+                    }
+                }
+            }
+
+            /// <summary>
+            /// Чек слота создаётся при первом обращении к нему.
+            /// </summary>
+            public Receipt CurrentReceipt
+            {
+                get
+                {
+                    if (receiptList[currentSlotNumber] == null)
+                    {
+                        receiptList[currentSlotNumber] = new Receipt(domainCommon, Receipt.ReceiptType.Fiscal, currentSlotNumber, false, SystemType.stCashdesk);
+                    }
+                    return receiptList[currentSlotNumber];
+                }
+            }
+
+            public void NextReceipt()
+            {
+                CurrentSlotNumber = currentSlotNumber + 1;
+            }
+
+            public void PreviousReceipt()
+            {
+                CurrentSlotNumber = currentSlotNumber - 1;
+            }
+
+            public bool[] OpenReceiptsInfo
+            {
+                get { return receiptList.ConvertAll(r => r != null && r.IsOpen).ToArray(); }
+            }
+
+            public int ReceiptCount
+            {
+                get { return receiptList.Count; }
+            }
+
+            public bool LoadPostponedReceipt(byte[] receiptData, string postponedBarcode)
+            {
+                Receipt savedReceipt = null;
+                try
+                {
+                    savedReceipt = (Receipt)new BinaryFormatter().Deserialize(new MemoryStream(receiptData));
+                    savedReceipt.InitAfterDeserialization(domainCommon, true);
+                }
+                catch (Exception exception)
+                {
+                    Log.Write(exception, this);
+                }
+                if (savedReceipt == null)
+                {
+                    domainCommon.ShowDomainMessage(MessageType.Error, CashDeskSysStrings.GetString((int)CashDeskSysStringKeys.PostponedReceiptErrorString));
+                    return false;
+                }
+                savedReceipt.InitAfterLoadPostponed(currentSlotNumber, postponedBarcode);
+                receiptList[currentSlotNumber] = savedReceipt;
+                return true;
+            }
+        }
+
+        #endregion
+        #endregion
     }
 
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices;
 using static QuaneRen.MP2003.CashDesk.Globals.CashProfile;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals.CashDesk;

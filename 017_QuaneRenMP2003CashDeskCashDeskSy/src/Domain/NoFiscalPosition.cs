@@ -3,6 +3,7 @@ using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.Devices.Printers;
+using TaxGrp = QuaneRen.Devices.Printers.TaxGrp;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

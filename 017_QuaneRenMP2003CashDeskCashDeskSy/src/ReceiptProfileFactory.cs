@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using QuaneRen.MP2003.CashDesk.Globals;
+using QuaneRen.MP2003.DataProviders;
+
+namespace QuaneRen.MP2003.CashDesk.CashDeskSys
+{
+	/// <summary>
+	/// Профили кассы для хостов без GUI (104 Wrappers): профиль загружается из локальной базы
+	/// один раз на (профиль, залы ресторана) и далее берётся из кэша.
+	/// </summary>
+	public static class ReceiptProfileFactory
+	{
+		private static Dictionary<string, CashProfile> profiles = new Dictionary<string, CashProfile>();
+		private static CashProfile cashProfileForDevices;
+
+		/// <summary>
+		/// Профиль, по которому DeviceManager открывает устройства.
+		/// </summary>
+		public static CashProfile CashProfileForDevices
+		{
+			get { return cashProfileForDevices; }
+		}
+
+		public static void InitCashProfileForDevices(IMPDataBase localDB, int cashProfileID)
+		{
+			cashProfileForDevices = LoadProfile(localDB, cashProfileID, false);
+		}
+
+		public static CashProfile GetProfile(int cashProfileID, int sareaID, IMPDataBase localDB, bool loadHall)
+		{
+			string key = cashProfileID + "/" + loadHall;
+			lock (profiles)
+			{
+				CashProfile profile;
+				if (!profiles.TryGetValue(key, out profile))
+				{
+					lock (localDB)
+					{
+						profile = LoadProfile(localDB, cashProfileID, loadHall);
+					}
+					profiles.Add(key, profile);
+				}
+				return profile;
+			}
+		}
+
+		private static CashProfile LoadProfile(IMPDataBase localDB, int cashProfileID, bool loadHall)
+		{
+			CashProfile profile = new CashProfile();
+			profile.LoadSettings(localDB, null, cashProfileID, false, loadHall);
+			return profile;
+		}
+	}
+}
