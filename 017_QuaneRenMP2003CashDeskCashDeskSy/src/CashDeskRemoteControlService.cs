@@ -3,11 +3,9 @@ using MP2005Globals;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.Globals.CashProfile;
+using static QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.Domain.CashDesk.RemoteControl;
-using QuaneRen.MP2003.MpForms;
 using System.Collections;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 
-using DataBaseManager;
 
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;

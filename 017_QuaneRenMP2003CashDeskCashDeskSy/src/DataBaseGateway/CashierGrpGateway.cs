@@ -1,6 +1,5 @@
-using QuaneRen.MP2003.Globals.Const;
 using QuaneRen.MP2003.DataProviders;
-using QuaneRen.MP2003.CashDesk.Globals.Const;
+using static QuaneRen.MP2003.CashDesk.Globals.Const;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 {

@@ -3,13 +3,10 @@ using System.Data;
 using System.Threading;
 using System.Collections;
 using QuaneRen.Globals;
-using QuaneRen.Globals.Const;
-using QuaneRen.Globals.Exceptions;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.EventLog;
 using QuaneRen.MP2003.DataProviders;
-using QuaneRen.MP2003.CashDesk.Globals.Const;
+using static QuaneRen.MP2003.CashDesk.Globals.Const;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using QuaneRen.Globals; using QuaneRen.DataBaseManager; using QuaneRen.Entities; using QuaneRen.ChequeTemplates;
+using QuaneRen.Globals;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
 

@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.Globals.CashDesk;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 {

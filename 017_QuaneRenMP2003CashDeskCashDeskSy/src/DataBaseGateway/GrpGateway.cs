@@ -1,4 +1,3 @@
-using QuaneRen.MP2003.CashDesk.Entities;
 using QuaneRen.MP2003.DataProviders;
 using System.Data;
 using Tables = QuaneRen.MP2003.CashDesk.Globals.Const.Tables;

@@ -2,7 +2,7 @@ using System.Data;
 
 using QuaneRen.MP2003.CashDesk.CashDeskSys;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.Globals.Const;
+using static QuaneRen.MP2003.CashDesk.Globals.Const;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
 

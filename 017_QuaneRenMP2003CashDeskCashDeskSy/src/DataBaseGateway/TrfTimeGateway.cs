@@ -1,7 +1,7 @@
 using System.Data;
-using QuaneRen.Globals; using QuaneRen.DataBaseManager; using QuaneRen.Entities; using QuaneRen.ChequeTemplates;
+using QuaneRen.Globals;
 using QuaneRen.MP2003.DataProviders;
-using QuaneRen.MP2003.CashDesk.Globals.Const;
+using static QuaneRen.MP2003.CashDesk.Globals.Const;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 {

@@ -1,7 +1,7 @@
 using System.Collections;
 
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.CashDesk.Globals.CashProfile;
+using static QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.MessageService
 {

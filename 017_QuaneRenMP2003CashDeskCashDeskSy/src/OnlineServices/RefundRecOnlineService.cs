@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Net.Sockets;
-using QuaneRen.MP2003.Globals.Exceptions;
 using QuaneRen.MP2003.OnlineServices;
 using System.Threading;
 using QuaneRen.Globals;

@@ -96,5 +96,81 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices
         }
 
         #endregion
+
+        /// <summary>
+        /// Состояние мест зала (свободно, занято, есть заказы, заблокировано).
+        /// </summary>
+        public Dictionary<int, PlaceStatus> GetPlacesStatus(int cashDeskId, int hallId)
+        {
+            try
+            {
+                GetPlacesStatusSrv srv = new GetPlacesStatusSrv(Server.GetPlacesStatus);
+                IAsyncResult asyncR = srv.BeginInvoke(cashDeskId, hallId, null, null);
+                SleepComplete(asyncR);
+                return srv.EndInvoke(asyncR);
+            }
+            catch (Exception ex)
+            {
+                Log.Write(ex, this);
+                throw new MPDomainException(ex.Message, ex);
+            }
+        }
+
+        /// <summary>
+        /// Заказы места.
+        /// </summary>
+        public Order[] GetOrders(int cashDeskId, int hallId, int placeId)
+        {
+            try
+            {
+                GetOrdersSrv srv = new GetOrdersSrv(Server.GetOrders);
+                IAsyncResult asyncR = srv.BeginInvoke(cashDeskId, hallId, placeId, null, null);
+                SleepComplete(asyncR);
+                return srv.EndInvoke(asyncR);
+            }
+            catch (Exception ex)
+            {
+                Log.Write(ex, this);
+                throw new MPDomainException(ex.Message, ex);
+            }
+        }
+
+        /// <summary>
+        /// Заказ места по номеру.
+        /// </summary>
+        public Order GetOrder(int cashDeskId, int hallId, int placeId, int orderNumber)
+        {
+            try
+            {
+                GetOrderSrv srv = new GetOrderSrv(Server.GetOrder);
+                IAsyncResult asyncR = srv.BeginInvoke(cashDeskId, hallId, placeId, orderNumber, null, null);
+                SleepComplete(asyncR);
+                return srv.EndInvoke(asyncR);
+            }
+            catch (Exception ex)
+            {
+                Log.Write(ex, this);
+                throw new MPDomainException(ex.Message, ex);
+            }
+        }
+
+        /// <summary>
+        /// Удалить заказ.
+        /// </summary>
+        public void DeleteOrder(int cashDeskId, Order order)
+        {
+            try
+            {
+                DeleteOrderSrv srv = new DeleteOrderSrv(Server.DeleteOrder);
+                IAsyncResult asyncR = srv.BeginInvoke(cashDeskId, order, null, null);
+                SleepComplete(asyncR);
+                srv.EndInvoke(asyncR);
+            }
+            catch (Exception ex)
+            {
+                Log.Write(ex, this);
+                throw new MPDomainException(ex.Message, ex);
+            }
+        }
     }
 }
