@@ -1,0 +1,145 @@
+using System;
+using System.Collections;
+using System.Threading;
+using QuaneRen.Globals.Units;
+using QuaneRen.MP2003.CashDesk.CashDeskSys;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using QuaneRen.MP2003.CashDesk.Globals;
+using QuaneRen.MP2003.Entities;
+using QuaneRen.MP2003.Globals;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
+
+namespace QuaneRen.MP2003.Wrappers.Example
+{
+	/// <summary>
+	/// Пример программы над обёртками кассы (104), как их вызывают сервисы киоска и web-кассы:
+	/// открытие дня и смены, продажа по коду и штрихкоду с оплатой наличными, X-отчёт и закрытие
+	/// дня, аннулирование чека, внесение и выплата. Печать - принтер профиля (эмулятор 056),
+	/// данные - база кассы Firebird.
+	/// CashDeskExample.exe задание(1|2|3) путь_к_базе [сервер]; логин и пароль - ISC_USER/ISC_PASSWORD.
+	/// </summary>
+	public static class Program
+	{
+		public const int CashProfileId = 1;
+		public const string CashierPassword = "1111";
+
+		public static int Main(string[] args)
+		{
+			if (args.Length < 2)
+			{
+				Console.WriteLine("CashDeskExample 1|2|3 database [server]");
+				return 2;
+			}
+			try
+			{
+				Hashtable dbParam = DbParam(args[1], args.Length > 2 ? args[2] : "localhost");
+				CashDeskDomainService domain = Start(dbParam);
+				switch (args[0])
+				{
+					case "1":
+						SimpleReceipt receipt = Sale(domain, dbParam, "1001", "4600000000028");
+						Console.WriteLine("Receipt {0}: {1} items, {2} paid", receipt.SystemNumber, receipt.ItemsCount, receipt.ReceiptSum);
+						SimpleReceipt unknown = NewReceipt(domain, dbParam);
+						unknown.Open();
+						if (!unknown.AddReceiptItem("2999999999999"))
+						{
+							Console.WriteLine("Barcode 2999999999999 refused: {0}", unknown.LastMessage);
+						}
+						unknown.CancelReceipt();
+						break;
+					case "2":
+						domain.PrintReport(ReportType.XReport);
+						Console.WriteLine("X report printed, cash box {0}", domain.SumInCashBox);
+						domain.CloseSession();
+						domain.CloseWorkDay();
+						Console.WriteLine("Working day closed: {0}", !domain.IsWorkDayOpen);
+						break;
+					case "3":
+						SimpleReceipt cancelled = NewReceipt(domain, dbParam);
+						cancelled.Open();
+						cancelled.AddReceiptItem("1001");
+						Console.WriteLine("Receipt cancelled: {0}", cancelled.CancelReceipt());
+						domain.CashIO(new Money(500), true, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
+						domain.CashIO(new Money(200), false, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
+						Console.WriteLine("Cash in 500, cash out 200: cash box {0}", domain.SumInCashBox);
+						break;
+				}
+				DeviceManager.GetUniqueInstance().Exit();
+				return 0;
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine(ex);
+				return 1;
+			}
+		}
+
+		public static Hashtable DbParam(string dbName, string server)
+		{
+			Hashtable dbParam = new Hashtable();
+			dbParam[DBConst.dbType] = DBType.dbFirebird.ToString();
+			dbParam[DBConst.srvLocation] = server;
+			dbParam[DBConst.dbName] = dbName;
+			dbParam[DBConst.login] = Environment.GetEnvironmentVariable("ISC_USER") ?? "SYSDBA";
+			dbParam[DBConst.psw] = Environment.GetEnvironmentVariable("ISC_PASSWORD") ?? "";
+			return dbParam;
+		}
+
+		/// <summary>
+		/// Старт хоста: база, профиль кассы, устройства профиля, вход кассира, открытие дня и смены.
+		/// </summary>
+		public static CashDeskDomainService Start(Hashtable dbParam)
+		{
+			DataHolder.GetUniqueInstance().Connect(dbParam);
+			CashProfile.GetUniqueInstance().LoadSettings(DataHolder.GetUniqueInstance().LocalDB, CashProfileId);
+			CashDeskDomainService domain = CashDeskDomainService.GetUniqueInstance();
+			DeviceManager devices = DeviceManager.GetUniqueInstance();
+			devices.DomainCommon = domain;
+			devices.Init();
+			domain.CashierLogin(CashierPassword);
+			if (!domain.IsWorkDayOpen)
+			{
+				domain.OpenWorkDay();
+			}
+			if (!domain.IsSessionOpen)
+			{
+				domain.OpenSession();
+			}
+			return domain;
+		}
+
+		public static SimpleReceipt NewReceipt(CashDeskDomainService domain, Hashtable dbParam)
+		{
+			SessionInfo session = domain.SessionInfo;
+			return new SimpleReceipt(session.SessId, session.SareaId, session.SystemId, session.CashierId,
+				domain.CurrentCashierName, session.WorkDayId, dbParam, SystemType.stCashdesk, CashProfileId);
+		}
+
+		/// <summary>
+		/// Чек с товарами по кодам (код товара или штрихкод), оплата наличными всей суммы; ждёт,
+		/// пока принтер напечатает и закроет чек.
+		/// </summary>
+		public static SimpleReceipt Sale(CashDeskDomainService domain, Hashtable dbParam, params string[] codes)
+		{
+			SimpleReceipt receipt = NewReceipt(domain, dbParam);
+			if (!receipt.Open())
+			{
+				throw new InvalidOperationException(receipt.LastMessage);
+			}
+			foreach (string code in codes)
+			{
+				if (!receipt.AddReceiptItem(code))
+				{
+					throw new InvalidOperationException(code + ": " + receipt.LastMessage);
+				}
+			}
+			receipt.Payment(receipt.ReceiptSum);
+			for (int i = 0; i < 300 && receipt.IsOpen; i++)
+			{
+				Thread.Sleep(100);
+			}
+			return receipt;
+		}
+	}
+}
