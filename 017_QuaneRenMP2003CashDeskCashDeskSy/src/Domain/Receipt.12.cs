@@ -29,7 +29,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         /// <summary>
         /// Анулирование
         /// </summary>
-        Cancel
+        Cancel,
+
+        /// <summary>
+        /// Выплата (возврат денег)
+        /// </summary>
+        PaymentOut = Refund
     }
 
     /// <summary>
@@ -50,7 +55,9 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         /// <summary>
         /// Продолжить
         /// </summary>
-        Ok
+        Ok,
+
+        Repeate = Repeat
     }
 
     /// <summary>
