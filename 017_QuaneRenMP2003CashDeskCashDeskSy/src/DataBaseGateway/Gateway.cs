@@ -21,7 +21,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
         /// Complex save.
         /// </summary>
         /// <param name="gateways">Enumeration of gateways for reference</param>
-        public void Save(Gateway[] gateways)
+        public void Save(params Gateway[] gateways)
         {
             List<DataHolder.SaveData> saveData = new List<DataHolder.SaveData>();
             foreach(Gateway gateway in gateways)

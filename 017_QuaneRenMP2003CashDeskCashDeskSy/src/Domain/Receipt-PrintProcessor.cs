@@ -194,7 +194,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
       {
         // The first entry in the returned table says whether the cashier confirmed the input;
         // false ends the loop with a result of false.
-        Hashtable b = domainCommon.RunDomainAction(DomainActions.OnlineArtExtParamsEnter, transactionInfo.Parameters);
+        object[] b = domainCommon.RunDomainAction(DomainActions.OnlineArtExtParamsEnter, transactionInfo.Parameters);
         next = (bool)b[0];
         if (next)
         {

@@ -3,6 +3,7 @@ using System.Drawing.Printing;
 
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.Entities;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.Devices.BankTerminals;

@@ -53,7 +53,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				Article article = null;
 				try
 				{
-					article = new Article(artCode, PriceLevelId, domainCommon);
+					article = new Article(artCode, PriceLevelId, domainCommon, null, null);
 					// If the Article constructor throws a domain error, the flag is still true and
 					// the error is reported below together with the scanned code. If the error
 					// comes from CheckAddReceipt, the flag stays false.

@@ -9,13 +9,11 @@ using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals.Units;
+using QuaneRen.Globals.Units;
 using System.Linq;
 using System.Text;
 using QuaneRen.Devices.BankTerminals;
 using QuaneRen.Devices.Printers;
-using WsDataServices = QuaneRen.Model.Mdc.WS.DataServices;
-using CashDiscApplyType = QuaneRen.MP2003.Globals.CashDesk.CashDiscTypeIdValues.DiscApplyType;
-using CashDiscType = QuaneRen.MP2003.Globals.CashDesk.CashDiscTypeIdValues.DiscType;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
@@ -49,7 +47,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                 // If domainCommon has no print manager, the one from the DeviceManager singleton
                 // is used.
                 if (domainCommon.PrintManager == null)
-                    return DeviceManager.DeviceManager.GetUniqueInstance().PrintManager;
+                    return DeviceManager.GetUniqueInstance().PrintManager;
                 else
                     return domainCommon.PrintManager;
             }

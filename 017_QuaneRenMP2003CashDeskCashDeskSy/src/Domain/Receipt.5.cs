@@ -14,7 +14,6 @@ using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using TS = System.TimeSpan;
 using DT = System.DateTime;
 
-using AdditionalPrintData = System.Collections.Generic.Dictionary<QuaneRen.MP2003.Globals.CashDesk.AdditionalReceiptPrintEntity, object>;
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain

@@ -20,7 +20,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
     {
         private void SetBankTerminalManager(TransactionType transactionType)
         {
-            var deviceManager = DeviceManager.DeviceManager.GetUniqueInstance();
+            var deviceManager = DeviceManager.GetUniqueInstance();
             var bankTerminals = deviceManager.BankTerminalHolder.GetBankTerminals(transactionType);
             // With no terminal, this throws. With exactly one, it is taken and the payment starts
             // at once. With several, the receipt enters choice mode and the payment waits for the
@@ -49,7 +49,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                 bankTerminalManager.StatusMessage -= BankTerminalManager_StatusMessage;
                 // The terminal is handed back to the holder before the reference is dropped, so
                 // the next call to SetBankTerminalManager can acquire it again.
-                DeviceManager.DeviceManager.GetUniqueInstance().BankTerminalHolder.FreeBankTerminalManager(bankTerminalManager.BankTerminal);
+                DeviceManager.GetUniqueInstance().BankTerminalHolder.FreeBankTerminalManager(bankTerminalManager.BankTerminal);
                 bankTerminalManager = null;
             }
         }

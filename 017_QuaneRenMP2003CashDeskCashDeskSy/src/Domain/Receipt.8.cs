@@ -9,6 +9,7 @@ using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
 using QuaneRen.Devices.Printers;

@@ -331,12 +331,14 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             {
                 Quantity quantity = new Quantity(0, Quantity.QuantityTypes.Sht);
                 if (receiptType == ReceiptType.Sale)
+                {
                     foreach (ReceiptItem item in ReceiptItemsForPrimary)
                         if (!item.IsCancel)
                             if (item.Count.Type == Quantity.QuantityTypes.Sht)
                                 quantity += item.Count;
                             else
                                 quantity += new Quantity(1, Quantity.QuantityTypes.Sht);
+                }
                 else
                     foreach (OfflineReceiptItem item in this.RefundReceiptItemsForPrimary)
                         if(item.Count.Type == Quantity.QuantityTypes.Sht)

@@ -15,6 +15,8 @@ using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using static QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
+using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
@@ -23,13 +25,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 	/// </summary>
 	public delegate void StatusChangedEventHandler(object sender, EventArgs e);
 
-	[Serializable]
 	public partial class Receipt : IReceiptPrint, IPayment
 	{
 		#region Типы
 
 		/// <summary>
-		/// Тип чека. Продажа (Payment) имеет значение 0; Sale, Usual и Fiscal - её другие имена.
+		/// Тип чека. Продажа (Payment) имеет значение 0; Sale, Usual, Fiscal и ReceiptEntry - её другие имена.
 		/// </summary>
 		public enum ReceiptType
 		{
@@ -39,7 +40,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			Copy = 3,
 			Sale = Payment,
 			Usual = Payment,
-			Fiscal = Payment
+			Fiscal = Payment,
+			ReceiptEntry = Payment
 		}
 
 		/// <summary>
@@ -516,7 +518,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			header.BONUSSUM = TotalBonus.DecimalAmount;
 			header.SALESBONUS = BonusPaymentSum.DecimalAmount;
 			header.SALESCOUNT = receiptItems.Count;
-			header.SALESBARC = receiptDiscount != null && receiptDiscount.Client != null ? receiptDiscount.Client.DiscountCardCode : "";
+			header.SALESBARC = receiptDiscount != null && receiptDiscount.Client != null ? receiptDiscount.Client.CardCode : "";
 			SetHeaderData(ReceiptTag.Header, header, ref salesNum, cashier, null, null, null, null);
 			dataSet.SALES.AddSALESRow(header);
 

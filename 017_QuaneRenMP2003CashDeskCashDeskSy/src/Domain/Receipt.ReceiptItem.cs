@@ -11,7 +11,7 @@ using QuaneRen.Devices.Printers;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
-using QuaneRen.MP2003.Globals.SyncConst;
+using NumProperty = QuaneRen.MP2003.Globals.SyncConst.NumProperty;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices;
@@ -75,6 +75,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			private string partyNumber;
 			private string warrantyNumber;
 			private string ukz;
+			private string si;
 			private bool ticketPrinted;
 			private bool isOnlinePrinted;
 			private Dictionary<SalesExtKeys, string> salesExtData = new Dictionary<SalesExtKeys, string>();
@@ -155,7 +156,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public string BarcExtData { get { return article.BarcExtData; } }
 			public string Gtin { get { return article.Gtin; } }
 			public string LocalCode { get { return article.LocalCode; } }
-			public string Si { get { return article.Si; } }
+			public string Si { get { return si ?? article.Si; } set { si = value; } }
 			public string Ukz { get { return ukz; } set { ukz = value; } }
 			public string UnitName { get { return article.Pack.UnitName; } }
 			public int PackId { get { return article.Pack.PackId; } }
@@ -606,7 +607,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public SystemType SystemType { get; set; }
 			public int SAreaId { get; set; }
 			public int PrcLevelId { get; set; }
-			public int ArticleId { get; set; }
+			public int? ArticleId { get; set; }
 			public int ArticleCode { get; set; }
 			public string ArticleName { get; set; }
 			public string BarCode { get; set; }
@@ -620,7 +621,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public int PackQuant { get; set; }
 			public TaxGrp Tax { get; set; }
 			public Money Price { get; set; }
-			public Money BasePrice { get; set; }
+			public Money? BasePrice { get; set; }
 			public Quantity Count { get; set; }
 			public Quantity SelectedCount { get; set; }
 			public Quantity SelectedCountNulabel { get; set; }
@@ -628,6 +629,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public Money TotalBonusSum { get; set; }
 			public Money BonusPaymentSum { get; set; }
 			public Money RefundedPaymentBonus { get; set; }
+			public bool IsPrintedPrimary { get; set; }
+			public bool IsPrintedSecondary { get; set; }
 			public bool IsService { get; set; }
 			public bool IsAvansItem { get; set; }
 			public bool IsArtPayment { get; set; }
@@ -642,6 +645,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public Money Cost
 			{
 				get { return Price * SelectedCount; }
+			}
+
+			public Money TotalCost
+			{
+				get { return Cost - TotalDiscountSum; }
 			}
 
 			/// <summary>

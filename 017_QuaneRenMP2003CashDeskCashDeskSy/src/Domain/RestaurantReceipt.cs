@@ -1,6 +1,7 @@
 // The restaurant order: a receipt bound to a hall, a table and an order number, whose items are
 // sent to the restaurant server (IRestaurantReceiptService) as the order is taken.
 using System;
+using QuaneRen.Devices.Printers;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 
@@ -91,6 +92,16 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			SetIsSaved();
 			printOrderFlag = true;
 			return true;
+		}
+
+		/// <summary>
+		/// Заказ для принтера заказов.
+		/// </summary>
+		public PrinterOrderInfo GetInfo()
+		{
+			PrinterOrderInfo info = new PrinterOrderInfo();
+			info.OrderNum = orderNumber;
+			return info;
 		}
 
 		public void SetIsSaved()
