@@ -1,0 +1,102 @@
+using System;
+using System.Collections;
+using System.Data;
+
+namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
+{
+	/// <summary>
+	/// Typed DataSet of the article hot keys of a sales area (its .xsd was not kept): the area's key set and
+	/// its keys with their packs, as ArticleHotKey reads them.
+	/// </summary>
+	public class ArticleHotKeyDataSet : DataSet
+	{
+		private readonly SAREADataTable tableSAREA = new SAREADataTable();
+		private readonly ARTHOTKEYSETDataTable tableARTHOTKEYSET = new ARTHOTKEYSETDataTable();
+		private readonly ARTHOTKEYDataTable tableARTHOTKEY = new ARTHOTKEYDataTable();
+
+		public ArticleHotKeyDataSet()
+		{
+			DataSetName = "ArticleHotKeyDataSet";
+			Tables.Add(tableSAREA);
+			Tables.Add(tableARTHOTKEYSET);
+			Tables.Add(tableARTHOTKEY);
+		}
+
+		public SAREADataTable SAREA { get { return tableSAREA; } }
+		public ARTHOTKEYSETDataTable ARTHOTKEYSET { get { return tableARTHOTKEYSET; } }
+		public ARTHOTKEYDataTable ARTHOTKEY { get { return tableARTHOTKEY; } }
+
+		public class SAREADataTable : DataTable, IEnumerable
+		{
+			public SAREADataTable() : base("SAREA")
+			{
+				Columns.Add("SAREAID", typeof(int));
+				Columns.Add("ARTHOTKEYSETID", typeof(int));
+				PrimaryKey = new DataColumn[] { Columns["SAREAID"] };
+			}
+
+			public int Count { get { return Rows.Count; } }
+			public SAREARow this[int index] { get { return (SAREARow)Rows[index]; } }
+			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
+			protected override Type GetRowType() { return typeof(SAREARow); }
+			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SAREARow(builder); }
+		}
+
+		public class SAREARow : DataRow
+		{
+			internal SAREARow(DataRowBuilder builder) : base(builder) { }
+
+			public int SAREAID { get { return (int)this["SAREAID"]; } set { this["SAREAID"] = value; } }
+			public int ARTHOTKEYSETID { get { return (int)this["ARTHOTKEYSETID"]; } set { this["ARTHOTKEYSETID"] = value; } }
+			public bool IsARTHOTKEYSETIDNull() { return IsNull("ARTHOTKEYSETID"); }
+		}
+
+		public class ARTHOTKEYSETDataTable : DataTable, IEnumerable
+		{
+			public ARTHOTKEYSETDataTable() : base("ARTHOTKEYSET")
+			{
+				Columns.Add("ARTHOTKEYSETID", typeof(int));
+				PrimaryKey = new DataColumn[] { Columns["ARTHOTKEYSETID"] };
+			}
+
+			public int Count { get { return Rows.Count; } }
+			public ARTHOTKEYSETRow this[int index] { get { return (ARTHOTKEYSETRow)Rows[index]; } }
+			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
+			protected override Type GetRowType() { return typeof(ARTHOTKEYSETRow); }
+			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ARTHOTKEYSETRow(builder); }
+		}
+
+		public class ARTHOTKEYSETRow : DataRow
+		{
+			internal ARTHOTKEYSETRow(DataRowBuilder builder) : base(builder) { }
+
+			public int ARTHOTKEYSETID { get { return (int)this["ARTHOTKEYSETID"]; } set { this["ARTHOTKEYSETID"] = value; } }
+		}
+
+		public class ARTHOTKEYDataTable : DataTable, IEnumerable
+		{
+			public ARTHOTKEYDataTable() : base("ARTHOTKEY")
+			{
+				Columns.Add("ARTHOTKEYSETID", typeof(int));
+				Columns.Add("ARTHOTKEYSTROKE", typeof(string));
+				Columns.Add("PACKID", typeof(int));
+				PrimaryKey = new DataColumn[] { Columns["ARTHOTKEYSETID"], Columns["ARTHOTKEYSTROKE"] };
+			}
+
+			public int Count { get { return Rows.Count; } }
+			public ARTHOTKEYRow this[int index] { get { return (ARTHOTKEYRow)Rows[index]; } }
+			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
+			protected override Type GetRowType() { return typeof(ARTHOTKEYRow); }
+			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ARTHOTKEYRow(builder); }
+		}
+
+		public class ARTHOTKEYRow : DataRow
+		{
+			internal ARTHOTKEYRow(DataRowBuilder builder) : base(builder) { }
+
+			public int ARTHOTKEYSETID { get { return (int)this["ARTHOTKEYSETID"]; } set { this["ARTHOTKEYSETID"] = value; } }
+			public string ARTHOTKEYSTROKE { get { return (string)this["ARTHOTKEYSTROKE"]; } set { this["ARTHOTKEYSTROKE"] = value; } }
+			public int PACKID { get { return (int)this["PACKID"]; } set { this["PACKID"] = value; } }
+		}
+	}
+}
