@@ -14,6 +14,7 @@ using QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices;
 
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
 using QuaneRen.MP2003.Globals.CashDesk;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

@@ -363,9 +363,10 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		/// </summary>
 		private void LoadPriceLevel()
 		{
-			sareaGateway.LoadBySareaId(domainCommon.SessionInfo.SareaId);
-			if (dataSet.SAREA.Count > 0)
-				priceLevelId = dataSet.SAREA[0].PRCLEVELID;
+			FindArtDataSet findArtDataSet = new FindArtDataSet();
+			new SareaGateway(domainCommon.DataHolder, findArtDataSet).LoadBySareaId(domainCommon.SessionInfo.SareaId);
+			if (findArtDataSet.SAREA.Count > 0)
+				priceLevelId = findArtDataSet.SAREA[0].PRCLEVELID;
 		}
 
 		/// <summary>
@@ -542,7 +543,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				row.SALESCOUNT = item.Count.Amount;
 				row.SALESTYPE = (int)item.Count.Type;
 				row.PACKCOUNT = item.CurrentPackage.PackQuant;
-				row.PACKNAME = item.PackId;
+				row.PACKNAME = item.CurrentPackage.PackName;
 				row.SALESSUM = item.TotalCost.DecimalAmount;
 				row.SALESDISC = item.TotalDiscountSum.DecimalAmount;
 				row.BONUSSUM = item.TotalBonusSum.DecimalAmount;
@@ -569,7 +570,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			row.SALESCOUNT = 0;
 			row.SALESTYPE = 0;
 			row.PACKCOUNT = 0;
-			row.PACKNAME = 0;
+			row.PACKNAME = "";
 			row.SALESSUM = 0;
 			row.SALESDISC = 0;
 			row.BONUSSUM = 0;

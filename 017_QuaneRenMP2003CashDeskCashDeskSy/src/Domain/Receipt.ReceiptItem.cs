@@ -616,7 +616,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public string Si { get; set; }
 			public string Ukz { get; set; }
 			public int DepartmentId { get; set; }
-			public int PackId { get; set; }
+			public string PackId { get; set; }
 			public string PackName { get; set; }
 			public int PackQuant { get; set; }
 			public TaxGrp Tax { get; set; }
