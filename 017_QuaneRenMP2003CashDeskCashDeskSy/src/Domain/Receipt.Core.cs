@@ -429,6 +429,20 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		#region Позиции
 
 		/// <summary>
+		/// Добавление товара по коду или штрих-коду.
+		/// </summary>
+		public bool AddReceiptItem(string artCode, CashProfile.Device device, object extData, bool isModificator, bool needFindDiscount)
+		{
+			return AddReceiptItem(artCode, device, extData, isModificator, needFindDiscount, null, null, null, null, null);
+		}
+
+		/// <param name="count">Количество добавляемого товара.</param>
+		public bool AddReceiptItem(string artCode, CashProfile.Device device, object extData, bool isModificator, bool needFindDiscount, Quantity? count)
+		{
+			return AddReceiptItem(artCode, device, extData, isModificator, needFindDiscount, null, null, count, null, null);
+		}
+
+		/// <summary>
 		/// Объединяет позицию с такой же неаннулированной позицией чека (тот же товар, упаковка и цена).
 		/// </summary>
 		public void JoinItems(ReceiptItem receiptItem)
@@ -587,6 +601,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		public PackagesChooseInfo PackagesChooseInfoData { get; set; }
 
 		public bool IsPackagesChooseMode { get; set; }
+
+		/// <summary>
+		/// Группа товаров, выбранная для подбора товара в этот чек.
+		/// </summary>
+		public GrpInfo CurrentChooseArtGrp { get; set; }
 
 		protected CashProfile CurrentCashProfile
 		{

@@ -610,6 +610,9 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public int? ArticleId { get; set; }
 			public int ArticleCode { get; set; }
 			public string ArticleName { get; set; }
+			public string ShortArticleName { get; set; }
+			public int SystemArticleCode { get; set; }
+			public string UnitName { get; set; }
 			public string BarCode { get; set; }
 			public string Gtin { get; set; }
 			public string LocalCode { get; set; }

@@ -4,6 +4,7 @@ using System;
 using QuaneRen.Devices.Printers;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
+using QuaneRen.MP2003.CashDesk.Globals;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
@@ -59,6 +60,31 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		public bool IsSelfServiceMode { get { return isSelfServiceMode; } }
 		public bool NoFirstSaved { get { return noFirstSaved; } set { noFirstSaved = value; } }
 		public GrpInfo CurrentGrp { get { return currentGrp; } set { currentGrp = value; } }
+
+		/// <summary>
+		/// Стол заказа в залах профиля.
+		/// </summary>
+		public CashProfile.Place Place
+		{
+			get { return DomainCommon.CurrentCashProfile.HallProfile.GetPlace(hallNumber, placeNumber); }
+		}
+
+		/// <summary>
+		/// Тарифицируемый стол добавляет в заказ свою тарификационную позицию.
+		/// </summary>
+		protected override bool UseTariffication
+		{
+			get
+			{
+				CashProfile.Place place = Place;
+				return place != null && place.IsTariffication;
+			}
+		}
+
+		protected override int? TarifficationCode
+		{
+			get { return DomainCommon.CurrentCashProfile.HallProfile.GetTarifficationCode(hallNumber, placeNumber); }
+		}
 
 		/// <summary>
 		/// Заказ был отправлен на сервер (распечатан в заказ).
