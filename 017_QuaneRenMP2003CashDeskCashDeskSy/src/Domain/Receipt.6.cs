@@ -7,20 +7,12 @@ using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.ProductGlobals;
-using QuaneRen.MP2003.CashDesk.Globals.Const;
+using static QuaneRen.MP2003.CashDesk.Globals.Const;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.Globals.CashDesk.CashServer;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DataLayer;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.GuiLayer;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.PerformanceCenter;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Helpers;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.REST.BonusGatewayService.Client;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
+using static QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
 using QuaneRen.Devices.BankTerminals;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Restaurant.Database.Entity;
-using QuaneRen.MP2003.CashDesk.Globals.Extensions;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
@@ -28,7 +20,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
     {
         private void SetBankTerminalManager(TransactionType transactionType)
         {
-            var deviceManager = DeviceManager.DeviceManager.GetUniqueInstance();
+            var deviceManager = DeviceManager.GetUniqueInstance();
             var bankTerminals = deviceManager.BankTerminalHolder.GetBankTerminals(transactionType);
             // With no terminal, this throws. With exactly one, it is taken and the payment starts
             // at once. With several, the receipt enters choice mode and the payment waits for the
@@ -57,7 +49,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                 bankTerminalManager.StatusMessage -= BankTerminalManager_StatusMessage;
                 // The terminal is handed back to the holder before the reference is dropped, so
                 // the next call to SetBankTerminalManager can acquire it again.
-                DeviceManager.DeviceManager.GetUniqueInstance().BankTerminalHolder.FreeBankTerminalManager(bankTerminalManager.BankTerminal);
+                DeviceManager.GetUniqueInstance().BankTerminalHolder.FreeBankTerminalManager(bankTerminalManager.BankTerminal);
                 bankTerminalManager = null;
             }
         }
