@@ -591,7 +591,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             if (extGrpId.HasValue)
             {
                 extGrpGateway.LoadRootGrp(extGrpId.Value);
-                foreach (QuaneRen.MP2003.Entities.ArticleDataSet.EXTGRPRow row in articleDataSet.EXTGRP)
+                foreach (ArticleDataSet.EXTGRPRow row in articleDataSet.EXTGRP)
                 {
                     row.SetPARENTEXTGRPIDNull();
                 }
@@ -602,7 +602,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             }
 
             List<GrpInfo> grps = new List<GrpInfo>(articleDataSet.GRP.Count + 1);
-            foreach (QuaneRen.MP2003.Entities.ArticleDataSet.EXTGRPRow row in articleDataSet.EXTGRP)
+            foreach (ArticleDataSet.EXTGRPRow row in articleDataSet.EXTGRP)
             {
                 grps.Add(new GrpInfo(row, isLoadImage));
             }

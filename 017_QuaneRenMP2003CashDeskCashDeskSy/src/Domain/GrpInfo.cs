@@ -6,6 +6,7 @@ using System.IO;
 using static QuaneRen.MP2003.Globals.SyncConst;
 
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Runtime.CompilerServices;
-using QuaneRen.MP2003.Globals.CashDesk.SalesDocument;
 using System.Reflection;
 using System.IO;
 using QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices;

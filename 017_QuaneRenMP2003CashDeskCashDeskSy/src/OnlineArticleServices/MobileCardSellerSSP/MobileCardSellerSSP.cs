@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using QuaneRen.MP2003.Globals.Exceptions;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices;
