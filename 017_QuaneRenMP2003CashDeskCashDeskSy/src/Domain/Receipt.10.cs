@@ -6,6 +6,7 @@ using QuaneRen.MP2003.Entities;
 using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
+using QuaneRen.Devices.ExtReceiptSystem;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 using QuaneRen.Devices.BankTerminals;
 using QuaneRen.Devices;

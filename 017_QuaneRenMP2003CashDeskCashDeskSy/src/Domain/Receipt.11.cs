@@ -5,6 +5,7 @@ using System.Text;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.Globals.TemplatePrintInfo;
+using QuaneRen.Globals.PrintService.Templates.Cheque;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.Globals.CashDesk;

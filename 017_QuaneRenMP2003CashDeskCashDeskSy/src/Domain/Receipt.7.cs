@@ -9,6 +9,7 @@ using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
+using QuaneRen.Devices.ExtReceiptSystem;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
