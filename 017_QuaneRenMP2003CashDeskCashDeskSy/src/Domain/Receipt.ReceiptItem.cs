@@ -318,9 +318,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				return CashierPermissions.DecreaseNoWeightQuantity;
 			}
 
-			public string CountView
+			/// <summary>
+			/// Количество для показа: у аннулированной позиции - ноль.
+			/// </summary>
+			public Quantity CountView
 			{
-				get { return Count.ToString(); }
+				get { return isCancel ? Count.EmptyQuantity : Count; }
 			}
 
 			public void PlusOne()
