@@ -813,11 +813,6 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 
         public partial class FastKey
         {
-            private String extDescription;
-            private String description;
-            private String shortDescription;
-            private Keys key;
-            private FastKeys fastKeyValue;
 
             public FastKey(Int32 fastKey, Keys key, string description, string extDescription)
             {
