@@ -3,16 +3,12 @@ using System.Drawing.Printing;
 
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.Entities;
-using QuaneRen.MP2003.CashDesk.PosPlugIn.Domain;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.Printing;
-using QuaneRen.DBManager;
-using QuaneRen.DBManager.EntityHelpers;
-using QuaneRen.Devices.ExtReceiptSystem;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 using QuaneRen.Devices.BankTerminals;
 using QuaneRen.Devices;
-using QuaneRen.MP2003.Globals.MPOnline;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
