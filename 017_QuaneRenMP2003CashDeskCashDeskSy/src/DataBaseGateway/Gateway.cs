@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.Globals.CashDesk;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 {
@@ -20,7 +21,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
         /// Complex save.
         /// </summary>
         /// <param name="gateways">Enumeration of gateways for reference</param>
-        public void Save(Gateway[] gateways)
+        public void Save(params Gateway[] gateways)
         {
             List<DataHolder.SaveData> saveData = new List<DataHolder.SaveData>();
             foreach(Gateway gateway in gateways)

@@ -3,17 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using QuaneRen.Devices;
 using QuaneRen.Devices.Printers;
-using QuaneRen.Devices.Readers;
 using QuaneRen.Globals;
-using QuaneRen.Globals.Exceptions;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Port;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.DataSync.Client.Common;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.CashDesk.JewelryMarking;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
@@ -58,7 +53,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				Article article = null;
 				try
 				{
-					article = new Article(artCode, PriceLevelId, domainCommon);
+					article = new Article(artCode, PriceLevelId, domainCommon, null, null);
 					// If the Article constructor throws a domain error, the flag is still true and
 					// the error is reported below together with the scanned code. If the error
 					// comes from CheckAddReceipt, the flag stays false.
