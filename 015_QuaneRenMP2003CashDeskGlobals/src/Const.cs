@@ -312,6 +312,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 public static readonly string ArtCode       = "ARTCODE";
                 public static readonly string GrpId         = "GRPID";
                 public static readonly string ModGrpId      = "MODGRPID";
+                public static readonly string ArtName       = "ARTNAME";
             }
             /// <summary>
             /// Упаковка.
@@ -348,6 +349,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 	        {
                 public static readonly string TableName     = "EXBARC";
                 public static readonly string ExBarcBody    = "EXBARCBODY";
+                public static readonly string PackId        = "PACKID";
             }
             /// <summary>
             /// Тара.
@@ -446,6 +448,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 public static readonly string SalesTime     = "SALESTIME";
                 public static readonly string SalesTime2    = "SALESTIME2";
                 public static readonly string SalesTag      = "SALESTAG";
+                public static readonly string SalesBarc     = "SALESBARC";
                 public static readonly string SalesRefund   = "SALESREFUND";
                 public static readonly string SalesCanc     = "SALESCANC";
             }

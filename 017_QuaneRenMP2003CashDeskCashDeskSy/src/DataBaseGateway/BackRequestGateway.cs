@@ -22,12 +22,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		#region public methods
 
 		/// <summary>
-		/// Reserves a key for the RequestID column. The table name comes from SyncConst, but the
-		/// key column comes from Tables.BackRequest.
+		/// Reserves a key for the RequestID column. Table and key column names come from
+		/// SyncConst.BackRequest.
 		/// </summary>
 		public int ReservePK()
 		{
-			return ReservePK(Tables.BackRequest.RequestID);
+			return ReservePK(SyncConst.BackRequest.RequestID);
 		}
 
 		#endregion

@@ -22,12 +22,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		#region public methods
 
 		/// <summary>
-		/// Reserves a key for the ClntFormResultID column. The table name comes from SyncConst, but
-		/// the key column comes from Tables.ClntFormResult.
+		/// Reserves a key for the ClntFormResultID column. Table and key column names come from
+		/// SyncConst.ClntFormResult.
 		/// </summary>
 		public int ReservePK()
 		{
-			return ReservePK(Tables.ClntFormResult.ClntFormResultID);
+			return ReservePK(SyncConst.ClntFormResult.ClntFormResultID);
 		}
 
 		#endregion

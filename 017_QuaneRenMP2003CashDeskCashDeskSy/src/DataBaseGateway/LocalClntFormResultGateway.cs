@@ -22,12 +22,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		#region public methods
 
 		/// <summary>
-		/// Reserves a key for the ClntFormResultID column. The table name comes from SyncConst, but
-		/// the key column comes from Tables.LocalClntFormResult.
+		/// Reserves a key for the ClntFormResultID column. Table and key column names come from
+		/// SyncConst.LocalClntFormResult.
 		/// </summary>
 		public int ReservePK()
 		{
-			return ReservePK(Tables.LocalClntFormResult.ClntFormResultID);
+			return ReservePK(SyncConst.LocalClntFormResult.ClntFormResultID);
 		}
 
 		#endregion

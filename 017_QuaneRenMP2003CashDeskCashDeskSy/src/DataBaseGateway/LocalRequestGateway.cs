@@ -21,12 +21,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		#region public methods
 
 		/// <summary>
-		/// Reserves a key for the RequestID column. The table name comes from SyncConst, but the
-		/// key column comes from Tables.LocalRequest.
+		/// Reserves a key for the RequestID column. Table and key column names come from
+		/// SyncConst.LocalRequest.
 		/// </summary>
 		public int ReservePK()
 		{
-			return ReservePK(Tables.LocalRequest.RequestID);
+			return ReservePK(SyncConst.LocalRequest.RequestID);
 		}
 
 		#endregion
