@@ -90,6 +90,20 @@ namespace QuaneRen.MP2003.OnlineServices
 
 
 		/// <summary>
+		/// The postponed receipts of GetAllReceipts that belong to one sales area.
+		/// </summary>
+		public DataTable GetAllReceiptsFromSarea(TimeSpan timePeriod, int sareaId)
+		{
+			DataTable result = GetAllReceipts(timePeriod);
+			foreach (DataRow row in result.Select(string.Format("{0} <> {1}", SyncConst.PostponedRec.SareaID, sareaId)))
+			{
+				result.Rows.Remove(row);
+			}
+			return result;
+		}
+
+
+		/// <summary>
 		/// Matches on all four key columns, so at most the rows for one receipt come back; an
 		/// unknown key gives an empty table.
 		/// </summary>
