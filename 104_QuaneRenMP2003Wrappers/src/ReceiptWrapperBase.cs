@@ -17,6 +17,7 @@ using QuaneRen.MP2003.CashDesk.CashDeskSys;
 using QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 
 namespace QuaneRen.MP2003.Wrappers
 {

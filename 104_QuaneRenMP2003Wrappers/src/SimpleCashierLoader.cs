@@ -8,6 +8,7 @@ using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.Globals;
+using Cashier = QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.Cashier;
 
 namespace QuaneRen.MP2003.Wrappers
 {

@@ -12,6 +12,8 @@ using QuaneRen.MP2003.Globals.CashDesk;
 using static QuaneRen.MP2003.Globals.SyncConst;
 
 using QuaneRen.MP2003.CashDesk.Globals;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain {
@@ -117,7 +119,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain {
 
             if (profile.Parameters[CashPvg.UseExartGrp]) {
                 foreach (ArticleDataSet.EXTGRPRow extGrpRow in this.articleDataSet.EXTGRP) {
-                    groups.Add(new GrpInfo(extGrpRow, isExtGrp : true));
+                    groups.Add(new GrpInfo(extGrpRow));
                 }
             } else {
                 foreach (ArticleDataSet.GRPRow grpRow in this.articleDataSet.GRP) {
@@ -635,7 +637,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain {
                 }
 
                 if (this.articleDataSet.EXTGRP.Count > 0) {
-                    this.CurrentChooseArtGroup = new GrpInfo(this.articleDataSet.EXTGRP[0], isExtGrp : true);
+                    this.CurrentChooseArtGroup = new GrpInfo(this.articleDataSet.EXTGRP[0]);
                 } else {
                     // If the parent is not found, the selection falls back to the root.
                     this.CurrentChooseArtGroup = null;

@@ -13,6 +13,7 @@ using QuaneRen.Globals.Units;
 
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
+using QuaneRen.MP2003.Globals.ServiceInterfaces;
 
 using QuaneRen.Devices;
 
@@ -366,7 +367,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                     // The table value serves both as the article code string and, cast to int, as
                     // the numeric argument. It must therefore be a boxed int, or the cast throws
                     // and the key is skipped.
-                    Article article = new Article(ht[key].ToString(), prcLevelId, (int)ht[key], this);
+                    Article article = new Article(ht[key].ToString(), prcLevelId, (int)ht[key], this, null, null);
                     results.Add(key, article);
                 }
                 catch (Exception ex)
@@ -875,6 +876,16 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         private readonly ExBarcGateway exBarcGateway;
         private readonly SareaGateway sareaGateway;
 
+        private readonly DomainDataSet domainDataSet = new DomainDataSet();
+        private readonly LocalRequestGateway localRequestGateway;
+        private readonly LocalRequestItemsGateway localRequestItemsGateway;
+        private readonly BackRequestGateway backRequestGateway;
+        private readonly BackRequestItemsGateway backRequestItemsGateway;
+        private readonly LocalClntFormResultGateway localClntFormResultGateway;
+        private readonly LocalClntFormResultItemsGateway localClntFormResultItemsGateway;
+        private readonly ClntFormResultGateway clntFormResultGateway;
+        private readonly ClntFormResultItemsGateway clntFormResultItemsGateway;
+
         /// <summary>
         /// Действия для интерфейса кассы (формы, ожидание, выбор); без подписчика ответа нет.
         /// </summary>
@@ -906,6 +917,15 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             packPrcGateway = new PackPrcGateway(dataHolder, articleDataSet);
             exBarcGateway = new ExBarcGateway(dataHolder, articleDataSet);
             sareaGateway = new SareaGateway(dataHolder, findArtDataSet);
+
+            localRequestGateway = new LocalRequestGateway(dataHolder, domainDataSet);
+            localRequestItemsGateway = new LocalRequestItemsGateway(dataHolder, domainDataSet);
+            backRequestGateway = new BackRequestGateway(dataHolder, domainDataSet);
+            backRequestItemsGateway = new BackRequestItemsGateway(dataHolder, domainDataSet);
+            localClntFormResultGateway = new LocalClntFormResultGateway(dataHolder, domainDataSet);
+            localClntFormResultItemsGateway = new LocalClntFormResultItemsGateway(dataHolder, domainDataSet);
+            clntFormResultGateway = new ClntFormResultGateway(dataHolder, domainDataSet);
+            clntFormResultItemsGateway = new ClntFormResultItemsGateway(dataHolder, domainDataSet);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -1240,6 +1260,102 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                 }
                 return days;
             }
+        }
+
+        #endregion
+
+        #region Interface modes
+
+        /// <summary>
+        /// Выход из режимов интерфейса при смене чека.
+        /// </summary>
+        public void CancelManualDiscount()
+        {
+            OnRunAction(DomainActions.ChooseManualDiscountExit);
+        }
+
+        public void CancelChoosePostponedReceipt()
+        {
+            OnRunAction(DomainActions.ChoosePostponedReceiptExit);
+        }
+
+        public void CancelCancelReceiptItem()
+        {
+            OnRunAction(DomainActions.CancelReceiptItemHide);
+        }
+
+        /// <summary>
+        /// Ввод курсов валют в интерфейсе: true, если курсы введены.
+        /// </summary>
+        public bool SynchroEnterExchangeRates()
+        {
+            object[] result = OnRunAction(DomainActions.EnterExchangeRates);
+            return result.Length > 0 && result[0] is bool && (bool)result[0];
+        }
+
+        private void ShowHall(CashProfile.Hall hall)
+        {
+            Restaurant.CurrentHall = hall;
+            OnRunAction(DomainActions.EnterHall, hall);
+        }
+
+        /// <summary>
+        /// Причины отмены заказа: тексты торгового зала кассы класса CancelOrder.
+        /// </summary>
+        public TxtBinInfo[] CancelOrderReasons
+        {
+            get
+            {
+                DataSet dataSet = new DataSet();
+                new SareaTxtBinGateway(dataHolder, dataSet).LoadBySareaId(cashProfile.SareaId);
+                TxtBinGateway txtBinGateway = new TxtBinGateway(dataHolder, dataSet);
+                List<TxtBinInfo> reasons = new List<TxtBinInfo>();
+                DataTable sareaTxtBin = dataSet.Tables[Const.Tables.SareaTxtBin.TableName];
+                if (sareaTxtBin == null)
+                {
+                    return reasons.ToArray();
+                }
+                foreach (DataRow row in sareaTxtBin.Rows)
+                {
+                    txtBinGateway.AddByTxtBinIdAndTxtBinCls(Convert.ToInt32(row[Const.Tables.SareaTxtBin.TxtBinId]), (int)TxtBinCls.CancelOrder);
+                }
+                DataTable txtBin = dataSet.Tables[Const.Tables.TxtBin.TableName];
+                if (txtBin != null)
+                {
+                    foreach (DataRow row in txtBin.Rows)
+                    {
+                        reasons.Add(new TxtBinInfo(Convert.ToInt32(row[Const.Tables.TxtBin.TxtBinId]), TxtBinCls.CancelOrder,
+                            Convert.ToInt32(row[Const.Tables.TxtBin.TxtBinKey]), row[Const.Tables.TxtBin.TxtBinText].ToString()));
+                    }
+                }
+                return reasons.ToArray();
+            }
+        }
+
+        #endregion
+
+        #region IRestaurantReceiptService Members
+
+        /// <summary>
+        /// Заказ сохраняется на сервере ресторана снимком чека; сервер возвращает номер заказа.
+        /// </summary>
+        public void SaveToServer(RestaurantReceipt receipt)
+        {
+            receipt.OrderNumber = CashDeskOnlineService.RestaurantService.SaveOrder(cashProfile.CashDeskId, ToOrder(receipt), false);
+        }
+
+        public void DeleteFromServer(RestaurantReceipt receipt)
+        {
+            CashDeskOnlineService.RestaurantService.DeleteOrder(cashProfile.CashDeskId, ToOrder(receipt));
+        }
+
+        private Order ToOrder(RestaurantReceipt receipt)
+        {
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, receipt);
+            return new Order(stream.ToArray(), receipt.PlaceNumber, receipt.HallNumber, receipt.OrderNumber, CurrentCashierId,
+                receipt.ReceiptSum, receipt.TotalDiscount, receipt.GuestCount, receipt.PrintOrderFlag, receipt.OpenTime,
+                DateTime.Now, receipt.IsTentativeOrder);
         }
 
         #endregion

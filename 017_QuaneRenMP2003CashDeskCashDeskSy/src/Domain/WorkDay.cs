@@ -1310,7 +1310,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             // чистим таблицу ZREP
             dataSet.ZREP.Clear();
             // получаем данные из принтера для печати и создания записи в ZREP
-            zRepFiscNum = printMng.PrimaryPrinter.NextZRepNum;
+            zRepFiscNum = Int32.Parse(printMng.PrimaryPrinter.NextZRepNum);
             zRepFPSN = printMng.PrimaryPrinter.SerialNum.Trim();
             // If the printer reports the 24-hour condition, the sales and refund strings are
             // stored empty and the printer time is replaced by the local time. This way the Z

@@ -155,6 +155,25 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices
         }
 
         /// <summary>
+        /// Сохранить заказ; возвращает его номер.
+        /// </summary>
+        public int SaveOrder(int cashDeskId, Order order, bool releaseBlock)
+        {
+            try
+            {
+                SaveOrderSrv srv = new SaveOrderSrv(Server.SaveOrder);
+                IAsyncResult asyncR = srv.BeginInvoke(cashDeskId, order, releaseBlock, null, null);
+                SleepComplete(asyncR);
+                return srv.EndInvoke(asyncR);
+            }
+            catch (Exception ex)
+            {
+                Log.Write(ex, this);
+                throw new MPDomainException(ex.Message, ex);
+            }
+        }
+
+        /// <summary>
         /// Удалить заказ.
         /// </summary>
         public void DeleteOrder(int cashDeskId, Order order)
