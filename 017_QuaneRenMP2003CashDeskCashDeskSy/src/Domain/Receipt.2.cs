@@ -944,7 +944,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 
 					if (item.IndicatorStrings != null && item.IndicatorStrings.Length > 0)
 					{
-						PrintManager.PrimaryPrinter.ShowDisplayLine(item.IndicatorStrings[0]);
+						PrintManager.PrimaryPrinter.ShowDisplayLine(item.IndicatorStrings[0], DisplayLineType.Top);
 						// When only one indicator string exists, the extended line is cleared
 						// rather than left showing the previous item.
 						PrintManager.PrimaryPrinter.ShowDisplayLine(item.IndicatorStrings.Length > 1 ? item.IndicatorStrings[1] : string.Empty, DisplayLineType.Extended);
@@ -1002,7 +1002,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 					// discount.
 					if (ReceiptDiscount != null && ReceiptDiscount.Client != null)
 					{
-						PrintManager.PrimaryPrinter.ShowDisplayLine(CashDeskSysStrings.GetString(81));
+						PrintManager.PrimaryPrinter.ShowDisplayLine(CashDeskSysStrings.GetString(81), DisplayLineType.Top);
 						PrintManager.PrimaryPrinter.ShowDisplayLine(ReceiptDiscount.Client.ClientBonusSumma.ToString("F"), DisplayLineType.Extended);
 					}
 				}
