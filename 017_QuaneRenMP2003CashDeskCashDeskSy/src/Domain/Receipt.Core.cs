@@ -443,28 +443,54 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		}
 
 		/// <summary>
-		/// Объединяет позицию с такой же неаннулированной позицией чека (тот же товар, упаковка и цена).
+		/// Ставит позицию в чек: она сливается с такой же позицией (тот же товар, упаковка, цена и
+		/// тип количества), если профиль объединяет позиции, иначе добавляется в конец. Позиция,
+		/// уже стоящая в чеке, сливается с такой же другой. Результат становится текущей позицией.
 		/// </summary>
 		public void JoinItems(ReceiptItem receiptItem)
 		{
-			CashProfile.CashParameters parameters = domainCommon.CurrentCashProfile.Parameters;
-			if (receiptItem == null || receiptItem.IsCancel || receiptItem.DoNotJoin || receiptItem.IsModificator
-				|| !parameters[CashPvg.JoinReceiptItems]
-				|| (receiptItem.Count.Type == Quantity.QuantityTypes.Weight && !parameters[CashPvg.JoinWeightReceiptItems]))
+			if (receiptItem == null)
 				return;
+			ReceiptItem target = FindJoinTarget(receiptItem);
+			if (target != null)
+			{
+				target.Count = target.Count + receiptItem.Count;
+				receiptItems.Remove(receiptItem);
+				currentReceiptItem = target;
+			}
+			else
+			{
+				if (!receiptItems.Contains(receiptItem))
+					receiptItems.Add(receiptItem);
+				currentReceiptItem = receiptItem;
+			}
+		}
+
+		private ReceiptItem FindJoinTarget(ReceiptItem receiptItem)
+		{
+			CashProfile.CashParameters parameters = domainCommon.CurrentCashProfile.Parameters;
+			if (!parameters[CashPvg.JoinReceiptItems] || !IsJoinable(receiptItem)
+				|| (receiptItem.Count.Type == Quantity.QuantityTypes.Weight && !parameters[CashPvg.JoinWeightReceiptItems]))
+				return null;
 			foreach (ReceiptItem item in receiptItems)
 			{
-				if (item == receiptItem || item.IsCancel || item.DoNotJoin || item.IsModificator)
-					continue;
-				if (item.PackId == receiptItem.PackId && item.Price == receiptItem.Price
-					&& item.Count.Type == receiptItem.Count.Type && GetModificators(item).Length == 0)
-				{
-					item.Count = item.Count + receiptItem.Count;
-					RemoveReceiptItem(receiptItem);
-					currentReceiptItem = item;
-					return;
-				}
+				if (item != receiptItem && IsJoinable(item) && item.PackId == receiptItem.PackId
+					&& item.Price == receiptItem.Price && item.Count.Type == receiptItem.Count.Type
+					&& item.Count.PartialType == receiptItem.Count.PartialType)
+					return item;
 			}
+			return null;
+		}
+
+		/// <summary>
+		/// Не сливаются аннулированные, модификаторы и позиции с модификаторами, позиции без
+		/// количества или с вводом цены, серии, партии, марки, тарификации.
+		/// </summary>
+		private bool IsJoinable(ReceiptItem item)
+		{
+			return !item.IsCancel && !item.DoNotJoin && !item.IsModificator && GetModificators(item).Length == 0
+				&& !item.Count.IsEmpty && !item.NeedPriceEnter && !item.NeedSerialNumberEnter && !item.NeedPartyNumberEnter
+				&& !item.NeedSiEnter && !item.NeedUkzEnter && !item.NeedSiOrUkzEnter && !item.IsTariffication;
 		}
 
 		private void RemoveReceiptItem(ReceiptItem receiptItem)
