@@ -313,6 +313,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 public static readonly string GrpId         = "GRPID";
                 public static readonly string ModGrpId      = "MODGRPID";
                 public static readonly string ArtName       = "ARTNAME";
+                public static readonly string ArtSName      = "ARTSNAME";
             }
             /// <summary>
             /// Упаковка.
@@ -366,6 +367,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 	        {
                 public static readonly string TableName     = "PACKPRC";
                 public static readonly string PackId        = "PACKID";
+                public static readonly string PrcLevelId    = "PRCLEVELID";
             }
             /// <summary>
             /// Уровень цен торговой площади.

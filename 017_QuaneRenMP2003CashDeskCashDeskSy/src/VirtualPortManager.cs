@@ -7,7 +7,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
 	/// <summary>
 	/// Routes input to devices that sit on a virtual port (a bank terminal during a transaction):
 	/// while such a device is registered, what the input device it names (IODeviceId) sends goes to
-	/// it and not to the cash desk's subsystems.
+	/// it and not to the cash desk's subsystems. The 017 original is missing; this follows the
+	/// processing cash desk's copy (098 DeviceManagement/VirtualPortManager.cs) for CashProfile.Device.
 	/// </summary>
 	internal sealed class VirtualPortManager
 	{
@@ -49,33 +50,40 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
 		}
 
 		/// <summary>
-		/// Hands the message to the virtual port fed by this device. Pieces of a message are
-		/// collected until the last one comes. Returns false when no virtual port takes the device's
-		/// input.
+		/// Hands the device's input to the virtual ports it feeds, as the processing cash desk's copy of
+		/// this manager (098) does: pieces of a message are collected until a carriage return, a whole
+		/// message goes at once. Returns false when no virtual port takes the device's input.
 		/// </summary>
 		public bool VirtualPortEnter(string message, bool pieceOfMessage, CashProfile.Device device)
 		{
-			IVirtualPort target = null;
 			lock (ports)
 			{
+				bool result = false;
 				foreach (IVirtualPort port in ports)
 				{
 					if (port.IODeviceId == device.IdDevice)
 					{
-						target = port;
-						break;
+						if (pieceOfMessage)
+						{
+							if (message == "\r")
+							{
+								port.VirtualPort(port.MessageForVirtualPort);
+								port.MessageForVirtualPort = "";
+							}
+							else
+							{
+								port.MessageForVirtualPort += message;
+							}
+						}
+						else
+						{
+							port.VirtualPort(message);
+						}
+						result = true;
 					}
 				}
-				if (target == null)
-					return false;
-				target.MessageForVirtualPort += message;
-				if (pieceOfMessage)
-					return true;
-				message = target.MessageForVirtualPort;
-				target.MessageForVirtualPort = "";
+				return result;
 			}
-			target.VirtualPort(message);
-			return true;
 		}
 	}
 }

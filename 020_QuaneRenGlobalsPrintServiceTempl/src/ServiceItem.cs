@@ -108,6 +108,21 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque
         /// <summary>
         /// Группа клиента
         /// </summary>
-        ReceiptClntGrp = 25
+        ReceiptClntGrp = 25,
+        // Names the cash desk's ticket printing uses for the items above.
+        CURRENT_DATE_TIME = ReceiptDateTime,
+        SYSTEM_ID = ReceiptCashDesc,
+        CLIENT_NAME = ReceiptClient,
+        DISCOUNT_NAME = ReceiptDiscountName,
+        CLIENT_BONUS_SUMMA = ReceiptBonusRest,
+        CLIENT_BONUS_SUMMA_DATE = ReceiptBonusRestDate,
+        ARTICLE_NAME = ReceiptGood,
+        ARTICLE_PRICE = ReceiptPrice,
+        ARTICLE_AMOUNT = ReceiptItemSum,
+        DISCOUNT_SUMMA = ReceiptItemDiscount,
+        BARCODE = ReceiptBarcode,
+        BARCODE_14 = ReceiptBarcode,
+        CASHIER = ReceiptCashier,
+        SC_TYPE_NAME = ReceiptClntGrp
     }
 }

@@ -602,6 +602,29 @@ namespace QuaneRen.Devices.Printers.FiscalEmu
 		/// The emulator keeps no printed receipts, so no receipt is ever found: the fiscal number
 		/// comes back empty.
 		/// </summary>
+		public void BeginReceipt(ReceiptType type, int cashNum, int systemRecNum, string comment, string recNum, string unc)
+		{
+			BeginReceipt(type, cashNum, systemRecNum, comment, recNum);
+		}
+
+		/// <summary>
+		/// The receipt number is the one BeginReceipt kept; the uid is a new one for each receipt.
+		/// </summary>
+		public string EndReceipt(Money receiptSum, PrinterPayment payment, out string recNumber)
+		{
+			((IFiscalPrinter)this).EndReceipt(receiptSum, payment);
+			recNumber = LastRecNum;
+			return Guid.NewGuid().ToString("N");
+		}
+
+		/// <summary>
+		/// The emulator keeps nothing on paper or in memory, so every receipt fits.
+		/// </summary>
+		public bool CheckSizeReceipt(int packs, int units, int si)
+		{
+			return true;
+		}
+
 		public string FindReceipt(ReceiptType type, string receiptBarcode, out string fiscalNumber)
 		{
 			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));

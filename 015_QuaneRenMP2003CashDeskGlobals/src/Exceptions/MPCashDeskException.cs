@@ -175,6 +175,11 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Exceptions
     public class MPDomainException : MPCashDeskException
     {
         /// <summary>
+        /// Признак того, что товар (упаковка) не найден.
+        /// </summary>
+        public bool ArtNotFound { get; set; }
+
+        /// <summary>
         /// Инициализация класса (для сериализации).
         /// </summary>
         /// <param name="si">Данные сериализации.</param>

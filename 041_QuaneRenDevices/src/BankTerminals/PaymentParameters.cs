@@ -43,6 +43,11 @@ namespace QuaneRen.Devices.BankTerminals
         }
 
         /// <summary>
+        /// Bonus sums the terminal paid per receipt item (by item id), or null.
+        /// </summary>
+        public Dictionary<int, Money> BonusSumItems { get; set; }
+
+        /// <summary>
         /// The live list is returned, so callers add children to it directly.
         /// </summary>
         public List<PaymentParameters> ChildPaymentParameters
@@ -151,6 +156,7 @@ namespace QuaneRen.Devices.BankTerminals
             paymentParametersCloned.transactionType = this.transactionType;
             paymentParametersCloned.transactionId = this.transactionId;
             paymentParametersCloned.summa = this.summa;
+            paymentParametersCloned.BonusSumItems = this.BonusSumItems;
             // A new list, so changing the clone's print lines leaves the source's unchanged. A
             // null list stays null.
             if (this.dataForPrint != null)

@@ -59,6 +59,10 @@ namespace QuaneRen.Devices.Printers
 		void OpenWorkDay();
 
 		void BeginReceipt(ReceiptType type, int cashNum, int systemRecNum, string comment, string recNum);
+		/// <summary>
+		/// unc: the receipt's unique code for the fiscal memory.
+		/// </summary>
+		void BeginReceipt(ReceiptType type, int cashNum, int systemRecNum, string comment, string recNum, string unc);
 		void BeginTextDoc();
 		void PrintReceiptItem(int artCode, string artName, Money unitPrice, Quantity count, string unitName, Money cost,
 			string offerName, Money discount, Money recDiscount, TaxGrp taxGrp, int artNum, bool cancelled,
@@ -72,6 +76,10 @@ namespace QuaneRen.Devices.Printers
 		void EndReceipt();
 		void EndReceipt(bool printToControlType);
 		void EndReceipt(Money receiptSum, PrinterPayment payment);
+		/// <summary>
+		/// Closes the receipt with its payments; returns the receipt's fiscal uid and gives its number.
+		/// </summary>
+		string EndReceipt(Money receiptSum, PrinterPayment payment, out string recNumber);
 		void CancelReceipt();
 		void PrintNullRec();
 		void PrintRecCopy(int? number);
@@ -130,6 +138,10 @@ namespace QuaneRen.Devices.Printers
 		/// when found, its fiscal number (empty when the printer has no such receipt).
 		/// </summary>
 		string FindReceipt(ReceiptType type, string receiptBarcode, out string fiscalNumber);
+		/// <summary>
+		/// False when a receipt with this many packs, units and marking codes does not fit the printer.
+		/// </summary>
+		bool CheckSizeReceipt(int packs, int units, int si);
 	}
 
 	/// <summary>

@@ -28,7 +28,12 @@ namespace QuaneRen.Devices.Printers
 		NoFiscalSale = NoFiscalSales,
 		SALE_NOT_FISCAL = NoFiscalSales,
 		REFUND_NOT_FISCAL = NoFiscalRefund,
-		Payment = Sales
+		Payment = Sales,
+		Receipt = Sales,
+		RefundReceipt = Refund,
+		NoFiscalReceipt = NoFiscalSales,
+		NoFiscalRefundReceipt = NoFiscalRefund,
+		NulaLabelReceipt = Nulabel
 	}
 
 	public enum PaymentType
@@ -45,6 +50,8 @@ namespace QuaneRen.Devices.Printers
 		Prepaid1,
 		Prepaid2,
 		Prepaid3,
+		CashCurrency,
+		NonDepreciableMaterial,
 		CASH = Cash,
 		Money = Cash,
 		CashPayment = Cash,
@@ -87,7 +94,9 @@ namespace QuaneRen.Devices.Printers
 		GoodSold = ArtReport,
 		ARTICLE_REPORT = ArtReport,
 		SAVED_SALES_REPORT = SavedSales,
-		SavedSalesReport = SavedSales
+		SavedSalesReport = SavedSales,
+		SessReport = SavedSales,
+		XReportByArticle = ArtReport
 	}
 
 	/// <summary>

@@ -517,6 +517,7 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         ReceiptBonusAdditive = 493,
         UseAlternativeGroups = 494,
         EditQuantityForPartialTypes = 495,
+        AdditionalCurrency = 496,
         // Names the callers use for the members above (same numbers).
         UsePOSIntellect = UsePosIntellect,
         NullRecCount = NullReceiptCount,

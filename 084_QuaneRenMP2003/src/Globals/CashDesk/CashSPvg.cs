@@ -92,6 +92,12 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         SbrfServerIp = 74,
         ReceiptAdditionalHeader = 75,
         BadBarcodeCmbPort = 76,
+        SiRegex = 77,
+        UkzRegex = 78,
+        DirectionParamName = 79,
+        Directions = 80,
+        CurrencyPer10 = 81,
+        CurrencyPer100 = 82,
         // Names the callers use for the members above (same numbers).
         POSIntellectPort = PosIntellectPort,
         RemouteAdminServicePath = RemoteAdminServicePath,
