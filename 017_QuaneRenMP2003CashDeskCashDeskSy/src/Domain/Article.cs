@@ -18,6 +18,7 @@ using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
 using static QuaneRen.MP2003.Globals.SyncConst;
 using TaxGrp = QuaneRen.Devices.Printers.TaxGrp;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
@@ -1162,7 +1163,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             // pos and len are reused by every GetContinues call that follows. Each area is cut out
             // of the scanned code right after its own call.
             int len = 0;
-            if (!Const.GetContinues(barcArtCodeMask, BarcDelimiters.ArtCode, barc.PREFIXLEN, ref pos, ref len))
+            if (!Const.GetContinues(barcArtCodeMask, BarcDelimiters.ArtCode, barc.PREFIXLEN, out pos, out len))
                 return false;
 
             // The article-code area must be all digits.
@@ -1172,7 +1173,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             artCode = tmpArtCode;
             
             // Определяем область количества
-            if (Const.GetContinues(barcArtCodeMask, BarcDelimiters.Quantity, barc.PREFIXLEN, ref pos, ref len))
+            if (Const.GetContinues(barcArtCodeMask, BarcDelimiters.Quantity, barc.PREFIXLEN, out pos, out len))
             {
                 string tmpCntStr = this.articleCode.Substring(pos, len);
                 // The quantity area must be all digits.
@@ -1188,7 +1189,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             }
 
             // Определяем область дополнительных данных
-            if (Const.GetContinues(barcArtCodeMask, BarcDelimiters.ExtData, barc.PREFIXLEN, ref pos, ref len))
+            if (Const.GetContinues(barcArtCodeMask, BarcDelimiters.ExtData, barc.PREFIXLEN, out pos, out len))
             {
                 // Extra data is kept as text and takes part in Article.Equals. The same pack with
                 // different extra data therefore counts as a different article.
