@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
@@ -123,7 +122,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		public PRNPRNGRPDataTable PRNPRNGRP { get { return tablePRNPRNGRP; } }
 		public PRNDataTable PRN { get { return tablePRN; } }
 
-		public class ARTDataTable : DataTable, IEnumerable
+		public class ARTDataTable : TypedTable<ARTRow>
 		{
 			public ARTDataTable() : base("ART")
 			{
@@ -140,10 +139,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			}
 
 			public DataColumn ARTSNAMEColumn { get { return Columns["ARTSNAME"]; } }
-			public int Count { get { return Rows.Count; } }
-			public ARTRow this[int index] { get { return (ARTRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(ARTRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ARTRow(builder); }
 		}
 
@@ -164,7 +159,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsMODGRPIDNull() { return IsNull("MODGRPID"); }
 		}
 
-		public class PACKDataTable : DataTable, IEnumerable
+		public class PACKDataTable : TypedTable<PACKRow>
 		{
 			public PACKDataTable() : base("PACK")
 			{
@@ -183,11 +178,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PACKID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public PACKRow this[int index] { get { return (PACKRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public PACKRow FindByPACKID(int PACKID) { return (PACKRow)Rows.Find(new object[] { PACKID }); }
-			protected override Type GetRowType() { return typeof(PACKRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PACKRow(builder); }
 		}
 
@@ -214,7 +205,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsOFFERIDNull() { return IsNull("OFFERID"); }
 		}
 
-		public class PACKPRCDataTable : DataTable, IEnumerable
+		public class PACKPRCDataTable : TypedTable<PACKPRCRow>
 		{
 			public PACKPRCDataTable() : base("PACKPRC")
 			{
@@ -228,10 +219,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PACKID"], Columns["PRCLEVELID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public PACKPRCRow this[int index] { get { return (PACKPRCRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(PACKPRCRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PACKPRCRow(builder); }
 		}
 
@@ -250,7 +237,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsPACKEXTMINPRICENull() { return IsNull("PACKEXTMINPRICE"); }
 		}
 
-		public class SAREAPRCDataTable : DataTable, IEnumerable
+		public class SAREAPRCDataTable : TypedTable<SAREAPRCRow>
 		{
 			public SAREAPRCDataTable() : base("SAREAPRC")
 			{
@@ -259,11 +246,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["PRCLEVELID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SAREAPRCRow this[int index] { get { return (SAREAPRCRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public SAREAPRCRow FindBySAREAIDPRCLEVELID(int SAREAID, int PRCLEVELID) { return (SAREAPRCRow)Rows.Find(new object[] { SAREAID, PRCLEVELID }); }
-			protected override Type GetRowType() { return typeof(SAREAPRCRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SAREAPRCRow(builder); }
 		}
 
@@ -275,7 +258,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int PRCLEVELID { get { return (int)this["PRCLEVELID"]; } set { this["PRCLEVELID"] = value; } }
 		}
 
-		public class UNITDataTable : DataTable, IEnumerable
+		public class UNITDataTable : TypedTable<UNITRow>
 		{
 			public UNITDataTable() : base("UNIT")
 			{
@@ -284,11 +267,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["UNITID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public UNITRow this[int index] { get { return (UNITRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public UNITRow FindByUNITID(int UNITID) { return (UNITRow)Rows.Find(new object[] { UNITID }); }
-			protected override Type GetRowType() { return typeof(UNITRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new UNITRow(builder); }
 		}
 
@@ -300,7 +279,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public string UNITNAME { get { return (string)this["UNITNAME"]; } set { this["UNITNAME"] = value; } }
 		}
 
-		public class TAREDataTable : DataTable, IEnumerable
+		public class TAREDataTable : TypedTable<TARERow>
 		{
 			public TAREDataTable() : base("TARE")
 			{
@@ -309,11 +288,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["TAREID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public TARERow this[int index] { get { return (TARERow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public TARERow FindByTAREID(int TAREID) { return (TARERow)Rows.Find(new object[] { TAREID }); }
-			protected override Type GetRowType() { return typeof(TARERow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new TARERow(builder); }
 		}
 
@@ -325,7 +300,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int TAREWEIGHT { get { return (int)this["TAREWEIGHT"]; } set { this["TAREWEIGHT"] = value; } }
 		}
 
-		public class TAXGRPDataTable : DataTable, IEnumerable
+		public class TAXGRPDataTable : TypedTable<TAXGRPRow>
 		{
 			public TAXGRPDataTable() : base("TAXGRP")
 			{
@@ -335,10 +310,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["TAXGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public TAXGRPRow this[int index] { get { return (TAXGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(TAXGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new TAXGRPRow(builder); }
 		}
 
@@ -352,7 +323,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsTAXGRPNAMENull() { return IsNull("TAXGRPNAME"); }
 		}
 
-		public class BARCDataTable : DataTable, IEnumerable
+		public class BARCDataTable : TypedTable<BARCRow>
 		{
 			public BARCDataTable() : base("BARC")
 			{
@@ -362,10 +333,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["BARCID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public BARCRow this[int index] { get { return (BARCRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(BARCRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new BARCRow(builder); }
 		}
 
@@ -378,7 +345,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int PREFIXLEN { get { return (int)this["PREFIXLEN"]; } set { this["PREFIXLEN"] = value; } }
 		}
 
-		public class EXBARCDataTable : DataTable, IEnumerable
+		public class EXBARCDataTable : TypedTable<EXBARCRow>
 		{
 			public EXBARCDataTable() : base("EXBARC")
 			{
@@ -388,10 +355,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["EXBARCBODY"], Columns["PACKID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public EXBARCRow this[int index] { get { return (EXBARCRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(EXBARCRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new EXBARCRow(builder); }
 		}
 
@@ -404,7 +367,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int PACKID { get { return (int)this["PACKID"]; } set { this["PACKID"] = value; } }
 		}
 
-		public class GRPDataTable : DataTable, IEnumerable
+		public class GRPDataTable : TypedTable<GRPRow>
 		{
 			public GRPDataTable() : base("GRP")
 			{
@@ -416,10 +379,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["GRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public GRPRow this[int index] { get { return (GRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(GRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new GRPRow(builder); }
 		}
 
@@ -438,7 +397,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsGRPPICTURENull() { return IsNull("GRPPICTURE"); }
 		}
 
-		public class EXTGRPDataTable : DataTable, IEnumerable
+		public class EXTGRPDataTable : TypedTable<EXTGRPRow>
 		{
 			public EXTGRPDataTable() : base("EXTGRP")
 			{
@@ -449,10 +408,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["EXTGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public EXTGRPRow this[int index] { get { return (EXTGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(EXTGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new EXTGRPRow(builder); }
 		}
 
@@ -469,7 +424,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsEXTGRPPICTURENull() { return IsNull("EXTGRPPICTURE"); }
 		}
 
-		public class ARTEXTGRPDataTable : DataTable, IEnumerable
+		public class ARTEXTGRPDataTable : TypedTable<ARTEXTGRPRow>
 		{
 			public ARTEXTGRPDataTable() : base("ARTEXTGRP")
 			{
@@ -478,10 +433,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["ARTID"], Columns["EXTGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public ARTEXTGRPRow this[int index] { get { return (ARTEXTGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(ARTEXTGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ARTEXTGRPRow(builder); }
 		}
 
@@ -493,7 +444,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int ARTID { get { return (int)this["ARTID"]; } set { this["ARTID"] = value; } }
 		}
 
-		public class OFFERDataTable : DataTable, IEnumerable
+		public class OFFERDataTable : TypedTable<OFFERRow>
 		{
 			public OFFERDataTable() : base("OFFER")
 			{
@@ -506,10 +457,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["OFFERID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public OFFERRow this[int index] { get { return (OFFERRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(OFFERRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new OFFERRow(builder); }
 		}
 
@@ -529,7 +476,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsSALEOFFERIDNull() { return IsNull("SALEOFFERID"); }
 		}
 
-		public class SAREAOFFERDataTable : DataTable, IEnumerable
+		public class SAREAOFFERDataTable : TypedTable<SAREAOFFERRow>
 		{
 			public SAREAOFFERDataTable() : base("SAREAOFFER")
 			{
@@ -541,10 +488,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["OFFERID"], Columns["SAREAID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SAREAOFFERRow this[int index] { get { return (SAREAOFFERRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(SAREAOFFERRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SAREAOFFERRow(builder); }
 		}
 
@@ -562,7 +505,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsSALEOFFERIDNull() { return IsNull("SALEOFFERID"); }
 		}
 
-		public class DISCOFFERDataTable : DataTable, IEnumerable
+		public class DISCOFFERDataTable : TypedTable<DISCOFFERRow>
 		{
 			public DISCOFFERDataTable() : base("DISCOFFER")
 			{
@@ -575,10 +518,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["DISCOFFERID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public DISCOFFERRow this[int index] { get { return (DISCOFFERRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(DISCOFFERRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DISCOFFERRow(builder); }
 		}
 
@@ -597,7 +536,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsDISCOFFERDATENull() { return IsNull("DISCOFFERDATE"); }
 		}
 
-		public class BONUSOFFERDataTable : DataTable, IEnumerable
+		public class BONUSOFFERDataTable : TypedTable<BONUSOFFERRow>
 		{
 			public BONUSOFFERDataTable() : base("BONUSOFFER")
 			{
@@ -610,10 +549,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["BONUSOFFERID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public BONUSOFFERRow this[int index] { get { return (BONUSOFFERRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(BONUSOFFERRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new BONUSOFFERRow(builder); }
 		}
 
@@ -632,7 +567,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsBONUSOFFERDATENull() { return IsNull("BONUSOFFERDATE"); }
 		}
 
-		public class SALEOFFERDataTable : DataTable, IEnumerable
+		public class SALEOFFERDataTable : TypedTable<SALEOFFERRow>
 		{
 			public SALEOFFERDataTable() : base("SALEOFFER")
 			{
@@ -645,10 +580,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SALEOFFERID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SALEOFFERRow this[int index] { get { return (SALEOFFERRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(SALEOFFERRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SALEOFFERRow(builder); }
 		}
 
@@ -667,7 +598,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsSALEOFFERDATENull() { return IsNull("SALEOFFERDATE"); }
 		}
 
-		public class RPARTDIRDataTable : DataTable, IEnumerable
+		public class RPARTDIRDataTable : TypedTable<RPARTDIRRow>
 		{
 			public RPARTDIRDataTable() : base("RPARTDIR")
 			{
@@ -676,9 +607,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["ARTKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public RPARTDIRRow this[int index] { get { return (RPARTDIRRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public RPARTDIRRow NewRPARTDIRRow() { return (RPARTDIRRow)NewRow(); }
 			public RPARTDIRRow AddRPARTDIRRow(string ARTKEY, int ARTNUM)
 			{
@@ -687,7 +615,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Rows.Add(row);
 				return row;
 			}
-			protected override Type GetRowType() { return typeof(RPARTDIRRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new RPARTDIRRow(builder); }
 		}
 
@@ -699,7 +626,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int ARTNUM { get { return (int)this["ARTNUM"]; } set { this["ARTNUM"] = value; } }
 		}
 
-		public class PROPERTYGRPDataTable : DataTable, IEnumerable
+		public class PROPERTYGRPDataTable : TypedTable<PROPERTYGRPRow>
 		{
 			public PROPERTYGRPDataTable() : base("PROPERTYGRP")
 			{
@@ -707,10 +634,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PROPERTYGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public PROPERTYGRPRow this[int index] { get { return (PROPERTYGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(PROPERTYGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PROPERTYGRPRow(builder); }
 		}
 
@@ -721,7 +644,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int PROPERTYGRPID { get { return (int)this["PROPERTYGRPID"]; } set { this["PROPERTYGRPID"] = value; } }
 		}
 
-		public class STRPROPERTYDataTable : DataTable, IEnumerable
+		public class STRPROPERTYDataTable : TypedTable<STRPROPERTYRow>
 		{
 			public STRPROPERTYDataTable() : base("STRPROPERTY")
 			{
@@ -731,10 +654,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PROPERTYGRPID"], Columns["STRPROPERTYKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public STRPROPERTYRow this[int index] { get { return (STRPROPERTYRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(STRPROPERTYRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new STRPROPERTYRow(builder); }
 		}
 
@@ -747,7 +666,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int STRINGID { get { return (int)this["STRINGID"]; } set { this["STRINGID"] = value; } }
 		}
 
-		public class NUMPROPERTYDataTable : DataTable, IEnumerable
+		public class NUMPROPERTYDataTable : TypedTable<NUMPROPERTYRow>
 		{
 			public NUMPROPERTYDataTable() : base("NUMPROPERTY")
 			{
@@ -757,10 +676,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PROPERTYGRPID"], Columns["NUMPROPERTYKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public NUMPROPERTYRow this[int index] { get { return (NUMPROPERTYRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(NUMPROPERTYRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new NUMPROPERTYRow(builder); }
 		}
 
@@ -773,7 +688,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int NUMBERID { get { return (int)this["NUMBERID"]; } set { this["NUMBERID"] = value; } }
 		}
 
-		public class BINPROPERTYDataTable : DataTable, IEnumerable
+		public class BINPROPERTYDataTable : TypedTable<BINPROPERTYRow>
 		{
 			public BINPROPERTYDataTable() : base("BINPROPERTY")
 			{
@@ -783,10 +698,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PROPERTYGRPID"], Columns["BINPROPERTYKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public BINPROPERTYRow this[int index] { get { return (BINPROPERTYRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(BINPROPERTYRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new BINPROPERTYRow(builder); }
 		}
 
@@ -799,7 +710,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int BINARYDATAID { get { return (int)this["BINARYDATAID"]; } set { this["BINARYDATAID"] = value; } }
 		}
 
-		public class STRINGSDataTable : DataTable, IEnumerable
+		public class STRINGSDataTable : TypedTable<STRINGSRow>
 		{
 			public STRINGSDataTable() : base("STRINGS")
 			{
@@ -808,10 +719,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["STRINGID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public STRINGSRow this[int index] { get { return (STRINGSRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(STRINGSRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new STRINGSRow(builder); }
 		}
 
@@ -824,7 +731,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsSTRINGVALUENull() { return IsNull("STRINGVALUE"); }
 		}
 
-		public class NUMBERSDataTable : DataTable, IEnumerable
+		public class NUMBERSDataTable : TypedTable<NUMBERSRow>
 		{
 			public NUMBERSDataTable() : base("NUMBERS")
 			{
@@ -833,10 +740,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["NUMBERID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public NUMBERSRow this[int index] { get { return (NUMBERSRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(NUMBERSRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new NUMBERSRow(builder); }
 		}
 
@@ -848,7 +751,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int NUMBERVALUE { get { return (int)this["NUMBERVALUE"]; } set { this["NUMBERVALUE"] = value; } }
 		}
 
-		public class BINARYDATADataTable : DataTable, IEnumerable
+		public class BINARYDATADataTable : TypedTable<BINARYDATARow>
 		{
 			public BINARYDATADataTable() : base("BINARYDATA")
 			{
@@ -857,10 +760,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["BINARYDATAID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public BINARYDATARow this[int index] { get { return (BINARYDATARow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(BINARYDATARow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new BINARYDATARow(builder); }
 		}
 
@@ -873,7 +772,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsBINARYDATAVALUENull() { return IsNull("BINARYDATAVALUE"); }
 		}
 
-		public class MODGRPDataTable : DataTable, IEnumerable
+		public class MODGRPDataTable : TypedTable<MODGRPRow>
 		{
 			public MODGRPDataTable() : base("MODGRP")
 			{
@@ -881,10 +780,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["MODGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public MODGRPRow this[int index] { get { return (MODGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(MODGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new MODGRPRow(builder); }
 		}
 
@@ -895,7 +790,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int MODGRPID { get { return (int)this["MODGRPID"]; } set { this["MODGRPID"] = value; } }
 		}
 
-		public class ARTMODGRPDataTable : DataTable, IEnumerable
+		public class ARTMODGRPDataTable : TypedTable<ARTMODGRPRow>
 		{
 			public ARTMODGRPDataTable() : base("ARTMODGRP")
 			{
@@ -904,10 +799,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["MODGRPID"], Columns["ARTID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public ARTMODGRPRow this[int index] { get { return (ARTMODGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(ARTMODGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ARTMODGRPRow(builder); }
 		}
 
@@ -919,7 +810,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int ARTID { get { return (int)this["ARTID"]; } set { this["ARTID"] = value; } }
 		}
 
-		public class SAREADataTable : DataTable, IEnumerable
+		public class SAREADataTable : TypedTable<SAREARow>
 		{
 			public SAREADataTable() : base("SAREA")
 			{
@@ -928,10 +819,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SAREARow this[int index] { get { return (SAREARow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(SAREARow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SAREARow(builder); }
 		}
 
@@ -944,7 +831,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsPRNSCHEMEIDNull() { return IsNull("PRNSCHEMEID"); }
 		}
 
-		public class HALLDataTable : DataTable, IEnumerable
+		public class HALLDataTable : TypedTable<HALLRow>
 		{
 			public HALLDataTable() : base("HALL")
 			{
@@ -953,10 +840,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["HALLID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public HALLRow this[int index] { get { return (HALLRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(HALLRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new HALLRow(builder); }
 		}
 
@@ -969,7 +852,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsPRNSCHEMEIDNull() { return IsNull("PRNSCHEMEID"); }
 		}
 
-		public class PLACEDataTable : DataTable, IEnumerable
+		public class PLACEDataTable : TypedTable<PLACERow>
 		{
 			public PLACEDataTable() : base("PLACE")
 			{
@@ -979,10 +862,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["HALLID"], Columns["PLACEID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public PLACERow this[int index] { get { return (PLACERow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(PLACERow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PLACERow(builder); }
 		}
 
@@ -996,7 +875,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsPRNSCHEMEIDNull() { return IsNull("PRNSCHEMEID"); }
 		}
 
-		public class PRNGRPPRNSCHEMEDataTable : DataTable, IEnumerable
+		public class PRNGRPPRNSCHEMEDataTable : TypedTable<PRNGRPPRNSCHEMERow>
 		{
 			public PRNGRPPRNSCHEMEDataTable() : base("PRNGRPPRNSCHEME")
 			{
@@ -1005,11 +884,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PRNGRPID"], Columns["PRNSCHEMEID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public PRNGRPPRNSCHEMERow this[int index] { get { return (PRNGRPPRNSCHEMERow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public PRNGRPPRNSCHEMERow FindByPRNGRPIDPRNSCHEMEID(int PRNGRPID, int PRNSCHEMEID) { return (PRNGRPPRNSCHEMERow)Rows.Find(new object[] { PRNGRPID, PRNSCHEMEID }); }
-			protected override Type GetRowType() { return typeof(PRNGRPPRNSCHEMERow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PRNGRPPRNSCHEMERow(builder); }
 		}
 
@@ -1021,7 +896,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int PRNSCHEMEID { get { return (int)this["PRNSCHEMEID"]; } set { this["PRNSCHEMEID"] = value; } }
 		}
 
-		public class ARTPRNGRPDataTable : DataTable, IEnumerable
+		public class ARTPRNGRPDataTable : TypedTable<ARTPRNGRPRow>
 		{
 			public ARTPRNGRPDataTable() : base("ARTPRNGRP")
 			{
@@ -1030,10 +905,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["ARTID"], Columns["PRNGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public ARTPRNGRPRow this[int index] { get { return (ARTPRNGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(ARTPRNGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ARTPRNGRPRow(builder); }
 		}
 
@@ -1045,7 +916,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int PRNGRPID { get { return (int)this["PRNGRPID"]; } set { this["PRNGRPID"] = value; } }
 		}
 
-		public class PRNGRPDataTable : DataTable, IEnumerable
+		public class PRNGRPDataTable : TypedTable<PRNGRPRow>
 		{
 			public PRNGRPDataTable() : base("PRNGRP")
 			{
@@ -1054,10 +925,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PRNGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public PRNGRPRow this[int index] { get { return (PRNGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(PRNGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PRNGRPRow(builder); }
 		}
 
@@ -1069,7 +936,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public string PRNGRPNAME { get { return (string)this["PRNGRPNAME"]; } set { this["PRNGRPNAME"] = value; } }
 		}
 
-		public class PRNPRNGRPDataTable : DataTable, IEnumerable
+		public class PRNPRNGRPDataTable : TypedTable<PRNPRNGRPRow>
 		{
 			public PRNPRNGRPDataTable() : base("PRNPRNGRP")
 			{
@@ -1078,10 +945,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PRNID"], Columns["PRNGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public PRNPRNGRPRow this[int index] { get { return (PRNPRNGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(PRNPRNGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PRNPRNGRPRow(builder); }
 		}
 
@@ -1093,7 +956,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int PRNGRPID { get { return (int)this["PRNGRPID"]; } set { this["PRNGRPID"] = value; } }
 		}
 
-		public class PRNDataTable : DataTable, IEnumerable
+		public class PRNDataTable : TypedTable<PRNRow>
 		{
 			public PRNDataTable() : base("PRN")
 			{
@@ -1104,10 +967,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PRNID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public PRNRow this[int index] { get { return (PRNRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(PRNRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PRNRow(builder); }
 		}
 

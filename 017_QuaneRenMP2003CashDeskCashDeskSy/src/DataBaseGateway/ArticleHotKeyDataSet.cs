@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
@@ -26,7 +25,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		public ARTHOTKEYSETDataTable ARTHOTKEYSET { get { return tableARTHOTKEYSET; } }
 		public ARTHOTKEYDataTable ARTHOTKEY { get { return tableARTHOTKEY; } }
 
-		public class SAREADataTable : DataTable, IEnumerable
+		public class SAREADataTable : TypedTable<SAREARow>
 		{
 			public SAREADataTable() : base("SAREA")
 			{
@@ -35,10 +34,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SAREARow this[int index] { get { return (SAREARow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(SAREARow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SAREARow(builder); }
 		}
 
@@ -51,7 +46,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsARTHOTKEYSETIDNull() { return IsNull("ARTHOTKEYSETID"); }
 		}
 
-		public class ARTHOTKEYSETDataTable : DataTable, IEnumerable
+		public class ARTHOTKEYSETDataTable : TypedTable<ARTHOTKEYSETRow>
 		{
 			public ARTHOTKEYSETDataTable() : base("ARTHOTKEYSET")
 			{
@@ -59,10 +54,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["ARTHOTKEYSETID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public ARTHOTKEYSETRow this[int index] { get { return (ARTHOTKEYSETRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(ARTHOTKEYSETRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ARTHOTKEYSETRow(builder); }
 		}
 
@@ -73,7 +64,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int ARTHOTKEYSETID { get { return (int)this["ARTHOTKEYSETID"]; } set { this["ARTHOTKEYSETID"] = value; } }
 		}
 
-		public class ARTHOTKEYDataTable : DataTable, IEnumerable
+		public class ARTHOTKEYDataTable : TypedTable<ARTHOTKEYRow>
 		{
 			public ARTHOTKEYDataTable() : base("ARTHOTKEY")
 			{
@@ -83,10 +74,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["ARTHOTKEYSETID"], Columns["ARTHOTKEYSTROKE"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public ARTHOTKEYRow this[int index] { get { return (ARTHOTKEYRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(ARTHOTKEYRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ARTHOTKEYRow(builder); }
 		}
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
@@ -19,7 +18,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 
 		public CASHSLOTDataTable CASHSLOT { get { return tableCASHSLOT; } }
 
-		public class CASHSLOTDataTable : DataTable, IEnumerable
+		public class CASHSLOTDataTable : TypedTable<CASHSLOTRow>
 		{
 			public CASHSLOTDataTable() : base("CASHSLOT")
 			{
@@ -28,9 +27,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["CASHSLOTID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CASHSLOTRow this[int index] { get { return (CASHSLOTRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public CASHSLOTRow NewCASHSLOTRow() { return (CASHSLOTRow)NewRow(); }
 			public CASHSLOTRow AddCASHSLOTRow(int CASHSLOTID, byte[] RECEIPT)
 			{
@@ -39,7 +35,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Rows.Add(row);
 				return row;
 			}
-			protected override Type GetRowType() { return typeof(CASHSLOTRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CASHSLOTRow(builder); }
 		}
 

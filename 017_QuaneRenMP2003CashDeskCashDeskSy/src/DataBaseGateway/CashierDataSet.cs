@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
@@ -29,7 +28,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		public CASHIERPVGDataTable CASHIERPVG { get { return tableCASHIERPVG; } }
 		public SAREACASHIERDataTable SAREACASHIER { get { return tableSAREACASHIER; } }
 
-		public class CASHIERDataTable : DataTable, IEnumerable
+		public class CASHIERDataTable : TypedTable<CASHIERRow>
 		{
 			public CASHIERDataTable() : base("CASHIER")
 			{
@@ -41,10 +40,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["CASHIERID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CASHIERRow this[int index] { get { return (CASHIERRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(CASHIERRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CASHIERRow(builder); }
 		}
 
@@ -59,7 +54,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public short CASHIERSAREACONTROL { get { return (short)this["CASHIERSAREACONTROL"]; } set { this["CASHIERSAREACONTROL"] = value; } }
 		}
 
-		public class CASHIERGRPDataTable : DataTable, IEnumerable
+		public class CASHIERGRPDataTable : TypedTable<CASHIERGRPRow>
 		{
 			public CASHIERGRPDataTable() : base("CASHIERGRP")
 			{
@@ -68,10 +63,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["CASHIERGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CASHIERGRPRow this[int index] { get { return (CASHIERGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(CASHIERGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CASHIERGRPRow(builder); }
 		}
 
@@ -83,7 +74,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public short CASHIERGRPDISABLED { get { return (short)this["CASHIERGRPDISABLED"]; } set { this["CASHIERGRPDISABLED"] = value; } }
 		}
 
-		public class CASHIERPVGDataTable : DataTable, IEnumerable
+		public class CASHIERPVGDataTable : TypedTable<CASHIERPVGRow>
 		{
 			public CASHIERPVGDataTable() : base("CASHIERPVG")
 			{
@@ -95,9 +86,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["CASHIERPVGKEY"], Columns["CASHIERGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CASHIERPVGRow this[int index] { get { return (CASHIERPVGRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public CASHIERPVGRow NewCASHIERPVGRow() { return (CASHIERPVGRow)NewRow(); }
 			public CASHIERPVGRow AddCASHIERPVGRow(int CASHIERPVGKEY, int CASHIERGRPID, short CASHIERPVGVALUE, short DELFLAG, int UPDATENUM)
 			{
@@ -107,7 +95,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				return row;
 			}
 			public CASHIERPVGRow FindByCASHIERPVGKEYCASHIERGRPID(int CASHIERPVGKEY, int CASHIERGRPID) { return (CASHIERPVGRow)Rows.Find(new object[] { CASHIERPVGKEY, CASHIERGRPID }); }
-			protected override Type GetRowType() { return typeof(CASHIERPVGRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CASHIERPVGRow(builder); }
 		}
 
@@ -122,7 +109,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class SAREACASHIERDataTable : DataTable, IEnumerable
+		public class SAREACASHIERDataTable : TypedTable<SAREACASHIERRow>
 		{
 			public SAREACASHIERDataTable() : base("SAREACASHIER")
 			{
@@ -131,10 +118,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["CASHIERID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SAREACASHIERRow this[int index] { get { return (SAREACASHIERRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(SAREACASHIERRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SAREACASHIERRow(builder); }
 		}
 

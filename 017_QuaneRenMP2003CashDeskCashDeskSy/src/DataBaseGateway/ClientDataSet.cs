@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
@@ -50,7 +49,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		public STRPROPERTYDataTable STRPROPERTY { get { return tableSTRPROPERTY; } }
 		public STRINGSDataTable STRINGS { get { return tableSTRINGS; } }
 
-		public class DCARDDataTable : DataTable, IEnumerable
+		public class DCARDDataTable : TypedTable<DCARDRow>
 		{
 			public DCARDDataTable() : base("DCARD")
 			{
@@ -63,10 +62,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["DCARDID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public DCARDRow this[int index] { get { return (DCARDRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(DCARDRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DCARDRow(builder); }
 		}
 
@@ -83,7 +78,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsDCARDNAMENull() { return IsNull("DCARDNAME"); }
 		}
 
-		public class CLNTDataTable : DataTable, IEnumerable
+		public class CLNTDataTable : TypedTable<CLNTRow>
 		{
 			public CLNTDataTable() : base("CLNT")
 			{
@@ -98,10 +93,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["CLNTID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CLNTRow this[int index] { get { return (CLNTRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(CLNTRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CLNTRow(builder); }
 		}
 
@@ -123,7 +114,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsPRIMARYPHONENull() { return IsNull("PRIMARYPHONE"); }
 		}
 
-		public class CLNTGRPDataTable : DataTable, IEnumerable
+		public class CLNTGRPDataTable : TypedTable<CLNTGRPRow>
 		{
 			public CLNTGRPDataTable() : base("CLNTGRP")
 			{
@@ -134,10 +125,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["CLNTGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CLNTGRPRow this[int index] { get { return (CLNTGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(CLNTGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CLNTGRPRow(builder); }
 		}
 
@@ -153,7 +140,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsBONUSIDNull() { return IsNull("BONUSID"); }
 		}
 
-		public class SAREACLNTGRPDataTable : DataTable, IEnumerable
+		public class SAREACLNTGRPDataTable : TypedTable<SAREACLNTGRPRow>
 		{
 			public SAREACLNTGRPDataTable() : base("SAREACLNTGRP")
 			{
@@ -164,10 +151,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["CLNTGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SAREACLNTGRPRow this[int index] { get { return (SAREACLNTGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(SAREACLNTGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SAREACLNTGRPRow(builder); }
 		}
 
@@ -183,7 +166,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsBONUSIDNull() { return IsNull("BONUSID"); }
 		}
 
-		public class DISCDataTable : DataTable, IEnumerable
+		public class DISCDataTable : TypedTable<DISCRow>
 		{
 			public DISCDataTable() : base("DISC")
 			{
@@ -196,10 +179,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["DISCID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public DISCRow this[int index] { get { return (DISCRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(DISCRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new DISCRow(builder); }
 		}
 
@@ -218,7 +197,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsDISCDATENull() { return IsNull("DISCDATE"); }
 		}
 
-		public class BONUSDataTable : DataTable, IEnumerable
+		public class BONUSDataTable : TypedTable<BONUSRow>
 		{
 			public BONUSDataTable() : base("BONUS")
 			{
@@ -231,10 +210,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["BONUSID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public BONUSRow this[int index] { get { return (BONUSRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(BONUSRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new BONUSRow(builder); }
 		}
 
@@ -253,7 +228,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsBONUSDATENull() { return IsNull("BONUSDATE"); }
 		}
 
-		public class CLNTSUMDataTable : DataTable, IEnumerable
+		public class CLNTSUMDataTable : TypedTable<CLNTSUMRow>
 		{
 			public CLNTSUMDataTable() : base("CLNTSUM")
 			{
@@ -266,10 +241,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["CLNTID"], Columns["LOYALTYCLUBID"], Columns["CURRENCYID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CLNTSUMRow this[int index] { get { return (CLNTSUMRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(CLNTSUMRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CLNTSUMRow(builder); }
 		}
 
@@ -285,7 +256,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public string UPDATETIME { get { return (string)this["UPDATETIME"]; } set { this["UPDATETIME"] = value; } }
 		}
 
-		public class CURRENCYDataTable : DataTable, IEnumerable
+		public class CURRENCYDataTable : TypedTable<CURRENCYRow>
 		{
 			public CURRENCYDataTable() : base("CURRENCY")
 			{
@@ -294,10 +265,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["CURRENCYID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CURRENCYRow this[int index] { get { return (CURRENCYRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(CURRENCYRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CURRENCYRow(builder); }
 		}
 
@@ -309,7 +276,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public decimal CURRENCYRATE { get { return (decimal)this["CURRENCYRATE"]; } set { this["CURRENCYRATE"] = value; } }
 		}
 
-		public class PROPERTYGRPDataTable : DataTable, IEnumerable
+		public class PROPERTYGRPDataTable : TypedTable<PROPERTYGRPRow>
 		{
 			public PROPERTYGRPDataTable() : base("PROPERTYGRP")
 			{
@@ -317,10 +284,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PROPERTYGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public PROPERTYGRPRow this[int index] { get { return (PROPERTYGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(PROPERTYGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new PROPERTYGRPRow(builder); }
 		}
 
@@ -331,7 +294,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int PROPERTYGRPID { get { return (int)this["PROPERTYGRPID"]; } set { this["PROPERTYGRPID"] = value; } }
 		}
 
-		public class STRPROPERTYDataTable : DataTable, IEnumerable
+		public class STRPROPERTYDataTable : TypedTable<STRPROPERTYRow>
 		{
 			public STRPROPERTYDataTable() : base("STRPROPERTY")
 			{
@@ -341,10 +304,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["PROPERTYGRPID"], Columns["STRPROPERTYKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public STRPROPERTYRow this[int index] { get { return (STRPROPERTYRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(STRPROPERTYRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new STRPROPERTYRow(builder); }
 		}
 
@@ -357,7 +316,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int STRINGID { get { return (int)this["STRINGID"]; } set { this["STRINGID"] = value; } }
 		}
 
-		public class STRINGSDataTable : DataTable, IEnumerable
+		public class STRINGSDataTable : TypedTable<STRINGSRow>
 		{
 			public STRINGSDataTable() : base("STRINGS")
 			{
@@ -366,10 +325,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["STRINGID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public STRINGSRow this[int index] { get { return (STRINGSRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(STRINGSRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new STRINGSRow(builder); }
 		}
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
@@ -41,7 +40,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		public LOCALCLNTFORMRESULTDataTable LOCALCLNTFORMRESULT { get { return tableLOCALCLNTFORMRESULT; } }
 		public LOCALCLNTFORMRESULTITEMSDataTable LOCALCLNTFORMRESULTITEMS { get { return tableLOCALCLNTFORMRESULTITEMS; } }
 
-		public class LOCALREQUESTDataTable : DataTable, IEnumerable
+		public class LOCALREQUESTDataTable : TypedTable<LOCALREQUESTRow>
 		{
 			public LOCALREQUESTDataTable() : base("LOCALREQUEST")
 			{
@@ -57,12 +56,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["REQUESTID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public LOCALREQUESTRow this[int index] { get { return (LOCALREQUESTRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public LOCALREQUESTRow NewLOCALREQUESTRow() { return (LOCALREQUESTRow)NewRow(); }
 			public void AddLOCALREQUESTRow(LOCALREQUESTRow row) { Rows.Add(row); }
-			protected override Type GetRowType() { return typeof(LOCALREQUESTRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new LOCALREQUESTRow(builder); }
 		}
 
@@ -81,7 +76,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class LOCALREQUESTITEMSDataTable : DataTable, IEnumerable
+		public class LOCALREQUESTITEMSDataTable : TypedTable<LOCALREQUESTITEMSRow>
 		{
 			public LOCALREQUESTITEMSDataTable() : base("LOCALREQUESTITEMS")
 			{
@@ -95,12 +90,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["REQUESTID"], Columns["REQUESTKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public LOCALREQUESTITEMSRow this[int index] { get { return (LOCALREQUESTITEMSRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public LOCALREQUESTITEMSRow NewLOCALREQUESTITEMSRow() { return (LOCALREQUESTITEMSRow)NewRow(); }
 			public void AddLOCALREQUESTITEMSRow(LOCALREQUESTITEMSRow row) { Rows.Add(row); }
-			protected override Type GetRowType() { return typeof(LOCALREQUESTITEMSRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new LOCALREQUESTITEMSRow(builder); }
 		}
 
@@ -117,7 +108,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class BACKREQUESTDataTable : DataTable, IEnumerable
+		public class BACKREQUESTDataTable : TypedTable<BACKREQUESTRow>
 		{
 			public BACKREQUESTDataTable() : base("BACKREQUEST")
 			{
@@ -132,12 +123,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["REQUESTID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public BACKREQUESTRow this[int index] { get { return (BACKREQUESTRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public BACKREQUESTRow NewBACKREQUESTRow() { return (BACKREQUESTRow)NewRow(); }
 			public void AddBACKREQUESTRow(BACKREQUESTRow row) { Rows.Add(row); }
-			protected override Type GetRowType() { return typeof(BACKREQUESTRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new BACKREQUESTRow(builder); }
 		}
 
@@ -155,7 +142,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class BACKREQUESTITEMSDataTable : DataTable, IEnumerable
+		public class BACKREQUESTITEMSDataTable : TypedTable<BACKREQUESTITEMSRow>
 		{
 			public BACKREQUESTITEMSDataTable() : base("BACKREQUESTITEMS")
 			{
@@ -169,12 +156,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["REQUESTID"], Columns["REQUESTKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public BACKREQUESTITEMSRow this[int index] { get { return (BACKREQUESTITEMSRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public BACKREQUESTITEMSRow NewBACKREQUESTITEMSRow() { return (BACKREQUESTITEMSRow)NewRow(); }
 			public void AddBACKREQUESTITEMSRow(BACKREQUESTITEMSRow row) { Rows.Add(row); }
-			protected override Type GetRowType() { return typeof(BACKREQUESTITEMSRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new BACKREQUESTITEMSRow(builder); }
 		}
 
@@ -191,7 +174,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class CLNTFORMRESULTDataTable : DataTable, IEnumerable
+		public class CLNTFORMRESULTDataTable : TypedTable<CLNTFORMRESULTRow>
 		{
 			public CLNTFORMRESULTDataTable() : base("CLNTFORMRESULT")
 			{
@@ -207,12 +190,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["CLNTFORMRESULTID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CLNTFORMRESULTRow this[int index] { get { return (CLNTFORMRESULTRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public CLNTFORMRESULTRow NewCLNTFORMRESULTRow() { return (CLNTFORMRESULTRow)NewRow(); }
 			public void AddCLNTFORMRESULTRow(CLNTFORMRESULTRow row) { Rows.Add(row); }
-			protected override Type GetRowType() { return typeof(CLNTFORMRESULTRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CLNTFORMRESULTRow(builder); }
 		}
 
@@ -231,7 +210,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class CLNTFORMRESULTITEMSDataTable : DataTable, IEnumerable
+		public class CLNTFORMRESULTITEMSDataTable : TypedTable<CLNTFORMRESULTITEMSRow>
 		{
 			public CLNTFORMRESULTITEMSDataTable() : base("CLNTFORMRESULTITEMS")
 			{
@@ -245,12 +224,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["CLNTFORMRESULTID"], Columns["CLNTFORMITEMID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CLNTFORMRESULTITEMSRow this[int index] { get { return (CLNTFORMRESULTITEMSRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public CLNTFORMRESULTITEMSRow NewCLNTFORMRESULTITEMSRow() { return (CLNTFORMRESULTITEMSRow)NewRow(); }
 			public void AddCLNTFORMRESULTITEMSRow(CLNTFORMRESULTITEMSRow row) { Rows.Add(row); }
-			protected override Type GetRowType() { return typeof(CLNTFORMRESULTITEMSRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CLNTFORMRESULTITEMSRow(builder); }
 		}
 
@@ -267,7 +242,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class LOCALCLNTFORMRESULTDataTable : DataTable, IEnumerable
+		public class LOCALCLNTFORMRESULTDataTable : TypedTable<LOCALCLNTFORMRESULTRow>
 		{
 			public LOCALCLNTFORMRESULTDataTable() : base("LOCALCLNTFORMRESULT")
 			{
@@ -284,12 +259,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["CLNTFORMRESULTID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public LOCALCLNTFORMRESULTRow this[int index] { get { return (LOCALCLNTFORMRESULTRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public LOCALCLNTFORMRESULTRow NewLOCALCLNTFORMRESULTRow() { return (LOCALCLNTFORMRESULTRow)NewRow(); }
 			public void AddLOCALCLNTFORMRESULTRow(LOCALCLNTFORMRESULTRow row) { Rows.Add(row); }
-			protected override Type GetRowType() { return typeof(LOCALCLNTFORMRESULTRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new LOCALCLNTFORMRESULTRow(builder); }
 		}
 
@@ -309,7 +280,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class LOCALCLNTFORMRESULTITEMSDataTable : DataTable, IEnumerable
+		public class LOCALCLNTFORMRESULTITEMSDataTable : TypedTable<LOCALCLNTFORMRESULTITEMSRow>
 		{
 			public LOCALCLNTFORMRESULTITEMSDataTable() : base("LOCALCLNTFORMRESULTITEMS")
 			{
@@ -323,12 +294,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["CLNTFORMRESULTID"], Columns["CLNTFORMITEMID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public LOCALCLNTFORMRESULTITEMSRow this[int index] { get { return (LOCALCLNTFORMRESULTITEMSRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public LOCALCLNTFORMRESULTITEMSRow NewLOCALCLNTFORMRESULTITEMSRow() { return (LOCALCLNTFORMRESULTITEMSRow)NewRow(); }
 			public void AddLOCALCLNTFORMRESULTITEMSRow(LOCALCLNTFORMRESULTITEMSRow row) { Rows.Add(row); }
-			protected override Type GetRowType() { return typeof(LOCALCLNTFORMRESULTITEMSRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new LOCALCLNTFORMRESULTITEMSRow(builder); }
 		}
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
@@ -20,7 +19,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 
 		public SAREADataTable SAREA { get { return tableSAREA; } }
 
-		public class SAREADataTable : DataTable, IEnumerable
+		public class SAREADataTable : TypedTable<SAREARow>
 		{
 			public SAREADataTable() : base("SAREA")
 			{
@@ -29,10 +28,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SAREARow this[int index] { get { return (SAREARow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(SAREARow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SAREARow(builder); }
 		}
 

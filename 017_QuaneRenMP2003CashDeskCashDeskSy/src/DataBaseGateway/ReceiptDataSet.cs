@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
@@ -33,7 +32,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		public OFFERDataTable OFFER { get { return tableOFFER; } }
 		public RPARTDIRDataTable RPARTDIR { get { return tableRPARTDIR; } }
 
-		public class SALESDataTable : DataTable, IEnumerable
+		public class SALESDataTable : TypedTable<SALESRow>
 		{
 			public SALESDataTable() : base("SALES")
 			{
@@ -70,12 +69,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["SESSID"], Columns["SALESNUM"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SALESRow this[int index] { get { return (SALESRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public SALESRow NewSALESRow() { return (SALESRow)NewRow(); }
 			public void AddSALESRow(SALESRow row) { Rows.Add(row); }
-			protected override Type GetRowType() { return typeof(SALESRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SALESRow(builder); }
 		}
 
@@ -119,7 +114,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public bool IsSALESATTRSNull() { return IsNull("SALESATTRS"); }
 		}
 
-		public class SALESEXTDataTable : DataTable, IEnumerable
+		public class SALESEXTDataTable : TypedTable<SALESEXTRow>
 		{
 			public SALESEXTDataTable() : base("SALESEXT")
 			{
@@ -134,12 +129,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["SESSID"], Columns["SALESNUM"], Columns["SALESEXTKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SALESEXTRow this[int index] { get { return (SALESEXTRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public SALESEXTRow NewSALESEXTRow() { return (SALESEXTRow)NewRow(); }
 			public void AddSALESEXTRow(SALESEXTRow row) { Rows.Add(row); }
-			protected override Type GetRowType() { return typeof(SALESEXTRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SALESEXTRow(builder); }
 		}
 
@@ -157,7 +148,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class CASHREQDataTable : DataTable, IEnumerable
+		public class CASHREQDataTable : TypedTable<CASHREQRow>
 		{
 			public CASHREQDataTable() : base("CASHREQ")
 			{
@@ -168,11 +159,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["REQKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CASHREQRow this[int index] { get { return (CASHREQRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public CASHREQRow FindByREQKEY(string REQKEY) { return (CASHREQRow)Rows.Find(new object[] { REQKEY }); }
-			protected override Type GetRowType() { return typeof(CASHREQRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CASHREQRow(builder); }
 		}
 
@@ -186,7 +173,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int REQVALUE { get { return (int)this["REQVALUE"]; } set { this["REQVALUE"] = value; } }
 		}
 
-		public class OFFERDataTable : DataTable, IEnumerable
+		public class OFFERDataTable : TypedTable<OFFERRow>
 		{
 			public OFFERDataTable() : base("OFFER")
 			{
@@ -194,10 +181,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["OFFERID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public OFFERRow this[int index] { get { return (OFFERRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(OFFERRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new OFFERRow(builder); }
 		}
 
@@ -208,7 +191,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int OFFERID { get { return (int)this["OFFERID"]; } set { this["OFFERID"] = value; } }
 		}
 
-		public class RPARTDIRDataTable : DataTable, IEnumerable
+		public class RPARTDIRDataTable : TypedTable<RPARTDIRRow>
 		{
 			public RPARTDIRDataTable() : base("RPARTDIR")
 			{
@@ -217,9 +200,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["ARTKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public RPARTDIRRow this[int index] { get { return (RPARTDIRRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public RPARTDIRRow NewRPARTDIRRow() { return (RPARTDIRRow)NewRow(); }
 			public RPARTDIRRow AddRPARTDIRRow(string ARTKEY, int ARTNUM)
 			{
@@ -228,7 +208,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Rows.Add(row);
 				return row;
 			}
-			protected override Type GetRowType() { return typeof(RPARTDIRRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new RPARTDIRRow(builder); }
 		}
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
@@ -29,7 +28,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		public TRFDAYTRFTIMEDataTable TRFDAYTRFTIME { get { return tableTRFDAYTRFTIME; } }
 		public TRFTIMEDataTable TRFTIME { get { return tableTRFTIME; } }
 
-		public class TRFSCHEMEDataTable : DataTable, IEnumerable
+		public class TRFSCHEMEDataTable : TypedTable<TRFSCHEMERow>
 		{
 			public TRFSCHEMEDataTable() : base("TRFSCHEME")
 			{
@@ -38,10 +37,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["TRFSCHEMEID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public TRFSCHEMERow this[int index] { get { return (TRFSCHEMERow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(TRFSCHEMERow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new TRFSCHEMERow(builder); }
 		}
 
@@ -53,7 +48,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int TRFSCHEMEPERIOD { get { return (int)this["TRFSCHEMEPERIOD"]; } set { this["TRFSCHEMEPERIOD"] = value; } }
 		}
 
-		public class TRFDAYDataTable : DataTable, IEnumerable
+		public class TRFDAYDataTable : TypedTable<TRFDAYRow>
 		{
 			public TRFDAYDataTable() : base("TRFDAY")
 			{
@@ -63,11 +58,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["TRFDAYOFWEEK"], Columns["TRFSCHEMEID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public TRFDAYRow this[int index] { get { return (TRFDAYRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public TRFDAYRow FindByTRFDAYOFWEEKTRFSCHEMEID(int TRFDAYOFWEEK, int TRFSCHEMEID) { return (TRFDAYRow)Rows.Find(new object[] { TRFDAYOFWEEK, TRFSCHEMEID }); }
-			protected override Type GetRowType() { return typeof(TRFDAYRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new TRFDAYRow(builder); }
 		}
 
@@ -80,7 +71,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public decimal TRFDAYPRICE { get { return (decimal)this["TRFDAYPRICE"]; } set { this["TRFDAYPRICE"] = value; } }
 		}
 
-		public class TRFDAYTRFTIMEDataTable : DataTable, IEnumerable
+		public class TRFDAYTRFTIMEDataTable : TypedTable<TRFDAYTRFTIMERow>
 		{
 			public TRFDAYTRFTIMEDataTable() : base("TRFDAYTRFTIME")
 			{
@@ -90,10 +81,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["TRFSCHEMEID"], Columns["TRFDAYOFWEEK"], Columns["TRFTIMEID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public TRFDAYTRFTIMERow this[int index] { get { return (TRFDAYTRFTIMERow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(TRFDAYTRFTIMERow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new TRFDAYTRFTIMERow(builder); }
 		}
 
@@ -106,7 +93,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int TRFTIMEID { get { return (int)this["TRFTIMEID"]; } set { this["TRFTIMEID"] = value; } }
 		}
 
-		public class TRFTIMEDataTable : DataTable, IEnumerable
+		public class TRFTIMEDataTable : TypedTable<TRFTIMERow>
 		{
 			public TRFTIMEDataTable() : base("TRFTIME")
 			{
@@ -117,10 +104,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["TRFTIMEID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public TRFTIMERow this[int index] { get { return (TRFTIMERow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(TRFTIMERow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new TRFTIMERow(builder); }
 		}
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
@@ -48,7 +47,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		public TAXDataTable TAX { get { return tableTAX; } }
 		public CURRENCYDataTable CURRENCY { get { return tableCURRENCY; } }
 
-		public class WORKDAYDataTable : DataTable, IEnumerable
+		public class WORKDAYDataTable : TypedTable<WORKDAYRow>
 		{
 			public WORKDAYDataTable() : base("WORKDAY")
 			{
@@ -62,9 +61,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["WORKDAYID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public WORKDAYRow this[int index] { get { return (WORKDAYRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public WORKDAYRow NewWORKDAYRow() { return (WORKDAYRow)NewRow(); }
 			public WORKDAYRow AddWORKDAYRow(int WORKDAYID, int SYSTEMID, int SAREAID, string WORKDAYSTART, int CASHIERID, short DELFLAG, int UPDATENUM)
 			{
@@ -73,7 +69,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Rows.Add(row);
 				return row;
 			}
-			protected override Type GetRowType() { return typeof(WORKDAYRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new WORKDAYRow(builder); }
 		}
 
@@ -90,7 +85,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class WORKDAYENDDataTable : DataTable, IEnumerable
+		public class WORKDAYENDDataTable : TypedTable<WORKDAYENDRow>
 		{
 			public WORKDAYENDDataTable() : base("WORKDAYEND")
 			{
@@ -104,9 +99,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["WORKDAYID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public WORKDAYENDRow this[int index] { get { return (WORKDAYENDRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public WORKDAYENDRow NewWORKDAYENDRow() { return (WORKDAYENDRow)NewRow(); }
 			public WORKDAYENDRow AddWORKDAYENDRow(int WORKDAYID, int SYSTEMID, int SAREAID, int CASHIERID, string WORKDAYEND, short DELFLAG, int UPDATENUM)
 			{
@@ -115,7 +107,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Rows.Add(row);
 				return row;
 			}
-			protected override Type GetRowType() { return typeof(WORKDAYENDRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new WORKDAYENDRow(builder); }
 		}
 
@@ -132,7 +123,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class SESSDataTable : DataTable, IEnumerable
+		public class SESSDataTable : TypedTable<SESSRow>
 		{
 			public SESSDataTable() : base("SESS")
 			{
@@ -149,9 +140,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SESSID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SESSRow this[int index] { get { return (SESSRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public SESSRow NewSESSRow() { return (SESSRow)NewRow(); }
 			public SESSRow AddSESSRow(int SESSID, int SYSTEMID, int SAREAID, int WORKDAYID, string SESSSTART, decimal SESSCASHIN, decimal SESSCASHINIT, int CASHIERID, short DELFLAG, int UPDATENUM)
 			{
@@ -160,7 +148,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Rows.Add(row);
 				return row;
 			}
-			protected override Type GetRowType() { return typeof(SESSRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SESSRow(builder); }
 		}
 
@@ -180,7 +167,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class SESSENDDataTable : DataTable, IEnumerable
+		public class SESSENDDataTable : TypedTable<SESSENDRow>
 		{
 			public SESSENDDataTable() : base("SESSEND")
 			{
@@ -196,9 +183,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SESSID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public SESSENDRow this[int index] { get { return (SESSENDRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public SESSENDRow NewSESSENDRow() { return (SESSENDRow)NewRow(); }
 			public SESSENDRow AddSESSENDRow(int SESSID, int SYSTEMID, int SAREAID, short SESSCASHOUT, short SESSZREP, int CASHIERID, short DELFLAG, int UPDATENUM, string SESSEND)
 			{
@@ -207,7 +191,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Rows.Add(row);
 				return row;
 			}
-			protected override Type GetRowType() { return typeof(SESSENDRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new SESSENDRow(builder); }
 		}
 
@@ -226,7 +209,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public string SESSEND { get { return (string)this["SESSEND"]; } set { this["SESSEND"] = value; } }
 		}
 
-		public class CASHIODataTable : DataTable, IEnumerable
+		public class CASHIODataTable : TypedTable<CASHIORow>
 		{
 			public CASHIODataTable() : base("CASHIO")
 			{
@@ -245,9 +228,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["CASHIOID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CASHIORow this[int index] { get { return (CASHIORow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public CASHIORow NewCASHIORow() { return (CASHIORow)NewRow(); }
 			public CASHIORow AddCASHIORow(int CASHIOID, int SESSID, int SYSTEMID, int SAREAID, int TXTBINID, int CASHIERID, decimal CASHIOSUM, decimal CASHIOFINAL, short CASHIOINP, string CASHIOTIME, short DELFLAG, int UPDATENUM)
 			{
@@ -256,7 +236,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Rows.Add(row);
 				return row;
 			}
-			protected override Type GetRowType() { return typeof(CASHIORow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CASHIORow(builder); }
 		}
 
@@ -278,7 +257,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class ZREPDataTable : DataTable, IEnumerable
+		public class ZREPDataTable : TypedTable<ZREPRow>
 		{
 			public ZREPDataTable() : base("ZREP")
 			{
@@ -297,9 +276,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["ZREPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public ZREPRow this[int index] { get { return (ZREPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public ZREPRow NewZREPRow() { return (ZREPRow)NewRow(); }
 			public ZREPRow AddZREPRow(int ZREPID, int WORKDAYID, int SYSTEMID, int SAREAID, int CASHIERID, int ZREPFISCNUM, string ZREPFPSN, string ZREPSALES, string ZREPREFS, string ZREPTIME, short DELFLAG, int UPDATENUM)
 			{
@@ -308,7 +284,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Rows.Add(row);
 				return row;
 			}
-			protected override Type GetRowType() { return typeof(ZREPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new ZREPRow(builder); }
 		}
 
@@ -330,7 +305,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int UPDATENUM { get { return (int)this["UPDATENUM"]; } set { this["UPDATENUM"] = value; } }
 		}
 
-		public class CASHREQDataTable : DataTable, IEnumerable
+		public class CASHREQDataTable : TypedTable<CASHREQRow>
 		{
 			public CASHREQDataTable() : base("CASHREQ")
 			{
@@ -341,9 +316,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["REQKEY"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CASHREQRow this[int index] { get { return (CASHREQRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
 			public CASHREQRow NewCASHREQRow() { return (CASHREQRow)NewRow(); }
 			public CASHREQRow AddCASHREQRow(int SAREAID, string REQKEY, int SYSTEMID, int REQVALUE)
 			{
@@ -352,7 +324,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Rows.Add(row);
 				return row;
 			}
-			protected override Type GetRowType() { return typeof(CASHREQRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CASHREQRow(builder); }
 		}
 
@@ -366,7 +337,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int REQVALUE { get { return (int)this["REQVALUE"]; } set { this["REQVALUE"] = value; } }
 		}
 
-		public class TAXGRPDataTable : DataTable, IEnumerable
+		public class TAXGRPDataTable : TypedTable<TAXGRPRow>
 		{
 			public TAXGRPDataTable() : base("TAXGRP")
 			{
@@ -376,10 +347,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["TAXGRPID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public TAXGRPRow this[int index] { get { return (TAXGRPRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(TAXGRPRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new TAXGRPRow(builder); }
 		}
 
@@ -392,7 +359,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int TAXGRPTYPE { get { return (int)this["TAXGRPTYPE"]; } set { this["TAXGRPTYPE"] = value; } }
 		}
 
-		public class TAXDataTable : DataTable, IEnumerable
+		public class TAXDataTable : TypedTable<TAXRow>
 		{
 			public TAXDataTable() : base("TAX")
 			{
@@ -401,10 +368,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["TAXID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public TAXRow this[int index] { get { return (TAXRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(TAXRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new TAXRow(builder); }
 		}
 
@@ -416,7 +379,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 			public int TAXRATE { get { return (int)this["TAXRATE"]; } set { this["TAXRATE"] = value; } }
 		}
 
-		public class CURRENCYDataTable : DataTable, IEnumerable
+		public class CURRENCYDataTable : TypedTable<CURRENCYRow>
 		{
 			public CURRENCYDataTable() : base("CURRENCY")
 			{
@@ -430,10 +393,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				PrimaryKey = new DataColumn[] { Columns["CURRENCYID"] };
 			}
 
-			public int Count { get { return Rows.Count; } }
-			public CURRENCYRow this[int index] { get { return (CURRENCYRow)Rows[index]; } }
-			public IEnumerator GetEnumerator() { return Rows.GetEnumerator(); }
-			protected override Type GetRowType() { return typeof(CURRENCYRow); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new CURRENCYRow(builder); }
 		}
 
