@@ -16,6 +16,7 @@ using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
 
 using QuaneRen.Devices;
+using QuaneRen.Devices.ExtReceiptSystem;
 
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 
@@ -1259,6 +1260,46 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                     days = Math.Max(days, (entry.ExpirationDate - DateTime.Now).Days);
                 }
                 return days;
+            }
+        }
+
+        #endregion
+
+        #region Receipt environment
+
+        /// <summary>
+        /// Ключ окружения чека, под которым лежит исходный отложенный чек постоплатного завершения.
+        /// </summary>
+        public readonly string PostEndReceiptOriginalInfoKey = "PostEndReceiptOriginalInfo";
+
+        /// <summary>
+        /// Исходный отложенный чек (кассир продажи).
+        /// </summary>
+        [Serializable]
+        public class PostponedReceipt
+        {
+            public string CashierName { get; set; }
+        }
+
+        /// <summary>
+        /// Строка сообщений внизу экрана, пока подсистема запущена.
+        /// </summary>
+        internal MessageService.BottomLineMessageSubsystem BottomLineMessageSubsystem { get; set; }
+
+        private List<IExtReceiptSystem> extReceiptSystems;
+
+        /// <summary>
+        /// Внешние чековые системы из сборок рядом с программой.
+        /// </summary>
+        public List<IExtReceiptSystem> ExtReceiptSystems
+        {
+            get
+            {
+                if (extReceiptSystems == null)
+                {
+                    extReceiptSystems = new List<IExtReceiptSystem>(FactoryBase.LoadByInterface<IExtReceiptSystem>());
+                }
+                return extReceiptSystems;
             }
         }
 
