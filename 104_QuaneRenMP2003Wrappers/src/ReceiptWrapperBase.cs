@@ -707,13 +707,14 @@ namespace QuaneRen.MP2003.Wrappers
 				{
 					domainCommon.InitOnlineArticleTransactionParameterForReceive();
 
-					Receipt.AddReceiptItem(
-						packID.ToString(),
+					Receipt.AddReceiptItemFromPack(
+						packID,
 						new CashProfile.Device(),
-						ArticleInputType.Manual,
 						false,
 						true,
-						quantity
+						quantity,
+						null,
+						null
 					);
 					// A domain message that has empty text does not throw on this path. The method
 					// then reports the collected parameters as usual.
@@ -919,7 +920,7 @@ namespace QuaneRen.MP2003.Wrappers
 			if (quantity == Decimal.Zero) {
 				throw new ArgumentOutOfRangeException("quantity can't be 0");
 			}
-			bool result = Receipt.AddReceiptItem(packID.ToString(), new CashProfile.Device(), ArticleInputType.Manual, isModificator, true, quantity);
+			bool result = Receipt.AddReceiptItemFromPack(packID, new CashProfile.Device(), isModificator, true, quantity, null, null);
 			if (!result || domainMessageFlag) {
 				if (!domainMessageFlag) {
 					this.messageType = ActionMessageType.Error;

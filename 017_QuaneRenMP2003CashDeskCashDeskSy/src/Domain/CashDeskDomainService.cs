@@ -1270,7 +1270,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         /// <summary>
         /// Ключ окружения чека, под которым лежит исходный отложенный чек постоплатного завершения.
         /// </summary>
-        public readonly string PostEndReceiptOriginalInfoKey = "PostEndReceiptOriginalInfo";
+        public readonly Guid PostEndReceiptOriginalInfoKey = new Guid("5D0F6A3C-2B7E-4C1A-9E55-3F0C8B1D7A21");
 
         /// <summary>
         /// Исходный отложенный чек (кассир продажи).

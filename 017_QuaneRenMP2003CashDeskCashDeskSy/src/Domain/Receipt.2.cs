@@ -317,7 +317,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				result = false;
 
 
-				ok = (bool)domainCommon.RunDomainAction(DomainActions.ReceiptSalesExtParamsEnter, extInfo.ToArray(), CashDeskSysStrings.GetString(2890))[0];
+				ok = (bool)domainCommon.RunDomainAction(DomainActions.ReceiptSalesExtParamsEnter, new object[] { extInfo.ToArray(), CashDeskSysStrings.GetString(2890) })[0];
 				if (ok)
 				{
 					try
