@@ -1012,6 +1012,14 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 						this.extDescription = CashDeskGlobalsStings.GetString(2685);
 						this.description = CashDeskGlobalsStings.GetString(2684);
 						break;
+					case FastKeys.DialogAcceptCash:
+						this.description = CashDeskGlobalsStings.GetString(2820);
+						this.extDescription = CashDeskGlobalsStings.GetString(2821);
+						break;
+					case FastKeys.DialogCanceleCash:
+						this.description = CashDeskGlobalsStings.GetString(2822);
+						this.extDescription = CashDeskGlobalsStings.GetString(2823);
+						break;
 					case FastKeys.Dialog_Bonus_Promo_Accauntation:
 						this.extDescription = CashDeskGlobalsStings.GetString(2687);
 						this.description = CashDeskGlobalsStings.GetString(2686);

@@ -92,6 +92,21 @@ namespace QuaneRen.MP2003.CashDesk.Globals {
 				colors.Add(UserColors.Buttons_Supervisor_Fore, Color.LimeGreen);
 				colors.Add(UserColors.CashEditor_Edit, Color.FromArgb(224, 224, 224));
 				colors.Add(UserColors.CashEditor_Edit_Fore, Color.Black);
+				// message dialog and restaurant table colours (017)
+				colors.Add(UserColors.MessageBackground, Color.FromArgb(208, 208, 201));
+				colors.Add(UserColors.MessageForeground, Color.Black);
+				colors.Add(UserColors.MessageErrorBackground, Color.FromArgb(255, 175, 175));
+				colors.Add(UserColors.MessageErrorForeground, Color.Black);
+				colors.Add(UserColors.MessageInfoBackground, Color.SkyBlue);
+				colors.Add(UserColors.MessageInfoForeground, Color.Black);
+				colors.Add(UserColors.MessageWarningBackground, Color.Gold);
+				colors.Add(UserColors.MessageWarningForeground, Color.Black);
+				colors.Add(UserColors.MessageErrorBackgroundHeader, Color.Red);
+				colors.Add(UserColors.MessageErrorForegroundHeader, Color.White);
+				colors.Add(UserColors.MessageQuestionBackground, Color.LimeGreen);
+				colors.Add(UserColors.MessageQuestionForeground, Color.Black);
+				colors.Add(UserColors.PlaceClosedColor, Color.Red);
+				colors.Add(UserColors.PlaceOpenedColor, Color.LimeGreen);
 			}
 		}//class
 

@@ -867,9 +867,10 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         Comment = 858,
         RestaurantOpen = 859,
         RestaurantClose = 860,
-        Use = 861,
-        Ok = 862,
-        Cancel = 863,
+        // The message dialog's yes/ok and no keys are the profile's dialog accept and cancel keys.
+        Use = DialogAcceptCash,
+        Ok = DialogAcceptCash,
+        Cancel = DialogCanceleCash,
         Help = 864,
         PCashDeskMainFormExit = 865,
         ExtendedMenuClearBlank = 866,
