@@ -2351,7 +2351,7 @@ namespace QuaneRen.MP2003.OnlineServices
           newRow.ReceiptDisc = row.IsSALESDISCNull() ? decimal.Zero : row.SALESDISC;
 
           if (!row.IsSALESTIMENull())
-            newRow.ReceiptTime = row.SALESTIME;
+            newRow.ReceiptTime = DateTimeHelper.LogToDate(row.SALESTIME);
 
           // On header rows PACKNAME holds the printer serial number, not a pack id.
           if (!row.IsPACKNAMENull())

@@ -63,7 +63,7 @@ namespace QuaneRen.MP2003.Globals.CashDesk
                 Columns.Add("SALESTAG", typeof(int));
                 Columns.Add("CASHIERID", typeof(int));
                 Columns.Add("FRECNUM", typeof(string));
-                Columns.Add("SALESTIME", typeof(System.DateTime));
+                Columns.Add("SALESTIME", typeof(string));
                 Columns.Add("SALESCODE", typeof(int));
                 Columns.Add("SALESTYPE", typeof(int));
                 Columns.Add("SALESCOUNT", typeof(int));
@@ -120,7 +120,7 @@ namespace QuaneRen.MP2003.Globals.CashDesk
             public int SALESTAG { get { return (int)this["SALESTAG"]; } set { this["SALESTAG"] = value; } }
             public int CASHIERID { get { return (int)this["CASHIERID"]; } set { this["CASHIERID"] = value; } }
             public string FRECNUM { get { return (string)this["FRECNUM"]; } set { this["FRECNUM"] = value; } }
-            public System.DateTime SALESTIME { get { return (System.DateTime)this["SALESTIME"]; } set { this["SALESTIME"] = value; } }
+            public string SALESTIME { get { return (string)this["SALESTIME"]; } set { this["SALESTIME"] = value; } }
             public int SALESCODE { get { return (int)this["SALESCODE"]; } set { this["SALESCODE"] = value; } }
             public int SALESTYPE { get { return (int)this["SALESTYPE"]; } set { this["SALESTYPE"] = value; } }
             public int SALESCOUNT { get { return (int)this["SALESCOUNT"]; } set { this["SALESCOUNT"] = value; } }
