@@ -99,7 +99,6 @@ namespace QuaneRen.Tests.DBManager
         {
             db.ExecuteNonQuery("insert into MPDBINFO values ('APPLICATION', 'CashDesk')");
             db.ExecuteNonQuery("create table SALESHEAD (ID integer not null primary key)");
-            // SALES itself comes from db/firebird/pos.sql
             db.ExecuteNonQuery("alter table SALES add HEADID integer references SALESHEAD (ID)");
             ISchemaProvider schema = db.CreateSchemaProvider();
             ForeignKeyInfo fk = schema.LoadForeignKeyInfo("SALES")[0];
