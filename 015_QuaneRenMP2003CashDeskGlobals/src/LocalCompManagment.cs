@@ -94,12 +94,12 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     // Opening this key for writing under HKEY_LOCAL_MACHINE needs administrator
                     // rights. Without them, a SecurityException or UnauthorizedAccessException is
                     // thrown.
-                    RegistryKey key = Registry.LocalMachine.OpenSubKey(WinLogonKeyName, true);
+                    RegistryKey key = Registry.LocalMachine.CreateSubKey(WinLogonKeyName);
                     key.SetValue(WinLogonParamName, AppStartupPath);
                 }
                 else
                 {
-                    RegistryKey key = Registry.LocalMachine.OpenSubKey(WinLogonKeyName, true);
+                    RegistryKey key = Registry.LocalMachine.CreateSubKey(WinLogonKeyName);
                     key.SetValue(WinLogonParamName, WinLogonValueDef);
                 }
             }

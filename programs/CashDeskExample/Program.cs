@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Threading;
+using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
@@ -38,8 +40,8 @@ namespace QuaneRen.MP2003.Wrappers.Example
 				switch (args[0])
 				{
 					case "1":
-						SimpleReceipt receipt = Sale(domain, dbParam, "1001", "4600000000028");
-						Console.WriteLine("Receipt {0}: {1} items, {2} paid", receipt.SystemNumber, receipt.ItemsCount, receipt.ReceiptSum);
+						Money paid = Sale(domain, dbParam, "1001", "4600000000028");
+						Console.WriteLine("Receipt paid in cash: {0}", paid);
 						SimpleReceipt unknown = NewReceipt(domain, dbParam);
 						unknown.Open();
 						if (!unknown.AddReceiptItem("2999999999999"))
@@ -50,7 +52,7 @@ namespace QuaneRen.MP2003.Wrappers.Example
 						break;
 					case "2":
 						domain.PrintReport(ReportType.XReport);
-						Console.WriteLine("X report printed, cash box {0}", domain.SumInCashBox);
+						Console.WriteLine("X report printed");
 						domain.CloseSession();
 						domain.CloseWorkDay();
 						Console.WriteLine("Working day closed: {0}", !domain.IsWorkDayOpen);
@@ -60,9 +62,9 @@ namespace QuaneRen.MP2003.Wrappers.Example
 						cancelled.Open();
 						cancelled.AddReceiptItem("1001");
 						Console.WriteLine("Receipt cancelled: {0}", cancelled.CancelReceipt());
-						domain.CashIO(new Money(500), true, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
-						domain.CashIO(new Money(200), false, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
-						Console.WriteLine("Cash in 500, cash out 200: cash box {0}", domain.SumInCashBox);
+						domain.CashIO(new Money(50000), true, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
+						domain.CashIO(new Money(20000), false, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
+						Console.WriteLine("Cash in 500.00, cash out 200.00");
 						break;
 				}
 				DeviceManager.GetUniqueInstance().Exit();
@@ -87,10 +89,14 @@ namespace QuaneRen.MP2003.Wrappers.Example
 		}
 
 		/// <summary>
-		/// Старт хоста: база, профиль кассы, устройства профиля, вход кассира, открытие дня и смены.
+		/// Старт хоста: файл настроек программы (CashDeskExample.xml, если есть), база, профиль кассы, устройства профиля, вход кассира, открытие дня и смены.
 		/// </summary>
 		public static CashDeskDomainService Start(Hashtable dbParam)
 		{
+			if (!FileSettings.IsInitialized)
+			{
+				FileSettings.Init(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CashDeskExample.xml"));
+			}
 			DataHolder.GetUniqueInstance().Connect(dbParam);
 			CashProfile.GetUniqueInstance().LoadSettings(DataHolder.GetUniqueInstance().LocalDB, CashProfileId);
 			CashDeskDomainService domain = CashDeskDomainService.GetUniqueInstance();
@@ -118,9 +124,9 @@ namespace QuaneRen.MP2003.Wrappers.Example
 
 		/// <summary>
 		/// Чек с товарами по кодам (код товара или штрихкод), оплата наличными всей суммы; ждёт,
-		/// пока принтер напечатает и закроет чек.
+		/// пока принтер напечатает и закроет чек. Возвращает сумму чека.
 		/// </summary>
-		public static SimpleReceipt Sale(CashDeskDomainService domain, Hashtable dbParam, params string[] codes)
+		public static Money Sale(CashDeskDomainService domain, Hashtable dbParam, params string[] codes)
 		{
 			SimpleReceipt receipt = NewReceipt(domain, dbParam);
 			if (!receipt.Open())
@@ -134,12 +140,17 @@ namespace QuaneRen.MP2003.Wrappers.Example
 					throw new InvalidOperationException(code + ": " + receipt.LastMessage);
 				}
 			}
-			receipt.Payment(receipt.ReceiptSum);
+			Money sum = receipt.ReceiptSum;
+			receipt.Payment(sum);
 			for (int i = 0; i < 300 && receipt.IsOpen; i++)
 			{
 				Thread.Sleep(100);
 			}
-			return receipt;
+			if (receipt.IsOpen)
+			{
+				throw new InvalidOperationException(receipt.LastMessage);
+			}
+			return sum;
 		}
 	}
 }

@@ -1135,6 +1135,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         {
             Cashier cashier = new Cashier(dataHolder, cashProfile, cashierKey);
             currentCashier = cashier;
+            cashProfile.Cashier.Init(cashier.CashierId, cashier.CashierName);
             printManager.SetCashierName(cashier.CashierName);
         }
 
@@ -1201,11 +1202,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         public void CashIO(Money sum, bool cashIn, TxtBinInfo reason)
         {
             WorkDay.CurrentSession.CashIO(sum, cashIn ? 1 : 0, true, reason);
-        }
-
-        public Money SumInCashBox
-        {
-            get { return WorkDay.SumInCashBox; }
         }
 
         /// <summary>

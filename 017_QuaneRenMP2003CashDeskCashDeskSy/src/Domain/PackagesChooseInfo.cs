@@ -5,6 +5,7 @@ using QuaneRen.MP2003.CashDesk.Globals;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
+	[System.Serializable]
 	public class PackagesChooseInfo
 	{
 		public PackagesChooseInfo(Article.Package[] packages, CashProfile.Device device, bool isModificator,
