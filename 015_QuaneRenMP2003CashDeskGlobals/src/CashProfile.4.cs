@@ -2,8 +2,6 @@ using System.Windows.Forms;
 
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.DriverGlobals;
-using QuaneRen.DriverGlobals.CashDesk;
 
 
 namespace QuaneRen.MP2003.CashDesk.Globals
@@ -1013,6 +1011,14 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 					case FastKeys.UniCategorial_Accauntation:
 						this.extDescription = CashDeskGlobalsStings.GetString(2685);
 						this.description = CashDeskGlobalsStings.GetString(2684);
+						break;
+					case FastKeys.DialogAcceptCash:
+						this.description = CashDeskGlobalsStings.GetString(2820);
+						this.extDescription = CashDeskGlobalsStings.GetString(2821);
+						break;
+					case FastKeys.DialogCanceleCash:
+						this.description = CashDeskGlobalsStings.GetString(2822);
+						this.extDescription = CashDeskGlobalsStings.GetString(2823);
 						break;
 					case FastKeys.Dialog_Bonus_Promo_Accauntation:
 						this.extDescription = CashDeskGlobalsStings.GetString(2687);

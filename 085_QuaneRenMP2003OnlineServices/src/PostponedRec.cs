@@ -28,7 +28,7 @@ namespace QuaneRen.MP2003.OnlineServices
 
 		public PostponedRec()
 		{
-			baseReadStream = dataBase;		
+			baseReadStream = (IMPDataBaseReadStream)dataBase;		
 		}
 
 
@@ -86,6 +86,20 @@ namespace QuaneRen.MP2003.OnlineServices
 				NotifyService.AddMessage(ex);
 				throw;
 			}
+		}
+
+
+		/// <summary>
+		/// The postponed receipts of GetAllReceipts that belong to one sales area.
+		/// </summary>
+		public DataTable GetAllReceiptsFromSarea(TimeSpan timePeriod, int sareaId)
+		{
+			DataTable result = GetAllReceipts(timePeriod);
+			foreach (DataRow row in result.Select(string.Format("{0} <> {1}", SyncConst.PostponedRec.SareaID, sareaId)))
+			{
+				result.Rows.Remove(row);
+			}
+			return result;
 		}
 
 

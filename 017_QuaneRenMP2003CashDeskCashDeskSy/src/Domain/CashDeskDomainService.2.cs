@@ -6,23 +6,14 @@ using System.IO;
 
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
-using QuaneRen.Globals.Exceptions;
 
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.Drivers;
-using QuaneRen.MP2003.Globals.Entities;
-using QuaneRen.MP2003.Globals.Discounts;
-using QuaneRen.MP2003.Globals.SyncConst;
-using QuaneRen.MP2003.Globals.StockCare;
-using QuaneRen.MP2003.Globals.TablesRelated;
-using QuaneRen.MP2003.Globals.DataSets.Service;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
-using QuaneRen.MP2003.BaseMediator;
-using QuaneRen.MP2003.Acquire.CashDesk;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.Globals.Setup;
-using QuaneRen.MP2003.CashDesk.Globals.Entities;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain {
@@ -128,7 +119,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain {
 
             if (profile.Parameters[CashPvg.UseExartGrp]) {
                 foreach (ArticleDataSet.EXTGRPRow extGrpRow in this.articleDataSet.EXTGRP) {
-                    groups.Add(new GrpInfo(extGrpRow, isExtGrp : true));
+                    groups.Add(new GrpInfo(extGrpRow));
                 }
             } else {
                 foreach (ArticleDataSet.GRPRow grpRow in this.articleDataSet.GRP) {
@@ -646,7 +637,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain {
                 }
 
                 if (this.articleDataSet.EXTGRP.Count > 0) {
-                    this.CurrentChooseArtGroup = new GrpInfo(this.articleDataSet.EXTGRP[0], isExtGrp : true);
+                    this.CurrentChooseArtGroup = new GrpInfo(this.articleDataSet.EXTGRP[0]);
                 } else {
                     // If the parent is not found, the selection falls back to the root.
                     this.CurrentChooseArtGroup = null;

@@ -3,17 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using QuaneRen.Devices;
 using QuaneRen.Devices.Printers;
-using QuaneRen.Devices.Readers;
 using QuaneRen.Globals;
-using QuaneRen.Globals.Exceptions;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Port;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.DataSync.Client.Common;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.CashDesk.JewelryMarking;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
@@ -58,7 +53,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				Article article = null;
 				try
 				{
-					article = new Article(artCode, PriceLevelId, domainCommon);
+					article = new Article(artCode, PriceLevelId, domainCommon, null, null);
 					// If the Article constructor throws a domain error, the flag is still true and
 					// the error is reported below together with the scanned code. If the error
 					// comes from CheckAddReceipt, the flag stays false.
@@ -322,7 +317,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				result = false;
 
 
-				ok = (bool)domainCommon.RunDomainAction(DomainActions.ReceiptSalesExtParamsEnter, extInfo.ToArray(), CashDeskSysStrings.GetString(2890))[0];
+				ok = (bool)domainCommon.RunDomainAction(DomainActions.ReceiptSalesExtParamsEnter, new object[] { extInfo.ToArray(), CashDeskSysStrings.GetString(2890) })[0];
 				if (ok)
 				{
 					try
@@ -949,7 +944,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 
 					if (item.IndicatorStrings != null && item.IndicatorStrings.Length > 0)
 					{
-						PrintManager.PrimaryPrinter.ShowDisplayLine(item.IndicatorStrings[0]);
+						PrintManager.PrimaryPrinter.ShowDisplayLine(item.IndicatorStrings[0], DisplayLineType.Top);
 						// When only one indicator string exists, the extended line is cleared
 						// rather than left showing the previous item.
 						PrintManager.PrimaryPrinter.ShowDisplayLine(item.IndicatorStrings.Length > 1 ? item.IndicatorStrings[1] : string.Empty, DisplayLineType.Extended);
@@ -1007,7 +1002,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 					// discount.
 					if (ReceiptDiscount != null && ReceiptDiscount.Client != null)
 					{
-						PrintManager.PrimaryPrinter.ShowDisplayLine(CashDeskSysStrings.GetString(81));
+						PrintManager.PrimaryPrinter.ShowDisplayLine(CashDeskSysStrings.GetString(81), DisplayLineType.Top);
 						PrintManager.PrimaryPrinter.ShowDisplayLine(ReceiptDiscount.Client.ClientBonusSumma.ToString("F"), DisplayLineType.Extended);
 					}
 				}
