@@ -1,0 +1,165 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using QuaneRen.Globals;
+using QuaneRen.Globals.Units;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using QuaneRen.MP2003.DataProviders;
+using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.Wrappers;
+using QuaneRen.Tests.Firebird;
+using Xunit;
+
+namespace QuaneRen.Tests.CashDeskSys
+{
+	/// <summary>
+	/// The cash desk database of the example program (db/firebird and CashDeskExample.sql: bread 1001
+	/// at 45, kefir 1002 / 4600000000028 at 80, the fiscal printer emulator as primary printer), which
+	/// the wrappers (104) open as their shared data holder and device manager.
+	/// </summary>
+	public class CashDeskSaleFixture : IDisposable
+	{
+		public readonly Hashtable DbParam;
+		private readonly MPBaseMediator db = new MPBaseMediator();
+
+		public CashDeskSaleFixture()
+		{
+			string path = FirebirdTestDb.Create("receipt");
+			DbParam = FirebirdTestDb.Params(path);
+			string script = Path.Combine(FirebirdTestDb.RepoRoot, "programs/CashDeskExample/CashDeskExample.sql");
+			ProcessStartInfo psi = new ProcessStartInfo("isql-fb", string.Format("-q -b -user SYSDBA -password {0} {1}:{2} -i \"{3}\"",
+				FirebirdTestDb.Password, FirebirdTestDb.Server, path, script));
+			psi.UseShellExecute = false;
+			using (Process p = Process.Start(psi))
+				p.WaitForExit();
+			db.Open(DbParam);
+			// the price level is the sales area's
+			db.ExecuteNonQuery("update or insert into SAREAPRC (SAREAID, PRCLEVELID) values (1, 1) matching (SAREAID, PRCLEVELID)");
+			db.ExecuteNonQuery("update PACKPRC set PACKMINPRICE = coalesce(PACKMINPRICE, 0), PACKBONUSMINPRICE = coalesce(PACKBONUSMINPRICE, 0)");
+			// the host's settings file, which the cash profile reads the self-service place from
+			if (!FileSettings.IsInitialized)
+				FileSettings.Init(Path.Combine(Path.GetTempPath(), "quaneren-tests-settings.xml"));
+		}
+
+		public SimpleReceipt NewReceipt()
+		{
+			return new SimpleReceipt(1, 1, 1, 1, "Cashier", 1, DbParam, SystemType.CashDesk, 1);
+		}
+
+		/// <summary>Rows of the sales record of one receipt, header first, by SALESNUM.</summary>
+		public DataRow[] Sales(int systemNumber)
+		{
+			QueryParamCollection pars = new QueryParamCollection();
+			pars.Add(new QueryParam("SALES", "SRECNUM", "SRECNUM", systemNumber));
+			return ((IMPDataBase)db).GetDir(new PrepQuery(string.Format("select * from SALES where SRECNUM={0}SRECNUM order by SALESNUM",
+				QueryParam.ParamsPref), pars), true).Select();
+		}
+
+		public void Dispose()
+		{
+			db.Close();
+			DataHolder.GetUniqueInstance().Disconnect();
+			new MPBaseMediator().DeleteDatabase(DbParam);
+		}
+	}
+
+	/// <summary>
+	/// Rules of the receipt (017 Receipt) as the wrappers' callers meet them: the receipt sum follows
+	/// the items' prices and quantities, a cancelled item stays in the receipt at no cost, a receipt is
+	/// printed and stored once the payments cover it, and the sales record keeps the receipt sum.
+	/// </summary>
+	[CollectionDefinition("CashDesk")]
+	public class CashDeskCollection : ICollectionFixture<CashDeskSaleFixture>
+	{
+	}
+
+	[Collection("CashDesk")]
+	public class ReceiptRulesTests
+	{
+		private readonly CashDeskSaleFixture fixture;
+
+		public ReceiptRulesTests(CashDeskSaleFixture fixture)
+		{
+			this.fixture = fixture;
+		}
+
+		private static void WaitClosed(SimpleReceipt receipt)
+		{
+			for (int i = 0; i < 300 && receipt.IsOpen; i++)
+				Thread.Sleep(100);
+		}
+
+		[Fact]
+		public void ReceiptSumFollowsPricesAndQuantities()
+		{
+			SimpleReceipt receipt = fixture.NewReceipt();
+			Assert.True(receipt.Open());
+			object r = typeof(SimpleReceipt).GetField("receipt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(receipt);
+			Console.Error.WriteLine("DBG prclevel=" + r.GetType().GetField("priceLevelId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(r) + " type " + r.GetType());
+			Assert.True(receipt.AddReceiptItem("1001"), receipt.LastMessage);
+			Assert.True(receipt.AddReceiptItem("4600000000028"), receipt.LastMessage);
+			Assert.Equal(new Money(125m), receipt.ReceiptSum);
+
+			SimpleReceiptItem bread = receipt.GetReceiptItems()[0];
+			Assert.True(receipt.SetItemQuantity(bread.ItemID, new Quantity(3m, bread.Quantity.Type, bread.Quantity.PartialType)), receipt.LastMessage);
+			Assert.Equal(new Money(135m), receipt.GetReceiptItem(bread.ItemID).TotalCost);
+			Assert.Equal(new Money(215m), receipt.ReceiptSum);
+			Assert.Equal(new Money(215m), receipt.ReceiptRestSum);
+			receipt.CancelReceipt();
+		}
+
+		[Fact]
+		public void CancelledItemStaysInTheReceiptAtNoCost()
+		{
+			SimpleReceipt receipt = fixture.NewReceipt();
+			Assert.True(receipt.Open());
+			Assert.True(receipt.AddReceiptItem("1001"), receipt.LastMessage);
+			Assert.True(receipt.AddReceiptItem("1002"), receipt.LastMessage);
+			SimpleReceiptItem kefir = receipt.GetReceiptItems()[1];
+
+			Assert.True(receipt.CancelReceiptItem(kefir.ItemID), receipt.LastMessage);
+
+			SimpleReceiptItem[] items = receipt.GetReceiptItems();
+			Assert.Equal(2, items.Length);
+			Assert.True(items[1].IsCanceled);
+			Assert.Equal(new Money(45m), receipt.ReceiptSum);
+			int number = receipt.SystemNumber;
+
+			receipt.Payment(new Money(45m));
+			WaitClosed(receipt);
+
+			DataRow[] sales = fixture.Sales(number);
+			Assert.Equal(4, sales.Length);                       // header, payment, two items
+			Assert.Equal(45m, Convert.ToDecimal(sales[0]["SALESSUM"]));
+			Assert.Equal(1, Convert.ToInt32(sales[3]["SALESCANC"]));
+			Assert.Equal(0m, Convert.ToDecimal(sales[3]["SALESSUM"]));
+		}
+
+		[Fact]
+		public void ReceiptIsPrintedOnceThePaymentsCoverIt()
+		{
+			SimpleReceipt receipt = fixture.NewReceipt();
+			Assert.True(receipt.Open());
+			Assert.True(receipt.AddReceiptItem("1001"), receipt.LastMessage);
+			Assert.True(receipt.AddReceiptItem("1002"), receipt.LastMessage);
+			int number = receipt.SystemNumber;
+
+			receipt.Payment(new Money(100m));
+			Assert.True(receipt.IsOpen);
+			Assert.Equal(new Money(25m), receipt.ReceiptRestSum);
+
+			receipt.Payment(new Money(50m));                     // 150 for 125: 25 change
+			WaitClosed(receipt);
+			Assert.False(receipt.IsOpen);
+
+			DataRow[] sales = fixture.Sales(number);
+			Assert.Equal(5, sales.Length);                       // header, two payments, two items
+			Assert.Equal(125m, Convert.ToDecimal(sales[0]["SALESSUM"]));
+			Assert.Equal(100m, Convert.ToDecimal(sales[1]["SALESSUM"]));
+			Assert.Equal(50m, Convert.ToDecimal(sales[2]["SALESSUM"]));
+		}
+	}
+}
