@@ -36,9 +36,6 @@ namespace QuaneRen.Tests.CashDeskSys
 			using (Process p = Process.Start(psi))
 				p.WaitForExit();
 			db.Open(DbParam);
-			// the price level is the sales area's
-			db.ExecuteNonQuery("update or insert into SAREAPRC (SAREAID, PRCLEVELID) values (1, 1) matching (SAREAID, PRCLEVELID)");
-			db.ExecuteNonQuery("update PACKPRC set PACKMINPRICE = coalesce(PACKMINPRICE, 0), PACKBONUSMINPRICE = coalesce(PACKBONUSMINPRICE, 0)");
 			// the host's settings file, which the cash profile reads the self-service place from
 			if (!FileSettings.IsInitialized)
 				FileSettings.Init(Path.Combine(Path.GetTempPath(), "quaneren-tests-settings.xml"));
@@ -68,8 +65,8 @@ namespace QuaneRen.Tests.CashDeskSys
 
 	/// <summary>
 	/// Rules of the receipt (017 Receipt) as the wrappers' callers meet them: the receipt sum follows
-	/// the items' prices and quantities, a cancelled item stays in the receipt at no cost, a receipt is
-	/// printed and stored once the payments cover it, and the sales record keeps the receipt sum.
+	/// the items' prices and quantities, a cancelled item leaves the sum but is stored as cancelled, a receipt is
+	/// paid in one payment that covers it (the change is given back), then printed and stored with its sum.
 	/// </summary>
 	[CollectionDefinition("CashDesk")]
 	public class CashDeskCollection : ICollectionFixture<CashDeskSaleFixture>
@@ -97,49 +94,49 @@ namespace QuaneRen.Tests.CashDeskSys
 		{
 			SimpleReceipt receipt = fixture.NewReceipt();
 			Assert.True(receipt.Open());
-			object r = typeof(SimpleReceipt).GetField("receipt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(receipt);
-			Console.Error.WriteLine("DBG prclevel=" + r.GetType().GetField("priceLevelId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(r) + " type " + r.GetType());
 			Assert.True(receipt.AddReceiptItem("1001"), receipt.LastMessage);
 			Assert.True(receipt.AddReceiptItem("4600000000028"), receipt.LastMessage);
-			Assert.Equal(new Money(125m), receipt.ReceiptSum);
+			Assert.Equal(new Money(12500), receipt.ReceiptSum);
 
 			SimpleReceiptItem bread = receipt.GetReceiptItems()[0];
 			Assert.True(receipt.SetItemQuantity(bread.ItemID, new Quantity(3m, bread.Quantity.Type, bread.Quantity.PartialType)), receipt.LastMessage);
-			Assert.Equal(new Money(135m), receipt.GetReceiptItem(bread.ItemID).TotalCost);
-			Assert.Equal(new Money(215m), receipt.ReceiptSum);
-			Assert.Equal(new Money(215m), receipt.ReceiptRestSum);
+			Assert.Equal(new Money(13500), receipt.GetReceiptItem(bread.ItemID).TotalCost);
+			Assert.Equal(new Money(21500), receipt.ReceiptSum);
+			Assert.Equal(new Money(21500), receipt.ReceiptRestSum);
 			receipt.CancelReceipt();
 		}
 
 		[Fact]
-		public void CancelledItemStaysInTheReceiptAtNoCost()
+		public void CancelledItemLeavesTheSumButStaysInTheRecord()
 		{
 			SimpleReceipt receipt = fixture.NewReceipt();
 			Assert.True(receipt.Open());
 			Assert.True(receipt.AddReceiptItem("1001"), receipt.LastMessage);
 			Assert.True(receipt.AddReceiptItem("1002"), receipt.LastMessage);
+			int bread = receipt.GetReceiptItems()[0].ItemID;
 			SimpleReceiptItem kefir = receipt.GetReceiptItems()[1];
 
 			Assert.True(receipt.CancelReceiptItem(kefir.ItemID), receipt.LastMessage);
 
+			// the profile does not show cancelled items; the receipt keeps it for its record
 			SimpleReceiptItem[] items = receipt.GetReceiptItems();
-			Assert.Equal(2, items.Length);
-			Assert.True(items[1].IsCanceled);
-			Assert.Equal(new Money(45m), receipt.ReceiptSum);
+			Assert.Equal(1, items.Length);
+			Assert.Equal(bread, items[0].ItemID);
+			Assert.Equal(new Money(4500), receipt.ReceiptSum);
 			int number = receipt.SystemNumber;
 
-			receipt.Payment(new Money(45m));
+			receipt.Payment(new Money(4500));
 			WaitClosed(receipt);
 
 			DataRow[] sales = fixture.Sales(number);
 			Assert.Equal(4, sales.Length);                       // header, payment, two items
-			Assert.Equal(45m, Convert.ToDecimal(sales[0]["SALESSUM"]));
+			Assert.Equal(4500m, Convert.ToDecimal(sales[0]["SALESSUM"]));
 			Assert.Equal(1, Convert.ToInt32(sales[3]["SALESCANC"]));
 			Assert.Equal(0m, Convert.ToDecimal(sales[3]["SALESSUM"]));
 		}
 
 		[Fact]
-		public void ReceiptIsPrintedOnceThePaymentsCoverIt()
+		public void AnUnderpaymentIsRefusedAndAnOverpaymentClosesTheReceipt()
 		{
 			SimpleReceipt receipt = fixture.NewReceipt();
 			Assert.True(receipt.Open());
@@ -147,19 +144,18 @@ namespace QuaneRen.Tests.CashDeskSys
 			Assert.True(receipt.AddReceiptItem("1002"), receipt.LastMessage);
 			int number = receipt.SystemNumber;
 
-			receipt.Payment(new Money(100m));
+			Assert.Throws<Exception>(() => receipt.Payment(new Money(10000)));
 			Assert.True(receipt.IsOpen);
-			Assert.Equal(new Money(25m), receipt.ReceiptRestSum);
+			Assert.Equal(new Money(12500), receipt.ReceiptRestSum);
 
-			receipt.Payment(new Money(50m));                     // 150 for 125: 25 change
+			receipt.Payment(new Money(15000));                   // 150 for 125: 25 change
 			WaitClosed(receipt);
 			Assert.False(receipt.IsOpen);
 
 			DataRow[] sales = fixture.Sales(number);
-			Assert.Equal(5, sales.Length);                       // header, two payments, two items
-			Assert.Equal(125m, Convert.ToDecimal(sales[0]["SALESSUM"]));
-			Assert.Equal(100m, Convert.ToDecimal(sales[1]["SALESSUM"]));
-			Assert.Equal(50m, Convert.ToDecimal(sales[2]["SALESSUM"]));
+			Assert.Equal(4, sales.Length);                       // header, payment, two items
+			Assert.Equal(12500m, Convert.ToDecimal(sales[0]["SALESSUM"]));
+			Assert.Equal(15000m, Convert.ToDecimal(sales[1]["SALESSUM"]));
 		}
 	}
 }

@@ -28,10 +28,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			/// </summary>
 			public enum ReceiptItemTarifficationStatus
 			{
-				NotStarted,
 				Running,
-				Paused,
-				Stopped
+				NotRunning,
+				Stopped,
+				Pause,
+				NotTariffication
 			}
 
 			#region Поля
@@ -95,7 +96,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 
 			private Guid tarifficationSession = Guid.NewGuid();
 			private TariffCalculation tariffCalculation;
-			private ReceiptItemTarifficationStatus tarifficationStatus = ReceiptItemTarifficationStatus.NotStarted;
+			private ReceiptItemTarifficationStatus tarifficationStatus = ReceiptItemTarifficationStatus.NotRunning;
 
 			#endregion
 
@@ -553,7 +554,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 
 			public ReceiptItemTarifficationStatus TarifficationStatus
 			{
-				get { return tarifficationStatus; }
+				get { return IsTariffication ? tarifficationStatus : ReceiptItemTarifficationStatus.NotTariffication; }
 				private set { tarifficationStatus = value; }
 			}
 
@@ -578,7 +579,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			{
 				CheckTarifficationAction();
 				SetTarifficationInfo(domainCommon.CashDeskOnlineService.TarifficationService.Pause(tarifficationSession));
-				TarifficationStatus = ReceiptItemTarifficationStatus.Paused;
+				TarifficationStatus = ReceiptItemTarifficationStatus.Pause;
 			}
 
 			public void RefreshTarifficationStatus()
