@@ -61,9 +61,6 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 				// AccountQueryBuilder. Both values are passed unchanged, with no check that from
 				// is not greater than to.
 				result = dataBase.GetDir(updateQuery, false);
-				// Binary remoting format makes the DataTable travel to the requesting server in
-				// compact binary form instead of XML.
-				result.RemotingFormat = SerializationFormat.Binary;
 			}
 		}
 		

@@ -275,7 +275,6 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 				{
 					SendInfo(CultureStrings.ChangeAccountsReadStarted);
 					accountTable = dataBase.GetDir(selectAccount, syncParam.PacketSize);
-					accountTable.RemotingFormat = SerializationFormat.Binary;
 				}
 
 				if (accountTable.Rows.Count == 0)

@@ -659,8 +659,6 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 				client.SyncStatus = AccountSyncStatus.Waiting;
 
 				DataTable result = action.Result;
-				// The binary format is set on the table before it is returned through Remoting.
-				result.RemotingFormat = SerializationFormat.Binary;
 				return result;
 			}
 			catch (Exception exc)

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.ProcessingCenter;
@@ -24,6 +25,17 @@ namespace QuaneRen.Tests.ProcessingCenter
         private static void Post(IAccountService service, SimpleActionDocument doc)
         {
             service.ProcessDocument(doc, true);
+        }
+
+        private static decimal WaitForSum(IAccountService service, Guid account, decimal expected)
+        {
+            Account data = null;
+            for (int i = 0; i < 60 && (data == null || data.AccountSum.DecimalAmount != expected); i++)
+            {
+                Thread.Sleep(1000);
+                data = service.GetAccountData(account);
+            }
+            return data == null ? -1 : data.AccountSum.DecimalAmount;
         }
 
         private static int ErrorOf(Action action)
@@ -59,7 +71,7 @@ namespace QuaneRen.Tests.ProcessingCenter
         }
 
         [Fact]
-        public void LockedAndClosedAccountsTakeNoDocuments()
+        public void LockedAndClosedAccountsTakeNoDocumentsAndBranchReceivesThem()
         {
             Guid locked = pc.Root.OpenAccount(Credit, Uah, 4, "to lock", false);
             pc.Root.LockAccount(locked);
@@ -73,6 +85,24 @@ namespace QuaneRen.Tests.ProcessingCenter
             pc.Root.CloseAccount(account, true);
             Assert.True(pc.Root.GetAccountData(account).IsClosed);
             Assert.Equal(147003, ErrorOf(() => Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 10))));
+
+            // the branch takes the root's accounts over Remoting in its synchronisation cycle
+            Account onBranch = null;
+            for (int i = 0; i < 60 && (onBranch == null || !onBranch.IsClosed); i++)
+            {
+                Thread.Sleep(1000);
+                onBranch = pc.Branch.GetAccountData(account);
+            }
+            Assert.NotNull(onBranch);
+            Assert.True(onBranch.IsClosed);
+            Assert.True(pc.Branch.GetAccountData(locked).IsBlocked);
+
+            // a document posted on the branch reaches the root's account
+            Guid shared = pc.Root.OpenAccount(Deposit, Uah, 4, "shared", false);
+            Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), shared, 100));
+            Assert.Equal(100m, WaitForSum(pc.Branch, shared, 100m));
+            Post(pc.Branch, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), shared, 25));
+            Assert.Equal(125m, WaitForSum(pc.Root, shared, 125m));
 
         }
 

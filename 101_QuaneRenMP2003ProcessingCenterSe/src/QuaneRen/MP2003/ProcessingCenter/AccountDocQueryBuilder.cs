@@ -170,7 +170,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		#region ACCOUNTDOCSYNC, ACCOUNTTRANSSYNC, ROOT
 		public static PrepQuery IsAccountDocSyncExistsQuery()
 		{
-			return Doc(SyncConst.AccountDoc.SyncTableName, "select count(*) from ACCOUNTDOCSYNC" + DocByID, "ACCOUNTDOCID1", "ACCOUNTDOCID2");
+			return Doc(SyncConst.AccountDoc.SyncTableName, "select 1 from ACCOUNTDOCSYNC" + DocByID, "ACCOUNTDOCID1", "ACCOUNTDOCID2");
 		}
 
 		public static PrepQuery GetCreateAccountDocSyncQuery()

@@ -11,6 +11,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 	internal static class AccountQueryBuilder
 	{
 		private const string AccountColumns = "ACCOUNTID1,ACCOUNTID2,ACCOUNTTYPEID,CLNTID,CURRENCYID,ACCOUNTSUM,MAXCREDIT,ISBLOCKED,ISLOCAL,ISCLOSED,OPENTIME,CLOSETIME,DESCRIPTION,SYNCSTATUSFLAG,UPDATENUM";
+		private const string FullAccount = "select A.*, T.ACCOUNTTYPEVALUE, T.ACCOUNTKINDVALUE from ACCOUNT A join ACCOUNTTYPE T on T.ACCOUNTTYPEID=A.ACCOUNTTYPEID";
 		private const string ByID = " where ACCOUNTID1=:ACCOUNTID1 and ACCOUNTID2=:ACCOUNTID2";
 
 		internal static PrepQuery Build(string table, string text, params string[] fields)
@@ -46,9 +47,12 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			return GetAccountByIDQuery();
 		}
 
+		/// <summary>
+		/// Счет вместе с назначением и видом его вида счета.
+		/// </summary>
 		public static PrepQuery GetFullAccountByIDQuery()
 		{
-			return GetAccountByIDQuery();
+			return Account(FullAccount + " where A.ACCOUNTID1=:ACCOUNTID1 and A.ACCOUNTID2=:ACCOUNTID2", "ACCOUNTID1", "ACCOUNTID2");
 		}
 
 		public static PrepQuery GetAccountForCancelByIDQuery()
@@ -167,12 +171,12 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
 		public static PrepQuery GetFullLocalAccountBySyncStatusFlagQuery()
 		{
-			return Account("select * from ACCOUNT where ISLOCAL=1 and SYNCSTATUSFLAG<>0");
+			return Account(FullAccount + " where A.ISLOCAL=1 and A.SYNCSTATUSFLAG<>0");
 		}
 
 		public static PrepQuery GetFullAllAccountBySyncStatusFlagQuery()
 		{
-			return Account("select * from ACCOUNT where SYNCSTATUSFLAG<>0");
+			return Account(FullAccount + " where A.SYNCSTATUSFLAG<>0");
 		}
 
 		public static PrepQuery ClearAccountSyncStatusFlagByIDQuery()
@@ -201,7 +205,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
 		public static PrepQuery IsAccountSyncExistsQuery()
 		{
-			return SyncTable(SyncConst.Account.SyncTableName, "select count(*) from ACCOUNT " + ByID, "ACCOUNTID1", "ACCOUNTID2");
+			return SyncTable(SyncConst.Account.SyncTableName, "select 1 from ACCOUNT " + ByID, "ACCOUNTID1", "ACCOUNTID2");
 		}
 
 		public static PrepQuery GetCreateAccountSyncQuery()
@@ -228,7 +232,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
 		public static PrepQuery IsAccountRootExistsQuery()
 		{
-			return SyncTable(SyncConst.Account.RootTableName, "select count(*) from ACCOUNT " + ByID, "ACCOUNTID1", "ACCOUNTID2");
+			return SyncTable(SyncConst.Account.RootTableName, "select 1 from ACCOUNT " + ByID, "ACCOUNTID1", "ACCOUNTID2");
 		}
 
 		public static PrepQuery GetCreateAccountRootQuery()
