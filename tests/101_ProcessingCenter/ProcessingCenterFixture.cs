@@ -17,7 +17,7 @@ namespace QuaneRen.Tests.ProcessingCenter
     {
         public const string RootAddress = "127.0.0.1:5040";
         public const string BranchAddress = "127.0.0.1:5041";
-        // Reference data: account types 1 deposit and 2 credit, currency 1; clients 1, 2 and 4 in an
+        // Reference data: account types 1 deposit and 2 credit, currency 1; clients 1, 2, 4 and 5 in an
         // ordinary group (root accounts), client 3 in a global client group (branch accounts).
         private const string Data =
             "insert into ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) values (1, 'Deposit', 0, 1, 0);" +
@@ -28,7 +28,8 @@ namespace QuaneRen.Tests.ProcessingCenter
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (1, 1, 'Client 1', 0);" +
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (2, 1, 'Client 2', 0);" +
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (3, 2, 'Client 3', 0);" +
-            "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (4, 1, 'Client 4', 0)";
+            "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (4, 1, 'Client 4', 0);" +
+            "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (5, 1, 'Client 5', 0)";
 
         private readonly string rootDb = FirebirdTestDb.Create("pcroot");
         private readonly string branchDb = FirebirdTestDb.Create("pcbranch");

@@ -116,5 +116,20 @@ namespace QuaneRen.Tests.ProcessingCenter
             Guid local = pc.Branch.OpenAccount(Deposit, Uah, 3, "branch", false);
             Assert.True(pc.Branch.GetAccountData(local).IsLocal);
         }
+
+        [Fact]
+        public void CancelReversesADocumentOnce()
+        {
+            Guid account = pc.Root.OpenAccount(Credit, Uah, 5, "cancel", false);
+            pc.Root.SetMaxCredit(account, 200);
+            Guid payment = Guid.NewGuid();
+            Post(pc.Root, new SubDocument(AccountDocSource.CashDesk, payment, account, 150));
+
+            pc.Root.ProcessDocument(new CancelDocument(AccountDocSource.CashDesk, Guid.NewGuid(), payment), true);
+            Assert.Equal(0m, pc.Root.GetAccountData(account).AccountSum.DecimalAmount);
+            Assert.Equal(147010, ErrorOf(() => pc.Root.ProcessDocument(new CancelDocument(AccountDocSource.CashDesk, Guid.NewGuid(), payment), true)));
+            // a deposit type takes no credit limit
+            Assert.Equal(147046, ErrorOf(() => pc.Root.SetMaxCredit(pc.Root.OpenAccount(Deposit, Uah, 5, "no credit", false), 10)));
+        }
     }
 }

@@ -57,7 +57,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
 		public static PrepQuery GetAccountForCancelByIDQuery()
 		{
-			return GetAccountByIDQuery();
+			return GetFullAccountByIDQuery();
 		}
 
 		public static PrepQuery GetClientByAccountQuery()
