@@ -18,7 +18,8 @@ namespace QuaneRen.Tests.ProcessingCenter
         public const string RootAddress = "127.0.0.1:5040";
         public const string BranchAddress = "127.0.0.1:5041";
         // Reference data: account types 1 deposit and 2 credit, currency 1; clients 1, 2, 4 and 5 in an
-        // ordinary group (root accounts), client 3 in a global client group (branch accounts).
+        // ordinary group (root accounts), client 3 in a global client group (branch accounts); client 6 pays by card CARD6 in
+        // sales area 1 through payment scheme 1 (deposit first, then credit).
         private const string Data =
             "insert into ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) values (1, 'Deposit', 0, 1, 0);" +
             "insert into ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) values (2, 'Credit', 1, 1, 0);" +
@@ -29,7 +30,14 @@ namespace QuaneRen.Tests.ProcessingCenter
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (2, 1, 'Client 2', 0);" +
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (3, 2, 'Client 3', 0);" +
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (4, 1, 'Client 4', 0);" +
-            "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (5, 1, 'Client 5', 0)";
+            "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (5, 1, 'Client 5', 0);" +
+            "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (6, 1, 'Client 6', 0);" +
+            "insert into DCARD (DCARDID, DCARDCODE, CLNTID, ISPAYMENT, LOCKED, DELFLAG) values ('6', 'CARD6', 6, 1, 0, 0);" +
+            "insert into FIRM (FIRMID, FIRMNAME, ASKPINCODE) values (1, 'Firm', 0);" +
+            "insert into SAREA (SAREAID, SAREANAME, FIRMID) values (1, 'Shop', 1);" +
+            "insert into PAYMENTSCHEME (PAYMENTSCHEMEID, PAYMENTSCHEMENAME) values (1, 'Deposit, then credit');" +
+            "insert into PAYMENTSCHEMEITEMS (PAYMENTSCHEMEID, ACCOUNTTYPEID, CURRENCYID, ORDERKEY) values (1, 1, 1, 1);" +
+            "insert into PAYMENTSCHEMEITEMS (PAYMENTSCHEMEID, ACCOUNTTYPEID, CURRENCYID, ORDERKEY) values (1, 2, 1, 2)";
 
         private readonly string rootDb = FirebirdTestDb.Create("pcroot");
         private readonly string branchDb = FirebirdTestDb.Create("pcbranch");

@@ -131,5 +131,23 @@ namespace QuaneRen.Tests.ProcessingCenter
             // a deposit type takes no credit limit
             Assert.Equal(147046, ErrorOf(() => pc.Root.SetMaxCredit(pc.Root.OpenAccount(Deposit, Uah, 5, "no credit", false), 10)));
         }
+
+        [Fact]
+        public void CardPaymentTakesTheSchemeAccountsInOrder()
+        {
+            Guid deposit = pc.Root.OpenAccount(Deposit, Uah, 6, "deposit", false);
+            Guid credit = pc.Root.OpenCreditAccount(Credit, Uah, 6, 100, "credit", false);
+            Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), deposit, 50));
+
+            PaymentDocument payment = new PaymentDocument(AccountDocSource.CashDesk, Guid.NewGuid(), "CARD6", Uah, 1, 120);
+            payment.SAreaID = 1;
+            pc.Root.ProcessDocument(payment, true);
+            Assert.Equal(0m, pc.Root.GetAccountData(deposit).AccountSum.DecimalAmount);
+            Assert.Equal(70m, pc.Root.GetAccountData(credit).AccountSum.DecimalAmount);
+
+            PaymentDocument tooMuch = new PaymentDocument(AccountDocSource.CashDesk, Guid.NewGuid(), "CARD6", Uah, 1, 40);
+            tooMuch.SAreaID = 1;
+            Assert.Equal(147005, ErrorOf(() => pc.Root.ProcessDocument(tooMuch, true)));
+        }
     }
 }
