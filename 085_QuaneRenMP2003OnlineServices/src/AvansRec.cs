@@ -29,7 +29,7 @@ namespace QuaneRen.MP2003.OnlineServices
 
 		public AvansRec()
 		{
-			baseReadStream = dataBase;		
+			baseReadStream = (IMPDataBaseReadStream)dataBase;		
 		}
 
 

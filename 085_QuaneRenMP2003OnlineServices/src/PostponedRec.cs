@@ -28,7 +28,7 @@ namespace QuaneRen.MP2003.OnlineServices
 
 		public PostponedRec()
 		{
-			baseReadStream = dataBase;		
+			baseReadStream = (IMPDataBaseReadStream)dataBase;		
 		}
 
 

@@ -24,7 +24,7 @@ namespace QuaneRen.MP2003.OnlineServices
 
     public RefundService()
     {
-      baseReadStream = dataBase;
+      baseReadStream = (IMPDataBaseReadStream)dataBase;
     }
 
     #region GetReceiptData

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QuaneRen.Globals;
-using QuaneRen.Globals.Threads.SafeThread;
+using static QuaneRen.Globals.Threads.SafeThread;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.LicManager;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;

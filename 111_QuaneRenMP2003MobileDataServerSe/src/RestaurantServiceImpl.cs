@@ -304,7 +304,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.Restaurant
 					QueryParamCollection queryParams = new QueryParamCollection();
 					queryParams.Add(new QueryParam(SyncConst.RSOrder.TableName, SyncConst.RSOrder.RSOrderNum, SyncConst.RSOrder.RSOrderNum, orderNumber));
 					queryParams.Add(new QueryParam(SyncConst.RSOrder.TableName, SyncConst.RSOrder.RSHallId, SyncConst.RSOrder.RSHallId, hallId));
-					object result = dataBase.GetScalar(new PrepQuery(sqlString, queryParams));
+					object result = ((IMPDbCommandExecuter)dataBase).GetScalar(new PrepQuery(sqlString, queryParams));
 					// The check for a missing row turns into -1 instead of a conversion error.
 					if(result is DBNull || result == null)
 					{
@@ -410,7 +410,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.Restaurant
 			queryParams.Add(new QueryParam(SyncConst.RSOrder.TableName, SyncConst.RSOrder.RSPlaceId, 
 				SyncConst.RSOrder.RSPlaceId, placeId));
 
-			object result = dataBase.GetScalar(new PrepQuery(sqlString, queryParams));
+			object result = ((IMPDbCommandExecuter)dataBase).GetScalar(new PrepQuery(sqlString, queryParams));
 			// Count returns a value for any match, so the null check only guards unusual
 			// providers.
 			if(result is DBNull || result == null)
@@ -498,7 +498,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.Restaurant
 		{
 			get
 			{
-				return dataBase.ReservePK(SyncConst.RSOrderNum.TableName, SyncConst.RSOrderNum.TableName);
+				return ((IMPBaseKeysHolder)dataBase).ReservePK(SyncConst.RSOrderNum.TableName, SyncConst.RSOrderNum.TableName);
 			}
 		}
 

@@ -2,8 +2,6 @@ using System;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
 using QuaneRen.MP2003.Globals.LicManager;
-using QuaneRen.MP2003.Globals.Service;
-using QuaneRen.MP2003.Globals.Instances;
 
 namespace QuaneRen.MP2003.MobileDataServer.Service.Restaurant
 {

@@ -303,8 +303,8 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.ReportMailer.InternalAction
             }
             catch (SmtpException se)
             {
-                string message = String.Format(CultureStrings.SendingError, taskID, se.Message);
-                Log.Write(message, Log.MessageType.Error, null);
+                string message2 = String.Format(CultureStrings.SendingError, taskID, se.Message);
+                Log.Write(message2, Log.MessageType.Error, null);
             }
             finally
             {

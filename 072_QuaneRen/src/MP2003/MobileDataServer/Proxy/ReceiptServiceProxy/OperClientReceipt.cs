@@ -378,7 +378,9 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.ReceiptServiceProxy
 		public enum ResultTypeEnum
 		{
 			eErrMsg,
-			eReceipt
+			eReceipt,
+			eFault = eErrMsg,
+			eOK = eReceipt
 		}
 
 		/// <summary>

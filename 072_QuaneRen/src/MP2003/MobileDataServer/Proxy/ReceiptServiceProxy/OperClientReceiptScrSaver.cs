@@ -281,7 +281,9 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.ReceiptServiceProxy
 		public enum ResultTypeEnum
 		{
 			eErrMsg,
-			eScrSaverParams
+			eScrSaverParams,
+			eFault = eErrMsg,
+			eOK = eScrSaverParams
 		}
 
 		/// <summary>
