@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using QuaneRen.Globals;
 
 [assembly: InternalsVisibleTo("QuaneRen.Tests")]
 
@@ -20,13 +21,25 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
         public static ServerDatabase Database;
 
         /// <summary>
-        /// MobileDataServer.exe [port] [database file]
+        /// MobileDataServer.exe [port] [database file] [settings file]
+        /// The settings file (MobileDataServer.xml beside the program by default) names the
+        /// services to start and their database; without it only the terminal endpoint runs.
         /// </summary>
         private static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5020;
             string dbName = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MobileDataServer.sdf");
-            Start(port, dbName).Join();
+            string settings = args.Length > 2 ? args[2] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MobileDataServer.xml");
+            Thread acceptor = Start(port, dbName);
+            if (File.Exists(settings))
+            {
+                FileSettings.Init(settings);
+                ServiceHost host = new ServiceHost();
+                AppDomain.CurrentDomain.ProcessExit += delegate { host.Stop(); };
+                Console.CancelKeyPress += delegate { host.Stop(); };
+                host.Start();
+            }
+            acceptor.Join();
         }
 
         /// <summary>
