@@ -99,7 +99,7 @@ namespace QuaneRen.Tests.DBManager
         {
             db.ExecuteNonQuery("insert into MPDBINFO values ('APPLICATION', 'CashDesk')");
             db.ExecuteNonQuery("create table SALESHEAD (ID integer not null primary key)");
-            db.ExecuteNonQuery("create table SALES (ID integer not null primary key, HEADID integer references SALESHEAD (ID))");
+            db.ExecuteNonQuery("alter table SALES add HEADID integer references SALESHEAD (ID)");
             ISchemaProvider schema = db.CreateSchemaProvider();
             ForeignKeyInfo fk = schema.LoadForeignKeyInfo("SALES")[0];
             Assert.Equal(new[] { "SALESHEAD", "ID", "HEADID" }, new[] { fk.ParentTableName, fk.ParentTableColumns[0], fk.ChildTableColumns[0] });
