@@ -30,7 +30,7 @@ namespace QuaneRen.Tests.OnlineServices
 						pars.Add(new QueryParam("SALES", "SALESNUM", "SALESNUM", row[0]));
 						pars.Add(new QueryParam("SALES", "SRECNUM", "SRECNUM", row[1]));
 						pars.Add(new QueryParam("SALES", "SALESCODE", "SALESCODE", row[2]));
-						db.ExecuteNonQuery(new PrepQuery(string.Format("insert into SALES (SAREAID, SYSTEMID, SESSID, SALESTAG, SALESNUM, SRECNUM, SALESCODE) values (1, 2, 3, 0, {0}SALESNUM, {0}SRECNUM, {0}SALESCODE)", QueryParam.ParamsPref), pars));
+						db.ExecuteNonQuery(new PrepQuery(string.Format("insert into SALES (SAREAID, SYSTEMID, SESSID, SALESTAG, SALESREFUND, SALESNUM, SRECNUM, SALESCODE) values (1, 2, 3, 0, 0, {0}SALESNUM, {0}SRECNUM, {0}SALESCODE)", QueryParam.ParamsPref), pars));
 					}
 				}
 				finally
