@@ -43,20 +43,30 @@ namespace QuaneRen.Tests.Firebird
         /// Creates the database and returns the path the server knows it by. Test classes run in
         /// parallel; one isql-fb at a time.
         /// </summary>
-        public static string Create(string name)
+        public static string Create(string name, params string[] dataScripts)
         {
-            lock (creating) return CreateOne(name);
+            lock (creating) return CreateOne(name, dataScripts);
         }
 
-        private static string CreateOne(string name)
+        /// <summary>dataScripts: paths from the repository root, run after db/firebird/*.sql.</summary>
+        private static string CreateOne(string name, string[] dataScripts)
         {
             string path = "/var/lib/firebird/3.0/data/" + name + "_" + Guid.NewGuid().ToString("N") + ".fdb";
             Isql("-q", string.Format("create database '{0}:{1}' user 'SYSDBA' password '{2}' default character set UTF8;", Server, path, Password));
             string[] scripts = Directory.GetFiles(Path.Combine(RepoRoot, "db/firebird"), "*.sql");
             Array.Sort(scripts);
-            foreach (string script in scripts)
+            for (int i = 0; i < dataScripts.Length; i++) dataScripts[i] = Path.Combine(RepoRoot, dataScripts[i]);
+            foreach (string script in ConcatScripts(scripts, dataScripts))
                 Isql(string.Format("-q -b -user SYSDBA -password {0} {1}:{2} -i \"{3}\"", Password, Server, path, script), "");
             return path;
+        }
+
+        private static string[] ConcatScripts(string[] a, string[] b)
+        {
+            string[] all = new string[a.Length + b.Length];
+            a.CopyTo(all, 0);
+            b.CopyTo(all, a.Length);
+            return all;
         }
 
         /// <summary>Connection parameters as the settings file gives them (DBConst keys).</summary>

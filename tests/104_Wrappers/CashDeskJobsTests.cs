@@ -1,0 +1,119 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Text;
+using QuaneRen.Globals.Units;
+using QuaneRen.MP2003.CashDesk.CashDeskSys;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using QuaneRen.MP2003.DataProviders;
+using QuaneRen.MP2003.Entities;
+using QuaneRen.MP2003.Wrappers;
+using QuaneRen.Tests.Firebird;
+using QuaneRen.Tests.Globals;
+using Example = QuaneRen.MP2003.Wrappers.Example.Program;
+using Xunit;
+
+namespace QuaneRen.Tests.Wrappers
+{
+	/// <summary>
+	/// The jobs of programs/CashDeskExample through 104 on a fresh cash desk database (schema and
+	/// the example's data) and the 056 fiscal printer emulator. Each job runs in an AppDomain of its
+	/// own, because the domain's holders (DataHolder, DeviceManager, the domain service) are singletons.
+	/// The working day's session pumps WinForms messages, so the tests need a display (Xvfb).
+	/// </summary>
+	public class CashDeskJobsTests
+	{
+		private static string Run(CrossAppDomainDelegate job)
+		{
+			string path = FirebirdTestDb.Create("cashdesk", "programs/CashDeskExample/CashDeskExample.sql");
+			try
+			{
+				return (string)FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, job, path);
+			}
+			finally
+			{
+				new MPBaseMediator().DeleteDatabase(FirebirdTestDb.Params(path));
+			}
+		}
+
+		private static Hashtable DbParam
+		{
+			get { return FirebirdTestDb.Params((string)FreshStart.Argument); }
+		}
+
+		private static string Rows(string table, params string[] columns)
+		{
+			StringBuilder result = new StringBuilder();
+			foreach (DataRow row in DataHolder.GetUniqueInstance().LocalDB.GetDir(table).Rows)
+			{
+				foreach (string column in columns)
+					result.Append(row[column] is decimal ? ((decimal)row[column]).ToString("0") : Convert.ToString(row[column])).Append(' ');
+				result.Append('|');
+			}
+			return result.ToString();
+		}
+
+		[Fact]
+		public void SaleByCodeAndBarcodePaidInCashIsPrintedAndStoredAndUnknownBarcodeIsRefused()
+		{
+			string[] result = Run(SaleJob).Split('\n');
+			Assert.Equal("12500", result[0]);
+			Assert.Contains("1001 1 4500 2 |", result[1]);
+			Assert.Contains("1002 1 8000 2 |", result[1]);
+			Assert.Equal("False", result[2]);
+			Assert.StartsWith("Товар не найден", result[3]);
+		}
+
+		private static void SaleJob()
+		{
+			CashDeskDomainService domain = Example.Start(DbParam);
+			Money paid = Example.Sale(domain, DbParam, "1001", "4600000000028");
+			SimpleReceipt unknown = Example.NewReceipt(domain, DbParam);
+			unknown.Open();
+			bool added = unknown.AddReceiptItem("2999999999999");
+			FreshStart.Result = paid.DecimalAmount.ToString("0") + "\n"
+				+ Rows("SALES", "SALESCODE", "FRECNUM", "SALESPRICE", "SALESTAG") + "\n"
+				+ added + "\n" + unknown.LastMessage;
+		}
+
+		[Fact]
+		public void XReportAndDayCloseGoThroughWorkDayAndThePrinter()
+		{
+			string[] result = Run(CloseDayJob).Split('\n');
+			Assert.Equal("False", result[0]);
+			Assert.Equal("1 1 |", result[1]);
+			Assert.Equal("1 1 |", result[2]);
+		}
+
+		private static void CloseDayJob()
+		{
+			CashDeskDomainService domain = Example.Start(DbParam);
+			domain.PrintReport(ReportType.XReport);
+			domain.CloseSession();
+			domain.CloseWorkDay();
+			FreshStart.Result = domain.IsWorkDayOpen + "\n" + Rows("WORKDAYEND", "WORKDAYID", "CASHIERID") + "\n"
+				+ Rows("ZREP", "WORKDAYID", "CASHIERID");
+		}
+
+		[Fact]
+		public void CancelledReceiptIsClosedAndCashInAndOutAreStored()
+		{
+			string[] result = Run(CancelAndCashIOJob).Split('\n');
+			Assert.Equal("True False", result[0]);
+			Assert.Equal("1 50000 50000 |0 20000 -20000 |", result[1]);
+		}
+
+		private static void CancelAndCashIOJob()
+		{
+			CashDeskDomainService domain = Example.Start(DbParam);
+			SimpleReceipt receipt = Example.NewReceipt(domain, DbParam);
+			receipt.Open();
+			receipt.AddReceiptItem("1001");
+			bool cancelled = receipt.CancelReceipt();
+			domain.CashIO(new Money(50000), true, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
+			domain.CashIO(new Money(20000), false, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
+			FreshStart.Result = cancelled + " " + receipt.IsOpen + "\n" + Rows("CASHIO", "CASHIOINP", "CASHIOSUM", "CASHIOFINAL");
+		}
+	}
+}
