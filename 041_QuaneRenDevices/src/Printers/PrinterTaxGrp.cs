@@ -15,7 +15,7 @@ namespace QuaneRen.Devices.Printers
         private Percent rate;
         private Percent[] taxes;
         
-        public PrinterTaxGrp(TaxType type, Percent rate, Percent[] taxes)
+        public PrinterTaxGrp(TaxType type, Percent rate, params Percent[] taxes)
         {
             this.type = type;
             this.rate = rate;
