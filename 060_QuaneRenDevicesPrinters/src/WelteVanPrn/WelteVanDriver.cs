@@ -11,6 +11,8 @@ using QuaneRen.Devices.Printers.WelteVan;
 
 namespace QuaneRen.Devices.Printers.WelteVanPrn
 {
+	using CultureStrings = QuaneRen.Devices.Printers.WelteVan.CultureStrings;
+
 	#region касса
 	internal class WelteVanDriver
 	{
