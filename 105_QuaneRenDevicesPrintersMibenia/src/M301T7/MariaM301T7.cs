@@ -573,12 +573,12 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
             }
         }
 
-        public void CashIn(Money sum)
+        public void CashIn(Money sum, decimal currencySum = 0, int currencyId = -1)
         {
             Printer.CashIO(sum, true);
         }
 
-        public void CashOut(Money sum)
+        public void CashOut(Money sum, decimal currencySum = 0, int currencyId = -1)
         {
             Printer.CashIO(sum, false);
         }
@@ -667,7 +667,7 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
             CancelReceipt();
         }
 
-        public void PrintRecCopy()
+        public void PrintRecCopy(int? number)
         {
             Printer.PrintReceiptCopy();
         }
@@ -854,7 +854,8 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
         }
 
         public void PrintReceiptItem(int artCode, string artName, Money unitPrice, Quantity count, string unitName, Money cost,
-                                     string offerName, Money discount, Money recDiscount, TaxGrp taxGrp, int artNum, bool cancelled)
+                                     string offerName, Money discount, Money recDiscount, TaxGrp taxGrp, int artNum, bool cancelled,
+                                     string barCode, string packName, bool isService = false)
         {
             if (!checkOpened)
                 throw new FiscalPrinterException(CultureStrings.DocumentNotOpen);
@@ -898,6 +899,80 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
         public void SetPaymentTypes(Dictionary<PaymentType, string> paymentTypes)
         {
             throw new Exception("The method or operation is not implemented.");
+        }
+
+        private List<PrinterCurrency> currencies = new List<PrinterCurrency>();
+        private Money minMoney = new Money(1);
+        private byte decimalPlaceMoney = 2;
+
+        public void OpenWorkDay()
+        {
+        }
+
+        public void PrintReceiptItem(PrinterReceiptItem item)
+        {
+            PrintReceiptItem(item.ArtCode, item.ArtName, item.UnitPrice, item.Count, item.UnitName, item.Cost, item.OfferName,
+                item.Discount, item.RecDiscount, item.TaxGrp, item.ArtNum, item.Cancelled, item.BarCode, item.PackName,
+                item.ItemType == ReceiptItemType.Service);
+        }
+
+        // Копию чека принтер только печатает (PrintRecCopy), прочитать её нельзя.
+        public string ReadRecCopy(int? number)
+        {
+            throw new FiscalPrinterException(CultureStrings.FunctionNotSupport);
+        }
+
+        public decimal GetCashSum(int currencyId)
+        {
+            // сумма в ящике в рублях (Money хранит копейки)
+            return CashSum.DecimalAmount / 100;
+        }
+
+        public void SetAdditionalPayment(Dictionary<PaymentType, bool> paymentsAdditional)
+        {
+        }
+
+        public List<PrinterCurrency> Currencies
+        {
+            get { return currencies; }
+            set { currencies = value; }
+        }
+
+        public Money MinMoney
+        {
+            get { return minMoney; }
+            set { minMoney = value; }
+        }
+
+        public byte DecimalPlaceMoney
+        {
+            get { return decimalPlaceMoney; }
+            set { decimalPlaceMoney = value; }
+        }
+
+        public bool IsSknoConnectServer
+        {
+            get { return false; }
+        }
+
+        public void SetOrder(PrinterOrderInfo orderInfo)
+        {
+            throw new FiscalPrinterException(CultureStrings.FunctionNotSupport);
+        }
+
+        public void BillOrder(int orderNum)
+        {
+            throw new FiscalPrinterException(CultureStrings.FunctionNotSupport);
+        }
+
+        public void CreateClientWithdraw(Money sum)
+        {
+            throw new FiscalPrinterException(CultureStrings.FunctionNotSupport);
+        }
+
+        public string FindReceipt(ReceiptType type, string receiptBarcode, out string fiscalNumber)
+        {
+            throw new FiscalPrinterException(CultureStrings.FunctionNotSupport);
         }
 
         #endregion

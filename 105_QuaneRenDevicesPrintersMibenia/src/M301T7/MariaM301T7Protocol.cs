@@ -9,7 +9,7 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
     using QuaneRen.Devices.IO;
     using QuaneRen.Globals.Units;
     using QuaneRen.Globals;
-    using QuaneRen.Globals.Configuration;
+    using CultureStrings = QuaneRen.Devices.Printers.Mibenia.CultureStrings;
     
     /// <summary>
     /// Представляет описание протокола касс серии М301Т7.
@@ -137,7 +137,7 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
 
             // The port type is checked only after port and baudrate are stored, so a rejected call
             // still leaves those fields set, though IsOpen stays false.
-            if (port.Type != PortTypeEnum.Com)
+            if (port.Type != PortType.Com)
             {
                 throw new FiscalPrinterException(CultureStrings.PortTypeCorrupt);
             }
