@@ -312,6 +312,8 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 public static readonly string ArtCode       = "ARTCODE";
                 public static readonly string GrpId         = "GRPID";
                 public static readonly string ModGrpId      = "MODGRPID";
+                public static readonly string ArtName       = "ARTNAME";
+                public static readonly string ArtSName      = "ARTSNAME";
             }
             /// <summary>
             /// Упаковка.
@@ -348,6 +350,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 	        {
                 public static readonly string TableName     = "EXBARC";
                 public static readonly string ExBarcBody    = "EXBARCBODY";
+                public static readonly string PackId        = "PACKID";
             }
             /// <summary>
             /// Тара.
@@ -364,6 +367,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 	        {
                 public static readonly string TableName     = "PACKPRC";
                 public static readonly string PackId        = "PACKID";
+                public static readonly string PrcLevelId    = "PRCLEVELID";
             }
             /// <summary>
             /// Уровень цен торговой площади.
@@ -446,6 +450,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 public static readonly string SalesTime     = "SALESTIME";
                 public static readonly string SalesTime2    = "SALESTIME2";
                 public static readonly string SalesTag      = "SALESTAG";
+                public static readonly string SalesBarc     = "SALESBARC";
                 public static readonly string SalesRefund   = "SALESREFUND";
                 public static readonly string SalesCanc     = "SALESCANC";
             }
@@ -985,6 +990,11 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 return new BaseVersion((ushort)4, (ushort)26);
             }
         }
+
+        /// <summary>
+        /// Описание параметра устройства с именем принтера (ключ 1).
+        /// </summary>
+        public static readonly string DeviceDefaultName = "Имя принтера";
 
         /// <summary>
         /// Подсистемы касового аппарата.

@@ -3,9 +3,10 @@ using System.Drawing;
 using System.IO;
 
 
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {

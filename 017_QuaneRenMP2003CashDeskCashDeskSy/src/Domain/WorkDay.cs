@@ -13,7 +13,8 @@ using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.SyncService.DataSyncClient.DataSyncClientThread;
+using Cashier = QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.Cashier;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 
 #endregion
 
@@ -1309,7 +1310,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             // чистим таблицу ZREP
             dataSet.ZREP.Clear();
             // получаем данные из принтера для печати и создания записи в ZREP
-            zRepFiscNum = printMng.PrimaryPrinter.NextZRepNum;
+            zRepFiscNum = Int32.Parse(printMng.PrimaryPrinter.NextZRepNum);
             zRepFPSN = printMng.PrimaryPrinter.SerialNum.Trim();
             // If the printer reports the 24-hour condition, the sales and refund strings are
             // stored empty and the printer time is replaced by the local time. This way the Z
