@@ -970,9 +970,29 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
             throw new FiscalPrinterException(CultureStrings.FunctionNotSupport);
         }
 
+        // Принтер не ищет чеки: чек по штрихкоду не подтверждается, номер пустой.
         public string FindReceipt(ReceiptType type, string receiptBarcode, out string fiscalNumber)
         {
-            throw new FiscalPrinterException(CultureStrings.FunctionNotSupport);
+            fiscalNumber = string.Empty;
+            return string.Empty;
+        }
+
+        public void BeginReceipt(ReceiptType type, int cashNum, int systemRecNum, string comment, string recNum, string unc)
+        {
+            BeginReceipt(type, cashNum, systemRecNum, comment, recNum);
+        }
+
+        // Фискального идентификатора чека у принтера нет: возвращается пустой, номер - последний номер чека.
+        public string EndReceipt(Money receiptSum, PrinterPayment payment, out string recNumber)
+        {
+            EndReceipt(receiptSum, payment);
+            recNumber = LastRecNum;
+            return string.Empty;
+        }
+
+        public bool CheckSizeReceipt(int packs, int units, int si)
+        {
+            return packs <= Features.MaxRecItemCount;
         }
 
         #endregion
