@@ -720,6 +720,19 @@ namespace ValvoRio
 
             return result.ToArray();
         }
+
+        public BankTerminalTransactionMode TransactionMode
+        {
+            get { return _transactionMode; }
+        }
+
+        /// <summary>
+        /// Выдача наличных клиенту на карту терминалом не выполняется.
+        /// </summary>
+        public void CreateClientWithdraw(Money summa)
+        {
+            throw new DeviceException(ResourceStrings.TransactionTypeDoesNotSupport);
+        }
     }
 
     /// <summary>

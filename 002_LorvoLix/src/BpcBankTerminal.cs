@@ -764,5 +764,18 @@ namespace LorvoLix
             }
             return list.ToArray();
         }
+
+        public BankTerminalTransactionMode TransactionMode
+        {
+            get { return _transactionMode; }
+        }
+
+        /// <summary>
+        /// Выдача наличных клиенту на карту терминалом не выполняется.
+        /// </summary>
+        public void CreateClientWithdraw(Money summa)
+        {
+            throw new DeviceException("Данный тип транзакции не поддерживается");
+        }
     }
 }

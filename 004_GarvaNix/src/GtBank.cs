@@ -4,6 +4,7 @@ using System;
 using GarvaNix.BaseTypes;
 using Ionic.Zip;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using ReportType = GarvaNix.BaseTypes.ReportType;
 
 
 #endregion
@@ -294,13 +295,13 @@ namespace GarvaNix
         public TransactionResult Report(ReportType reportType)
         {
             var bKOperations = new BankOperations();
-            // The short report sends DetailReport as the Success value and every other report type
-            // sends Error. The terminal reads these as numeric detail flags.
+            // The short report asks for the cheque totals and every other report type for the full
+            // cheque. The terminal reads these as numeric detail flags.
             ResultOperation result = bKOperations.ExecuteBankOperation(new Operation
                                                                            {
                                                                                OperationType = OperationType.DayReport,
                                                                                Scenary = ScenaryType.Simple,
-                                                                               DetailReport = reportType == ReportType.Short ? DetailReportType.Success : DetailReportType.Error
+                                                                               DetailReport = reportType == ReportType.ShortReport ? DetailReportType.ChequeTotals : DetailReportType.ChequeFull
                                                                            });
 
             var transactionReportResult = new TransactionResult

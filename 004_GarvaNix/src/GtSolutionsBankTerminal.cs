@@ -754,5 +754,18 @@ namespace GarvaNix
         }
 
         public event StringDataInputedEventHandler StringDataInputed;
+
+        public BankTerminalTransactionMode TransactionMode
+        {
+            get { return _transactionMode; }
+        }
+
+        /// <summary>
+        /// Выдача наличных клиенту на карту терминалом не выполняется.
+        /// </summary>
+        public void CreateClientWithdraw(Money summa)
+        {
+            throw new DeviceException(ErrorNotSupportStr);
+        }
     }
 }

@@ -886,5 +886,17 @@ namespace AlriLia
         }
         #endregion // Private Method
 
+        public BankTerminalTransactionMode TransactionMode
+        {
+            get { return _transactionMode; }
+        }
+
+        /// <summary>
+        /// Выдача наличных клиенту на карту терминалом не выполняется.
+        /// </summary>
+        public void CreateClientWithdraw(Money summa)
+        {
+            throw new DeviceException(ErrorNotSupportStr);
+        }
     }
 }

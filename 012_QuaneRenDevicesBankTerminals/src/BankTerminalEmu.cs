@@ -441,6 +441,17 @@ namespace QuaneRen.Devices.BankTerminals
         }
         #endregion
 
+        public BankTerminalTransactionMode TransactionMode
+        {
+            get { return transactionMode; }
+        }
 
+        /// <summary>
+        /// Выдача наличных клиенту на карту терминалом не выполняется.
+        /// </summary>
+        public void CreateClientWithdraw(Money summa)
+        {
+            throw new DeviceException(BankTerminalStrings.GetString((int)Message.TransactionTypeNotSupport));
+        }
     }
 }

@@ -13,7 +13,7 @@ namespace LorvoLix.Builders
         /// Only the arguments an operation uses may be null. Calling .Value on a missing one throws
         /// InvalidOperationException.
         /// </summary>
-        internal static byte[] BuildMessage(OperationsTypesEnum operationType, int? ecrNumber, int? ecrRecNumber, int? transactionAmount, string currency, string srvSubfunction, SessionReportTypeEnum? reportType)
+        internal static byte[] BuildMessage(OperationsTypesEnum operationType, int? ecrNumber, int? ecrRecNumber = null, int? transactionAmount = null, string currency = null, string srvSubfunction = null, SessionReportTypeEnum? reportType = null)
         {
             switch (operationType)
             {

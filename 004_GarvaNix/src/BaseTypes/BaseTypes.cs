@@ -47,6 +47,19 @@ namespace GarvaNix.BaseTypes
     }
 
     /// <summary>
+    /// Команды пользователя терминала (ExecuteUserCommand), с 1.
+    /// </summary>
+    public enum CustomCommands
+    {
+        ShortReform = 1,
+        FullReform,
+        TestBank,
+        CloseDay,
+        VizitNirdCopy,
+        BalanceCommand,
+    }
+
+    /// <summary>
     /// IsConfiscationCard is carried along with the error. This driver never reads it.
     /// </summary>
     public class Error

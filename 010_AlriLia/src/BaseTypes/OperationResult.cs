@@ -17,6 +17,18 @@ namespace AlriLia.BaseTypes
         Sale = 0x00,
         Reversal = 0x04,
         Return = 0x01,
+        /// <summary>
+        /// Отмена, проведенная драйвером по операции журнала.
+        /// </summary>
+        Completion = 0x02,
+        /// <summary>
+        /// Незавершенная операция (по факту отмена).
+        /// </summary>
+        Incomplete = 0x03,
+        /// <summary>
+        /// Тип не известен (в журнал не пишется).
+        /// </summary>
+        Unknown = 0xFF,
     }
 
     public class TransactionResult

@@ -60,7 +60,7 @@ namespace AlriLia.Builders
             return tlvBytes.ToArray();
         }
 
-        public static byte[] BuildMessage(OperationsTypesEnum opType, int summ, string currency, string userParam)
+        public static byte[] BuildMessage(OperationsTypesEnum opType, int summ, string currency, string userParam = null)
         {
             byte[] message;
 
