@@ -50,7 +50,8 @@ namespace ValvoRio
 
         #region IDevice Implementation
 
-        public Port DefaultPort { get { return new Port(PortType.Lan, 1); } }
+        // The Arcus program runs on this machine; a Lan port needs an address.
+        public Port DefaultPort { get { return new Port(PortType.Lan, 1, "127.0.0.1"); } }
 
         public PortType[] PortTypes { get { return new[] { PortType.Lan }; } }
 
