@@ -54,8 +54,8 @@ namespace QuaneRen.Tests.ProcessingCenter
             branch = Start("branch.xml", branchDb, "<Settings><Parameter>RootFlag</Parameter><Value>0</Value></Settings><Settings><Parameter>SystemId</Parameter><Value>2</Value></Settings>" +
                 "<Settings><Parameter>Port</Parameter><Value>5041</Value></Settings><Settings><Parameter>AccountServerAddress</Parameter><Value>" + RootAddress + "</Value></Settings>" +
                 "<Settings><Parameter>AccountServerSynchronizationPeriod</Parameter><Value>1000</Value></Settings>");
-            Root = AccountFactory.CreateRemoteService(RootAddress, 30000);
-            Branch = AccountFactory.CreateRemoteService(BranchAddress, 30000);
+            Root = AccountFactory.CreateRemoteService(RootAddress, 30);
+            Branch = AccountFactory.CreateRemoteService(BranchAddress, 30);
         }
 
         public IAccountService Root { get; private set; }

@@ -46,7 +46,8 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		private static readonly object guard = new object();
 
 		/// <summary>
-		/// Прокси службы счетов процессинга по адресу "host:port"; timeout - время ожидания ответа, мс.
+		/// Прокси службы счетов процессинга по адресу "host:port"; timeout - время ожидания ответа, с
+		/// (кассы передают 5 по умолчанию). Канал клиента регистрируется один раз на процесс.
 		/// </summary>
 		public static IAccountService CreateRemoteService(string address, int timeout)
 		{
@@ -57,7 +58,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 					Hashtable properties = new Hashtable();
 					properties["name"] = ClientChannelName;
 					if (timeout > 0)
-						properties["timeout"] = timeout;
+						properties["timeout"] = timeout * 1000;
 					ChannelServices.RegisterChannel(new TcpClientChannel(properties, null), false);
 				}
 			}
