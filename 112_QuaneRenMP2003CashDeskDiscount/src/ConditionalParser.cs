@@ -8,7 +8,7 @@ using QuaneRen.Globals.Units;
 
 using QuaneRen.MP2003.CashDesk.Discount.DiscParser;
 using QuaneRen.MP2003.CashDesk.Discount.DiscParser.ConditionNode;
-using QuaneRen.MP2003.CashDesk.Discount.DiscParser.ExpessionParser;
+using static QuaneRen.MP2003.CashDesk.Discount.DiscParser.ExpessionParser;
 
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;

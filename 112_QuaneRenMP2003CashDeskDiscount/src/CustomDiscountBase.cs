@@ -1,6 +1,7 @@
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Entities;
+using Client = QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Client;
 
 
 namespace QuaneRen.MP2003.CashDesk.Discount
@@ -82,6 +83,16 @@ namespace QuaneRen.MP2003.CashDesk.Discount
 			// The out parameter is always assigned by the engine call, even when the sale is
 			// allowed.
 			return (this.StdDiscount.IsCanSale(receipt, receiptItem, out noSalePolicyName));
+		}
+
+		public virtual void Init()
+		{
+			this.StdDiscount.Init();
+		}
+
+		CanSaleResult IDiscount.IsCanSale(Receipt receipt, Receipt.ReceiptItem receiptItem)
+		{
+			return ((IDiscount)this.StdDiscount).IsCanSale(receipt, receiptItem);
 		}
 
 		/// <summary>

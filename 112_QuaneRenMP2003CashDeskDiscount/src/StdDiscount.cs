@@ -3,11 +3,12 @@ using System.Collections.Generic;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Receipt;
+using static QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Receipt;
 using QuaneRen.MP2003.CashDesk.Discount.DiscParser;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals.CashDesk;
+using Client = QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Client;
 
 namespace QuaneRen.MP2003.CashDesk.Discount
 {
@@ -682,6 +683,13 @@ namespace QuaneRen.MP2003.CashDesk.Discount
 
 
 		/// <summary>
+		/// Условный парсер создаётся вместе с объектом, подготовка не нужна
+		/// </summary>
+		public void Init()
+		{
+		}
+
+		/// <summary>
 		/// Рассчитывает скидки для позиций документа
 		/// </summary>
 		public void CalcDiscount(Receipt receipt, bool isPaymentMode)
@@ -783,6 +791,18 @@ namespace QuaneRen.MP2003.CashDesk.Discount
 			}
 			// With no offer carrying a sale rule, the sale is allowed.
 			return true;
+		}
+
+		/// <summary>
+		/// Ответ IsCanSale в форме IDiscount: имя отработавшей политики при запрете
+		/// </summary>
+		CanSaleResult IDiscount.IsCanSale(Receipt receipt, ReceiptItem receiptItem)
+		{
+			string noSalePolicyName;
+			CanSaleResult result = new CanSaleResult(IsCanSale(receipt, receiptItem, out noSalePolicyName));
+			if (!result.Result)
+				result.SalePolicyName = noSalePolicyName;
+			return result;
 		}
 
 		/// <summary>

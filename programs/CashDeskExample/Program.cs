@@ -17,9 +17,9 @@ namespace QuaneRen.MP2003.Wrappers.Example
 	/// <summary>
 	/// Пример программы над обёртками кассы (104), как их вызывают сервисы киоска и web-кассы:
 	/// открытие дня и смены, продажа по коду и штрихкоду с оплатой наличными, X-отчёт и закрытие
-	/// дня, аннулирование чека, внесение и выплата. Печать - принтер профиля (эмулятор 056),
+	/// дня, аннулирование чека, внесение и выплата, чеки со скидками (112). Печать - принтер профиля (эмулятор 056),
 	/// данные - база кассы Firebird.
-	/// CashDeskExample.exe задание(1|2|3) путь_к_базе [сервер]; логин и пароль - ISC_USER/ISC_PASSWORD.
+	/// CashDeskExample.exe задание(1|2|3|4) путь_к_базе [сервер]; логин и пароль - ISC_USER/ISC_PASSWORD.
 	/// </summary>
 	public static class Program
 	{
@@ -30,7 +30,7 @@ namespace QuaneRen.MP2003.Wrappers.Example
 		{
 			if (args.Length < 2)
 			{
-				Console.WriteLine("CashDeskExample 1|2|3 database [server]");
+				Console.WriteLine("CashDeskExample 1|2|3|4 database [server]");
 				return 2;
 			}
 			try
@@ -56,6 +56,19 @@ namespace QuaneRen.MP2003.Wrappers.Example
 						domain.CloseSession();
 						domain.CloseWorkDay();
 						Console.WriteLine("Working day closed: {0}", !domain.IsWorkDayOpen);
+						break;
+					case "4":
+						Money discounted = Sale(domain, dbParam, "1003");
+						Console.WriteLine("Receipt with the offer's discount paid: {0}", discounted);
+						Money withCard = Sale(domain, dbParam, "1003", "1001", "7770000000001");
+						Console.WriteLine("Receipt with the discount card paid: {0}", withCard);
+						SimpleReceipt unknownCard = NewReceipt(domain, dbParam);
+						unknownCard.Open();
+						if (!unknownCard.AddDiscountCard("7779999999999"))
+						{
+							Console.WriteLine("Card 7779999999999 refused: {0}", unknownCard.LastMessage);
+						}
+						unknownCard.CancelReceipt();
 						break;
 					case "3":
 						SimpleReceipt cancelled = NewReceipt(domain, dbParam);

@@ -177,9 +177,14 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				}
 			}
 
-			public void SetPriceLevel(int priceLevel)
+			/// <summary>
+			/// Ставит уровень цен; true, если цена позиции изменилась
+			/// </summary>
+			public bool SetPriceLevel(int priceLevel)
 			{
+				Money oldPrice = Price;
 				article.SetPriceLevel(priceLevel);
+				return Price != oldPrice;
 			}
 
 			public void ResetPriceLevel()
@@ -268,7 +273,10 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				get { return onlineArticleMinPrice.HasValue ? onlineArticleMinPrice.Value : article.MinPrice; }
 			}
 
-			public Money? ExtMinPrice { get { return article.ExtMinPrice; } }
+			/// <summary>
+			/// Мин. цена для бонусов: без расширенной мин. цены упаковки - бонусная мин. цена
+			/// </summary>
+			public Money ExtMinPrice { get { return article.ExtMinPrice ?? article.BonusMinPrice; } }
 			public Money BonusMinPrice { get { return article.BonusMinPrice; } }
 
 			/// <summary>

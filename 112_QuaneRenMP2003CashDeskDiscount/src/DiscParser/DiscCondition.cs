@@ -1,4 +1,4 @@
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Receipt;
+using static QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Receipt;
 using QuaneRen.MP2003.CashDesk.Discount.DiscParser.ConditionNode;
 
 namespace QuaneRen.MP2003.CashDesk.Discount.DiscParser
