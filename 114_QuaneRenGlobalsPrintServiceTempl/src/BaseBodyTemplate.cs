@@ -100,7 +100,7 @@ namespace QuaneRen.Globals.PrintService.Templates
         {
             XmlIniFile file = new XmlIniFile();
 
-            base.SaveState(file);
+            SaveState(file);
 
             file.UpdateFile(stream);
         }

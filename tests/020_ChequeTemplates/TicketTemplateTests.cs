@@ -1,0 +1,53 @@
+using System.Drawing;
+using System.IO;
+using System.Text;
+using QuaneRen.Globals.PrintService.Templates;
+using QuaneRen.Globals.PrintService.Templates.Cheque;
+using QuaneRen.Globals.TemplatePrintInfo;
+using Xunit;
+
+namespace QuaneRen.Tests.ChequeTemplates
+{
+	/// <summary>
+	/// The receipt item's ticket as 017 prints it (Receipt.ReceiptItem.CreateTicket): the profile's
+	/// template (020 on 114) read back from its stored bytes, filled with the item's service data,
+	/// laid out by GetTemplatePrinter for a text printer.
+	/// </summary>
+	public class TicketTemplateTests
+	{
+		[Fact]
+		public void TicketFromStoredTemplateCarriesTheItemAndItsSums()
+		{
+			ChequeBodyTemplate design = new ChequeBodyTemplate(TemplateType.Ticket);
+			TemplateBand body = (TemplateBand)design.Childs[0];
+			TemplateItem[] labels = { new ChequeReceiptGoodLabel(), new ChequeReceiptItemSumLabel(), new ChequeReceiptItemDiscountLabel() };
+			for (int i = 0; i < labels.Length; i++)
+			{
+				body.Childs.Add(labels[i]);
+				labels[i].TextLocation = new Point(0, i);
+				labels[i].TextSize = new Size(20, 1);
+			}
+			MemoryStream stored = new MemoryStream();
+			design.SaveState(stored);
+			stored.Position = 0;
+			ChequeBodyTemplate ticket = new ChequeBodyTemplate(TemplateType.Ticket);
+			ticket.LoadState(stored);
+
+			ticket.SetServiceData(ServiceItem.ARTICLE_NAME, "Cheese");
+			ticket.SetServiceData(ServiceItem.ARTICLE_AMOUNT, "180.00");
+			ticket.SetServiceData(ServiceItem.DISCOUNT_SUMMA, "20.00");
+			ChequePrinter printer = ticket.GetTemplatePrinter();
+			printer.PrinterType = PrinterType.String;
+			printer.IsTape = true;
+			printer.PageFont = new Font(FontFamily.GenericMonospace, 10);
+			printer.PageSize = new Size(400, 2000);
+			printer.CreatePages();
+
+			StringBuilder text = new StringBuilder();
+			foreach (ITemplatePrintInfoPage page in printer.Pages)
+				foreach (ITemplatePrintInfoPageItem item in page.PageItems)
+					text.Append(item.StringItem.Trim()).Append('|');
+			Assert.StartsWith("Cheese|180.00|20.00|", text.ToString());
+		}
+	}
+}
