@@ -4,7 +4,6 @@ using System.Data;
 using System.Text;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Wrappers;
@@ -22,6 +21,11 @@ namespace QuaneRen.Tests.Discount
 	/// </summary>
 	public class DiscountJobsTests
 	{
+		/// <summary>
+		/// Runs the job on a fresh database; returns its result and, after a new line, the printed lines
+		/// (FRECNUM set, SALESTAG 2) of SALES, read on a connection of the test's own once the job's
+		/// domain is gone: code, sum, discount.
+		/// </summary>
 		private static string Run(CrossAppDomainDelegate job, params string[] dataScripts)
 		{
 			string[] scripts = new string[dataScripts.Length + 1];
@@ -30,7 +34,17 @@ namespace QuaneRen.Tests.Discount
 			string path = FirebirdTestDb.Create("discount", scripts);
 			try
 			{
-				return (string)FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, job, path);
+				string result = (string)FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, job, path);
+				MPBaseMediator db = new MPBaseMediator();
+				db.Open(FirebirdTestDb.Params(path), false);
+				StringBuilder printed = new StringBuilder();
+				foreach (DataRow row in db.GetDir("SALES").Rows)
+				{
+					if (Convert.ToInt32(row["SALESTAG"]) == 2 && !Convert.IsDBNull(row["FRECNUM"]))
+						printed.AppendFormat("{0} {1:0} {2:0}|", row["SALESCODE"], row["SALESSUM"], row["SALESDISC"]);
+				}
+				db.Close();
+				return result + "\n" + printed;
 			}
 			finally
 			{
@@ -43,27 +57,15 @@ namespace QuaneRen.Tests.Discount
 			get { return FirebirdTestDb.Params((string)FreshStart.Argument); }
 		}
 
-		/// <summary>The printed lines (FRECNUM set, SALESTAG 2) of SALES: code, sum, discount.</summary>
-		private static string PrintedItems()
-		{
-			StringBuilder result = new StringBuilder();
-			foreach (DataRow row in DataHolder.GetUniqueInstance().LocalDB.GetDir("SALES").Rows)
-			{
-				if (Convert.ToInt32(row["SALESTAG"]) == 2 && !Convert.IsDBNull(row["FRECNUM"]))
-					result.AppendFormat("{0} {1:0} {2:0}|", row["SALESCODE"], row["SALESSUM"], row["SALESDISC"]);
-			}
-			return result.ToString();
-		}
-
 		[Fact]
 		public void OfferAndCardDiscountsArePrintedAndUnknownCardIsRefused()
 		{
 			string[] result = Run(OfferAndCardJob).Split('\n');
 			Assert.Equal("18000 22275", result[0]);
+			Assert.Equal("False", result[1]);
+			Assert.StartsWith("Дисконтная карта не найдена", result[2]);
 			// cheese 200.00 -10 % (the offer beats the card's 5 %), bread 45.00 -5 % by the card
-			Assert.Equal("1003 18000 2000|1003 18000 2000|1001 4275 225|", result[1]);
-			Assert.Equal("False", result[2]);
-			Assert.StartsWith("Дисконтная карта не найдена", result[3]);
+			Assert.Equal("1003 18000 2000|1003 18000 2000|1001 4275 225|", result[3]);
 		}
 
 		private static void OfferAndCardJob()
@@ -75,7 +77,7 @@ namespace QuaneRen.Tests.Discount
 			unknown.Open();
 			bool loaded = unknown.AddDiscountCard("7779999999999");
 			FreshStart.Result = offer.DecimalAmount.ToString("0") + " " + card.DecimalAmount.ToString("0") + "\n"
-				+ PrintedItems() + "\n" + loaded + "\n" + unknown.LastMessage;
+				+ loaded + "\n" + unknown.LastMessage;
 		}
 
 		[Fact]
@@ -83,15 +85,14 @@ namespace QuaneRen.Tests.Discount
 		{
 			// 2001: the year-2000 rule is skipped, the next one (10 %) applies; 2002: 5.00 off;
 			// 2003: price 30.00 held at the minimum price 40.00
-			Assert.Equal("2001 9000 1000|2002 9500 500|2003 4000 6000|",
+			Assert.Equal("225.00\n2001 9000 1000|2002 9500 500|2003 4000 6000|",
 				Run(RulesJob, "tests/112_Discount/DiscountRules.sql"));
 		}
 
 		private static void RulesJob()
 		{
 			CashDeskDomainService domain = Example.Start(DbParam);
-			Example.Sale(domain, DbParam, "2001", "2002", "2003");
-			FreshStart.Result = PrintedItems();
+			FreshStart.Result = Example.Sale(domain, DbParam, "2001", "2002", "2003").ToString();
 		}
 	}
 }
