@@ -6,12 +6,14 @@ using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Wrappers;
 using QuaneRen.Tests.Firebird;
 using QuaneRen.Tests.Globals;
 using Example = QuaneRen.MP2003.Wrappers.Example.Program;
+using Cashier = QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.Cashier;
 using Xunit;
 
 namespace QuaneRen.Tests.Wrappers
@@ -24,11 +26,17 @@ namespace QuaneRen.Tests.Wrappers
 	/// </summary>
 	public class CashDeskJobsTests
 	{
-		private static string Run(CrossAppDomainDelegate job)
+		/// <param name="changes">SQL run on the example's data before the job.</param>
+		private static string Run(CrossAppDomainDelegate job, params string[] changes)
 		{
 			string path = FirebirdTestDb.Create("cashdesk", "programs/CashDeskExample/CashDeskExample.sql");
 			try
 			{
+				MPBaseMediator db = new MPBaseMediator();
+				db.Open(FirebirdTestDb.Params(path));
+				foreach (string change in changes)
+					db.ExecuteNonQuery(change);
+				db.Close();
 				return (string)FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, job, path);
 			}
 			finally
@@ -114,6 +122,39 @@ namespace QuaneRen.Tests.Wrappers
 			domain.CashIO(new Money(50000), true, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
 			domain.CashIO(new Money(20000), false, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
 			FreshStart.Result = cancelled + " " + receipt.IsOpen + "\n" + Rows("CASHIO", "CASHIOINP", "CASHIOSUM", "CASHIOFINAL");
+		}
+
+		[Fact]
+		public void XReportNeedsItsRightOrACashierWithItFromTheInterface()
+		{
+			string result = Run(XReportRightsJob,
+				"delete from CASHIERPVG where CASHIERPVGKEY = 263",  // CashierPermissions.P42, the X report
+				"insert into CASHIERGRP (CASHIERGRPID, CASHIERGRPNAME, CASHIERGRPDISABLED) values (2, 'Seniors', 0)",
+				"insert into CASHIER (CASHIERID, CASHIERGRPID, CASHIERNAME, CASHIERDISABLED, CASHIERKEY, CASHIERSAREACONTROL) values (2, 2, 'Senior', 0, '2222', 0)",
+				"insert into SAREACASHIER (CASHIERID, SAREAID) values (2, 1)",
+				"insert into CASHIERPVG (CASHIERPVGKEY, CASHIERGRPID, CASHIERPVGVALUE) values (263, 2, 1)");
+			Assert.Equal("refused, then printed", result);
+		}
+
+		private static void XReportRightsJob()
+		{
+			CashDeskDomainService domain = Example.Start(DbParam);
+			string refused = "";
+			try
+			{
+				domain.PrintReport(ReportType.XReport);
+			}
+			catch (MPDomainException ex)
+			{
+				refused = ex.Message == CashDeskSysStrings.GetString(17) ? "refused" : ex.Message;
+			}
+			domain.RunAction += delegate(object sender, RunActionEventArgs e)
+			{
+				if (e.Action == DomainActions.RisePermissions)
+					e.Result = new object[] { new Cashier(domain.DataHolder, domain.CurrentCashProfile, "2222") };
+			};
+			domain.PrintReport(ReportType.XReport);
+			FreshStart.Result = refused + ", then printed";
 		}
 	}
 }
