@@ -633,7 +633,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		/// </summary>
 		public GrpInfo CurrentChooseArtGrp { get; set; }
 
-		protected CashProfile CurrentCashProfile
+		public CashProfile CurrentCashProfile
 		{
 			get { return domainCommon.CurrentCashProfile; }
 		}

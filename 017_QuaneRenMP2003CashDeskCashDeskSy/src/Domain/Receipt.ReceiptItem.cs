@@ -177,9 +177,20 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				}
 			}
 
-			public void SetPriceLevel(int priceLevel)
+			/// <summary>
+			/// Ставит цену уровня цен (скидка уровнем цен); false - у упаковки нет цены этого уровня.
+			/// </summary>
+			public bool SetPriceLevel(int priceLevel)
 			{
-				article.SetPriceLevel(priceLevel);
+				try
+				{
+					article.SetPriceLevel(priceLevel);
+					return true;
+				}
+				catch (MPDomainException)
+				{
+					return false;
+				}
 			}
 
 			public void ResetPriceLevel()
