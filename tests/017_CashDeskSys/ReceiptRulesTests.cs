@@ -36,6 +36,8 @@ namespace QuaneRen.Tests.CashDeskSys
 			using (Process p = Process.Start(psi))
 				p.WaitForExit();
 			db.Open(DbParam);
+			// the profile joins like items (CashPvg.JoinReceiptItems)
+			db.ExecuteNonQuery("insert into CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) values (2, 1, 1)");
 			// the host's settings file, which the cash profile reads the self-service place from
 			if (!FileSettings.IsInitialized)
 				FileSettings.Init(Path.Combine(Path.GetTempPath(), "quaneren-tests-settings.xml"));
@@ -65,7 +67,7 @@ namespace QuaneRen.Tests.CashDeskSys
 
 	/// <summary>
 	/// Rules of the receipt (017 Receipt) as the wrappers' callers meet them: the receipt sum follows
-	/// the items' prices and quantities, a cancelled item leaves the sum but is stored as cancelled, a receipt is
+	/// the items' prices and quantities, like items join into one, a cancelled item leaves the sum but is stored as cancelled, a receipt is
 	/// paid in one payment that covers it (the change is given back), then printed and stored with its sum.
 	/// </summary>
 	[CollectionDefinition("CashDesk")]
@@ -103,6 +105,21 @@ namespace QuaneRen.Tests.CashDeskSys
 			Assert.Equal(new Money(13500), receipt.GetReceiptItem(bread.ItemID).TotalCost);
 			Assert.Equal(new Money(21500), receipt.ReceiptSum);
 			Assert.Equal(new Money(21500), receipt.ReceiptRestSum);
+			receipt.CancelReceipt();
+		}
+
+		[Fact]
+		public void LikeItemsJoinIntoOneItem()
+		{
+			SimpleReceipt receipt = fixture.NewReceipt();
+			Assert.True(receipt.Open());
+			Assert.True(receipt.AddReceiptItem("1001"), receipt.LastMessage);
+			Assert.True(receipt.AddReceiptItem("4600000000011"), receipt.LastMessage);   // bread by its barcode
+
+			SimpleReceiptItem[] items = receipt.GetReceiptItems();
+			Assert.Single(items);
+			Assert.Equal(new Quantity(2m, items[0].Quantity.Type, items[0].Quantity.PartialType), items[0].Quantity);
+			Assert.Equal(new Money(9000), receipt.ReceiptSum);
 			receipt.CancelReceipt();
 		}
 
