@@ -55,9 +55,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         /// <summary>
         /// Продолжить
         /// </summary>
-        Ok,
-
-        Repeate = Repeat
+        Ok
     }
 
     /// <summary>
