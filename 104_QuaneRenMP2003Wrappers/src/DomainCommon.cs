@@ -163,7 +163,18 @@ namespace QuaneRen.MP2003.Wrappers
 
 		public SessionInfo SessionInfo { get { return new SessionInfo(this.sessID, this.systemID, this.sareaID, this.cashierID, this.workdayID); } }
 
-		public SessionInfo GetSeesionInfo(int sessionId) { return new SessionInfo(sessionId, this.systemID, this.sareaID, this.cashierID, this.workdayID); }
+		/// <summary>
+		/// Смена по её коду из базы кассы; для неизвестной смены код рабочего дня -1.
+		/// </summary>
+		public SessionInfo GetSeesionInfo(int sessionId)
+		{
+			WorkDayDataSet dataSet = new WorkDayDataSet();
+			new SessGateway(this.dataHolder, dataSet).LoadBySessId(sessionId);
+			if (dataSet.SESS.Count == 0)
+				return new SessionInfo(sessionId, 0, 0, 0, -1);
+			WorkDayDataSet.SESSRow row = dataSet.SESS[0];
+			return new SessionInfo(row.SESSID, row.SYSTEMID, row.SAREAID, row.CASHIERID, row.WORKDAYID);
+		}
 
 		public void CloseAllMessageForm()
 		{

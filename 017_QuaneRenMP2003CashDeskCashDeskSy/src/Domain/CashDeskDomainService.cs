@@ -1036,10 +1036,19 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             return OnRunAction(action, extData);
         }
 
+        /// <summary>
+        /// Смена кассы по её коду; для неизвестной смены код рабочего дня -1.
+        /// </summary>
         public SessionInfo GetSeesionInfo(int sessionId)
         {
-            SessionInfo info = SessionInfo;
-            return new SessionInfo(sessionId, info.SystemId, info.SareaId, info.CashierId, info.WorkDayId);
+            WorkDayDataSet dataSet = new WorkDayDataSet();
+            new SessGateway(dataHolder, dataSet).LoadBySessId(sessionId);
+            if (dataSet.SESS.Count == 0)
+            {
+                return new SessionInfo(sessionId, 0, 0, 0, -1);
+            }
+            WorkDayDataSet.SESSRow row = dataSet.SESS[0];
+            return new SessionInfo(row.SESSID, row.SYSTEMID, row.SAREAID, row.CASHIERID, row.WORKDAYID);
         }
 
         public SessionInfo SessionInfo
