@@ -305,7 +305,7 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
         /// <summary>
         /// The packet stores strings with a fixed length, which must be set on every text column.
         /// </summary>
-        private static void PrepareStrings(DataTable table)
+        internal static void PrepareStrings(DataTable table)
         {
             foreach (DataColumn column in table.Columns)
             {

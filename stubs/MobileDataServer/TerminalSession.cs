@@ -4,24 +4,28 @@ using System.IO;
 using System.Net.Sockets;
 using QuaneRen.Parsers.Binary.FieldTypes.BaseTypes;
 using QuaneRen.Parsers.Binary.FieldTypes.CommonTypes;
+using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonPacket;
 
 namespace QuaneRen.MP2003.MobileDataServer.StandIn
 {
     /// <summary>
     /// Reads the terminal's packets until it reports that its operation is over. A data packet is
-    /// answered with the reply of the document service under the same packet header; the service
+    /// answered with the reply of the receipt service (kiosks) or the document service under the
+    /// same packet header; the service
     /// packet that ends the operation is confirmed and the connection closed.
     /// </summary>
     internal class TerminalSession
     {
         private TcpClient client;
         private DocService docService;
+        private ReceiptService receiptService;
 
         public TerminalSession(TcpClient client, ServerDatabase database)
         {
             this.client = client;
             this.docService = new DocService(database);
+            this.receiptService = new ReceiptService(database);
         }
 
         public void Run()
@@ -57,7 +61,9 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
                             continue;
                         }
 
-                        byte[] reply = docService.Process(packet);
+                        int operationType = DataCommonPackParser.GetOperationType(packet).Value;
+                        byte[] reply = operationType == ReceiptService.ReceiptOperation || operationType == ReceiptService.PropertyGetOperation
+                            ? receiptService.Process(packet, pdtID.Value) : docService.Process(packet);
                         CommonPacketParser.Fill(reply, pdtID, stationID, contextID, packetID, new PacketType(PacketTypeEnum.Answer));
                         Write(stream, reply);
                     }

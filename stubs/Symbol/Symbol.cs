@@ -1,6 +1,7 @@
 // Stand-in for the Symbol terminal SDK that the MK1100 driver (077) calls. There is no reader or
-// audio device on this machine: reads are armed but never complete, no audio device is listed,
-// and each key maps to its own button code.
+// audio device on this machine: reads are armed and complete only when the program hands the
+// scan engine a code (Reader.Trigger, as typed into the InfoKiosk's scan box), no audio device is
+// listed, and each key maps to its own button code.
 using System;
 using System.Collections.Generic;
 
@@ -48,8 +49,8 @@ namespace Symbol.Barcode
 
 	public class ReaderData
 	{
-		private Results result = Results.CANCELED;
-		private string text = "";
+		internal Results result = Results.CANCELED;
+		internal string text = "";
 
 		public ReaderData(ReaderDataTypes type, int bufferSize) { }
 
@@ -65,15 +66,42 @@ namespace Symbol.Barcode
 		public void Enable() { enabled = true; }
 		public void Disable() { enabled = false; Pending.Clear(); }
 		public void Flush() { Pending.Clear(); }
-		public void Read(ReaderData data) { if (enabled) Pending.Enqueue(data); }
+		public void Read(ReaderData data) { if (enabled) { data.result = Results.CANCELED; Pending.Enqueue(data); } }
 		public void CancelRead(ReaderData data) { Pending.Clear(); }
 	}
 
 	public class Reader : IDisposable
 	{
+		private static readonly List<Reader> readers = new List<Reader>();
 		private ReaderActions actions = new ReaderActions();
 
 		public event EventHandler ReadNotify;
+
+		public Reader()
+		{
+			lock (readers) readers.Add(this);
+		}
+
+		/// <summary>
+		/// The scan engine reads a code: the armed read of each open reader completes with it.
+		/// </summary>
+		public static void Trigger(string code)
+		{
+			List<Reader> armed = new List<Reader>();
+			lock (readers)
+				foreach (Reader reader in readers)
+					if (reader.actions.Pending.Count > 0)
+						armed.Add(reader);
+			foreach (Reader reader in armed)
+			{
+				ReaderData data = reader.actions.Pending.Peek();
+				data.result = Results.SUCCESS;
+				data.text = code;
+				EventHandler notify = reader.ReadNotify;
+				if (notify != null)
+					notify(reader, EventArgs.Empty);
+			}
+		}
 
 		public ReaderActions Actions { get { return actions; } }
 
@@ -82,7 +110,11 @@ namespace Symbol.Barcode
 			return actions.Pending.Count > 0 ? actions.Pending.Dequeue() : new ReaderData(ReaderDataTypes.Text, 0);
 		}
 
-		public void Dispose() { ReadNotify = null; }
+		public void Dispose()
+		{
+			ReadNotify = null;
+			lock (readers) readers.Remove(this);
+		}
 	}
 }
 
