@@ -74,7 +74,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		/// <value>Экземпляр службы.</value>
 		/// <remarks>Если глобальный экземпляр еще не создан, то он
 		/// создается при вызове данного свойства.</remarks>
-		public static IAccountSyncService Instance
+		public static ServerAccountSyncService Instance
 		{
 			get 
 			{
@@ -659,8 +659,6 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 				client.SyncStatus = AccountSyncStatus.Waiting;
 
 				DataTable result = action.Result;
-				// The binary format is set on the table before it is returned through Remoting.
-				result.RemotingFormat = SerializationFormat.Binary;
 				return result;
 			}
 			catch (Exception exc)
@@ -783,7 +781,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			}
 
 			RemotingConfiguration.RegisterWellKnownServiceType(
-				typeof(RemoteAccountSyncService), ServiceConst.RemoteAccountSyncServiceName,
+				typeof(RemoteAccountSyncService), Globals.ServiceConst.RemoteAccountSyncServiceName,
 				WellKnownObjectMode.Singleton);
 
 			this.isServiceRegistered = true;

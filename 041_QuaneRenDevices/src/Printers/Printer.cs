@@ -27,7 +27,13 @@ namespace QuaneRen.Devices.Printers
 		CheckNotFiscal = Text,
 		NoFiscalSale = NoFiscalSales,
 		SALE_NOT_FISCAL = NoFiscalSales,
-		REFUND_NOT_FISCAL = NoFiscalRefund
+		REFUND_NOT_FISCAL = NoFiscalRefund,
+		Payment = Sales,
+		Receipt = Sales,
+		RefundReceipt = Refund,
+		NoFiscalReceipt = NoFiscalSales,
+		NoFiscalRefundReceipt = NoFiscalRefund,
+		NulaLabelReceipt = Nulabel
 	}
 
 	public enum PaymentType
@@ -41,6 +47,11 @@ namespace QuaneRen.Devices.Printers
 		Ext3,
 		ConsumedCard,
 		GiftCard,
+		Prepaid1,
+		Prepaid2,
+		Prepaid3,
+		CashCurrency,
+		NonDepreciableMaterial,
 		CASH = Cash,
 		Money = Cash,
 		CashPayment = Cash,
@@ -51,7 +62,9 @@ namespace QuaneRen.Devices.Printers
 		BankCard = Card,
 		Cheque = Check,
 		Additional1 = Ext1,
-		Additional2 = Ext2
+		Additional2 = Ext2,
+		Card1 = Card,
+		NonCash = Card
 	}
 
 	public enum DisplayLineType
@@ -81,7 +94,9 @@ namespace QuaneRen.Devices.Printers
 		GoodSold = ArtReport,
 		ARTICLE_REPORT = ArtReport,
 		SAVED_SALES_REPORT = SavedSales,
-		SavedSalesReport = SavedSales
+		SavedSalesReport = SavedSales,
+		SessReport = SavedSales,
+		XReportByArticle = ArtReport
 	}
 
 	/// <summary>
@@ -100,6 +115,7 @@ namespace QuaneRen.Devices.Printers
 		TaxGrp_A = TaxA, TaxGrp_B = TaxB, TaxGrp_C = TaxC, TaxGrp_D = TaxD,
 		A = TaxA, B = TaxB, C = TaxC, D = TaxD, E = TaxE,
 		NoTax = TaxFree,
-		None = TaxFree
+		None = TaxFree,
+		ZeroTax = TaxFree
 	}
 }

@@ -517,7 +517,12 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         ReceiptBonusAdditive = 493,
         UseAlternativeGroups = 494,
         EditQuantityForPartialTypes = 495,
+        AdditionalCurrency = 496,
         // Names the callers use for the members above (same numbers).
-        UsePOSIntellect = UsePosIntellect
+        UsePOSIntellect = UsePosIntellect,
+        NullRecCount = NullReceiptCount,
+        ApplicationServerTimeOut = AppServerTimeOut,
+        MinPasswordSymbolCount = PasswordSymbolCount,
+        DeleteRecordPeriod = DelRecordPeriod
     }
 }

@@ -10,6 +10,12 @@ namespace QuaneRen.MP2003.Globals.ServiceInterfaces
 		/// <summary> another cash desk holds it </summary>
 		Busy,
 		/// <summary> has open orders </summary>
-		HasOrders
+		HasOrders,
+		// Names the cash desk (Empty, Closed, Opened) and the waiter screens (Block, Order) use.
+		Empty = Free,
+		Closed = Busy,
+		Block = Busy,
+		Opened = HasOrders,
+		Order = HasOrders
 	}
 }

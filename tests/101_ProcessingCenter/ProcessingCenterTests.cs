@@ -1,0 +1,153 @@
+using System;
+using System.Threading;
+using QuaneRen.Globals.Units;
+using QuaneRen.MP2003.Entities;
+using QuaneRen.MP2003.ProcessingCenter;
+using QuaneRen.MP2003.ProcessingCenter.AccountManagement;
+using QuaneRen.MP2003.ProcessingCenter.Service;
+using Xunit;
+
+namespace QuaneRen.Tests.ProcessingCenter
+{
+    /// <summary>
+    /// The processing center's jobs through the remoting client, against the running program.
+    /// </summary>
+    public class ProcessingCenterTests : IClassFixture<ProcessingCenterFixture>
+    {
+        private const int Deposit = 1, Credit = 2, Uah = 1;
+        private readonly ProcessingCenterFixture pc;
+
+        public ProcessingCenterTests(ProcessingCenterFixture pc)
+        {
+            this.pc = pc;
+        }
+
+        private static void Post(IAccountService service, SimpleActionDocument doc)
+        {
+            service.ProcessDocument(doc, true);
+        }
+
+        private static decimal WaitForSum(IAccountService service, Guid account, decimal expected)
+        {
+            Account data = null;
+            for (int i = 0; i < 60 && (data == null || data.AccountSum.DecimalAmount != expected); i++)
+            {
+                Thread.Sleep(1000);
+                data = service.GetAccountData(account);
+            }
+            return data == null ? -1 : data.AccountSum.DecimalAmount;
+        }
+
+        private static int ErrorOf(Action action)
+        {
+            return Assert.Throws<ProcessingException>(() => action()).ErrorCode;
+        }
+
+        [Fact]
+        public void DepositAccountTakesPaymentsAndKeepsMovements()
+        {
+            Guid account = pc.Root.OpenAccount(Deposit, Uah, 1, "deposit", false);
+            Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 500));
+            Post(pc.Root, new SubDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 120));
+
+            Assert.Equal(380m, pc.Root.GetAccountData(account).AccountSum.DecimalAmount);
+            Assert.Equal(2, pc.Root.GetAccountDocID(1, Deposit, Uah).Length);
+            Money debit, credit;
+            pc.Root.GetAccountSum(1, Deposit, Uah, out debit, out credit);
+            Assert.Equal(120m, debit.DecimalAmount);
+            Assert.Equal(500m, credit.DecimalAmount);
+        }
+
+        [Fact]
+        public void CreditAccountRefusesPaymentPastItsLimit()
+        {
+            Guid account = pc.Root.OpenCreditAccount(Credit, Uah, 2, 100, "credit", false);
+            Post(pc.Root, new SubDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 60));
+
+            Assert.Equal(147005, ErrorOf(() => Post(pc.Root, new SubDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 50))));
+            Assert.Equal(60m, pc.Root.GetAccountData(account).AccountSum.DecimalAmount);
+            // a repayment beyond the debt is refused as well
+            Assert.Equal(147006, ErrorOf(() => Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 70))));
+        }
+
+        [Fact]
+        public void LockedAndClosedAccountsTakeNoDocumentsAndBranchReceivesThem()
+        {
+            Guid locked = pc.Root.OpenAccount(Credit, Uah, 4, "to lock", false);
+            pc.Root.LockAccount(locked);
+            Assert.True(pc.Root.GetAccountData(locked).IsBlocked);
+            Assert.Equal(147004, ErrorOf(() => Post(pc.Root, new SubDocument(AccountDocSource.CashDesk, Guid.NewGuid(), locked, 10))));
+
+            Guid account = pc.Root.OpenAccount(Deposit, Uah, 2, "to close", false);
+            Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 40));
+            Assert.Equal(147012, ErrorOf(() => pc.Root.CloseAccount(account, true)));
+            Post(pc.Root, new SubDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 40));
+            pc.Root.CloseAccount(account, true);
+            Assert.True(pc.Root.GetAccountData(account).IsClosed);
+            Assert.Equal(147003, ErrorOf(() => Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 10))));
+
+            // the branch takes the root's accounts over Remoting in its synchronisation cycle
+            Account onBranch = null;
+            for (int i = 0; i < 60 && (onBranch == null || !onBranch.IsClosed); i++)
+            {
+                Thread.Sleep(1000);
+                onBranch = pc.Branch.GetAccountData(account);
+            }
+            Assert.NotNull(onBranch);
+            Assert.True(onBranch.IsClosed);
+            Assert.True(pc.Branch.GetAccountData(locked).IsBlocked);
+
+            // a document posted on the branch reaches the root's account
+            Guid shared = pc.Root.OpenAccount(Deposit, Uah, 4, "shared", false);
+            Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), shared, 100));
+            Assert.Equal(100m, WaitForSum(pc.Branch, shared, 100m));
+            Post(pc.Branch, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), shared, 25));
+            Assert.Equal(125m, WaitForSum(pc.Root, shared, 125m));
+
+        }
+
+        [Fact]
+        public void OpeningRulesRefuseDuplicatesAndRootAccountsOnBranch()
+        {
+            pc.Root.OpenAccount(Credit, Uah, 1, "first", false);
+            Assert.Equal(147001, ErrorOf(() => pc.Root.OpenAccount(Credit, Uah, 1, "second", false)));
+            // only the root opens accounts of an ordinary client group; the branch those of a global one
+            Assert.Equal(147019, ErrorOf(() => pc.Branch.OpenAccount(Deposit, Uah, 2, "branch", false)));
+            Guid local = pc.Branch.OpenAccount(Deposit, Uah, 3, "branch", false);
+            Assert.True(pc.Branch.GetAccountData(local).IsLocal);
+        }
+
+        [Fact]
+        public void CancelReversesADocumentOnce()
+        {
+            Guid account = pc.Root.OpenAccount(Credit, Uah, 5, "cancel", false);
+            pc.Root.SetMaxCredit(account, 200);
+            Guid payment = Guid.NewGuid();
+            Post(pc.Root, new SubDocument(AccountDocSource.CashDesk, payment, account, 150));
+
+            pc.Root.ProcessDocument(new CancelDocument(AccountDocSource.CashDesk, Guid.NewGuid(), payment), true);
+            Assert.Equal(0m, pc.Root.GetAccountData(account).AccountSum.DecimalAmount);
+            Assert.Equal(147010, ErrorOf(() => pc.Root.ProcessDocument(new CancelDocument(AccountDocSource.CashDesk, Guid.NewGuid(), payment), true)));
+            // a deposit type takes no credit limit
+            Assert.Equal(147046, ErrorOf(() => pc.Root.SetMaxCredit(pc.Root.OpenAccount(Deposit, Uah, 5, "no credit", false), 10)));
+        }
+
+        [Fact]
+        public void CardPaymentTakesTheSchemeAccountsInOrder()
+        {
+            Guid deposit = pc.Root.OpenAccount(Deposit, Uah, 6, "deposit", false);
+            Guid credit = pc.Root.OpenCreditAccount(Credit, Uah, 6, 100, "credit", false);
+            Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), deposit, 50));
+
+            PaymentDocument payment = new PaymentDocument(AccountDocSource.CashDesk, Guid.NewGuid(), "CARD6", Uah, 1, 120);
+            payment.SAreaID = 1;
+            pc.Root.ProcessDocument(payment, true);
+            Assert.Equal(0m, pc.Root.GetAccountData(deposit).AccountSum.DecimalAmount);
+            Assert.Equal(70m, pc.Root.GetAccountData(credit).AccountSum.DecimalAmount);
+
+            PaymentDocument tooMuch = new PaymentDocument(AccountDocSource.CashDesk, Guid.NewGuid(), "CARD6", Uah, 1, 40);
+            tooMuch.SAreaID = 1;
+            Assert.Equal(147005, ErrorOf(() => pc.Root.ProcessDocument(tooMuch, true)));
+        }
+    }
+}
