@@ -1,5 +1,5 @@
-/* MobileDataServer services: the restaurant service's halls, tables and orders (111) and the plug-in
-   settings (PLUGINCFG, 110); the sales that the online refund service (085) reads are pos.sql's SALES. */
+/* MobileDataServer services: the restaurant service's halls, tables and orders (111), the plug-in
+   settings (PLUGINCFG, 110); the sales the online refund service reads (085) are pos.sql's SALES. */
 CREATE TABLE RSHALL (
   RSHALLID INTEGER NOT NULL,
   RSHALLBLOCK INTEGER,
@@ -36,3 +36,4 @@ CREATE TABLE PLUGINCFG (
   PLUGINDATA BLOB SUB_TYPE 0,
   PRIMARY KEY (PLUGINID)
 );
+
