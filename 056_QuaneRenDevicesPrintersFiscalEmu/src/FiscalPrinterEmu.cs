@@ -573,5 +573,65 @@ namespace QuaneRen.Devices.Printers.FiscalEmu
 		}
 
 		#endregion
+
+		#region IFiscalPrinter Members
+
+		public void PrintReceiptItem(PrinterReceiptItem item)
+		{
+			PrintReceiptItem(item.ArtCode, item.ArtName, item.UnitPrice, item.Count, item.UnitName, item.Cost, item.OfferName,
+				item.Discount, item.RecDiscount, item.TaxGrp, item.ArtNum, item.Cancelled, item.BarCode, item.PackName,
+				item.ItemType == ReceiptItemType.Service);
+		}
+
+		public void SetOrder(PrinterOrderInfo orderInfo)
+		{
+			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));
+		}
+
+		public void BillOrder(int orderNum)
+		{
+			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));
+		}
+
+		public void CreateClientWithdraw(Money sum)
+		{
+			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));
+		}
+
+		/// <summary>
+		/// The emulator keeps no printed receipts, so no receipt is ever found: the fiscal number
+		/// comes back empty.
+		/// </summary>
+		public void BeginReceipt(ReceiptType type, int cashNum, int systemRecNum, string comment, string recNum, string unc)
+		{
+			BeginReceipt(type, cashNum, systemRecNum, comment, recNum);
+		}
+
+		/// <summary>
+		/// The receipt number is the one BeginReceipt kept; the uid is a new one for each receipt.
+		/// </summary>
+		public string EndReceipt(Money receiptSum, PrinterPayment payment, out string recNumber)
+		{
+			((IFiscalPrinter)this).EndReceipt(receiptSum, payment);
+			recNumber = LastRecNum;
+			return Guid.NewGuid().ToString("N");
+		}
+
+		/// <summary>
+		/// The emulator keeps nothing on paper or in memory, so every receipt fits.
+		/// </summary>
+		public bool CheckSizeReceipt(int packs, int units, int si)
+		{
+			return true;
+		}
+
+		public string FindReceipt(ReceiptType type, string receiptBarcode, out string fiscalNumber)
+		{
+			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));
+			fiscalNumber = string.Empty;
+			return string.Empty;
+		}
+
+		#endregion
 	}
 }

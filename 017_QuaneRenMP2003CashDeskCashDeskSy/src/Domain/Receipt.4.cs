@@ -2,53 +2,18 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using QuaneRen.MP2003.CashDesk.Bank;
-using QuaneRen.MP2003.CashDesk.CQ.UI;
-using DBExecuter;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Properties;
-using QuaneRen.MP2003.CashDesk.DeviceManager;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
-using QuaneRen.MP2003.CashDesk.MarkingCheck;
-using QuaneRen.MP2003.CashDesk.MarkingCheck.Model;
-using QuaneRen.MP2003.CashDesk.CashDrawerManager;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals.Units;
-using QuaneRen.MP2003.Mobipos;
-using QuaneRen.MP2003.CashDesk.Discounts.DiscountApply;
-using QuaneRen.MP2003.CashDesk.Discounts;
-using QuaneRen.MP2003.CashDesk.Discounts.CardDiscounts;
-using QuaneRen.MP2003.CashDesk.CustomSettings;
+using QuaneRen.Globals.Units;
 using System.Linq;
 using System.Text;
 using QuaneRen.Devices.BankTerminals;
 using QuaneRen.Devices.Printers;
-using QuaneRen.MP2003.CashDesk.Common;
-using QuaneRen.MP2003.CashDesk.OfferMarket;
-using QuaneRen.MP2003.CashDesk.SalesExtData.Pokupo;
-using QuaneRen.MP2003.Globals.Barcode;
-using QuaneRen.MP2003.Globals.Transactions;
-using QuaneRen.Model.Mdc.Sl.Entities;
-using QuaneRen.MP2003.BWG;
-using QuaneRen.MP2003.CashDesk.Discounts.MassPromo;
-using QuaneRen.MP2003.CashDesk.Discounts.Certificates;
-using QuaneRen.MP2003.GS1;
-using QuaneRen.MP2003.CashDesk.CustomSettings.TalmeNix;
-using QuaneRen.MP2003.TradeCollections;
-using QuaneRen.MP2003.Services.CouponAccounting;
-using QuaneRen.MP2003.Exchange.Services;
-using QuaneRen.TradeReceipt.Data;
-using WsDataServices = QuaneRen.Model.Mdc.WS.DataServices;
-using QuaneRen.MP2003.CashDesk.MarkingCheck.Proxy;
-using QuaneRen.MarkingWebProxy;
-using QuaneRen.MP2003.Globals.Exchange;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Forms;
-using QuaneRen.MP2003.Exchange.Arguments.CashDesks.BundleQuarantine;
-using CashDiscApplyType = QuaneRen.MP2003.Globals.CashDesk.CashDiscTypeIdValues.DiscApplyType;
-using CashDiscType = QuaneRen.MP2003.Globals.CashDesk.CashDiscTypeIdValues.DiscType;
-using QuaneRen.MP2003.Globals.Gtin;
 
 namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 {
@@ -82,7 +47,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                 // If domainCommon has no print manager, the one from the DeviceManager singleton
                 // is used.
                 if (domainCommon.PrintManager == null)
-                    return DeviceManager.DeviceManager.GetUniqueInstance().PrintManager;
+                    return DeviceManager.GetUniqueInstance().PrintManager;
                 else
                     return domainCommon.PrintManager;
             }
