@@ -10,7 +10,6 @@ using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support;
 using System.Net;
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Settings;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
-using QuaneRen.MP2003.ProcessingCashDesk.Service;
 using QuaneRen.MP2003.Globals.LicManager;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk

@@ -13,7 +13,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support
         LicenceCount = 4,
         AllowCloseSession = 5,
         PeriodBeforeSessionClosing = 6,
-        SessionUsageLifePeriod = 7
+        SessionUsageLifePeriod = 7,
+        // name of the newer plug-in (128): the receipt profile is the plug-in's profile
+        ReceiptProfileID = ProfileID
     }
 
     /// <summary>
@@ -32,7 +34,23 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support
         AuthenticationError = 13,
         BadCardCode = 15,
         NotPrivilege = 16,
-        SessionAlreadyOpened = 17
+        SessionAlreadyOpened = 17,
+        // names of the newer plug-in (128): aliases of the codes above and its own codes
+        Ok = Successful,
+        Success = Successful,
+        ArgumentError = BadRequest,
+        AccessError = DeniedAccess,
+        CashierNotFound = AuthenticationError,
+        CardCodeError = BadCardCode,
+        CashierOpened = SessionAlreadyOpened,
+        WrongArgumentFormat = 2,
+        WrongSession = 6,
+        NeedPayment = 9,
+        PaymentTypeError = 10,
+        ExecSetPackEx = 11,
+        UnsuitableDiscountCard = 12,
+        WrongProfile = 14,
+        LicenseTotalLimit = 18
     }
 
     public enum PropertyValueType

@@ -30,6 +30,11 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support
             this.resultCode = resultCode;
         }
 
+        public WCDPluginException(string message, ResultCode resultCode)
+            : this(message, (int)resultCode)
+        {
+        }
+
         public WCDPluginException(string message, Exception innerException, int resultCode)
             : base(message, innerException)
         {

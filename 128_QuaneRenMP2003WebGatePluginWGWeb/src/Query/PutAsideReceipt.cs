@@ -7,7 +7,6 @@ using QuaneRen.Globals;
 using QuaneRen.MP2003.Wrappers;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Mediator.CashDesk;
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service;
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Settings;
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support;

@@ -23,13 +23,13 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
 		/// </summary>
 		private readonly string systemDecimalSeparator = Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 		
-		private string queryID;
-		private string queryName;
-		private string description;
+		protected string queryID;
+		protected string name;
+		protected string description;
 
 		private bool isActive = true;                 
-		private bool needAuthentication;
-		private bool isInitialized; 
+		protected bool needAuthentication;
+		protected bool isInitialized; 
 
 		private string errorMessage = string.Empty;
 
@@ -84,8 +84,8 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
 		/// </summary>
 		public string Name
 		{
-			get { return this.queryName; }
-			protected set { this.queryName = value; }
+			get { return this.name; }
+			protected set { this.name = value; }
 		}
 
 		/// <summary>

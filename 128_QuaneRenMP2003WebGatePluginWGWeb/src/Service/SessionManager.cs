@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Wrappers;
-using QuaneRen.MP2003.ProcessingCashDesk.Service;
+using QuaneRen.MP2003.Globals.ServiceInterfaces;
 using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.Authentication;
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Settings;
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support;
@@ -18,7 +18,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
     /// <remarks>
     /// Realizes Singleton pattern
     /// </remarks>
-    internal class SessionManager : LicManager.ILicConsumer, IDisposable
+    internal class SessionManager : Globals.LicManager.ILicConsumer, IDisposable
     {
         #region Class private members declaration
         private static object instanceLock = new object ();

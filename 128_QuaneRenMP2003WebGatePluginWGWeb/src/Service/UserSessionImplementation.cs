@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Wrappers;
-using QuaneRen.MP2003.ProcessingCashDesk.Service;
+using QuaneRen.MP2003.Globals.ServiceInterfaces;
 using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.Authentication;
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support;
 

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using QuaneRen.Globals.Forms;
 using QuaneRen.MP2003.Wrappers;
+using QuaneRen.MP2003.CashDesk.CashDeskSys;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Settings
 {

@@ -13,6 +13,7 @@ using QuaneRen.MP2003.WebGate;
 using QuaneRen.MP2003.WebGate.Settings; 
 using QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support;
 using QuaneRen.MP2003.Wrappers;
+using QuaneRen.MP2003.CashDesk.CashDeskSys;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Settings
 {
