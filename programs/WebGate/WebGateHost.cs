@@ -132,7 +132,8 @@ namespace QuaneRen.MP2003.WebGate.Host
         /// </summary>
         private static void ApplyLicences(IWebGatePlugin plugin)
         {
-            ILicConsumer consumer = plugin.LicConsumer;
+            // a plug-in that failed to start answers 503 and takes no licence
+            ILicConsumer consumer = plugin.IsInitialized ? plugin.LicConsumer : null;
             if (consumer == null)
             {
                 return;
@@ -145,9 +146,11 @@ namespace QuaneRen.MP2003.WebGate.Host
                 {
                     int quantity = 0;
                     bool unlimited = false;
+                    bool licensed = false;
                     foreach (MPLicenseEx.ProviderCaption system in licences.SystemList)
                     {
                         object value = licences.ParamValue(system.systemID, required.Key);
+                        licensed |= value != null;
                         if (value is bool)
                         {
                             unlimited |= (bool)value;
@@ -159,7 +162,8 @@ namespace QuaneRen.MP2003.WebGate.Host
                             quantity += count;
                         }
                     }
-                    granted &= unlimited || quantity >= required.Value;
+                    // a licence item no installed licence names is not granted, whatever the quantity
+                    granted &= licensed && (unlimited || quantity >= required.Value);
                 }
             }
             catch (Exception ex)

@@ -36,6 +36,8 @@ namespace QuaneRen.Tests.WebGate
 				QueryParamCollection qp = new QueryParamCollection();
 				qp.Add(new QueryParam(SyncConst.WebGateCfg.TableName, SyncConst.WebGateCfg.CfgValue, "VAL", port.ToString()));
 				db.ExecuteNonQuery(new PrepQuery(string.Format("update WEBGATECFG set CFGVALUE = {0}VAL where CFGKEY = 'Port'", QueryParam.ParamsPref), qp));
+				// a cashier of the web cash desk (128)
+				db.ExecuteNonQuery("insert into CASHIER (CASHIERID, CASHIERNAME, CASHIERDISABLED, CASHIERKEY) values (1, 'Ivanov', 0, '1111')");
 			}
 			finally
 			{
@@ -95,6 +97,16 @@ namespace QuaneRen.Tests.WebGate
 			Assert.Equal(HttpStatusCode.NotFound, Get("/11111111-2222-3333-4444-555555555555/GetConfig?key=Port", out body));
 			Assert.Equal(HttpStatusCode.BadRequest, Get("/" + SqlExample + "/NoSuchFunction?key=Port", out body));
 			Assert.Contains("NoSuchFunction", body);
+		}
+
+		[Fact]
+		public void TheWebCashDeskRefusesTheLogOnWithoutALicence()
+		{
+			string body;
+			Assert.Equal(HttpStatusCode.OK, Get("/A1B69ED3-8779-4455-840F-66E5343F9134/UserAuthentication?SAreaID=1&SlotID=1&UserName=Ivanov&Password=1111", out body));
+			// LicenseTotalLimit, and the plug-in's text for a licence the host denied (not for a full session count)
+			Assert.Contains("<ResultCode>18</ResultCode>", body);
+			Assert.Contains("Отказано в предоставлении лицензии", body);
 		}
 
 		[Fact]
