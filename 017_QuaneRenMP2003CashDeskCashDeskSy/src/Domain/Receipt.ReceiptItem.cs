@@ -178,13 +178,19 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			}
 
 			/// <summary>
-			/// Ставит уровень цен; true, если цена позиции изменилась
+			/// Ставит цену уровня цен (скидка уровнем цен); false - у упаковки нет цены этого уровня.
 			/// </summary>
 			public bool SetPriceLevel(int priceLevel)
 			{
-				Money oldPrice = Price;
-				article.SetPriceLevel(priceLevel);
-				return Price != oldPrice;
+				try
+				{
+					article.SetPriceLevel(priceLevel);
+					return true;
+				}
+				catch (MPDomainException)
+				{
+					return false;
+				}
 			}
 
 			public void ResetPriceLevel()
