@@ -5,7 +5,7 @@ using QuaneRen.Globals;
 using QuaneRen.MP2003.CommonUnits.DataAccess;
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DataMappers
 {

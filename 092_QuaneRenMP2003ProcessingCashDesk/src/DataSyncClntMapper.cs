@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using QuaneRen.MP2003.CommonUnits.DataAccess;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DataMappers
 {

@@ -5,7 +5,7 @@ using QuaneRen.Devices;
 using QuaneRen.MP2003.CommonUnits.DataAccess;
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;
 using QuaneRen.MP2003.ProcessingCashDesk.Globals;
 

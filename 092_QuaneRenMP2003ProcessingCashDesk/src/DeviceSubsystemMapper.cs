@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.ProcessingCashDesk.Globals;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DataMappers

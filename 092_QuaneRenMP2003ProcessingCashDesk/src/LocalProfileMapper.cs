@@ -1,5 +1,5 @@
 using System.Data;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
 using QuaneRen.MP2003.CommonUnits.Permissions;
 

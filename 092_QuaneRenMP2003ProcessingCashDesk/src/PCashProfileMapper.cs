@@ -1,6 +1,6 @@
 using System.Data;
 using System.Collections.Generic;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.Domain;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DataMappers

@@ -6,6 +6,7 @@ using QuaneRen.MP2003.CommonUnits.DataAccess;
 using QuaneRen.MP2003.CommonUnits.GatewayManagement;
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using QuaneRen.MP2003.Globals.Routines;
+using ColorSet = System.Collections.Generic.Dictionary<QuaneRen.MP2003.Globals.CashDesk.UserColors, System.Drawing.Color>;
 using CashDeskRoutines = QuaneRen.MP2003.Globals.CashDesk.Routines;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DBAccess

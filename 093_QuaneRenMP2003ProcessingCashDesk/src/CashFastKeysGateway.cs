@@ -5,6 +5,7 @@ using QuaneRen.MP2003.ProcessingCashDesk.DBExecutors;
 using QuaneRen.MP2003.CommonUnits.DataAccess;
 using QuaneRen.MP2003.CommonUnits.GatewayManagement;
 using QuaneRen.MP2003.CommonUnits.Permissions;
+using FastKeySet = System.Collections.Generic.Dictionary<QuaneRen.MP2003.Globals.CashDesk.FastKeys, int>;
 using CashDeskRoutines = QuaneRen.MP2003.Globals.CashDesk.Routines;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DBAccess

@@ -9,10 +9,10 @@ using QuaneRen.MP2003.CommonUnits.GatewayManagement;
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using CashDeskRoutines = QuaneRen.MP2003.Globals.CashDesk.Routines;
 using Routines = QuaneRen.MP2003.Globals.Routines;
-using CashDesk = QuaneRen.MP2003.Globals.CashDesk;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DBAccess
 {
+	using CashDesk = QuaneRen.MP2003.Globals.CashDesk;
 	/// <summary>
 	/// Параметры, устанавливаемые в главном окне РМКС
 	/// </summary>

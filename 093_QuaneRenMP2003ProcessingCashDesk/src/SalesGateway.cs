@@ -10,10 +10,10 @@ using QuaneRen.MP2003.CommonUnits.GatewayManagement;
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint;
 using CashDeskRoutines = QuaneRen.MP2003.Globals.CashDesk.Routines;
-using CashDesk = QuaneRen.MP2003.Globals.CashDesk;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DBAccess
 {
+	using CashDesk = QuaneRen.MP2003.Globals.CashDesk;
 	/// <summary>
 	/// Чеки, кассовые операции, внесения и изъятия
 	/// </summary>

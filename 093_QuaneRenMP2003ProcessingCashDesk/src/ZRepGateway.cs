@@ -8,10 +8,10 @@ using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.CommonUnits.GatewayManagement;
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using CashDeskRoutines = QuaneRen.MP2003.Globals.CashDesk.Routines;
-using CashDesk = QuaneRen.MP2003.Globals.CashDesk;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DBAccess
 {
+	using CashDesk = QuaneRen.MP2003.Globals.CashDesk;
 	public class ZRepGateway : BaseDbGateway, IZRepGateway
 	{
 		#region Fields

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using QuaneRen.BELVEFEN.DBManager.Updater;
-using QuaneRen.BELVEFEN.Globals;
+using QuaneRen.MP2003.DBManager.Updater;
+using QuaneRen.MP2003.Globals;
 
-namespace QuaneRen.BELVEFEN.ProcessingCashDesk.Globals
+namespace QuaneRen.MP2003.ProcessingCashDesk.Globals
 {
     /// <summary>
     /// Класс постоянных для всей системы.

@@ -1,4 +1,4 @@
-namespace QuaneRen.BELVEFEN.ProcessingCashDesk.Globals
+namespace QuaneRen.MP2003.ProcessingCashDesk.Globals
 {
     /// <summary>
     /// The numeric values are set explicitly; renumbering changes any stored or compared integer
@@ -49,7 +49,31 @@ namespace QuaneRen.BELVEFEN.ProcessingCashDesk.Globals
         /// <summary>
         /// Дисплей
         /// </summary>
-        DataOutput = 10
+        DataOutput = 10,
+
+        // Names the other parts (095, 097, 098, 091) use: aliases where they name a subsystem above,
+        // new subsystems numbered after the existing ones.
+        Authorization = Autorization,
+        Scales = Scale,
+        Scanner = Article,
+        DisplayDataOut = DataOutput,
+        CUSTOMERDISPLAY = DataOutput,
+        PrimaryReceiptPrinter = PrimaryPrinter,
+        SecondaryReceiptPrinter = SecondaryPrinter,
+        Bill = 11,
+        KeyboardIndicator = 12,
+        PrintManagerReceipt = 13,
+        StaticDiscount = 14,
+        BARCODEREADER = 15,
+        BAROCDERREADER = 16,
+        BCRFISCALREGISTRATOR = 17,
+        CBR = 18,
+        FP = 19,
+        PRINTER = 20,
+        SITEBOX = 21,
+        INPUTDEVICE = 22,
+        INDICATIONDEVICE = 23,
+        OPERATORPASSWORDDEVICE = 24
 
     }
 }

@@ -1,6 +1,6 @@
 using System;
 
-namespace QuaneRen.BELVEFEN.ProcessingCashDesk.Globals
+namespace QuaneRen.MP2003.ProcessingCashDesk.Globals
 {
     /// <summary>
     /// A condition that takes no arguments and returns true or false.

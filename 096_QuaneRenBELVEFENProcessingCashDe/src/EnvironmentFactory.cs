@@ -1,4 +1,4 @@
-namespace QuaneRen.BELVEFEN.ProcessingCashDesk.Globals
+namespace QuaneRen.MP2003.ProcessingCashDesk.Globals
 {    
     /// <summary>
     /// Process-wide singleton that hands out the Windows environment; obtain it through Instance().

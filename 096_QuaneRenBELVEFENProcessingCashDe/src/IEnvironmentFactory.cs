@@ -1,4 +1,4 @@
-namespace QuaneRen.BELVEFEN.ProcessingCashDesk.Globals
+namespace QuaneRen.MP2003.ProcessingCashDesk.Globals
 {
     /// <summary>
     /// Фабрика для создания специфических

@@ -1,6 +1,6 @@
 using System;
 
-namespace QuaneRen.BELVEFEN.ProcessingCashDesk.Globals
+namespace QuaneRen.MP2003.ProcessingCashDesk.Globals
 {
     /// <summary>
     /// Описывает	зависимости	системнной части

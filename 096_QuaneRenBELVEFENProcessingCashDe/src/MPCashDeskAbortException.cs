@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.Serialization;
-using QuaneRen.BELVEFEN.Globals;
+using QuaneRen.MP2003.Globals;
 
-namespace QuaneRen.BELVEFEN.ProcessingCashDesk.Globals
+namespace QuaneRen.MP2003.ProcessingCashDesk.Globals
 {
     /// <summary>
     /// Исключительные ситуации для кассовой программы.

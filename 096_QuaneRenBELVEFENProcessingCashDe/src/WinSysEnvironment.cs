@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace QuaneRen.BELVEFEN.ProcessingCashDesk.Globals
+namespace QuaneRen.MP2003.ProcessingCashDesk.Globals
 {    
     /// <summary>
     /// All paths are built from the application base directory and always end with a directory

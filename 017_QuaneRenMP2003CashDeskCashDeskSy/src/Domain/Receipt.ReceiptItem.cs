@@ -195,6 +195,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public bool IsNoFiscalArticle { get { return GetFlag(NumProperty.PropertyKey.SaleNoFiscal); } }
 			public bool NeedPriceEnter { get { return GetFlag(NumProperty.PropertyKey.NoPrice); } }
 			public bool IsNoQuantity { get { return GetFlag(NumProperty.PropertyKey.NoQuantity); } }
+			public int PackQuant { get { return CurrentPackage.PackQuant; } }
 			public bool IsTariffication { get { return GetFlag(NumProperty.PropertyKey.IsTariffication) || article.Pack.IsTariffication; } }
 			public bool IsAddition { get { return GetFlag(NumProperty.PropertyKey.IsAddition); } }
 			public bool IsTicket { get { return GetFlag(NumProperty.PropertyKey.IsTicket); } }
@@ -626,6 +627,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public string PackId { get; set; }
 			public string PackName { get; set; }
 			public int PackQuant { get; set; }
+			public bool IsNoQuantity { get; set; }
 			public TaxGrp Tax { get; set; }
 			public Money Price { get; set; }
 			public Money? BasePrice { get; set; }

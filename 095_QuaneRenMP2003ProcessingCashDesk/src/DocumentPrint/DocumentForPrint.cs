@@ -11,6 +11,7 @@ using QuaneRen.MP2003.Globals.CashDesk;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint
 {
+    using Globals = QuaneRen.MP2003.Globals;
     /// <summary>
     /// Документ для печати.
     /// </summary>

@@ -11,7 +11,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint
 	{
 		Sale,
 		Refund,
-		Text		
+		Text,
+		TextDocument = Text
 	}
 
 	/// <summary>

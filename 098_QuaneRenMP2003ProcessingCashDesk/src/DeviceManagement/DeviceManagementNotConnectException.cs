@@ -1,9 +1,9 @@
 using System;
 using System.Runtime.Serialization;
-using Globals = QuaneRen.MP2003.Globals;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
 {
+    using Globals = QuaneRen.MP2003.Globals;
     /// <summary>
     /// Thrown when a device could not be opened or initialized; the message names the device and
     /// the reason.

@@ -1,8 +1,8 @@
-using Entities = QuaneRen.MP2003.Entities;
 using Domain = QuaneRen.MP2003.ProcessingCashDesk.Entities.Domain;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.DocumentPrint
 {
+	using Entities = QuaneRen.MP2003.Entities;
 	/// <summary>
 	/// Интерфейс сервиса, вычисляющего системные номера для печати документов
 	/// </summary>

@@ -1,10 +1,10 @@
 using CommonUnitsStrings = QuaneRen.MP2003.CommonUnits.CultureStrings;
-using Globals = QuaneRen.MP2003.Globals;
 using System;
 using System.Runtime.Serialization;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Services
 {
+	using Globals = QuaneRen.MP2003.Globals;
 	/// <summary>
 	/// Исключительная ситуация сервиса.
 	/// </summary>

@@ -1,10 +1,10 @@
 using CommonUnits = QuaneRen.MP2003.CommonUnits;
 using SessionManagement = QuaneRen.MP2003.CommonUnits.SessionManagement;
-using Globals = QuaneRen.MP2003.Globals;
-using Entities = QuaneRen.MP2003.Entities;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.SessionManagement
 {
+	using Globals = QuaneRen.MP2003.Globals;
+	using Entities = QuaneRen.MP2003.Entities;
 	/// <summary>
 	/// Сессия работы.
 	/// </summary>

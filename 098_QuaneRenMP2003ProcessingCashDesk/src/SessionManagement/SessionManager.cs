@@ -2,10 +2,10 @@ using System;
 using SessionManagement = QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.CommonUnits.DataAccess;
 using QuaneRen.MP2003.CommonUnits;
-using Globals = QuaneRen.MP2003.Globals;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.SessionManagement
 {
+	using Globals = QuaneRen.MP2003.Globals;
 	/// <summary>
 	/// Менеджер сессий.
 	/// </summary>
