@@ -47,8 +47,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
         public Device[] GetDevices(DeviceSubsystems subsystem)
         {
             List<Device> resultDevices = new List<Device>();
-            // Some subsystems select devices by device type, and others by each device's own
-            // subsystem list. An unlisted subsystem yields an empty array.
+            // Some subsystems select devices by device type; the others (those DeviceManager asks
+            // for, such as PrimaryPrinter) by each device's own subsystem list.
             switch (subsystem)
             {
                 case DeviceSubsystems.BCRFISCALREGISTRATOR:
@@ -85,6 +85,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
                     break;
                 case DeviceSubsystems.OPERATORPASSWORDDEVICE:
                     resultDevices.AddRange(GetDevicesByType(DeviceType.PASSWORDREADER));
+                    break;
+                default:
+                    resultDevices.AddRange(GetDevicesFromBase(subsystem));
                     break;
 
             }
