@@ -66,6 +66,9 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Columns.Add("SALESEXTCOUNT", typeof(int));
 				Columns.Add("DELFLAG", typeof(short));
 				Columns.Add("UPDATENUM", typeof(int));
+				// the processing cash desk's columns (db/firebird/processing-cashdesk.sql)
+				Columns.Add("CLNTID", typeof(int));
+				Columns.Add("SALESATTRI", typeof(int));
 				PrimaryKey = new DataColumn[] { Columns["SAREAID"], Columns["SYSTEMID"], Columns["SESSID"], Columns["SALESNUM"] };
 			}
 

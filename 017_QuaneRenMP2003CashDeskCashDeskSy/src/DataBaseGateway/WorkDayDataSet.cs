@@ -180,6 +180,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 				Columns.Add("DELFLAG", typeof(short));
 				Columns.Add("UPDATENUM", typeof(int));
 				Columns.Add("SESSEND", typeof(string));
+				Columns.Add("SESSCASHFINAL", typeof(decimal));   // the processing cash desk's column (db/firebird/processing-cashdesk.sql)
 				PrimaryKey = new DataColumn[] { Columns["SESSID"] };
 			}
 
