@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskGUI;
 using QuaneRen.MP2003.CashDesk.Globals.Forms;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
 
 namespace PrinterUserReports
 {

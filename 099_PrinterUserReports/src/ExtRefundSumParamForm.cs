@@ -8,9 +8,11 @@ using QuaneRen.MP2003.CashDesk.CashDeskGUI;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Forms;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.Devices.Printers;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 
 namespace PrinterUserReports
 {

@@ -8,6 +8,7 @@ using QuaneRen.MP2003.CashDesk.CashDeskSys;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Forms;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
 using QuaneRen.MP2003.Globals.CashDesk;
 
 namespace PrinterUserReports

@@ -13,6 +13,7 @@ using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.CashDesk.Globals.Forms;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
 using QuaneRen.MP2003.Globals.CashDesk;
 
 using FastKeys = QuaneRen.MP2003.Globals.CashDesk.FastKeys;
@@ -56,19 +57,19 @@ namespace PrinterUserReports
             var resources = new System.ComponentModel.ComponentResourceManager(
                 typeof(PrinterUserRepotrsForm));
 
-            _exitButton = new QuaneRen.MP2003.CashDesk.Globals.Forms.FlatButton();
-            _btnReportCheckView = new QuaneRen.MP2003.CashDesk.Globals.Forms.FlatButton();
+            _exitButton = new QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls.FlatButton();
+            _btnReportCheckView = new QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls.FlatButton();
             _panel6 = new Panel();
             _panel7 = new Panel();
             _panel1 = new Panel();
-            _btnReportDepartment = new QuaneRen.MP2003.CashDesk.Globals.Forms.FlatButton();
-            _btnReportOperation = new QuaneRen.MP2003.CashDesk.Globals.Forms.FlatButton();
-            _btnReportGoods = new QuaneRen.MP2003.CashDesk.Globals.Forms.FlatButton();
+            _btnReportDepartment = new QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls.FlatButton();
+            _btnReportOperation = new QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls.FlatButton();
+            _btnReportGoods = new QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls.FlatButton();
             _panel5 = new Panel();
             _panel4 = new Panel();
             _panel3 = new Panel();
             _panel2 = new Panel();
-            _btnRefundSumDepartment = new QuaneRen.MP2003.CashDesk.Globals.Forms.FlatButton();
+            _btnRefundSumDepartment = new QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls.FlatButton();
             ((System.ComponentModel.ISupportInitialize)(formIcon)).BeginInit();
             captionPanel.SuspendLayout();
             _panel7.SuspendLayout();

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using QuaneRen.Globals.DataGridStyles;
 using QuaneRen.MP2003.CashDesk.Globals.Forms;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
 using QuaneRen.MP2003.Globals.CashDesk;
 
 using FastKeys = QuaneRen.MP2003.Globals.CashDesk.FastKeys;
@@ -37,8 +38,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskGUI
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ChoicePaymentTypeModalForm));
-            this._okButton = new QuaneRen.MP2003.CashDesk.Globals.Forms.FlatButton();
-            this._escButton = new QuaneRen.MP2003.CashDesk.Globals.Forms.FlatButton();
+            this._okButton = new QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls.FlatButton();
+            this._escButton = new QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls.FlatButton();
             this._terminalDataGrid = new QuaneRen.MP2003.CashDesk.Globals.Forms.CashDataGrid();
             this._terminalStyle = new System.Windows.Forms.DataGridTableStyle();
             ((System.ComponentModel.ISupportInitialize)(this.formIcon)).BeginInit();
