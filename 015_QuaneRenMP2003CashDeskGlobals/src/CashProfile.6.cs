@@ -518,6 +518,25 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 // The default for removing a held document is the main-row digit 5 (0x35), not a
                 // function key.
                 fastKeys[FastKeys.DialogHoldingDocumentRemove] = new FastKey(FastKeys.DialogHoldingDocumentRemove, InitKey(keyTable, FastKeys.DialogHoldingDocumentRemove, Keys.D5));
+
+                // The general keys of the child screens (printer user reports and their dialogs).
+                fastKeys[FastKeys.Back] = new FastKey(FastKeys.Back, InitKey(keyTable, FastKeys.Back, Keys.Escape));
+                fastKeys[FastKeys.Esc] = new FastKey(FastKeys.Esc, InitKey(keyTable, FastKeys.Esc, Keys.Escape));
+                fastKeys[FastKeys.Enter] = new FastKey(FastKeys.Enter, InitKey(keyTable, FastKeys.Enter, Keys.Return));
+                fastKeys[FastKeys.Plus] = new FastKey(FastKeys.Plus, InitKey(keyTable, FastKeys.Plus, Keys.Oemplus));
+                fastKeys[FastKeys.Minus] = new FastKey(FastKeys.Minus, InitKey(keyTable, FastKeys.Minus, Keys.OemMinus));
+                fastKeys[FastKeys.Up] = new FastKey(FastKeys.Up, InitKey(keyTable, FastKeys.Up, Keys.Up));
+                fastKeys[FastKeys.Down] = new FastKey(FastKeys.Down, InitKey(keyTable, FastKeys.Down, Keys.Down));
+                fastKeys[FastKeys.F1Key] = new FastKey(FastKeys.F1Key, InitKey(keyTable, FastKeys.F1Key, Keys.F1));
+                fastKeys[FastKeys.F2Key] = new FastKey(FastKeys.F2Key, InitKey(keyTable, FastKeys.F2Key, Keys.F2));
+                fastKeys[FastKeys.F3Key] = new FastKey(FastKeys.F3Key, InitKey(keyTable, FastKeys.F3Key, Keys.F3));
+                fastKeys[FastKeys.F4Key] = new FastKey(FastKeys.F4Key, InitKey(keyTable, FastKeys.F4Key, Keys.F4));
+                fastKeys[FastKeys.ScrollUp] = new FastKey(FastKeys.ScrollUp, InitKey(keyTable, FastKeys.ScrollUp, Keys.PageUp));
+                fastKeys[FastKeys.ScrollDown] = new FastKey(FastKeys.ScrollDown, InitKey(keyTable, FastKeys.ScrollDown, Keys.PageDown));
+                fastKeys[FastKeys.MoveUp] = new FastKey(FastKeys.MoveUp, InitKey(keyTable, FastKeys.MoveUp, Keys.Up));
+                fastKeys[FastKeys.MoveDown] = new FastKey(FastKeys.MoveDown, InitKey(keyTable, FastKeys.MoveDown, Keys.Down));
+                fastKeys[FastKeys.MoveLeft] = new FastKey(FastKeys.MoveLeft, InitKey(keyTable, FastKeys.MoveLeft, Keys.Left));
+                fastKeys[FastKeys.MoveRight] = new FastKey(FastKeys.MoveRight, InitKey(keyTable, FastKeys.MoveRight, Keys.Right));
             }
             #endregion
         }

@@ -10,6 +10,7 @@ using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.CashDesk.CashDeskGUI;
 using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 
 namespace QuaneRen.MP2003.Wrappers.Example
@@ -17,9 +18,10 @@ namespace QuaneRen.MP2003.Wrappers.Example
 	/// <summary>
 	/// Пример программы над обёртками кассы (104), как их вызывают сервисы киоска и web-кассы:
 	/// открытие дня и смены, продажа по коду и штрихкоду с оплатой наличными, X-отчёт и закрытие
-	/// дня, аннулирование чека, внесение и выплата. Печать - принтер профиля (эмулятор 056),
+	/// дня, аннулирование чека, внесение и выплата; меню пользовательских отчётов принтера (плагин
+	/// IPrinterUserReports, 099), как его открывает интерфейс кассы. Печать - принтер профиля (эмулятор 056),
 	/// данные - база кассы Firebird.
-	/// CashDeskExample.exe задание(1|2|3) путь_к_базе [сервер]; логин и пароль - ISC_USER/ISC_PASSWORD.
+	/// CashDeskExample.exe задание(1|2|3|4) путь_к_базе [сервер]; логин и пароль - ISC_USER/ISC_PASSWORD.
 	/// </summary>
 	public static class Program
 	{
@@ -30,7 +32,7 @@ namespace QuaneRen.MP2003.Wrappers.Example
 		{
 			if (args.Length < 2)
 			{
-				Console.WriteLine("CashDeskExample 1|2|3 database [server]");
+				Console.WriteLine("CashDeskExample 1|2|3|4 database [server]");
 				return 2;
 			}
 			try
@@ -65,6 +67,9 @@ namespace QuaneRen.MP2003.Wrappers.Example
 						domain.CashIO(new Money(50000), true, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
 						domain.CashIO(new Money(20000), false, new TxtBinInfo(0, TxtBinCls.CashIO, 0, ""));
 						Console.WriteLine("Cash in 500.00, cash out 200.00");
+						break;
+					case "4":
+						ShowPrinterUserReports(domain);
 						break;
 				}
 				DeviceManager.GetUniqueInstance().Exit();
@@ -113,6 +118,30 @@ namespace QuaneRen.MP2003.Wrappers.Example
 				domain.OpenSession();
 			}
 			return domain;
+		}
+
+		/// <summary>
+		/// Меню пользовательских отчётов принтера: интерфейс кассы отвечает на действия домена
+		/// IsUserPrinterReportLoaded и ShowUserPrinterReport плагином IPrinterUserReports из
+		/// библиотек рядом с программой; форма открыта, пока кассир её не закроет.
+		/// </summary>
+		public static void ShowPrinterUserReports(CashDeskDomainService domain)
+		{
+			IPrinterUserReports[] plugins = FactoryBase.LoadByInterface<IPrinterUserReports>();
+			IPrinterUserReports reports = plugins.Length > 0 ? plugins[0] : null;
+			domain.RunAction += delegate(object sender, RunActionEventArgs e)
+			{
+				if (e.Action == DomainActions.IsUserPrinterReportLoaded)
+				{
+					e.Result = new object[] { reports != null };
+				}
+				else if (e.Action == DomainActions.ShowUserPrinterReport && reports != null)
+				{
+					reports.GetForm().ChildShow(null);
+				}
+			};
+			Console.WriteLine("Printer user reports loaded: {0}", domain.IsUserPrinterReportLoaded);
+			domain.ShowUserPrinterReport();
 		}
 
 		public static SimpleReceipt NewReceipt(CashDeskDomainService domain, Hashtable dbParam)
