@@ -537,6 +537,8 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 fastKeys[FastKeys.MoveDown] = new FastKey(FastKeys.MoveDown, InitKey(keyTable, FastKeys.MoveDown, Keys.Down));
                 fastKeys[FastKeys.MoveLeft] = new FastKey(FastKeys.MoveLeft, InitKey(keyTable, FastKeys.MoveLeft, Keys.Left));
                 fastKeys[FastKeys.MoveRight] = new FastKey(FastKeys.MoveRight, InitKey(keyTable, FastKeys.MoveRight, Keys.Right));
+                fastKeys[FastKeys.FirstAction] = new FastKey(FastKeys.FirstAction, InitKey(keyTable, FastKeys.FirstAction, Keys.Return));
+                fastKeys[FastKeys.SecondAction] = new FastKey(FastKeys.SecondAction, InitKey(keyTable, FastKeys.SecondAction, Keys.Escape));
             }
             #endregion
         }
