@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
+using SyncConst = QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.DataProviders;
 
@@ -49,6 +52,44 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
 			CashProfile profile = new CashProfile();
 			profile.LoadSettings(localDB, null, cashProfileID, false, loadHall);
 			return profile;
+		}
+
+		/// <summary>
+		/// Профили кассы базы (CASHPROFILE без удалённых), по параметрам подключения из настроек.
+		/// </summary>
+		public static List<CashProfileInfo> LoadCashProfiles()
+		{
+			List<CashProfileInfo> list = new List<CashProfileInfo>();
+			MPBaseMediator db = new MPBaseMediator();
+			try
+			{
+				db.Open(null, false, false);
+				foreach (DataRow row in db.GetDir(SyncConst.CashProfile.TableName).Rows)
+				{
+					if (Convert.ToInt32(row[SyncConst.DelFlagField]) == 0)
+					{
+						list.Add(new CashProfileInfo(Convert.ToInt32(row[SyncConst.CashProfile.CashProfileId]),
+							Convert.ToString(row[SyncConst.CashProfile.CashProfileName])));
+					}
+				}
+			}
+			finally
+			{
+				db.Close();
+			}
+			return list;
+		}
+
+		public static CashProfileInfo FindCashProfile(int cashProfileID)
+		{
+			foreach (CashProfileInfo info in LoadCashProfiles())
+			{
+				if (info.ProfileID == cashProfileID)
+				{
+					return info;
+				}
+			}
+			return null;
 		}
 	}
 }

@@ -14,7 +14,7 @@ using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
 using QuaneRen.MP2003.OnlineServices;
-using QuaneRen.MP2003.ProcessingCashDesk.Service;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices;
 using QuaneRen.MP2003.Wrappers;
 
 
@@ -126,7 +126,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
         /// <summary>
         /// Сервис работы с реестром отложенных чеков
         /// </summary>
-        private PostponedRecServiceProxy postponedRecService;
+        private PostponedRecOnlineService postponedRecService;
 
         /// <summary>
         /// Сервисный интерфейс
@@ -206,7 +206,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
 
                     kioskServer = settingsMain.KioskServer;
 
-                    postponedRecService = new PostponedRecServiceProxy(settingsMain.DataServerParam, ReplyTimeout);
+                    postponedRecService = new PostponedRecOnlineService(settingsMain.DataServerParam, ReplyTimeout);
                     
                 }
                 catch (Exception exc)

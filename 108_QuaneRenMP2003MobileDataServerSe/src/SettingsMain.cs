@@ -7,6 +7,7 @@ using QuaneRen.MP2003.DataProviders;
 using QuaneRen.Devices.Kiosks;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Wrappers;
+using QuaneRen.MP2003.CashDesk.CashDeskSys;
 
 namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
 {

@@ -522,6 +522,12 @@ namespace QuaneRen.MP2003.Documents.Domain
             get { return taxIdentNum; }
         }
 
+        /// <summary>Код клуба лояльности фирмы или пустое значение</summary>
+        public int? LoyaltyClub
+        {
+            get { return loyaltyClubID; }
+        }
+
         /// <summary>Признак удаления фирмы</summary>
         public bool IsDeleted
         {
