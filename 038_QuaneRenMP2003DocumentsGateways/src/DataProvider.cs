@@ -25,7 +25,8 @@ namespace  QuaneRen.MP2003.Documents.Gateways
 
 		public DataProvider()
 		{
-			dataBase = new QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider.MSSqlCEDB();
+			// The database of the type the settings name (SqlCE on the terminal, the server's on the MDS).
+			dataBase = new MPBaseMediator();
 			// These casts require the single database object to implement all three interfaces. If
 			// it does not, construction throws.
 			dataBaseCE = (IMPDbCommandExecuter)dataBase;

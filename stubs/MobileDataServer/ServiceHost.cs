@@ -30,9 +30,11 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
 
         private readonly List<IRunableService> started = new List<IRunableService>();
 
+        private readonly WorkdayManager workdayManager = new WorkdayManager();
+
         public T GetService<T>() where T : class
         {
-            return this as T;
+            return (this as T) ?? (workdayManager as T);
         }
 
         /// <summary>

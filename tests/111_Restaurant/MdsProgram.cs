@@ -24,9 +24,10 @@ namespace QuaneRen.Tests.MobileDataServer
 		private Process process;
 		private readonly StringBuilder output = new StringBuilder();
 
-		public MdsProgram(string dbName, int remotingPort, int terminalPort, string services)
+		/// <param name="dataScripts">data run after the schema (paths from the repository root)</param>
+		public MdsProgram(string dbName, int remotingPort, int terminalPort, string services, params string[] dataScripts)
 		{
-			string dbPath = FirebirdTestDb.Create(dbName);
+			string dbPath = FirebirdTestDb.Create(dbName, dataScripts);
 			DbParams = FirebirdTestDb.Params(dbPath);
 			RemotingPort = remotingPort;
 			string dir = Path.Combine(Path.GetTempPath(), "quaneren-mds-" + Guid.NewGuid().ToString("N"));
