@@ -25,8 +25,7 @@ namespace  QuaneRen.MP2003.Documents.Gateways
 
 		public DataProvider()
 		{
-			// The database of the type the settings name (SqlCE on the terminal, the server's on the MDS).
-			dataBase = new MPBaseMediator();
+			dataBase = new QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider.MSSqlCEDB();
 			// These casts require the single database object to implement all three interfaces. If
 			// it does not, construction throws.
 			dataBaseCE = (IMPDbCommandExecuter)dataBase;
@@ -52,6 +51,15 @@ namespace  QuaneRen.MP2003.Documents.Gateways
 
 		public void Connect(Hashtable dbParam, bool usePool)
 		{
+			// A database other than SQL CE (the MobileDataServer's) is opened through MPBaseMediator by its type.
+			if (dbParam[DBConst.dbType] != null
+				&& (DBType)Enum.Parse(typeof(DBType), Convert.ToString(dbParam[DBConst.dbType]), true) != DBType.dbMSSqlCE2005
+				&& !(dataBase is MPBaseMediator))
+			{
+				dataBase = new MPBaseMediator();
+				dataBaseCE = (IMPDbCommandExecuter)dataBase;
+				dataBaseKeyHolder = (IMPBaseKeysHolder)dataBase;
+			}
 			lock (this.dataBase)
 				dataBase.Open(dbParam, usePool, false);
 
