@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
+using SyncConst = QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;

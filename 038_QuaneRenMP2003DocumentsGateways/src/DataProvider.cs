@@ -51,6 +51,15 @@ namespace  QuaneRen.MP2003.Documents.Gateways
 
 		public void Connect(Hashtable dbParam, bool usePool)
 		{
+			// A database other than SQL CE (the MobileDataServer's) is opened through MPBaseMediator by its type.
+			if (dbParam[DBConst.dbType] != null
+				&& (DBType)Enum.Parse(typeof(DBType), Convert.ToString(dbParam[DBConst.dbType]), true) != DBType.dbMSSqlCE2005
+				&& !(dataBase is MPBaseMediator))
+			{
+				dataBase = new MPBaseMediator();
+				dataBaseCE = (IMPDbCommandExecuter)dataBase;
+				dataBaseKeyHolder = (IMPBaseKeysHolder)dataBase;
+			}
 			lock (this.dataBase)
 				dataBase.Open(dbParam, usePool, false);
 
