@@ -25,6 +25,12 @@ namespace QuaneRen.MP2003.Wrappers
 			Stopped, //остановлена
 			Pause, //пауза
 			NotTariffication, //позиция не является тарифитцикационной
+			// имена тех же статусов у плагина официанта (120)
+			START = Running,
+			PAUSE = Pause,
+			STOP = Stopped,
+			PREPARED = NotRunning,
+			Ongoing = NotRunning,
 		}
 
 		private string barCode;

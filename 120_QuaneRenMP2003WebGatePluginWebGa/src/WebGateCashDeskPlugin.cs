@@ -8,7 +8,6 @@ using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.ApplicationLayer;
 using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.ApplicationLayer.SessionInteractions;
 using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.PluginBase;
 using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.SupportEntities;
-using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.UserSession;
 using QuaneRen.MP2003.WebGate.Templates;
 using QuaneRen.MP2003.WebGate;
 using QuaneRen.MP2003.Globals.LicManager;

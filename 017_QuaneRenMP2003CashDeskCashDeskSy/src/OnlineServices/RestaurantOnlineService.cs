@@ -176,6 +176,25 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices
         /// <summary>
         /// Удалить заказ.
         /// </summary>
+        /// <summary>
+        /// Снимает блокировку места, поставленную этой кассой.
+        /// </summary>
+        public void ReleaseBlock(int cashDeskId, int hallId, int placeId)
+        {
+            try
+            {
+                ReleaseBlockSrv srv = new ReleaseBlockSrv(Server.ReleaseBlock);
+                IAsyncResult asyncR = srv.BeginInvoke(cashDeskId, hallId, placeId, null, null);
+                SleepComplete(asyncR);
+                srv.EndInvoke(asyncR);
+            }
+            catch (Exception ex)
+            {
+                Log.Write(ex, this);
+                throw new MPDomainException(ex.Message, ex);
+            }
+        }
+
         public void DeleteOrder(int cashDeskId, Order order)
         {
             try

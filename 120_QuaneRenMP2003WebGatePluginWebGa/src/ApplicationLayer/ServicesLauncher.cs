@@ -10,10 +10,10 @@ using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.ApplicationLayer;
 using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.OperationSupport;
 using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.SettingsSupport;
 using QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.SessionSupport;
-using QuaneRen.MP2003.OnlineServices;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices;
 using QuaneRen.Globals;
 
-using MPBaseMediator = QuaneRen.MP2003.MPMediator.MediatorClasses.MP2005.Base.MPBaseMediator;
+using MPBaseMediator = QuaneRen.MP2003.DataProviders.MPBaseMediator;
 using QuaneRen.MP2003.CommonUnits.DataAccess;
 using QuaneRen.MP2003.WebGateGlobals;
 
@@ -160,7 +160,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ApplicationLayer
 				// Address and port are joined as "address:port", for example "srv" and 8080 give
 				// "srv:8080".
 				restaurantOnlineService =
-					new RestaurantServiceProxy(
+					new RestaurantOnlineService(
 						string.Format(
 							"{0}:{1}",
 							settings.RestaurantServiceAddress,
@@ -263,7 +263,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ApplicationLayer
 		/// <summary>
 		/// Онлайн-сервис обслуживания ресторана.
 		/// </summary>
-		public RestaurantServiceProxy RestaurantOnlineService
+		public RestaurantOnlineService RestaurantOnlineService
 		{ get { return restaurantOnlineService; } }
 
 
@@ -350,7 +350,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ApplicationLayer
 		/// <summary>
 		/// Онлайн-сервис обслуживания ресторана.
 		/// </summary>
-		private RestaurantServiceProxy restaurantOnlineService;
+		private RestaurantOnlineService restaurantOnlineService;
 
 		#endregion
 	}

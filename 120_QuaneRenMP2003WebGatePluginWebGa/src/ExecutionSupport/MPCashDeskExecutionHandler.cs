@@ -6,6 +6,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ExecutionSupport
 	#region using
 
 	using QuaneRen.Globals;
+	using CultureStrings = QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.CultureStrings;
 	using QuaneRen.MP2003.CommonUnits.DataAccess;
 	using QuaneRen.MP2003.Globals;
 	using QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ApplicationLayer;

@@ -7,7 +7,7 @@ using QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ExecutionSupport;
 using QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.SupportEntities;
 using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.EntityUnits;
 using QuaneRen.MP2003.DataProviders;
-using QuaneRen.MP2003.Globals.SyncConst;
+using SyncConst = QuaneRen.MP2003.Globals.SyncConst;
 
 
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using QuaneRen.MP2003.Globals.ServiceInterfaces;
-using QuaneRen.MP2003.OnlineServices;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.RestaurantServiceSupport {
     /// <summary>
@@ -10,9 +10,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.RestaurantService
     /// RestaurantServiceException with the original as inner exception.
     /// </summary>
     internal class RestaurantServiceExecutor {
-        private RestaurantServiceProxy restaurantServiceProxy;
+        private RestaurantOnlineService restaurantServiceProxy;
 
-        public RestaurantServiceExecutor(RestaurantServiceProxy restaurantServiceProxy) {
+        public RestaurantServiceExecutor(RestaurantOnlineService restaurantServiceProxy) {
             if(restaurantServiceProxy == null) {
                 throw new ArgumentNullException("restaurantServiceProxy");
             }

@@ -4,6 +4,7 @@ using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.SessionSupport;
 using QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.SupportEntities;
+using PermissionException = QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.SupportEntities.PermissionException;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.States
 {

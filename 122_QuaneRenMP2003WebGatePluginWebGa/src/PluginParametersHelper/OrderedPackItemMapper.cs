@@ -25,7 +25,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.PluginParametersH
         protected override IEnumerable<IParameterCreator> GetConstructorParameterCreators()
         {
             List<IParameterCreator> parameters  = new List<IParameterCreator>();
-            parameters.Add(new SingleFieldParameterCreator(PackParameterConstants.ItemIdElementName, DataType.Integer));
+            parameters.Add(new SingleFieldParameterCreator(PackParameterConstants.ItemIdElementName, DataType.Int32));
             parameters.Add(new QuantityParameterCreator(PackParameterConstants.QuantityElementName, PackParameterConstants.QuantityTypeElementName,PackParameterConstants.QuantityPackTypeElementName));
             return parameters;
         }

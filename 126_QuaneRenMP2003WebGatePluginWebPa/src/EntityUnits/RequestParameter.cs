@@ -108,7 +108,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.EntityUnits {
 			: base(eName, eSet, eIsMandatory, eIsUrlParameter) {
 		}
 
-		public bool BoolValue {
+		public bool BooleanValue {
 			get { return boolValue; }
 		}
 

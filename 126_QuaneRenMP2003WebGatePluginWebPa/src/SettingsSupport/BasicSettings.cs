@@ -13,6 +13,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.SettingsSupport {
 		private int dbPoolMaxSize = 10;
 		private bool useDbPoolMonitorPeriod = true;
 		private int dbPoolMonitorPeriod = 60000;
+		private int dbAccessorOutUseTimeLimit = 60000;
+
+		/// <summary>Наибольший период простоя сессии (сутки).</summary>
+		public static readonly int UserOutOfUseLifePeriodMaxValue = 24 * 3600000;
 
 		public bool UseUserSessionStorageMonitor {
 			get { return useUserSessionStorageMonitor; }
@@ -57,6 +61,26 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.SettingsSupport {
 		public int DbPoolMonitorPeriod {
 			get { return dbPoolMonitorPeriod; }
 			set { dbPoolMonitorPeriod = value; }
+		}
+
+		/// <summary>Предельное время аренды подключения пулом.</summary>
+		public int DbAccessorOutUseTimeLimit {
+			get { return dbAccessorOutUseTimeLimit; }
+			set { dbAccessorOutUseTimeLimit = value; }
+		}
+
+		/// <summary>Копирует общие настройки в настройки плагина.</summary>
+		protected void Clone(BasicSettings target) {
+			target.useUserSessionStorageMonitor = useUserSessionStorageMonitor;
+			target.userSessionStorageMonitorTimerPeriod = userSessionStorageMonitorTimerPeriod;
+			target.useUserSessionGlobalLifePeriod = useUserSessionGlobalLifePeriod;
+			target.userSessionGlobalLifePeriod = userSessionGlobalLifePeriod;
+			target.useUserOutOfUseLifePeriod = useUserOutOfUseLifePeriod;
+			target.userOutOfUseLifePeriod = userOutOfUseLifePeriod;
+			target.dbPoolMaxSize = dbPoolMaxSize;
+			target.useDbPoolMonitorPeriod = useDbPoolMonitorPeriod;
+			target.dbPoolMonitorPeriod = dbPoolMonitorPeriod;
+			target.dbAccessorOutUseTimeLimit = dbAccessorOutUseTimeLimit;
 		}
 
 		/// <summary>Копия настроек (окно настроек правит копию).</summary>
