@@ -90,6 +90,13 @@ namespace QuaneRen.MP2003.CommonUnits.DataAccess
                 return DBType.MSQLODBCSocket;
             }
 
+            // Firebird under any of its names (dbFirebird, Firebird, ...), as the settings files give it
+            if (dbTypeString != null && Enum.IsDefined(typeof(DBType), dbTypeString)
+                && (DBType)Enum.Parse(typeof(DBType), dbTypeString) == DBType.dbFirebird)
+            {
+                return DBType.dbFirebird;
+            }
+
             // A new DBType member must get its own branch here, or its stored settings can no
             // longer be read back.
             throw new ArgumentException();
