@@ -114,9 +114,10 @@ namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping.ParameterCreatorse
 			}
 
 			// Конвертируем данные поля в соотв с указанным ранее юзером типом
+			object converted;
 			try 
 			{
-				return converter.ConvertDbType(value, dbType);
+				converted = converter.ConvertDbType(value, dbType);
 			}
 			catch (Exception ex)
 			{
@@ -125,6 +126,13 @@ namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping.ParameterCreatorse
 				
 				throw new DbAccessLayerException(msgDetails, ex);
 			}
+
+			// наследник (122) приводит уже приведенное значение к своему типу
+			if (GetType() != typeof(SingleFieldParameterCreator))
+			{
+				return ConvertCustomParameter(row, converted);
+			}
+			return converted;
 		}
 
         /// <summary>

@@ -1,7 +1,9 @@
-/* The waiter's back end (120 WebGateCashDeskPlugin, programs/WebGate): its WGPLUGINSETTINGS row, the
-   key/value DataSet its SettingsMapper reads (12 restaurant service address, 13 its port (the
-   MobileDataServer's remotingPort), 14 request timeout in ms, 15 first cash desk number of the
-   waiters, 18 waiter sessions = licences needed). WEBGATEPLUGINCFG activates it. */
+/* The waiter's back end (120 WebGateCashDeskPlugin) in programs/WebGate, run after db/firebird/*.sql and
+   programs/CashDeskExample/CashDeskExample.sql (cashier 1111, cash profile 1, sales area 1, articles):
+   its WGPLUGINSETTINGS row, the key/value DataSet its SettingsMapper reads (12 restaurant service
+   address, 13 its port = the MobileDataServer's remotingPort, 14 request timeout in ms, 15 first cash
+   desk number of the waiters, 18 waiter sessions = licences needed), its WEBGATEPLUGINCFG row, and a
+   hall with two tables in sales area 1. */
 SET SQL DIALECT 3;
 
 INSERT INTO WGPLUGINSETTINGS (PLUGINID, VERSION, DATA) VALUES ('5D7E079B-3656-4698-93FF-133946545B88', '1.0',
@@ -18,5 +20,9 @@ INSERT INTO WGPLUGINSETTINGS (PLUGINID, VERSION, DATA) VALUES ('5D7E079B-3656-46
 <SettingsTable><KeyField>18</KeyField><ValueField>2</ValueField></SettingsTable>
 </NewDataSet></diffgr:diffgram></DataSet>');
 INSERT INTO WEBGATEPLUGINCFG (PLUGINID, ISACTIVE, POOLSIZE) VALUES ('5D7E079B-3656-4698-93FF-133946545B88', 1, 1);
+
+INSERT INTO HALL (HALLID, SAREAID, HALLNAME) VALUES (1, 1, 'Main hall');
+INSERT INTO PLACE (HALLID, PLACEID, PLACENAME) VALUES (1, 1, 'Table 1');
+INSERT INTO PLACE (HALLID, PLACEID, PLACENAME) VALUES (1, 2, 'Table 2');
 
 COMMIT;
