@@ -18,7 +18,7 @@ using QuaneRen.MP2003.ProcessingCenter.Service;
 
 namespace QuaneRen.Devices.BankTerminals
 {
-    public class MPPCTerminal : IBankTerminal
+    public partial class MPPCTerminal : IBankTerminal
     {
         #region Поля и константы
 
@@ -72,6 +72,16 @@ namespace QuaneRen.Devices.BankTerminals
         public event PrintMessageEventHandler PrintMessage;
         public event StatusMessageEventHandler StatusMessage;
         #endregion
+
+        public BankTerminalTransactionMode TransactionMode
+        {
+            get { return transactionMode; }
+        }
+
+        public void CreateClientWithdraw(Money summa)
+        {
+            throw new DeviceException(string.Format(CultureStrings.TransactionNotSupported, "CreateClientWithdraw"));
+        }
 
         #endregion
 
