@@ -4,7 +4,7 @@ using QuaneRen.Devices;
 using QuaneRen.Devices.BankTerminals;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 
 namespace TerminalGiftCertificates
@@ -386,6 +386,16 @@ namespace TerminalGiftCertificates
         public object ExecuteUserCommand(int commandId, object commandData)
         {
             return null;
+        }
+
+        BankTerminalTransactionMode IBankTerminal.TransactionMode
+        {
+            get { return TransactionMode; }
+        }
+
+        public void CreateClientWithdraw(Money summa)
+        {
+            throw new DeviceException("Операция не поддерживается!");
         }
 
 

@@ -788,6 +788,26 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         #endregion
 
         /// <summary>
+        /// Начало поиска товаров по коду: уровень цен берется из торговой зоны кассы.
+        /// </summary>
+        public void BeginFindArt()
+        {
+            this.sareaGateway.LoadBySareaId(CurrentCashProfile.SareaId);
+            if (this.findArtDataSet.SAREA.Count > 0)
+            {
+                this.prcLevelId = this.findArtDataSet.SAREA[0].PRCLEVELID;
+            }
+        }
+
+        /// <summary>
+        /// Товар по коду или штрихкоду, с ценой уровня, взятого BeginFindArt.
+        /// </summary>
+        public Article FindArtExt(string artCode)
+        {
+            return new Article(artCode, this.prcLevelId, this, null, null);
+        }
+
+        /// <summary>
         /// Matching articles are appended to arts, walking the group tree depth first. ART is
         /// cleared at each group because the dataset is shared across the recursion.
         /// </summary>
