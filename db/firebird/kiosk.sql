@@ -31,12 +31,7 @@ CREATE TABLE POSTPONEDREC (
 );
 
 /* The server's own settings that the Documents session (036 EnviromentSettings) reads: its system ID
-   (MDSCFG key 1) and sales area (key 2), the document settings (MDSDOCMANAGERCFG). */
-CREATE TABLE MDSCFG (
-  CFGKEY INTEGER NOT NULL,
-  CFGVALUE VARCHAR(250),
-  PRIMARY KEY (CFGKEY)
-);
+   (MDSCFG key 1, table in webgate.sql) and sales area (key 2), the document settings (MDSDOCMANAGERCFG). */
 
 CREATE TABLE MDSDOCMANAGERCFG (
   CFGKEY INTEGER NOT NULL,

@@ -34,7 +34,7 @@ namespace QuaneRen.Tests.KioskTermService
 						"insert into MDSKIOSKTERMNETCFG (CFGKEY, CFGVALUE) values (101, '127.0.0.1:5461')",
 						"insert into MDSKIOSKTERMNETCFG (CFGKEY, CFGVALUE) values (102, '$')",
 						"insert into MDSKIOSKTERMNETCFG (CFGKEY, CFGVALUE) values (103, '1')",
-						"insert into MDSCFG (CFGKEY, CFGVALUE) values (1, '9')",
+						"update MDSCFG set CFGVALUE = '9' where CFGKEY = 1",
 						"insert into MDSCFG (CFGKEY, CFGVALUE) values (2, '0')" })
 						db.ExecuteNonQuery(sql);
 					QueryParamCollection pars = new QueryParamCollection();
