@@ -190,6 +190,8 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.ECCCashControl
 			OpenCashBox = 3000,
 			CashOut = 3001,
 			CashIn = 3002,
+			MoneyRemove = CashOut,
+			MoneyPut = CashIn,
 			FiscalReport = 4040,
 			RegisterCard = 5000,
 			CashActive = 7000,

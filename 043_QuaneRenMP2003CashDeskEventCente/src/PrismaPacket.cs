@@ -21,7 +21,7 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.ECCPrisma
         private string goodsItem;// 30362767
         private string goodsName;// Хлеб Бородинский
         private QuaneRen.Globals.Units.Money goodsPrice = new QuaneRen.Globals.Units.Money(0);// 2,25
-        private QuaneRen.Globals.Units.Quantity goodsQuant = new QuaneRen.Globals.Units.Quantity(0, Globals.Units.Quantity.QuantityTypes.Piece);// 1,0
+        private QuaneRen.Globals.Units.Quantity goodsQuant = new QuaneRen.Globals.Units.Quantity(0, QuaneRen.Globals.Units.Quantity.QuantityTypes.Piece);// 1,0
         private QuaneRen.Globals.Units.Money goodsSum = new QuaneRen.Globals.Units.Money(0);// 2,25
         private QuaneRen.Globals.Units.Money sum = new QuaneRen.Globals.Units.Money(0);// 2,251
         private string cardType;// 0

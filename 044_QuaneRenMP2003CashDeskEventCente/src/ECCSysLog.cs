@@ -7,8 +7,11 @@ using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.MPLog;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
+using static QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
+using Article = QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Article;
+using Cashier = QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.Cashier;
 
 namespace QuaneRen.MP2003.CashDesk.EventCenterClients.SysLog
 {
@@ -122,9 +125,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.SysLog
 						info += cashier.Name;
 						info += paramSeparator;
 					}
-					else if (parameters[CashDeskEventInfo.Cashier] is CashDeskSys.Domain.Cashier)
+					else if (parameters[CashDeskEventInfo.Cashier] is Cashier)
 					{
-						CashDeskSys.Domain.Cashier cashier = (CashDeskSys.Domain.Cashier)parameters[CashDeskEventInfo.Cashier];
+						Cashier cashier = (Cashier)parameters[CashDeskEventInfo.Cashier];
 
 						info += cashier.CashierId;
 						info += paramSeparator;

@@ -5,11 +5,13 @@ using QuaneRen.Devices.Printers;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
+using static QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
 using System.Net.Sockets;
 using System.Text;
 using System.Xml;
 using System.Collections.Generic;
+using Cashier = QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.Cashier;
+using ReportType = QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.ReportType;
 
 namespace QuaneRen.MP2003.CashDesk.EventCenterClients.POSIntellect
 {

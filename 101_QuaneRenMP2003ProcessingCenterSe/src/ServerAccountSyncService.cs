@@ -5,10 +5,11 @@ using System.Runtime.Remoting;
 using System.Collections;
 using System.Collections.Generic;
 using QuaneRen.MP2003.ProcessingCenter.AccountManagement;
-using MPLog = QuaneRen.Globals.Log;
 
 namespace QuaneRen.MP2003.ProcessingCenter.Service
 {
+	using MPLog = QuaneRen.Globals.Log;
+
 	internal sealed class ServerAccountSyncService : IAccountSyncService
 	{
 		private static ServerAccountSyncService service;

@@ -41,7 +41,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			Sale = Payment,
 			Usual = Payment,
 			Fiscal = Payment,
-			ReceiptEntry = Payment
+			ReceiptEntry = Payment,
+			// names of the event center clients (042, 043)
+			simpleSale = Payment,
+			Receipt = Payment,
+			ReturnReceipt = Refund
 		}
 
 		/// <summary>
@@ -633,7 +637,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		/// </summary>
 		public GrpInfo CurrentChooseArtGrp { get; set; }
 
-		protected CashProfile CurrentCashProfile
+		public CashProfile CurrentCashProfile
 		{
 			get { return domainCommon.CurrentCashProfile; }
 		}
