@@ -9,6 +9,7 @@ using QuaneRen.MP2003.MPLog;
 using QuaneRen.MP2003.CashDesk.Globals;
 using static QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 using Article = QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Article;
 using Cashier = QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.Cashier;
@@ -24,6 +25,13 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.SysLog
 		#region Constants
 		private const string paramSeparator = ":";
 		#endregion
+		/// <summary>
+		/// The lines go to the database log of the cash desk's local database.
+		/// </summary>
+		public ECCSysLog()
+		{
+			Log.AddWriterToList(new MPDatabaseLog(DataHolder.GetUniqueInstance().LocalDB));
+		}
 		#region IEventCenterClient Interface Implementation
 		public string ClientName 
 		{ 

@@ -113,8 +113,9 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         I16,
         I52,
         I53,
-        cashDeskEventInfoRECOBJ,
-        cashDeskEventInfoARTOBJ,
+        // the receipt the domain hands with its events (042's name for it)
+        cashDeskEventInfoRECOBJ = Receipt,
+        cashDeskEventInfoARTOBJ = 82,
         cashDeskEventInfoDEVOBJ,
         cashDeskEventInfoOLDRECOBJ,
         cashDeskEventInfoRECITEMOBJ,

@@ -671,7 +671,8 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         MessageFormClosed = 10556,
         CashDeskEventLogon = 10557,
         CashDeskEventSale = 10558,
-        CashDeskEventOpenReceipt = 10559,
+        // 042's name of the domain's receipt opening
+        CashDeskEventOpenReceipt = OpenReceipt,
         CashDeskEventEditReceipt = 10560,
         CashDeskEventSaleRemove = 10561,
         CashDeskEventSubTotal = 10562,
