@@ -10,7 +10,7 @@ using QuaneRen.CashDesk.WebService.Environment;
 using QuaneRen.CashDesk.WebService.Environment.Domain;
 using QuaneRen.CashDesk.WebService.Environment.Mapping;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.CashDesk.CashDeskSys;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 

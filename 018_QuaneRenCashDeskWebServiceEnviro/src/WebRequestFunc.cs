@@ -39,6 +39,11 @@ namespace QuaneRen.CashDesk.WebService.Environment
         /// <summary>
         /// Получить информацию о быстрых кнопках для артикула
         /// </summary>
-        GetFastKeysForArt = 19
+        GetFastKeysForArt = 19,
+
+        // the names 016 uses
+        GetCashDeskState = GetState,
+        CashDeskStateReset = ResetState,
+        GetArticlesForHotkeys = GetFastKeysForArt
     }
 }

@@ -10,6 +10,7 @@ using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.Globals.CashDesk;
 using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 
 namespace QuaneRen.MP2003.Wrappers.Example
@@ -91,6 +92,8 @@ namespace QuaneRen.MP2003.Wrappers.Example
 		/// <summary>
 		/// Старт хоста: файл настроек программы (CashDeskExample.xml, если есть), база, профиль кассы, устройства профиля, вход кассира, открытие дня и смены.
 		/// </summary>
+		public static ICashDeskRemoteControlService[] RemoteControls = new ICashDeskRemoteControlService[0];
+
 		public static CashDeskDomainService Start(Hashtable dbParam)
 		{
 			if (!FileSettings.IsInitialized)
@@ -111,6 +114,15 @@ namespace QuaneRen.MP2003.Wrappers.Example
 			if (!domain.IsSessionOpen)
 			{
 				domain.OpenSession();
+			}
+			if (CashProfile.GetUniqueInstance().Parameters[CashPvg.RunRemoteControl])
+			{
+				// служба удалённого управления (016), найденная в библиотеках программы, на порту профиля
+				RemoteControls = FactoryBase.LoadByInterface<ICashDeskRemoteControlService>();
+				foreach (ICashDeskRemoteControlService remoteControl in RemoteControls)
+				{
+					remoteControl.Start(CashProfile.GetUniqueInstance().Parameters.RemoteControlLocalPort, domain);
+				}
 			}
 			return domain;
 		}
