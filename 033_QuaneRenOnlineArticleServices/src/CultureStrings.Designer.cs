@@ -6,57 +6,9 @@ namespace QuaneRen.OnlineArticleServices {
     // с помощью такого средства, как ResGen или Visual Studio.
     // Чтобы добавить или удалить член, измените файл .ResX и снова запустите ResGen
     // с параметром /str или перестройте свой проект VS.
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
-    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class CultureStrings {
+    internal partial class CultureStrings {
         
-        private static global::System.Resources.ResourceManager resourceMan;
-        
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
-        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal CultureStrings() {
-        }
-        
-        /// <summary>
-        ///   Возвращает кэшированный экземпляр ResourceManager, использованный этим классом.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManager {
-            get {
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("QuaneRen.OnlineArticleServices.CultureStrings", typeof(CultureStrings).Assembly);
-                    resourceMan = temp;
-                }
-                return resourceMan;
-            }
-        }
-        
-        /// <summary>
-        ///   Переопределяет свойство CurrentUICulture текущего потока для всех
-        ///   обращений к ресурсу с помощью этого класса ресурса со строгой типизацией.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
-        
-        /// <summary>
-        ///   Ищет локализованную строку, похожую на Сумма пополнения:.
-        /// </summary>
-        internal static string AmountOfRep {
-            get {
-                return ResourceManager.GetString("AmountOfRep", resourceCulture);
-            }
-        }
-        
-        /// <summary>
+/// <summary>
         ///   Ищет локализованную строку, похожую на Сумма пополнения.
         /// </summary>
         internal static string AmountOfReplenishment {
@@ -80,15 +32,6 @@ namespace QuaneRen.OnlineArticleServices {
         internal static string IncorrectPhoneNumberMask {
             get {
                 return ResourceManager.GetString("IncorrectPhoneNumberMask", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Ищет локализованную строку, похожую на Задан не корректный режим работы сервиса. См. файл настроек драйвера..
-        /// </summary>
-        internal static string ModeIsNotImplemented {
-            get {
-                return ResourceManager.GetString("ModeIsNotImplemented", resourceCulture);
             }
         }
         

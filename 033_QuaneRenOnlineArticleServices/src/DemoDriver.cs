@@ -1,7 +1,5 @@
-using LNB_Online_Article_Service;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
-using QuaneRen.MP2003.CashDesk.Globals.Devices.Printing.SettingsPrinter.Args;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices;
 using System;

@@ -9,7 +9,7 @@ namespace QuaneRen.OnlineArticleServices {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class CultureStrings {
+    internal partial class CultureStrings {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -5,8 +5,10 @@ using System.Data;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices;
-using QuaneRen.MP2003.Globals.SyncConst.NumProperty;
-using QuaneRen.MP2003.Globals.SyncConst.StrProperty;
+using static QuaneRen.MP2003.Globals.SyncConst.NumProperty;
+using static QuaneRen.MP2003.Globals.SyncConst.StrProperty;
+using STR_ARTPACK = QuaneRen.MP2003.Globals.SyncConst.StrProperty.PropertyKey;
+using NUM_ARTPACK = QuaneRen.MP2003.Globals.SyncConst.NumProperty.PropertyKey;
 using QuaneRen.Globals.Units;
 
 #endregion
@@ -491,7 +493,10 @@ namespace QuaneRen.OnlineArticleServices
     {
         Mixed = 0,
         PrintReFillKey = 1,
-        DirectReFillAccount = 2
+        DirectReFillAccount = 2,
+        // modes of 033's demo driver
+        BaseCheck = 3,
+        ReFillFromSMarket = 4
     };
 
     #endregion Subclasses

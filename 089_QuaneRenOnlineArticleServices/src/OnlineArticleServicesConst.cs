@@ -1,9 +1,9 @@
 #region
 
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Globals.SyncConst;
-using QuaneRen.MP2003.Globals.SyncConst.NumProperty;
-using QuaneRen.MP2003.Globals.SyncConst.StrProperty;
+using static QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst.NumProperty;
+using static QuaneRen.MP2003.Globals.SyncConst.StrProperty;
 
 #endregion
 

@@ -2973,7 +2973,10 @@ namespace QuaneRen.MP2003.Globals
 				PropertyClientExtMessage = 52,
 				NAME = 53,
 				USAGEINFO = 54,
-				SERVICE_CONTRACT_ITEM_EXTERNALID = 55
+				SERVICE_CONTRACT_ITEM_EXTERNALID = 55,
+				// pack properties of the online article services (089)
+				MarkupAmount = 56,
+				Dia = 57
 			}
 
 			/// <summary>
@@ -3122,6 +3125,9 @@ namespace QuaneRen.MP2003.Globals
 				ConfirmPrice = 21,
 				ALCOHOL = 22,
 				PayInstrument = 23,
+				// pack properties of the online article services (089)
+				PartnerCommissionRate = 24,
+				PartnerFixedCommissionRate = 25,
 				// Names the cash desk uses for the keys above (same numbers).
 				IS_TARIFFICATION = IsTariffication,
 				ANTISHOPLIFTING = HasAntiShopliftingDevice
