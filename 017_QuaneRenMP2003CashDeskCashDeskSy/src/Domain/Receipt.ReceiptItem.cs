@@ -177,9 +177,20 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				}
 			}
 
-			public void SetPriceLevel(int priceLevel)
+			/// <summary>
+			/// Ставит цену уровня цен (скидка уровнем цен); false - у упаковки нет цены этого уровня.
+			/// </summary>
+			public bool SetPriceLevel(int priceLevel)
 			{
-				article.SetPriceLevel(priceLevel);
+				try
+				{
+					article.SetPriceLevel(priceLevel);
+					return true;
+				}
+				catch (MPDomainException)
+				{
+					return false;
+				}
 			}
 
 			public void ResetPriceLevel()
@@ -195,6 +206,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public bool IsNoFiscalArticle { get { return GetFlag(NumProperty.PropertyKey.SaleNoFiscal); } }
 			public bool NeedPriceEnter { get { return GetFlag(NumProperty.PropertyKey.NoPrice); } }
 			public bool IsNoQuantity { get { return GetFlag(NumProperty.PropertyKey.NoQuantity); } }
+			public int PackQuant { get { return CurrentPackage.PackQuant; } }
 			public bool IsTariffication { get { return GetFlag(NumProperty.PropertyKey.IsTariffication) || article.Pack.IsTariffication; } }
 			public bool IsAddition { get { return GetFlag(NumProperty.PropertyKey.IsAddition); } }
 			public bool IsTicket { get { return GetFlag(NumProperty.PropertyKey.IsTicket); } }
@@ -268,7 +280,10 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				get { return onlineArticleMinPrice.HasValue ? onlineArticleMinPrice.Value : article.MinPrice; }
 			}
 
-			public Money? ExtMinPrice { get { return article.ExtMinPrice; } }
+			/// <summary>
+			/// Мин. цена для бонусов: без расширенной мин. цены упаковки - бонусная мин. цена
+			/// </summary>
+			public Money ExtMinPrice { get { return article.ExtMinPrice ?? article.BonusMinPrice; } }
 			public Money BonusMinPrice { get { return article.BonusMinPrice; } }
 
 			/// <summary>
@@ -626,6 +641,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			public string PackId { get; set; }
 			public string PackName { get; set; }
 			public int PackQuant { get; set; }
+			public bool IsNoQuantity { get; set; }
 			public TaxGrp Tax { get; set; }
 			public Money Price { get; set; }
 			public Money? BasePrice { get; set; }
