@@ -7,8 +7,12 @@ using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.MPLog;
 using QuaneRen.MP2003.CashDesk.Globals;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
+using static QuaneRen.MP2003.CashDesk.CashDeskSys.DeviceManager;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
+using Article = QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Article;
+using Cashier = QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway.Cashier;
 
 namespace QuaneRen.MP2003.CashDesk.EventCenterClients.SysLog
 {
@@ -21,6 +25,13 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.SysLog
 		#region Constants
 		private const string paramSeparator = ":";
 		#endregion
+		/// <summary>
+		/// The lines go to the database log of the cash desk's local database.
+		/// </summary>
+		public ECCSysLog()
+		{
+			Log.AddWriterToList(new MPDatabaseLog(DataHolder.GetUniqueInstance().LocalDB));
+		}
 		#region IEventCenterClient Interface Implementation
 		public string ClientName 
 		{ 
@@ -122,9 +133,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.SysLog
 						info += cashier.Name;
 						info += paramSeparator;
 					}
-					else if (parameters[CashDeskEventInfo.Cashier] is CashDeskSys.Domain.Cashier)
+					else if (parameters[CashDeskEventInfo.Cashier] is Cashier)
 					{
-						CashDeskSys.Domain.Cashier cashier = (CashDeskSys.Domain.Cashier)parameters[CashDeskEventInfo.Cashier];
+						Cashier cashier = (Cashier)parameters[CashDeskEventInfo.Cashier];
 
 						info += cashier.CashierId;
 						info += paramSeparator;

@@ -41,7 +41,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			Sale = Payment,
 			Usual = Payment,
 			Fiscal = Payment,
-			ReceiptEntry = Payment
+			ReceiptEntry = Payment,
+			// names of the event center clients (042, 043)
+			simpleSale = Payment,
+			Receipt = Payment,
+			ReturnReceipt = Refund
 		}
 
 		/// <summary>
