@@ -22,6 +22,11 @@ namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.Entities
             this.queryName = queryName;
         }
 
+        /// <summary>
+        /// The result code of a successful query.
+        /// </summary>
+        public const int Success = 0;
+
         private readonly string queryName = string.Empty;
         private int resultCode;
         private string message = string.Empty;

@@ -24,7 +24,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.MobileWebAdviser
 
             // Установка баннера
             //
-            imageButtonBanner.ImageUrl = Settings.Default.BannerPicture;
+            imageButtonBanner.ImageUrl = Properties.Settings.Default.BannerPicture;
 
             // Установка элементов управления
             //
@@ -67,7 +67,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.MobileWebAdviser
                 // The banner address comes from settings and is placed inside single quotes in the
                 // script.
                 string showMsg = String.Format("myWindow = window.open('{0}', 'bannerUrl');" + Environment.NewLine +
-                 " myWindow.focus();", Settings.Default.BannerUrl);
+                 " myWindow.focus();", Properties.Settings.Default.BannerUrl);
 
                 this.Page.ClientScript.RegisterStartupScript(this.GetType(), UrlHelper.OpenPageScriptName, showMsg, true);
             }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.Global" Language="C#" %>
