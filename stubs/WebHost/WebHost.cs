@@ -23,7 +23,8 @@ namespace WebHost
 				if (args[i] == "--port") port = int.Parse(args[i + 1]);
 				else if (args[i] == "--root") root = args[i + 1];
 			}
-			root = Path.GetFullPath(root);
+			// the physical path ends with a separator, as under IIS (the sites add file names to AppDomain.BaseDirectory)
+			root = Path.GetFullPath(root).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 			SiteHost host = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", root);
 			Console.WriteLine("Listening on port: {0}, root: {1}", port, root);
 			host.Run(port);
@@ -78,6 +79,13 @@ namespace WebHost
 			}
 		}
 
+		public override string GetUriPath() { return Uri.UnescapeDataString(context.Request.Url.AbsolutePath); }
+		public override string GetFilePath() { return GetUriPath(); }
+		public override string GetPathInfo() { return string.Empty; }
+		public override string GetFilePathTranslated()
+		{
+			return Path.Combine(HttpRuntime.AppDomainAppPath, GetUriPath().TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
+		}
 		public override string GetHttpVerbName() { return context.Request.HttpMethod; }
 		public override string GetHttpVersion() { return "HTTP/" + context.Request.ProtocolVersion; }
 		public override string GetRawUrl() { return context.Request.RawUrl; }

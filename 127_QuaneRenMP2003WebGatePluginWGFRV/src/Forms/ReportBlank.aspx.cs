@@ -32,7 +32,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGFRViewerWebClient.Forms
 			labelResult.Text = string.Empty;
 
 			selectedReportID = Guid.Empty;
-			if (Request.Params.HasKeys())
+			if (Request.Params.Count > 0)
 			{
 				string selectedID = Request.Params[ReportInfoTable.ReportID];
 				if (!string.IsNullOrEmpty(selectedID))
