@@ -20,6 +20,7 @@ namespace QuaneRen.MP2003.WebGate.Host
     /// </summary>
     public class WebGateHost : IServiceContainer, IWGSettingParams
     {
+        private readonly IWorkdayManager workdayManager = new QuaneRen.MP2003.MobileDataServer.StandIn.WorkdayManager();
         /// <summary>Ключ WEBGATECFG: DriverID HTTP провайдера.</summary>
         public static readonly string ProviderKey = "HttpProviderID";
         /// <summary>Ключ WEBGATECFG: порт.</summary>
@@ -50,9 +51,13 @@ namespace QuaneRen.MP2003.WebGate.Host
             get { return codepage; }
         }
 
-        /// <summary>Сервис хоста по типу: параметры WebGate; других сервисов у хоста нет.</summary>
+        /// <summary>Сервис хоста по типу: параметры WebGate и рабочий день кассы (как у MobileDataServer).</summary>
         public T GetService<T>() where T : class
         {
+            if (typeof(T) == typeof(IWorkdayManager))
+            {
+                return workdayManager as T;
+            }
             return this as T;
         }
 

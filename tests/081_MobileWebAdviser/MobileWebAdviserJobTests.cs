@@ -5,6 +5,7 @@ using System.IO;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.WebGate;
 using QuaneRen.MP2003.WebGate.Host;
 using QuaneRen.Tests.Firebird;
 using QuaneRen.Tests.Globals;
@@ -21,7 +22,7 @@ namespace QuaneRen.Tests.MobileWebAdviser
 	/// </summary>
 	public class MobileWebAdviserJobTests
 	{
-		/// <summary>In the fresh domain: WebGate (no licence installed), then the adviser's job through the site.</summary>
+		/// <summary>In the fresh domain: WebGate (no licence installed, then the licences granted), and the adviser's job through the site.</summary>
 		private static void AdviserJob()
 		{
 			object[] arg = (object[])FreshStart.Argument;
@@ -39,9 +40,12 @@ namespace QuaneRen.Tests.MobileWebAdviser
 				b.Click("viewGroupLinkButton");
 				pages.Add(b.Click("buttonEnter", "textBoxLogin", "Cashier", "textBoxPassword", "2222"));
 				pages.Add(b.Click("buttonEnter", "textBoxLogin", "Cashier", "textBoxPassword", "1111"));
-				// the tray, whose queries need no log-on
-				b.Get("/Tray.aspx");
-				pages.Add(b.Click("viewGroupLinkButton"));                  // group Food
+				// behind the licence check: the licences granted as the licence manager would
+				foreach (IWebGatePlugin plugin in host.Plugins)
+					if (plugin.LicConsumer != null)
+						plugin.LicConsumer.AllowAll();
+				b.Click("buttonEnter", "textBoxLogin", "Cashier", "textBoxPassword", "1111");
+				pages.Add(b.Click("viewGroupLinkButton"));                  // the tray: group Food
 				pages.Add(b.Click("ctl01$infoButton"));                     // its second article
 				FreshStart.Result = pages.ToArray();
 			}
@@ -69,7 +73,8 @@ namespace QuaneRen.Tests.MobileWebAdviser
 				Assert.Contains("Authentication error", pages[1]);
 				// the right one: the licence check stays in force (no licence installed)
 				Assert.Contains("Отказано в предоставлении лицензии", pages[2]);
-				// the tray: the group's articles with their prices, then one article's card
+				// logged on, the tray: the group's articles with their prices, then one article's card
+				Assert.Contains("Tray.aspx", pages[3]);
 				Assert.Contains("Kefir", pages[3]);
 				Assert.Contains("45.00", pages[3]);
 				Assert.Contains("value=\"80.00\"", pages[4]);
