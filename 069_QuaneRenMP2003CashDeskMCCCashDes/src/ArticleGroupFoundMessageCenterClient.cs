@@ -145,7 +145,7 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd
         /// one at a time.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
-        protected override MessageInfo[] CheckEvent(ICashDeskMessage msgSubsystem, Globals.CashDesk.CashDeskEvents eventCode, Hashtable parameters, IEnumerable<MessageParam> subsystemMessages, IEnumerable<CashDeskEvents> events, bool parseAllReceiptPosition)
+        protected override MessageInfo[] CheckEvent(ICashDeskMessage msgSubsystem, CashDeskEvents eventCode, Hashtable parameters, IEnumerable<MessageParam> subsystemMessages, IEnumerable<CashDeskEvents> events, bool parseAllReceiptPosition)
         {
             List<MessageInfo> result = new List<MessageInfo>();
 

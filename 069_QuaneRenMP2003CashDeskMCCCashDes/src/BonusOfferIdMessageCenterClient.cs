@@ -86,7 +86,7 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd
         Dictionary<int, Dictionary<ICashDeskMessage, List<MessageParam>>> receipts = new Dictionary<int, Dictionary<ICashDeskMessage, List<MessageParam>>>();
 
         [MethodImpl(MethodImplOptions.Synchronized)]
-        protected override MessageInfo[] CheckEvent(ICashDeskMessage msgSubsystem, Globals.CashDesk.CashDeskEvents eventCode, Hashtable parameters, IEnumerable<MessageParam> subsystemMessages, IEnumerable<CashDeskEvents> events, bool receiptMustBeInPaymentMode)
+        protected override MessageInfo[] CheckEvent(ICashDeskMessage msgSubsystem, CashDeskEvents eventCode, Hashtable parameters, IEnumerable<MessageParam> subsystemMessages, IEnumerable<CashDeskEvents> events, bool receiptMustBeInPaymentMode)
         {
             List<MessageInfo> result = new List<MessageInfo>();
 

@@ -139,7 +139,7 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd
         /// with a client, nothing is shown.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
-        protected override MessageInfo[] CheckEvent(ICashDeskMessage msgSubsystem, Globals.CashDesk.CashDeskEvents eventCode, Hashtable parameters, IEnumerable<MessageParam> subsystemMessages, IEnumerable<CashDeskEvents> events, bool receiptMustBeInPaymentMode)
+        protected override MessageInfo[] CheckEvent(ICashDeskMessage msgSubsystem, CashDeskEvents eventCode, Hashtable parameters, IEnumerable<MessageParam> subsystemMessages, IEnumerable<CashDeskEvents> events, bool receiptMustBeInPaymentMode)
         {
             List<MessageInfo> result = new List<MessageInfo>();
 

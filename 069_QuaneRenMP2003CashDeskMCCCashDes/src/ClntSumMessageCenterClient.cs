@@ -14,7 +14,7 @@ using QuaneRen.MP2003.CashDesk.CashDeskSys.MessageService;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.CashDesk.Discount.DiscParser.ConditionNode;
 

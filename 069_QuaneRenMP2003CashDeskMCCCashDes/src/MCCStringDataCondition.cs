@@ -31,13 +31,13 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd
             get { return string.Empty; }
         }
 
-        protected override ExpressionObject CreateInstance(string expression)
+        protected internal override ExpressionObject CreateInstance(string expression)
         {
             // The expression is ignored; the new instance is parsed later by the caller.
             return new MCCStringDataCondition();
         }
 
-        protected override char ExpressionSymbol
+        protected internal override char ExpressionSymbol
         {
             get
             {

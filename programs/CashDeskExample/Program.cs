@@ -12,6 +12,8 @@ using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.CashDesk.CashDeskGUI;
 using QuaneRen.MP2003.Globals.CashDesk;
+using QuaneRen.MP2003.Globals.CashDesk.MessageService;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.MessageService;
 using CashProfile = QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 
 namespace QuaneRen.MP2003.Wrappers.Example
@@ -133,6 +135,14 @@ namespace QuaneRen.MP2003.Wrappers.Example
 			{
 				domain.OpenSession();
 			}
+			// центр сообщений кассы (017) с клиентами сообщений (069), найденными в библиотеках программы;
+			// нижняя строка сообщений - в консоль
+			MessageCenter.GetUniqueInstance().Start();
+			domain.BottomLineMessages.MessageRecived += delegate(object sender, MessageRecivedEventArgs e)
+			{
+				Console.WriteLine("Bottom line: {0}", e.Message);
+				((IShowMessage)sender).MessageComplete();
+			};
 			if (CashProfile.GetUniqueInstance().Parameters[CashPvg.RunRemoteControl])
 			{
 				// служба удалённого управления (016), найденная в библиотеках программы, на порту профиля

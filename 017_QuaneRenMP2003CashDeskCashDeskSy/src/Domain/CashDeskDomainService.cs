@@ -1311,6 +1311,14 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         /// </summary>
         internal MessageService.BottomLineMessageSubsystem BottomLineMessageSubsystem { get; set; }
 
+        /// <summary>
+        /// Строка сообщений внизу экрана для её показа (интерфейс кассы); null, пока подсистема не запущена.
+        /// </summary>
+        public QuaneRen.MP2003.Globals.CashDesk.MessageService.IShowMessage BottomLineMessages
+        {
+            get { return BottomLineMessageSubsystem; }
+        }
+
         private List<IExtReceiptSystem> extReceiptSystems;
 
         /// <summary>

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
+using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk.MessageService;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.Globals;
@@ -94,5 +97,40 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.MessageService
     /// </summary>
     internal class ParametersLoader : ICashDeskMessageClientParamLoader
     {
+        /// <summary>
+        /// Сообщения клиента для подсистемы из базы кассы: активная подписка клиента (MSGSUB по его
+        /// идентификатору) даёт условие печати, его активные параметры (MSGSUBPARAM) этой подсистемы -
+        /// условия и тексты сообщений.
+        /// </summary>
+        public CashDeskMessageClientParam[] LoadParameters(Guid clientId, string subsystemName)
+        {
+            List<CashDeskMessageClientParam> result = new List<CashDeskMessageClientParam>();
+            DataSet dataSet = new DataSet();
+            DataTable msgSubTable = dataSet.Tables.Add(SyncConst.MSGSUB.TableName);
+            msgSubTable.Columns.Add(SyncConst.MSGSUB.MsgSubCondID, typeof(int));
+            msgSubTable.Columns.Add(SyncConst.MSGSUB.IsActive, typeof(int));
+            DataTable paramTable = dataSet.Tables.Add(SyncConst.MSGSUBPARAM.TableName);
+            paramTable.Columns.Add(SyncConst.MSGSUBPARAM.CashMsgSubID, typeof(string));
+            paramTable.Columns.Add(SyncConst.MSGSUBPARAM.ParamCond, typeof(string));
+            paramTable.Columns.Add(SyncConst.MSGSUBPARAM.ParamText, typeof(string));
+            paramTable.Columns.Add(SyncConst.MSGSUBPARAM.IsActive, typeof(int));
+            new MsgSubGateway(DataHolder.GetUniqueInstance(), dataSet).LoadByMsgSubId(clientId);
+            foreach (DataRow msgSub in dataSet.Tables[SyncConst.MSGSUB.TableName].Rows)
+            {
+                if (Convert.ToInt32(msgSub[SyncConst.MSGSUB.IsActive]) != 1)
+                    continue;
+                new MsgSubParamGateway(DataHolder.GetUniqueInstance(), dataSet).LoadByMsgSubCondId(Convert.ToInt32(msgSub[SyncConst.MSGSUB.MsgSubCondID]));
+                foreach (DataRow param in dataSet.Tables[SyncConst.MSGSUBPARAM.TableName].Rows)
+                {
+                    if (Convert.ToInt32(param[SyncConst.MSGSUBPARAM.IsActive]) == 1
+                        && Convert.ToString(param[SyncConst.MSGSUBPARAM.CashMsgSubID]) == subsystemName)
+                    {
+                        result.Add(new CashDeskMessageClientParam(Convert.ToString(param[SyncConst.MSGSUBPARAM.ParamCond]),
+                            Convert.ToString(param[SyncConst.MSGSUBPARAM.ParamText])));
+                    }
+                }
+            }
+            return result.ToArray();
+        }
     }
 }

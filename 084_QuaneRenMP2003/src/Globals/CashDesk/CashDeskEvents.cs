@@ -922,7 +922,8 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         ReceiptWasLoaded = 10806,
         PaymentWasInterruptedByUser = 10807,
         ReceiptWasCommited = 10808,
-        ArticleHasBeenAddedToReceipt = 10809,
+        // 069's name of the domain's article added to the receipt
+        ArticleHasBeenAddedToReceipt = AddReceiptAfterAdd,
         ReceiptItemCountHasChanged = 10810,
         ReceiptGroupDiscountHasBeenAdded = 10811,
         OnAccountFormShow = 10812,

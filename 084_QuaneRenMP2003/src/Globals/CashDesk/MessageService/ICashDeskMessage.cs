@@ -1,3 +1,5 @@
+using System;
+
 namespace QuaneRen.MP2003.Globals.CashDesk.MessageService
 {
     /// <summary>
@@ -15,5 +17,10 @@ namespace QuaneRen.MP2003.Globals.CashDesk.MessageService
         void Start();
 
         void Stop();
+
+        /// <summary>
+        /// The events of the cash desk that reach this subsystem; its clients check them.
+        /// </summary>
+        event EventHandler<EventRecivedEventArgs> EventRecived;
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace QuaneRen.MP2003.Globals.CashDesk.MessageService
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace QuaneRen.MP2003.Globals.CashDesk.MessageService
     /// </summary>
     public interface ICashDeskMessageClientParamLoader
     {
+        /// <summary>
+        /// The active messages configured for the client in the subsystem.
+        /// </summary>
+        CashDeskMessageClientParam[] LoadParameters(Guid clientId, string subsystemName);
     }
 }
