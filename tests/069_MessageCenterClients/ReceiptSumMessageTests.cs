@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using QuaneRen.MP2003.CashDesk.CashDeskSys;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using QuaneRen.MP2003.DataProviders;
+using QuaneRen.MP2003.Globals.CashDesk.MessageService;
+using QuaneRen.Tests.EventCenterClients;
+using QuaneRen.Tests.Firebird;
+using QuaneRen.Tests.Globals;
+using Xunit;
+using Example = QuaneRen.MP2003.Wrappers.Example.Program;
+
+namespace QuaneRen.Tests.MessageCenterClients
+{
+	public class ReceiptSumMessageTests
+	{
+		[Fact]
+		public void SumReachedByTheSaleShowsTheMessageOnTheBottomLine()
+		{
+			string path = FirebirdTestDb.Create("msgcenter", "programs/CashDeskExample/CashDeskExample.sql");
+			try
+			{
+				// the receipt sum client (069), its bottom line message from 100.00 on
+				EventCenterSale.Execute(path, "INSERT INTO MSGSUB (MSGSUBID, MSGSUBCONDID, ISACTIVE) VALUES (@k, 1, 1)",
+					"bfc1aa53-2820-4e44-a185-d8834093db7f", null);
+				EventCenterSale.Execute(path, "INSERT INTO MSGSUBPARAM (MSGSUBPARAMID, MSGSUBCONDID, CASHMSGSUBID, PARAMCOND, PARAMTEXT, ISACTIVE) "
+					+ "VALUES (1, 1, 'BottomLine', '10000', @k, 1)", "Receipt {Sum}: ask for the discount card", null);
+				string[] shown = (string[])FreshStart.Run(System.AppDomain.CurrentDomain.BaseDirectory, SaleJob, path);
+				// bread (45.00) stays below the sum, kefir brings the receipt to 125.00
+				Assert.Equal(new string[] { "Receipt 125.00: ask for the discount card" }, shown);
+			}
+			finally
+			{
+				new MPBaseMediator().DeleteDatabase(FirebirdTestDb.Params(path));
+			}
+		}
+
+		private static void SaleJob()
+		{
+			System.Collections.Hashtable dbParam = FirebirdTestDb.Params((string)FreshStart.Argument);
+			CashDeskDomainService domain = Example.Start(dbParam);
+			List<string> shown = new List<string>();
+			domain.BottomLineMessages.MessageRecived += delegate(object sender, MessageRecivedEventArgs e) { shown.Add(e.Message); };
+			Example.Sale(domain, dbParam, "1001", "4600000000028");
+			DeviceManager.GetUniqueInstance().Exit();
+			FreshStart.Result = shown.ToArray();
+		}
+	}
+}
