@@ -6,13 +6,15 @@ using QuaneRen.Devices.Kiosks;
 using QuaneRen.MP2003.Wrappers;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.UsefulTables.TimedProfiles;
+using QuaneRen.MP2003.Globals.ServiceInterfaces;
 using QuaneRen.MP2003.Documents.Services;
-using QuaneRen.MP2003.Documents.Core;
 using QuaneRen.MP2003.Documents.Domain;
 
 namespace QuaneRen.MP2003.MobileDataServer.Service.iCheck
 {
+	using Documents = QuaneRen.MP2003.Documents;
+	using CashDesk = QuaneRen.MP2003.Globals.CashDesk;
+
 	/// <summary>
 	/// Сервис-менеджер.
 	/// Реализован в виде singletone.
@@ -81,7 +83,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.iCheck
 					hostStationId = guestSession.EnviromentSettings.SystemID;
 					// The database stays open for the whole run of the service and is closed by
 					// Stop or by a failed start.
-					dataBase.Open();
+					dataBase.Open(null);
 					//загружаем установки из БД
 					settingsMain = new SettingsMain(dataBase);
 					settingsMain.Load();

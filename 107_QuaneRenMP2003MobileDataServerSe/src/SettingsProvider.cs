@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.Globals.ServiceInterfaces;
 using QuaneRen.MP2003.DataProviders;
 
 
@@ -38,7 +39,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.iCheck
 			
 			try
 			{
-				dataBase.Open();
+				dataBase.Open(null);
 				return ShowSettingsDialog(dataBase, isReadonly);
 			}
 			finally

@@ -87,7 +87,7 @@ namespace QuaneRen.Tests.KioskTermService
 		}
 
 		/// <summary>The station ID the kiosk driver gives a kiosk connected over loopback.</summary>
-		private static string LoopbackStationID()
+		internal static string LoopbackStationID()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
