@@ -6,7 +6,7 @@ namespace QuaneRen.Globals
     /// <summary>
     /// Класс для работы с датой и временем
     /// </summary>
-    public class DateTimeHelper
+    public static class DateTimeHelper
     {
         public static readonly string DateFormat = "yyyyMMddHHmmss";
 
@@ -28,7 +28,7 @@ namespace QuaneRen.Globals
         /// <summary>
         /// Преобразует объект даты в строку 
         /// </summary>
-        public static string ToLogDate(DateTime date)
+        public static string ToLogDate(this DateTime date)
         {
             return date.ToString(DateFormat);
         }

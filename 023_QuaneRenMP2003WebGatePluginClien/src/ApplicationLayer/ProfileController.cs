@@ -10,6 +10,8 @@ using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.ClientFormsPlugin.ApplicationLayer
 {
+    using CashDesk = QuaneRen.MP2003.Globals.CashDesk;
+
     internal sealed class ProfileController
     {
         private PCashProfile _profile;

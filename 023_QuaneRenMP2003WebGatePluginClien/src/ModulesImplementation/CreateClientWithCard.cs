@@ -6,6 +6,7 @@ using QuaneRen.MP2003.CommonUnits.DataAccess;
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using QuaneRen.MP2003.DbAccess;
 using QuaneRen.MP2003.Entities;
+using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.WebGate.Plugin.ClientFormsPlugin.ApplicationLayer;
 using QuaneRen.MP2003.WebGate.Plugin.ClientFormsPluginConstants;
 using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.EntityUnits;

@@ -10,7 +10,7 @@ namespace QuaneRen.MP2003.CommonUnits.DataAccess
         /// </summary>
         /// <param name="value">Value to convert.</param>
         /// <returns> Returns 1 if convertible value == true, 0 if it == false</returns>
-        public static short BoolToDbData(bool value)
+        public static short BoolToDbData(this bool value)
         {
             return (short)(value ? 1 : 0);
         }
