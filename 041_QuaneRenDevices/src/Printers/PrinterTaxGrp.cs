@@ -9,7 +9,8 @@ namespace QuaneRen.Devices.Printers
     {
         public enum TaxType { InTaxType, OverTaxType, DownMarkup,
             Included = InTaxType, Include = InTaxType, IncludeInSum = InTaxType,
-            Summary = OverTaxType, UpMarkup = OverTaxType, AddToSum = OverTaxType }
+            Summary = OverTaxType, UpMarkup = OverTaxType, AddToSum = OverTaxType,
+            Base = InTaxType }
 
         private TaxType type;
         private Percent rate;
