@@ -46,7 +46,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.InvoiceEditor
 		protected void Application_Error(object sender, EventArgs e)
 		{
 			// Any unhandled error sends the user to the shared error form with a generic message.
-			Controllers.SessionSingleton<Controllers.DialogController>.Instance.ShowErrorForm("Во время выполнения приложения возникла непредвиденая ошибка!");
+			SessionSingleton<InvoiceWebEditor.Controllers.DialogController>.Instance.ShowErrorForm("Во время выполнения приложения возникла непредвиденая ошибка!");
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.InvoiceEditor.ApplicationLayer
         {
             // Connection settings are read once, here. Later changes to Settings do not reach this
             // instance.
-            httpDataAccess = new HttpDataAccess(Settings.Default.IpAddress, Settings.Default.Port, Settings.Default.Timeout, Settings.Default.PluginAccessId);
+            httpDataAccess = new HttpDataAccess(InvoiceWebEditor.Properties.Settings.Default.IpAddress, InvoiceWebEditor.Properties.Settings.Default.Port, InvoiceWebEditor.Properties.Settings.Default.Timeout, InvoiceWebEditor.Properties.Settings.Default.PluginAccessId);
         }
 
         public static ServicesFactory Instance

@@ -70,15 +70,15 @@ namespace QuaneRen.MP2003.WebGate.Plugin.InvoiceEditor.InvoiceWebEditor.Controll
 
             // The server call fills receiptId and errorCode. receiptId is only shown on success.
             string receiptId = null;
-            string cashierPassword = Settings.Default.CashierPassword;
+            string cashierPassword = InvoiceWebEditor.Properties.Settings.Default.CashierPassword;
             int errorCode = 0;
 
             if (DataAccessor.SaveReceipt(SessionSingleton<SelectSalesAreaController>.Instance.SalesArea,
                 basket.CapturedArticlePacks,
                 cashierPassword,
                 discountCard,
-                ref receiptId,
-                ref errorCode))
+                out receiptId,
+                out errorCode))
             {
                 // The basket is cleared only after a successful save, so a failed save keeps the
                 // items for another try.
@@ -137,8 +137,8 @@ namespace QuaneRen.MP2003.WebGate.Plugin.InvoiceEditor.InvoiceWebEditor.Controll
                 bool ok = DataAccessor.EstimateCapturedArticles(SessionSingleton<SelectSalesAreaController>.Instance.SalesArea, 
                     basket.CapturedArticlePacks, 
                     discountCard, 
-                    ref estimatedArticlePacks, 
-                    ref problemArticlePacks);
+                    out estimatedArticlePacks, 
+                    out problemArticlePacks);
 
                 // The estimate is replaced even when pricing fails, using the packs the server
                 // returned.
