@@ -73,12 +73,14 @@ namespace QuaneRen.MP2003.WebGate
                 foreach (DataColumn column in table.Columns)
                 {
                     object value = row[column];
+                    string name = XmlConvert.EncodeLocalName(column.ColumnName);
+                    // an empty value stands for DBNull: the clients read every column and turn the
+                    // empty strings of their nullable columns back into DBNull (049 ResponseTableConvertor)
                     if (value == DBNull.Value)
                     {
-                        continue;
+                        writer.WriteElementString(name, string.Empty);
                     }
-                    string name = XmlConvert.EncodeLocalName(column.ColumnName);
-                    if (value is byte[])
+                    else if (value is byte[])
                     {
                         WriteBase64(name, (byte[])value);
                     }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
@@ -107,6 +108,12 @@ namespace QuaneRen.Tests.WebGateCashDeskPlugin
 
 		private const string Ok = "<ResultCode>0</ResultCode>";
 
+		/// <summary>The answer without the empty elements of its null columns.</summary>
+		private static string Values(string answer)
+		{
+			return Regex.Replace(answer, @"<\w+ />", "");
+		}
+
 		[Fact]
 		public void AWaiterOpensAnOrderOnATableAndTheRestaurantServiceKeepsIt()
 		{
@@ -142,7 +149,7 @@ namespace QuaneRen.Tests.WebGateCashDeskPlugin
 			Assert.Contains("<ResultCode>15</ResultCode>", r[0]);
 			Assert.Contains("<CASHIERNAME>Cashier</CASHIERNAME>", r[1]);
 			Assert.Contains("<HALLNAME>Main hall</HALLNAME>", r[2]);
-			Assert.Contains("<PLACENAME>Table 1</PLACENAME><UPDATENUM>0</UPDATENUM><DELFLAG>0</DELFLAG><State>0</State>", r[3]);
+			Assert.Contains("<PLACENAME>Table 1</PLACENAME><UPDATENUM>0</UPDATENUM><DELFLAG>0</DELFLAG><State>0</State>", Values(r[3]));
 			// the hall is a mandatory parameter
 			Assert.Contains("<ResultCode>1</ResultCode>", r[4]);
 			Assert.Contains(Ok, r[5]);
@@ -151,8 +158,8 @@ namespace QuaneRen.Tests.WebGateCashDeskPlugin
 			Assert.Contains("<ArticleName>Kefir</ArticleName>", r[8]);
 			Assert.Contains(Ok, r[9]);
 			// the table has an order now (PlaceStatus.HasOrders), kept by the restaurant service
-			Assert.Contains("<PLACENAME>Table 1</PLACENAME><UPDATENUM>0</UPDATENUM><DELFLAG>0</DELFLAG><State>2</State>", r[12]);
-			Assert.Contains("<OrderNumber>1</OrderNumber><CashierId>1</CashierId><TotalCost>17000</TotalCost>", r[14]);
+			Assert.Contains("<PLACENAME>Table 1</PLACENAME><UPDATENUM>0</UPDATENUM><DELFLAG>0</DELFLAG><State>2</State>", Values(r[12]));
+			Assert.Contains("<OrderNumber>1</OrderNumber><CashierId>1</CashierId><TotalCost>17000</TotalCost>", Values(r[14]));
 		}
 	}
 }

@@ -8,6 +8,8 @@ using QuaneRen.MP2003.WebGate.Plugin.ClientFormsWebEditor.Properties;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.ClientFormsWebEditor.ApplicationLayer
 {
+    using Settings = QuaneRen.MP2003.WebGate.Plugin.ClientFormsWebEditor.Properties.Settings;
+
     /// <summary>
     /// Holds the state of the current web client session.
     /// </summary>

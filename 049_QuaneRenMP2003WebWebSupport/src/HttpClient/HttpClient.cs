@@ -61,8 +61,9 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
             if (request.IsPostRequest && request.HasBody)
             {
 
-                // The body must be written before GetResponse; the request is UTF-8 encoded.
-                using (StreamWriter streamWriter = new StreamWriter(httpRequest.GetRequestStream(), Encoding.UTF8))
+                // The body must be written before GetResponse; the request is UTF-8 encoded, without a byte order mark
+                // (the plug-ins read the first parameter name from the first byte).
+                using (StreamWriter streamWriter = new StreamWriter(httpRequest.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     streamWriter.Write(request.Body);
                     streamWriter.Flush();

@@ -1,0 +1,1 @@
+<%@ Application Inherits="QuaneRen.MP2003.WebGate.Plugin.ClientFormsWebEditor.Global" Language="C#" %>
