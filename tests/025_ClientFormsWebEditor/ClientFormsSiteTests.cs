@@ -1,0 +1,171 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using FirebirdSql.Data.FirebirdClient;
+using QuaneRen.Globals;
+using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.WebGate.Host;
+using QuaneRen.Tests.Firebird;
+using QuaneRen.Tests.Globals;
+using Xunit;
+
+namespace QuaneRen.Tests.ClientFormsWebEditor
+{
+	/// <summary>
+	/// The ClientFormsWebEditor site as README runs it: WebGate with the client forms plug-in (023) on the
+	/// cash desk example's database and programs/WebGate/ClientForms.sql, the site folder (a copy whose
+	/// Web.config names the gateway's port) served by the xsp4 stand-in stubs/WebHost; a browser-like client
+	/// with a cookie container logs on, lists the forms, fills the questionnaire and saves it.
+	/// </summary>
+	public class ClientFormsSiteTests
+	{
+		private static int FreePort()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
+		}
+
+		private static readonly CookieContainer cookies = new CookieContainer();
+
+		/// <summary>GET (fields null) or a post-back of the page's form with its hidden state.</summary>
+		private static string Open(string url, string page, string fields)
+		{
+			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+			request.CookieContainer = cookies;
+			if (fields != null)
+			{
+				foreach (Match m in Regex.Matches(page, "name=\"(__VIEWSTATE|__EVENTVALIDATION)\" id=\"\\w+\" value=\"([^\"]*)\""))
+					fields += "&" + m.Groups[1].Value + "=" + Uri.EscapeDataString(m.Groups[2].Value);
+				byte[] body = Encoding.UTF8.GetBytes(fields);
+				request.Method = "POST";
+				request.ContentType = "application/x-www-form-urlencoded";
+				using (Stream stream = request.GetRequestStream())
+					stream.Write(body, 0, body.Length);
+			}
+			using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+			using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+				return response.ResponseUri.AbsolutePath + "\n" + reader.ReadToEnd();
+		}
+
+		/// <summary>WebGate in the fresh domain while the client goes through the site.</summary>
+		private static void SiteJob()
+		{
+			object[] arg = (object[])FreshStart.Argument;
+			Hashtable prms = FirebirdTestDb.Params((string)arg[0]);
+			string site = "http://127.0.0.1:" + arg[1] + "/";
+			FileSettings.Init(Path.Combine(Path.GetTempPath(), "quaneren-cfsite-" + Guid.NewGuid().ToString("N") + ".xml"));
+			foreach (string key in new[] { DBConst.dbType, DBConst.srvLocation, DBConst.dbName, DBConst.login, DBConst.psw })
+				FileSettings.SetParameter(key, (string)prms[key]);
+			WebGateHost host = WebGateHost.Start(prms);
+			try
+			{
+				string login = Open(site + "ClientForms.aspx", null, null);
+				string wrong = Open(site + "Login.aspx", login, "cardCodeTextBox=7779999999999&loginButton=OK");
+				string forms = Open(site + "Login.aspx", wrong, "cardCodeTextBox=7770000000001&loginButton=OK");
+				string form = Open(site + "ClientFormEdit.aspx?form=1", null, null);
+				string saved = Open(site + "ClientFormEdit.aspx?form=1", form,
+					"itemsRepeater%24ctl01%24valueTextBox=1990-05-01&itemsRepeater%24ctl02%24valueTextBox=Kefir&itemsRepeater%24ctl03%24valueTextBox=&saveButton=OK");
+				FreshStart.Result = new string[] { login, wrong, forms, form, saved };
+			}
+			finally
+			{
+				host.Stop();
+				FbConnection.ClearAllPools();
+			}
+		}
+
+		[Fact]
+		public void AClientFillsAQuestionnaireOnTheSite()
+		{
+			string path = FirebirdTestDb.Create("cfsite", "programs/CashDeskExample/CashDeskExample.sql", "programs/WebGate/ClientForms.sql");
+			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
+				FirebirdTestDb.Server, path, FirebirdTestDb.Password);
+			int gatePort = FreePort();
+			int sitePort = FreePort();
+			string root = Path.Combine(Path.GetTempPath(), "cfsite_" + Guid.NewGuid().ToString("N"));
+			string[] r;
+			string answers = "";
+			Process webHost = null;
+			try
+			{
+				using (FbConnection con = new FbConnection(connection))
+				{
+					con.Open();
+					using (FbCommand cmd = new FbCommand("update WEBGATECFG set CFGVALUE = @P0 where CFGKEY = 'Port'", con))
+					{
+						cmd.Parameters.AddWithValue("@P0", gatePort.ToString());
+						cmd.ExecuteNonQuery();
+					}
+					using (FbCommand cmd = new FbCommand("update WGPLUGINSETTINGS set DATA = replace(replace(DATA, '@DB@', @P0), '@PSW@', @P1)", con))
+					{
+						cmd.Parameters.AddWithValue("@P0", path);
+						cmd.Parameters.AddWithValue("@P1", FirebirdTestDb.Password);
+						cmd.ExecuteNonQuery();
+					}
+				}
+				// the site folder with its bin/, its Web.config naming this gateway
+				string source = Path.Combine(FirebirdTestDb.RepoRoot, "programs/ClientFormsWebEditor");
+				foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+				{
+					string relative = file.Substring(source.Length + 1);
+					if (relative.StartsWith("obj")) continue;
+					string target = Path.Combine(root, relative);
+					Directory.CreateDirectory(Path.GetDirectoryName(target));
+					File.Copy(file, target);
+				}
+				string config = Path.Combine(root, "Web.config");
+				File.WriteAllText(config, File.ReadAllText(config).Replace("<value>8091</value>", "<value>" + gatePort + "</value>"));
+
+				ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(FirebirdTestDb.RepoRoot, "stubs/WebHost/bin/Debug/WebHost.exe") +
+					"\" --port " + sitePort + " --root \"" + root + "\"");
+				psi.UseShellExecute = false;
+				psi.RedirectStandardOutput = true;
+				webHost = Process.Start(psi);
+				ManualResetEvent listening = new ManualResetEvent(false);
+				webHost.OutputDataReceived += delegate(object s, DataReceivedEventArgs e) { if (e.Data != null && e.Data.StartsWith("Listening")) listening.Set(); };
+				webHost.BeginOutputReadLine();
+				Assert.True(listening.WaitOne(60000));
+
+				r = (string[])FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, SiteJob, new object[] { path, sitePort });
+
+				using (FbConnection con = new FbConnection(connection))
+				{
+					con.Open();
+					using (FbCommand cmd = new FbCommand("select r.CLNTID, i.CLNTFORMITEMID, i.CLNTFORMITEMVAL from CLNTFORMRESULT r " +
+						"join CLNTFORMRESULTITEMS i on i.CLNTFORMRESULTID = r.CLNTFORMRESULTID and i.SAREAID = r.SAREAID " +
+						"where r.CLNTFORMID = 1 order by i.CLNTFORMITEMID", con))
+					using (FbDataReader reader = cmd.ExecuteReader())
+						while (reader.Read())
+							answers += string.Format("{0}/{1}={2};", reader[0], reader[1], reader[2]);
+				}
+			}
+			finally
+			{
+				if (webHost != null && !webHost.HasExited) webHost.Kill();
+				FbConnection.ClearAllPools();
+				FbConnection.DropDatabase(connection);
+				if (Directory.Exists(root)) Directory.Delete(root, true);
+			}
+
+			// without a session the site sends the client to the log-on page
+			Assert.StartsWith("/Login.aspx", r[0]);
+			// an unknown card: the log-on page says so
+			Assert.Contains("Карта с таким кодом и PIN-кодом не найдена.", r[1]);
+			// the page the client came from: the forms of the site's sales area
+			Assert.StartsWith("/ClientForms.aspx", r[2]);
+			Assert.Contains("<a href=\"ClientFormEdit.aspx?form=1\">Questionnaire</a>", r[2]);
+			Assert.Contains("Date of birth *", r[3]);
+			Assert.StartsWith("/OperationCompleted.aspx", r[4]);
+			Assert.Equal("1/1=1990-05-01;1/2=Kefir;1/3=;", answers);
+		}
+	}
+}
