@@ -46,6 +46,7 @@ namespace WebHost
     public class Request : SimpleWorkerRequest
     {
         private readonly string method;
+        private readonly string page;
         private readonly string[][] headers;
         private readonly byte[] body;
         public readonly Answer Answer = new Answer();
@@ -56,11 +57,18 @@ namespace WebHost
             : base(page, query, new StringWriter())
         {
             this.method = method;
+            this.page = page;
             this.headers = headers;
             this.body = body;
         }
 
         public override string GetHttpVerbName() { return method; }
+
+        // the whole path names the file (pages in sub-folders too), no path info
+        public override string GetUriPath() { return "/" + page; }
+        public override string GetFilePath() { return "/" + page; }
+        public override string GetPathInfo() { return ""; }
+
 
         private string Header(string name)
         {
