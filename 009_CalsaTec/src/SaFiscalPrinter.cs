@@ -20,6 +20,7 @@ using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.Globals.CashDesk;
 using Log = QuaneRen.Globals.Log;
 using PrinterType = CalsaTec.Helper.PrinterType;
+using ReportType = QuaneRen.Devices.Printers.ReportType;
 
 namespace CalsaTec
 {
@@ -3601,6 +3602,53 @@ namespace CalsaTec
             {
                 return GetParameters(portType);
             }
+        }
+
+        public void BeginReceipt(ReceiptType type, int cashNum, int systemRecNum, string comment, string recNum, string unc)
+        {
+            BeginReceipt(type, cashNum, systemRecNum, comment, recNum);
+        }
+
+        // Фискального идентификатора чека у принтера нет: возвращается пустой, номер - последний номер чека.
+        public string EndReceipt(Money receiptSum, PrinterPayment payment, out string recNumber)
+        {
+            EndReceipt(receiptSum, payment);
+            recNumber = LastRecNum;
+            return string.Empty;
+        }
+
+        public void PrintReceiptItem(PrinterReceiptItem item)
+        {
+            PrintReceiptItem(item.ArtCode, item.ArtName, item.UnitPrice, item.Count, item.UnitName, item.Cost, item.OfferName,
+                item.Discount, item.RecDiscount, item.TaxGrp, item.ArtNum, item.Cancelled, item.BarCode, item.PackName,
+                item.ItemType == ReceiptItemType.Service);
+        }
+
+        // Принтер не ищет чеки: чек по штрихкоду не подтверждается, номер пустой.
+        public string FindReceipt(ReceiptType type, string receiptBarcode, out string fiscalNumber)
+        {
+            fiscalNumber = string.Empty;
+            return string.Empty;
+        }
+
+        public bool CheckSizeReceipt(int packs, int units, int si)
+        {
+            return packs <= _features.MaxRecItemCount;
+        }
+
+        public void SetOrder(PrinterOrderInfo orderInfo)
+        {
+            throw new FiscalPrinterException(CultureString.FunctionNotSupport);
+        }
+
+        public void BillOrder(int orderNum)
+        {
+            throw new FiscalPrinterException(CultureString.FunctionNotSupport);
+        }
+
+        public void CreateClientWithdraw(Money sum)
+        {
+            throw new FiscalPrinterException(CultureString.FunctionNotSupport);
         }
 
         /// <summary>
