@@ -637,6 +637,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals {
                 // These values are written to static Money settings, so they apply process-wide,
                 // and the latest loaded profile takes effect.
                 QuaneRen.Globals.Units.Money.CurrencyName = Parameters.CurrencyName;
+                QuaneRen.Globals.Units.Money.CurrencyId = CurrencyId ?? 0;
                 QuaneRen.Globals.Units.Money.RoundSumma = Parameters.RoundAllSumValue;
                 QuaneRen.Globals.Units.Money.DoNotShowCoins = Parameters[CashPvg.DoNotDisplayCopecks];
 

@@ -143,7 +143,7 @@ namespace QuaneRen.Globals
                                         IntEnum = 4,
                                         Boolean = 5,
                                         // names used by callers of other versions
-                                        Combine = 6, CodePage = 7, Byte = 8, Char = 9,
+                                        Combine = StringEnum, CodePage = 7, Byte = 8, Char = 9,
                                         BYTE = 10, WORD = 11, DWORD = 12,
                                         BOOL = Boolean, YesNoType = Boolean,
                                         STRING = String, StringIntervalType = String,

@@ -147,7 +147,22 @@ namespace QuaneRen.MP2003.Wrappers
 			}
 		}
 
-		public List<QuaneRen.MP2003.CashDesk.Globals.CashProfile.CurrencyInfo> AllCurrencies { get { return new List<QuaneRen.MP2003.CashDesk.Globals.CashProfile.CurrencyInfo>(); } }
+		/// <summary>
+		/// Валюты кассы (CURRENCY), как их читает рабочий день домена: по ним принтеру задаются его валюты,
+		/// а оплата банковским терминалом ищет в них валюту платежа.
+		/// </summary>
+		public List<QuaneRen.MP2003.CashDesk.Globals.CashProfile.CurrencyInfo> AllCurrencies {
+			get {
+				List<QuaneRen.MP2003.CashDesk.Globals.CashProfile.CurrencyInfo> currencies = new List<QuaneRen.MP2003.CashDesk.Globals.CashProfile.CurrencyInfo>();
+				WorkDayDataSet dataSet = new WorkDayDataSet();
+				new CurrencyGateway(this.dataHolder, dataSet).LoadAllData();
+				foreach (WorkDayDataSet.CURRENCYRow currency in dataSet.CURRENCY) {
+					currencies.Add(new QuaneRen.MP2003.CashDesk.Globals.CashProfile.CurrencyInfo { Id = currency.CURRENCYID, Name = currency.CURRENCYNAME,
+						ShortName = currency.CURRENCYSNAME, Abbreviature = currency.CURRENCYABBR, Rate = currency.CURRENCYRATE });
+				}
+				return currencies;
+			}
+		}
 
 		public void ShowWait(string message)
 		{

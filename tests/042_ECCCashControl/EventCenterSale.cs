@@ -76,7 +76,7 @@ namespace QuaneRen.Tests.EventCenterClients
 			}
 		}
 
-		private static string Query(string path, string sql)
+		public static string Query(string path, string sql)
 		{
 			using (FbConnection connection = new FbConnection(string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
 				FirebirdTestDb.Server, path, FirebirdTestDb.Password)))

@@ -404,6 +404,9 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                         case CashDeskPaymentType.Cash:
                             paymentType = PaymentType.Cash;
                             break;
+                        case CashDeskPaymentType.Card:
+                            paymentType = PaymentType.Card;
+                            break;
                         case CashDeskPaymentType.Cheque:
                             paymentType = PaymentType.Cheque;
                             break;

@@ -196,9 +196,10 @@ namespace QuaneRen.Devices.BankTerminals
 		Payment_v_Bankomsvjas_JP1_2 = 192,
 		Payment_v_VeriFone20 = 193,
 		Payment_v_VeriFoneMMC_EMV656_Moldavia = 194,
-		Purchase = 195,
+		// the cash desk's names (PaymentData) of the sale's payment and refund
+		Purchase = Payment,
 		PurchaseEx = 196,
-		Refound = 197,
+		Refound = Refund,
 		RefoundEx = 198,
 		RefundBonus = 199,
 		RefundCard = 200,

@@ -16,7 +16,8 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         Ext1 = 7,
         Ext2 = 8,
         Ext3 = 9,
-        PaymentCard = 10,
+        // this release's name of the card payment (PaymentData's bank terminal transaction)
+        PaymentCard = Card,
         AdvancePaymentCard = 11,
         PaymentCardEx = 12,
         AdvancePaymentCardEx = 13,
