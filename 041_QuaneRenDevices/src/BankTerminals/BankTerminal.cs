@@ -121,7 +121,8 @@ namespace QuaneRen.Devices.BankTerminals
 		BankClientPaymentEx = 117,
 		BankClientRefund = 118,
 		BankClientRefundEx = 119,
-		Buy = 120,
+		// 115's name of the sale's payment
+		Buy = Payment,
 		CancelBonus = 121,
 		CancelCard = 122,
 		CancelEx = 123,
