@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using QuaneRen.MP2003.Entities;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers
@@ -8,14 +8,14 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers
     /// </summary>
     public class FindClientEventArgs : EventArgs
     {
-        private Client selectedClient;
+        private MP2003.Entities.Client selectedClient;
 
-        public FindClientEventArgs(Client selectedClient)
+        public FindClientEventArgs(MP2003.Entities.Client selectedClient)
         {
             this.selectedClient = selectedClient;
         }
 
-        public Client SelectedClient
+        public MP2003.Entities.Client SelectedClient
         {
             get { return selectedClient; }
         }

@@ -1,3 +1,5 @@
+using StringLabel = QuaneRen.MP2003.CashDesk.Globals.Forms.StringLabel;
+using MoneyLabel = QuaneRen.MP2003.CashDesk.Globals.Forms.MoneyLabel;
 using System.Windows.Forms;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskGUI;

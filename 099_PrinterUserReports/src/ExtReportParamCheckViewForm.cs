@@ -1,3 +1,4 @@
+using QuantityLabel = QuaneRen.MP2003.CashDesk.Globals.Forms.QuantityLabel;
 #region Using directives
 
 using System;

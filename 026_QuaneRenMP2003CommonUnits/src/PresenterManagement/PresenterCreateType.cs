@@ -9,6 +9,7 @@ namespace QuaneRen.MP2003.CommonUnits.PresenterManagement
     public enum PresenterCreateType
     {
         Single,
-        Multiple
+        Multiple,
+        Static
     }
 }

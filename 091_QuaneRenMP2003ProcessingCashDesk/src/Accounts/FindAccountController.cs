@@ -7,6 +7,8 @@ using QuaneRen.MP2003.ProcessingCenter.Service;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Accounts
 {
+	using Client = QuaneRen.MP2003.Entities.Client;
+
     /// <summary>
     /// 
     /// </summary>

@@ -1,5 +1,6 @@
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Accounts
 {
+	using CultureStrings = QuaneRen.MP2003.ProcessingCashDesk.Controllers.CultureStrings;
 	using QuaneRen.MP2003.CashDesk.CashDeskSys;
 	using QuaneRen.MP2003.CommonUnits.SessionManagement;
 	using QuaneRen.MP2003.Entities;

@@ -21,9 +21,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// <summary>
 		/// The original card; edits go to clonedCard.
 		/// </summary>
-		private Entities.DCard currentCard;
-		private Entities.DCard clonedCard;
-		private Entities.Client currentClient;
+		private MP2003.Entities.DCard currentCard;
+		private MP2003.Entities.DCard clonedCard;
+		private MP2003.Entities.Client currentClient;
 
 		public CardFormController(ISession session) : base(session)
 		{
@@ -32,7 +32,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// <summary>
 		/// Карта.
 		/// </summary>
-		public Entities.DCard CurrentCard
+		public MP2003.Entities.DCard CurrentCard
 		{
 			get
 			{
@@ -44,7 +44,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// Отображает форму с информацией карты.
 		/// </summary>
 		/// <param name="card"></param>
-		public void Show(Entities.DCard card, Entities.Client client)
+		public void Show(MP2003.Entities.DCard card, MP2003.Entities.Client client)
 		{
 			clonedCard = card.Clone();
 			currentCard = card;
@@ -208,7 +208,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// Запись в центральную базу
 		/// </summary>
 		/// <param name="card"></param>
-		private void BackSave(Entities.DCard card)
+		private void BackSave(MP2003.Entities.DCard card)
 		{
 			IBackRequestGateway gateway = Session.GetGateway<IBackRequestGateway>();
 			BackRequest request = gateway.CreateNew(this.Profile.SareaId, this.Profile.CashDeskId);
@@ -239,7 +239,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// Запись в локальную базу.
 		/// </summary>
 		/// <param name="card"></param>
-		private void LocalSave(Entities.DCard card)
+		private void LocalSave(MP2003.Entities.DCard card)
 		{
 			ILocalRequestGateway gateway = Session.GetGateway<ILocalRequestGateway>();
 			LocalRequest request = gateway.CreateNew(this.Profile.SareaId, this.Profile.CashDeskId);

@@ -12,7 +12,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 {
     public class ClientController : GuiController<IClientPresenter>
     {
-        private Entities.Client currentClient;
+        private MP2003.Entities.Client currentClient;
         private DCard currentCard;
         private ClientFormController clientFormController;
         private CardFormController cardFormController;
@@ -603,7 +603,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 
 
 
-        private Entities.Client CurrentClient
+        private MP2003.Entities.Client CurrentClient
         {
             get { return currentClient; }
             // Every change of client, including to null, is published to SharedData under "Client"
@@ -664,7 +664,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
             var gateway = Session.GetGateway<IDCardGateway>();
             return gateway.LoadByID(ID);
         }
-        private Entities.Client LoadClientByID(int ID)
+        private MP2003.Entities.Client LoadClientByID(int ID)
         {
             var gateway = Session.GetGateway<IClientGateway>();
             return gateway.LoadByID(ID);
@@ -755,7 +755,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
         }
 
 
-        private void ShowClientForm(Entities.Client client)
+        private void ShowClientForm(MP2003.Entities.Client client)
         {
             // The parameter name given here is "Client" rather than the actual argument name.
             if (client == null) throw new System.ArgumentNullException("Client");
@@ -763,7 +763,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
             ClientFormController.Show(client);
         }
         
-        private void ShowCardForm(DCard card, Entities.Client client)
+        private void ShowCardForm(DCard card, MP2003.Entities.Client client)
         {
             if (card == null) throw new System.ArgumentNullException("DCard");
             if (client == null) throw new System.ArgumentNullException("Client");

@@ -24,9 +24,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// The original instance passed to Show; edits go to clonedClient, so this stays unchanged
 		/// until a save succeeds.
 		/// </summary>
-		private Entities.Client currentClient;
-		private Entities.Client clonedClient;
-		private Entities.ClientGroup[] clientGroups;
+		private MP2003.Entities.Client currentClient;
+		private MP2003.Entities.Client clonedClient;
+		private MP2003.Entities.ClientGroup[] clientGroups;
 
 		public ClientFormController(ISession session) : base(session)
 		{
@@ -35,7 +35,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// <summary>
 		/// Клиент.
 		/// </summary>
-		public Entities.Client CurrentClient
+		public MP2003.Entities.Client CurrentClient
 		{
 			// Returns the working copy, not the caller's object, so the form edits a clone the
 			// cashier can still cancel.
@@ -48,7 +48,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// <summary>
 		/// Группы клиентов.
 		/// </summary>
-		public Entities.ClientGroup[] ClientGroups
+		public MP2003.Entities.ClientGroup[] ClientGroups
 		{
 			get
 			{
@@ -75,7 +75,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// Отображает форму с информацией о клиенте.
 		/// </summary>
 		/// <param name="client"></param>
-		public void Show(Entities.Client client)
+		public void Show(MP2003.Entities.Client client)
 		{
 			// The clone is taken before the original is stored, so all edits land on the copy and
 			// Cancel leaves the caller's client untouched.
@@ -269,7 +269,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// Получение списка групп клиентов.
 		/// </summary>
 		/// <returns></returns>
-		private Entities.ClientGroup[] LoadAllClientGroups()
+		private MP2003.Entities.ClientGroup[] LoadAllClientGroups()
 		{
             return Session.GetGateway<IClientGroupGateway>().LoadAll();
 		}
@@ -279,7 +279,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// </summary>
 		/// <param name="clientGroupID"></param>
 		/// <returns></returns>
-		private Entities.ClientGroup FindClientGroup(int clientGroupID)
+		private MP2003.Entities.ClientGroup FindClientGroup(int clientGroupID)
 		{
 			foreach (QuaneRen.MP2003.Entities.ClientGroup clientGroup in ClientGroups)
 			{
@@ -296,7 +296,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// Запись через центральную базу.
 		/// </summary>
 		/// <param name="client"></param>
-		private void BackSave(Entities.Client client)
+		private void BackSave(MP2003.Entities.Client client)
 		{
 			IBackRequestGateway gateway = Session.GetGateway<IBackRequestGateway>();
 			BackRequest request = gateway.CreateNew(this.Profile.SareaId, this.Profile.CashDeskId);
@@ -327,7 +327,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// Запись в локальную базу.
 		/// </summary>
 		/// <param name="client"></param>
-		private void LocalSave(Entities.Client client)
+		private void LocalSave(MP2003.Entities.Client client)
 		{
 			ILocalRequestGateway gateway = Session.GetGateway<ILocalRequestGateway>();
 			LocalRequest request = gateway.CreateNew(this.Profile.SareaId, this.Profile.CashDeskId);

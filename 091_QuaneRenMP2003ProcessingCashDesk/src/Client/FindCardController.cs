@@ -12,8 +12,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 	/// </summary>
 	public class FindCardController : GuiController<IFindCardPresenter>
 	{
-		private Entities.Client currentClient;
-		private Entities.DCard selectedCard;
+		private MP2003.Entities.Client currentClient;
+		private MP2003.Entities.DCard selectedCard;
 
 		public FindCardController(ISession session) : base(session)
 		{
@@ -22,7 +22,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// <summary>
 		/// Выбранная карта.
 		/// </summary>
-		public Entities.DCard SelectedCard
+		public MP2003.Entities.DCard SelectedCard
 		{
 			get
 			{
@@ -33,7 +33,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// <summary>
 		/// Устанавливает выбранную карту.
 		/// </summary>
-		public void SetSelectedCard(Entities.DCard card)
+		public void SetSelectedCard(MP2003.Entities.DCard card)
 		{
 			// Set before the form closes, so the caller reads the card after the form is gone.
 			selectedCard = card;
@@ -44,7 +44,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// Отобразить форму.
 		/// </summary>
 		/// <param name="client"></param>
-		public void Show(Entities.Client client)
+		public void Show(MP2003.Entities.Client client)
 		{
 			if (client == null)
 			{

@@ -20,15 +20,15 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
         /// could miss matches and the server must be asked again.
         /// </summary>
         private bool isNeedLoadArt = true;
-        Entities.Client selectedClient = null;
-        Entities.Client[] clientsList = null;
+        MP2003.Entities.Client selectedClient = null;
+        MP2003.Entities.Client[] clientsList = null;
         IAccountService accountService;
 
         public FindClientController(ISession session) :
             base(session)
         { }
 
-        public Entities.Client SelectedClient
+        public MP2003.Entities.Client SelectedClient
         {
             get { return selectedClient; }
         }
@@ -41,7 +41,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
             base.Show();
         }
 
-        public void SetSelectedClient(Entities.Client client)
+        public void SetSelectedClient(MP2003.Entities.Client client)
         {
             selectedClient = client;
             Hide();
@@ -61,7 +61,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
         /// Queries shorter than the configured minimum length return the current list unchanged,
         /// which is null if nothing has been loaded yet.
         /// </summary>
-        public Entities.Client[] FindClient(string clientName)
+        public MP2003.Entities.Client[] FindClient(string clientName)
         {
             int clientNameLenth = clientName.Length;
             // The minimum length is compared before the null check, so a missing parameter makes
@@ -94,7 +94,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
         /// Loads the initial list of up to the configured count of clients (500 when unset) and
         /// marks it as needing a server load on the next query.
         /// </summary>
-        public Entities.Client[] BeginFindClient()
+        public MP2003.Entities.Client[] BeginFindClient()
         {
             IClientGateway clientGateway = Session.GetGateway<IClientGateway>();
             int getArtMax = Profile.Parameters.GetIntParameter(CashPvg.CountArtBeginFind) != null ?
@@ -108,16 +108,16 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
         /// Finds clients by comment text through the remote account service, then loads each
         /// returned ID locally and skips IDs with no local client.
         /// </summary>
-        public Entities.Client[] FindClientByComment(string searchText)
+        public MP2003.Entities.Client[] FindClientByComment(string searchText)
         {
             if (string.IsNullOrEmpty(searchText))
             {
                 MessageService.ShowWarning(CultureStrings.SearchParamIsEmpty,
                     CultureStrings.WarningCaption);
-                return new Entities.Client[] { };
+                return new MP2003.Entities.Client[] { };
             }
 
-            List<Entities.Client> result = new List<Entities.Client>();
+            List<MP2003.Entities.Client> result = new List<MP2003.Entities.Client>();
             ICollection<int> clientIDArray = null;
             try
             {
@@ -138,7 +138,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 
                     foreach (int clientId in clientIDArray)
                     {
-                        Entities.Client client = clientGateway.LoadByID(clientId);
+                        MP2003.Entities.Client client = clientGateway.LoadByID(clientId);
                         if (client != null)
                         {
                             result.Add(client);
@@ -166,7 +166,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
             return result.ToArray();
         }
 
-        Entities.Client[] LoadClients(string clientName)
+        MP2003.Entities.Client[] LoadClients(string clientName)
         {
             int findArtCount = Profile.Parameters.GetIntParameter(CashPvg.CountArtBeginFind) != null ?
                                Profile.Parameters.GetIntParameter(CashPvg.CountArtBeginFind).Value : 500;
@@ -183,10 +183,10 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
             return clientsList;
         }
 
-        Entities.Client[] FiltreClients(string clientName)
+        MP2003.Entities.Client[] FiltreClients(string clientName)
         {
-            List<Entities.Client> filtredClients = new List<Entities.Client>(clientsList.Length);
-            foreach (Entities.Client client in clientsList)
+            List<MP2003.Entities.Client> filtredClients = new List<MP2003.Entities.Client>(clientsList.Length);
+            foreach (MP2003.Entities.Client client in clientsList)
             {
                 // Case-insensitive substring match in the current culture; clients with an empty
                 // name are never kept.

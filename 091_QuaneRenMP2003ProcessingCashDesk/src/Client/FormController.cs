@@ -21,9 +21,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 	/// </summary>
 	public class FormController : GuiController<IFormPresenter>
 	{
-		private Entities.Client currentClient;
-		private Entities.ClientForm selectedForm;
-		private Entities.ClientFormProperty[] properties;
+		private MP2003.Entities.Client currentClient;
+		private MP2003.Entities.ClientForm selectedForm;
+		private MP2003.Entities.ClientFormProperty[] properties;
 		
 		public FormController(ISession session) : base(session)
 		{
@@ -58,7 +58,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// </summary>
 		/// <param name="client"></param>
 		/// <param name="form"></param>
-		public void Show(Entities.Client client, Entities.ClientForm form)
+		public void Show(MP2003.Entities.Client client, MP2003.Entities.ClientForm form)
 		{
 			if (client == null)
 			{

@@ -25,7 +25,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// <summary>
 		/// Set by Show; LoadClientForms and ShowClientForm depend on it.
 		/// </summary>
-		private Entities.Client currentClient;
+		private MP2003.Entities.Client currentClient;
 		private FormController formController;
 
 		public FormListController(ISession session) : base(session)
@@ -37,7 +37,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		/// Отображает форму со списком анкет клиента.
 		/// </summary>
 		/// <param name="client"></param>
-		public void Show(Entities.Client client)
+		public void Show(MP2003.Entities.Client client)
 		{
 			if (client == null)
 			{
@@ -71,7 +71,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 		{
 			get
 			{
-				return Profile.Colors[Globals.CashDesk.UserColors.FilledFormColor];
+				return Profile.Colors[MP2003.Globals.CashDesk.UserColors.FilledFormColor];
 			}
 		}
 

@@ -1,3 +1,4 @@
+using ArtInfo = QuaneRen.MP2003.ProcessingCashDesk.Entities.Domain.ArtInfo;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,7 +9,7 @@ using QuaneRen.Globals.Units;
 
 using QuaneRen.MP2003.CashDesk.CashDeskSys;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
-using QuaneRen.MP2003.CashDesk.Globals.CashProfile;
+using static QuaneRen.MP2003.CashDesk.Globals.CashProfile;
 using QuaneRen.MP2003.CommonUnits.ControllerManagement;
 using QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.Entities;
@@ -22,6 +23,8 @@ using QuaneRen.MP2003.ProcessingCashDesk.Services.ActionDocumentServiceManagemen
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
 {
+	using Client = QuaneRen.MP2003.Entities.Client;
+
     /// <summary>
 	/// Контроллер панели дополнительных сервисов
 	/// </summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using CultureStrings = Resources.CultureStrings;
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.ProcessingCenter.Service;
@@ -20,6 +19,8 @@ using QuaneRen.Globals.Units;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
 {
+	using Client = QuaneRen.MP2003.Entities.Client;
+
     /// <summary>
     /// Drives one card top-up as a saved action document, so an interrupted run can be resumed or
     /// cancelled instead of charging twice.

@@ -27,7 +27,7 @@ using QuaneRen.MP2003.ProcessingCashDesk.Services.ActionDocumentServiceManagemen
 using QuaneRen.MP2003.ProcessingCashDesk.Gateways;
 
 using QuaneRen.MP2003.ProcessingCashDesk.DocumentPrint;
-using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.PrintManager;
+using static QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.PrintManager;
 
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.PrintManagement;
 
@@ -224,7 +224,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
             }
 
             if (!Session.PermissionChecker.Check(CashDeskPermissions.GetPermission(
-                Globals.CashDesk.CashierPermissions.AccountClosingPawningReturn)))
+                MP2003.Globals.CashDesk.CashierPermissions.AccountClosingPawningReturn)))
             {
                 return;
             }
@@ -391,7 +391,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
             PawningAccount = pawningAccount;
 
             int depth = Profile.Parameters.GetIntParameter(
-                Globals.CashDesk.CashPvg.KlosingGlobalAccountReaditDepth).Value;
+                MP2003.Globals.CashDesk.CashPvg.KlosingGlobalAccountReaditDepth).Value;
 
             // For a global account with a positive depth, only sales from the last depth hours up
             // to now are read; otherwise the whole history is read.
@@ -435,9 +435,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
                 {
                     // The service type falls back to 5 when the parameter is not set.
                     accountService = AccountFactory.CreateRemoteService(
-                        Profile.Parameters[Globals.CashDesk.CashSPvg.AccountingService],
+                        Profile.Parameters[MP2003.Globals.CashDesk.CashSPvg.AccountingService],
                             (Profile.Parameters.GetIntParameter(
-                            Globals.CashDesk.CashPvg.AccountingServiceCatTypeID) ?? 5));
+                            MP2003.Globals.CashDesk.CashPvg.AccountingServiceCatTypeID) ?? 5));
                 }
                 return accountService;
             }
@@ -494,7 +494,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
                 RefundChargeReceipt.Payments.Add(new PaymentInfo(
                     PaymentType.Cash, RefundChargeReceipt.ReceiptSum));
 
-                if (Profile.Parameters[Globals.CashDesk.CashPvg.ExchangeToRefundCharge] ||
+                if (Profile.Parameters[MP2003.Globals.CashDesk.CashPvg.ExchangeToRefundCharge] ||
                     !BasicAccount.IsLocal)
                 {
                     DeviceManager.PrintManager.PrintDocument(RefundChargeReceipt);
@@ -657,7 +657,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
                     CultureStrings.NotLoadDataFromServerQuestion))
                 {
                     if (!Session.PermissionChecker.Check(CashDeskPermissions.GetPermission(
-                        Globals.CashDesk.CashierPermissions.SalesAccountClosingFillWithoutCenter)))
+                        MP2003.Globals.CashDesk.CashierPermissions.SalesAccountClosingFillWithoutCenter)))
                     {
                         throw new MPControllerException(
                             CultureStrings.NoSaleDataForDocPrint);
@@ -955,7 +955,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
             if (!actionDocument.RefundChargeReceiptPrinted &&
                 RefundChargeReceipt.ReceiptSum != new Money(0))
             {
-                if (Profile.Parameters[Globals.CashDesk.CashPvg.ExchangeToRefundCharge] ||
+                if (Profile.Parameters[MP2003.Globals.CashDesk.CashPvg.ExchangeToRefundCharge] ||
                     !BasicAccount.IsLocal)
                 {
                     if (DeviceManager.PrintManager.GetPrinterFeatures(
@@ -990,11 +990,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
             Hashtable paramHashtable =
                 new Hashtable();
 
-            paramHashtable.Add(Globals.CashDesk.CashDeskEventInfo.BasicAccount,
+            paramHashtable.Add(MP2003.Globals.CashDesk.CashDeskEventInfo.BasicAccount,
                 BasicAccount);
-            paramHashtable.Add(Globals.CashDesk.CashDeskEventInfo.BonusAccount,
+            paramHashtable.Add(MP2003.Globals.CashDesk.CashDeskEventInfo.BonusAccount,
                 BonusAccount);
-            paramHashtable.Add(Globals.CashDesk.CashDeskEventInfo.PawningAccount,
+            paramHashtable.Add(MP2003.Globals.CashDesk.CashDeskEventInfo.PawningAccount,
                 PawningAccount);
 
             // Закрытие счета
@@ -1040,7 +1040,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
                 // The change receipt is printed only when the exchange parameter is set or the
                 // account is global; otherwise its flag stays false and the receipt is still saved
                 // below.
-                if (Profile.Parameters[Globals.CashDesk.CashPvg.ExchangeToRefundCharge] ||
+                if (Profile.Parameters[MP2003.Globals.CashDesk.CashPvg.ExchangeToRefundCharge] ||
                     !BasicAccount.IsLocal)
                 {
                     DeviceManager.PrintManager.PrintDocument(RefundChargeReceipt);
@@ -1085,7 +1085,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
             DeleteActionDocument();
 
             EventCenter.SendEvent(
-                Globals.CashDesk.CashDeskEvents.OnAccountClosed, paramHashtable);
+                MP2003.Globals.CashDesk.CashDeskEvents.OnAccountClosed, paramHashtable);
         }
 
         #endregion

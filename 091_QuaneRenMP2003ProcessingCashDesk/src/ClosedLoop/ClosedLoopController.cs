@@ -20,7 +20,7 @@ using QuaneRen.MP2003.ProcessingCashDesk.Controllers.ReceiptManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.PrintManagement;
 using QuaneRen.MP2003.Entities.Filter;
 using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement;
-using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.PrintManager;
+using static QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.PrintManager;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client;
 using QuaneRen.MP2003.ProcessingCashDesk.DocumentPrint;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities;
@@ -33,6 +33,8 @@ using QuaneRen.MP2003.Controllers.PassiveClosedLoop;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
 {
+	using Client = QuaneRen.MP2003.Entities.Client;
+
     public class ClosedLoopController : GuiController<IClosedLoopPresenter>
     {
         #region fields

@@ -22,6 +22,8 @@ using QuaneRen.MP2003.CommonUnits.ControllerManagement;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
 {
+	using Client = QuaneRen.MP2003.Entities.Client;
+
     internal class CommonOpenLoopController : CommonController
     {
         #region Variables

@@ -9,6 +9,8 @@ using QuaneRen.MP2003.Entities;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
 {
+	using Client = QuaneRen.MP2003.Entities.Client;
+
 	/// <summary>
 	/// 
 	/// </summary>

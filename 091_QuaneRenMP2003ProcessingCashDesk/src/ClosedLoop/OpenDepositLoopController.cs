@@ -18,6 +18,8 @@ using QuaneRen.MP2003.ProcessingCashDesk.Services.ActionDocumentServiceManagemen
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
 {
+	using Client = QuaneRen.MP2003.Entities.Client;
+
     /// <summary>
     /// 
     /// </summary>

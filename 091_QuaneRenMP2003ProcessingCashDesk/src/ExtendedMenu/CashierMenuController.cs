@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.EventCenter;
+using static QuaneRen.MP2003.CashDesk.CashDeskSys.EventCenter;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.ModuleManagement;
 using QuaneRen.MP2003.CommonUnits;
 using QuaneRen.MP2003.CommonUnits.Core;
@@ -10,7 +10,7 @@ using QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Gateways;
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.CashDesk.CashDeskEventInfo;
+using static QuaneRen.MP2003.Globals.CashDesk.CashDeskEventInfo;
 using QuaneRen.MP2003.Globals.CommonUnits;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.AdminManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.DocumentManagement;

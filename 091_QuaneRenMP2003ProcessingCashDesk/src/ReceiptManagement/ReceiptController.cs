@@ -1,3 +1,5 @@
+using ReceiptType = QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Receipt.ReceiptType;
+using PrinterType = QuaneRen.MP2003.CashDesk.CashDeskSys.PrinterType;
 using System;
 using System.Collections.Generic;
 using QuaneRen.MP2003.CommonUnits.ControllerManagement;
@@ -6,7 +8,7 @@ using QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.CashDesk.Globals;
 using QuaneRen.MP2003.CashDesk.CashDeskSys;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
-using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Receipt;
+using static QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Receipt;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineServices;
 using QuaneRen.MP2003.Globals.CashDesk;
@@ -467,6 +469,50 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ReceiptManagement
                 Log.Write(e, this);
                 throw new DeviceException(e.Message, e);
             }
+        }
+
+        public SessionInfo GetSeesionInfo(int sessionId)
+        {
+            // Only the current session is known here; another session gets this desk's ids.
+            SessionInfo current = SessionInfo;
+            if (current.SessId == sessionId)
+                return current;
+            return new SessionInfo(sessionId, Profile.CashDeskId, Profile.SareaId, 0, -1);
+        }
+
+        public void CloseAllMessageForm()
+        {
+        }
+
+        public bool CheckPrinterAvailability()
+        {
+            try
+            {
+                return DeviceManager.PrintManager.PrimaryPrinter != null;
+            }
+            catch (Exception e)
+            {
+                Log.Write(e, this);
+                return false;
+            }
+        }
+
+        public void CreateClientWithdraw(Money sum)
+        {
+            try
+            {
+                DeviceManager.PrintManager.PrimaryPrinter.CreateClientWithdraw(sum);
+            }
+            catch (Exception e)
+            {
+                Log.Write(e, this);
+                throw new DeviceException(e.Message, e);
+            }
+        }
+
+        public void PrintOrder(PrinterOrderInfo orderInfo)
+        {
+            throw new DeviceException(CultureStrings.OrderPrinterNotSupported);
         }
 
         public void CashIn(Money sum, decimal currencySum = 0, int currencyId = -1)

@@ -229,11 +229,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.BankTerminalManagement
         /// <param name="e">Аргументы системного события.</param>
         private void BankTerminalExtParamsView_ChildShowed(object sender, EventArgs e)
         {
-            InitFastButton(flatButtonOk, Globals.CashDesk.FastKeys.F7, false, false, true, true);
-            InitFastButton(flatButtonCancel, Globals.CashDesk.FastKeys.F8, false, false, true, true);
+            InitFastButton(flatButtonOk, MP2003.Globals.CashDesk.FastKeys.F7, false, false, true, true);
+            InitFastButton(flatButtonCancel, MP2003.Globals.CashDesk.FastKeys.F8, false, false, true, true);
             // These keys have no buttons and only move between rows.
-            InitFastButton(Globals.CashDesk.FastKeys.ShiftF7, false);
-            InitFastButton(Globals.CashDesk.FastKeys.ShiftF8, false);
+            InitFastButton(MP2003.Globals.CashDesk.FastKeys.ShiftF7, false);
+            InitFastButton(MP2003.Globals.CashDesk.FastKeys.ShiftF8, false);
             RegisterFastKeys();
 
             InitForm();
@@ -272,22 +272,22 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.BankTerminalManagement
         {
             // Each key is compared with the profile's mapping for that logical key, so the pressed
             // physical key can differ from its name.
-            if (e.Key == Profile.FastKeys[Globals.CashDesk.FastKeys.F8].Key)
+            if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.F8].Key)
             {
                 Controller.Hide(FormResult.Cancel);
                 e.IsCommit = true;
             }
-            else if (e.Key == Profile.FastKeys[Globals.CashDesk.FastKeys.F7].Key)
+            else if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.F7].Key)
             {
                 Accept();
                 e.IsCommit = true;
             }
-            else if (e.Key == Profile.FastKeys[Globals.CashDesk.FastKeys.ShiftF8].Key)
+            else if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.ShiftF8].Key)
             {
                 NextParameter();
                 e.IsCommit = true;
             }
-            else if (e.Key == Profile.FastKeys[Globals.CashDesk.FastKeys.ShiftF7].Key)
+            else if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.ShiftF7].Key)
             {
                 PreviousParameter();
                 e.IsCommit = true;

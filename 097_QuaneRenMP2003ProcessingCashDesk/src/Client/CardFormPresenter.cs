@@ -5,7 +5,6 @@ using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Delayed;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities;
-using QuaneRen.MP2003.ProcessingCashDesk.Entities.Client;
 using QuaneRen.MP2003.ProcessingCashDesk.SystemWrappers;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Client;
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Client

@@ -6,8 +6,7 @@ using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.GridView;
 using QuaneRen.MP2003.ProcessingCashDesk.Infrastructure;
 using QuaneRen.MP2003.ProcessingCashDesk.Presenters.Client;
-using PictureResources=PCashDeskPresenters.Properties.PictureResources;
-using Resources=PCashDeskPresenters.Properties.Resources;
+using PictureResources=QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.PictureResources;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Client
 {

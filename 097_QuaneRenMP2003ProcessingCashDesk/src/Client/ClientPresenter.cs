@@ -29,7 +29,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Client
         ci.SmallPicture = PictureResources.ClientsControllerSmallPicture;
         // Without a profile no shortcut is assigned and FastKey keeps its default.
         if (Profile != null)
-          ci.FastKey = Profile.FastKeys[Globals.CashDesk.FastKeys.Clients];
+          ci.FastKey = Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.Clients];
         return ci;
       }
     }

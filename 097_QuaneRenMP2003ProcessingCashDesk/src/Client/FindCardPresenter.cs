@@ -1,4 +1,3 @@
-using QuaneRen.MP2003.FastReport;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers;

@@ -9,7 +9,6 @@ using System.ComponentModel;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm;
 using QuaneRen.MP2003.ProcessingCashDesk.Helpers;
 using FastReport;
-using QuaneRen.MP2003.ProcessingCashDesk.CashDeskSys;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
 {

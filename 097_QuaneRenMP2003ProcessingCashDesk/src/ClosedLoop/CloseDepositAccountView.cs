@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ServiceModel;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop;
-using QuaneRen.MP2003.ProcessingCashDesk.CommonUnits;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.Domain;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;

@@ -7,7 +7,6 @@ using QuaneRen.MP2003.ProcessingCashDesk.Entities.ClosedLoop;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.Reports;
 using System.ComponentModel;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm;
-using QuaneRen.MP2003.ProcessingCashDesk.CashDeskSys;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
 {

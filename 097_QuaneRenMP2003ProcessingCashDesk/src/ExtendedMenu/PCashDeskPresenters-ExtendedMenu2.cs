@@ -1,5 +1,6 @@
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ExtendedMenu
 {
+	using CultureStrings = QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CultureStrings;
 	using QuaneRen.MP2003.Globals;
 	using QuaneRen.MP2003.Globals.Controller;
 	using QuaneRen.MP2003.Globals.MainForm;

@@ -47,7 +47,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls
 	{
 		#region Code Line(User)
 		private System.Windows.Forms.Panel panel1;
-		protected CashDeskGUI.GUIControlls.CashComboBox cbValue;
+		protected QuaneRen.MP2003.CashDesk.Globals.Forms.CashComboBox cbValue;
 		protected System.Windows.Forms.Label lblDescription;
 		private System.Windows.Forms.Panel panel3;
 		private System.Windows.Forms.Panel panel2;
@@ -58,7 +58,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls
 		{
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.panel2 = new System.Windows.Forms.Panel();
-			this.cbValue = new CashDeskGUI.GUIControlls.CashComboBox();
+			this.cbValue = new QuaneRen.MP2003.CashDesk.Globals.Forms.CashComboBox();
 			this.lblDescription = new System.Windows.Forms.Label();
 			this.panel3 = new System.Windows.Forms.Panel();
 			this.pnlPicture.SuspendLayout();

@@ -31,11 +31,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms
 			// Without a profile the designer colours stay.
 			if(Profile!=null)
 			{
-				BackColor=Profile.Colors[Globals.CashDesk.UserColors.MainForm];
-				SetColtrolFontColor(this,Profile.Colors[Globals.CashDesk.UserColors.MainFormFont]);
+				BackColor=Profile.Colors[MP2003.Globals.CashDesk.UserColors.MainForm];
+				SetColtrolFontColor(this,Profile.Colors[MP2003.Globals.CashDesk.UserColors.MainFormFont]);
 
-				captionPanel.BackColor=Profile.Colors[Globals.CashDesk.UserColors.CaptionPanel];
-				SetColtrolFontColor(captionPanel,Profile.Colors[Globals.CashDesk.UserColors.CaptionPanelFont]);
+				captionPanel.BackColor=Profile.Colors[MP2003.Globals.CashDesk.UserColors.CaptionPanel];
+				SetColtrolFontColor(captionPanel,Profile.Colors[MP2003.Globals.CashDesk.UserColors.CaptionPanelFont]);
 			}
 
 			leftBoxPanel.Location=new System.Drawing.Point(0,0);

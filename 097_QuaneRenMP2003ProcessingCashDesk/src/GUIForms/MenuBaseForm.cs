@@ -33,7 +33,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms
             // The designer leaves MenuControllers null, so the panel gets its entries only here.
             pnlMenu.MenuControllers = Controller.MenuControllers;
 
-            InitFastButton(btnBack, Globals.CashDesk.FastKeys.BackToParentMenu, false, false, true, false);
+            InitFastButton(btnBack, MP2003.Globals.CashDesk.FastKeys.BackToParentMenu, false, false, true, false);
             RegisterFastKeys();
         }
 
@@ -46,7 +46,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms
         {
             // Profile must be set when a key arrives. The form handles the back hotkey itself and
             // marks it committed; every other key goes to the menu panel.
-            if (e.Key == Profile.FastKeys[Globals.CashDesk.FastKeys.BackToParentMenu].Key)
+            if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.BackToParentMenu].Key)
             {
                 Back();
                 e.IsCommit = true;

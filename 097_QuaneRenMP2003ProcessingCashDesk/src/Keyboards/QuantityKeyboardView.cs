@@ -29,8 +29,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Keyboards
         /// </summary>
         private void Init()
         {
-            InitFastButton(Globals.CashDesk.FastKeys.QuantityOk, false);
-            InitFastButton(Globals.CashDesk.FastKeys.QuantityCancel, false);
+            InitFastButton(MP2003.Globals.CashDesk.FastKeys.QuantityOk, false);
+            InitFastButton(MP2003.Globals.CashDesk.FastKeys.QuantityCancel, false);
             RegisterFastKeys();
 
             // With no preset quantity, the value left from the previous showing stays on screen.
@@ -191,14 +191,14 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Keyboards
 
         void QuantityKeyboardForm_FastKeyPressed(object sender, FastKeyPressedEventArgs e)
         {
-            if (e.Key == Profile.FastKeys[Globals.CashDesk.FastKeys.QuantityOk].Key)
+            if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.QuantityOk].Key)
             {
                 FormOk();
                 // Marks the key as handled. Keys other than the two quantity keys leave IsCommit
                 // untouched.
                 e.IsCommit = true;
             }
-            else if (e.Key == Profile.FastKeys[Globals.CashDesk.FastKeys.QuantityCancel].Key)
+            else if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.QuantityCancel].Key)
             {
                 FormCancel();
                 e.IsCommit = true;

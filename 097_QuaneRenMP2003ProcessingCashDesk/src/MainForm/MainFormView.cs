@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using QuaneRen.MP2003.Globals.CashDesk;
@@ -12,7 +12,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm
     /// <summary>
     /// Описывает представления вида <see cref="MainFormView"/> для взаимодействия с <see cref="IMainFormPresenter"/>.
     /// </summary>
-    public partial class MainFormView : CashDeskGUI.GUIForms.MainFormView
+    public partial class MainFormView : MainFormView1
     {
 		/// <summary>
 		/// Last sync text. FastKeyLeave puts it back after a hotkey hint has replaced it.

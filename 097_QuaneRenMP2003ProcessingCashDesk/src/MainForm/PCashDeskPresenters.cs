@@ -7,7 +7,6 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm
 	using QuaneRen.MP2003.Globals.CashDesk;
 	using QuaneRen.MP2003.Globals.MainForm;
 	using QuaneRen.MP2003.ProcessingCashDesk.CashierSys;
-	using QuaneRen.MP2003.ProcessingCashDesk.CashDeskSys;
 	using QuaneRen.MP2003.ProcessingCashDesk.SalesmanSys;
 	using QuaneRen.MP2003.ProcessingCashDesk.Events;
 	using QuaneRen.MP2003.ProcessingCashDesk.Events.MainForm;

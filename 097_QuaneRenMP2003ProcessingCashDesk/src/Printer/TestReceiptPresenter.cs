@@ -1,12 +1,12 @@
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Printer
 {
+	using CultureStrings = QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CultureStrings;
 	using QuaneRen.MP2003.Globals;
 	using QuaneRen.MP2003.Globals.Controller;
 	using QuaneRen.MP2003.Globals.MainForm;
 	using QuaneRen.MP2003.Globals.CashDesk;
 	using QuaneRen.MP2003.Globals.Plugin;
 	using QuaneRen.MP2003.ProcessingCashDesk.Utility;
-	using QuaneRen.MP2003.ProcessingCashDesk.CashDeskSys;
 	using QuaneRen.MP2003.ProcessingCashDesk.SalesmanSys;
 	using QuaneRen.MP2003.ProcessingCashDesk.Events;
 	using QuaneRen.MP2003.ProcessingCashDesk.Events.MainForm;

@@ -1,0 +1,11 @@
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
+
+namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
+{
+	/// <summary>
+	/// The view of AdditionalServicesController: the controller calls only the members of IGuiPresenter.
+	/// </summary>
+	public interface IAdditionalServicesPresenter : IGuiPresenter
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
+
+namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
+{
+	/// <summary>
+	/// The view of CloseCreditAccountController: the controller calls only the members of IGuiPresenter.
+	/// </summary>
+	public interface ICloseCreditAccountPresenter : IGuiPresenter
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
+
+namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.RefundManagement
+{
+	/// <summary>
+	/// The view of FindRefundReceiptController: the controller calls only the members of IGuiPresenter.
+	/// </summary>
+	public interface IFindRefundReceiptPresenter : IGuiPresenter
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
+
+namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Reports
+{
+	/// <summary>
+	/// The view of ReportPrintXController: the controller calls only the members of IGuiPresenter.
+	/// </summary>
+	public interface IReportPrintXPresenter : IGuiPresenter
+	{
+	}
+}
