@@ -9,7 +9,9 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
 	/// </summary>
 	public enum PrinterType
 	{
-		Primary, Secondary, Order, Ticket, Message
+		Primary, Secondary, Order, Ticket, Message,
+		// names of the processing cash desk (091)
+		Main = Primary, Journal = 5, Duplicate = 6
 	}
 
 	public interface IPrintManager

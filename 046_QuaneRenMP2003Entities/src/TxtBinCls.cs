@@ -14,6 +14,8 @@ namespace QuaneRen.MP2003.Entities {
 		ReceiptNulabel = 6,
 		CashDeskSettings = 7,
 		CashInCashOut = CashIO,
+		Refund = ReceiptRefund,
+		PaymentNoFiscal = 8,
 		None = 0,
 	}
 }

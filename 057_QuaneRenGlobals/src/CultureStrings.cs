@@ -496,5 +496,14 @@ namespace QuaneRen.Globals {
                 return ResourceManager.GetString("ZeroNumber", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Загрузка данных чека....
+        /// </summary>
+        internal static string LoadingReceiptData {
+            get {
+                return ResourceManager.GetString("LoadingReceiptData", resourceCulture);
+            }
+        }
     }
 }

@@ -1720,5 +1720,14 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers {
                 return ResourceManager.GetString("OrderPrinterNotSupported", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Не удалось загрузить данные с сервера..
+        /// </summary>
+        internal static string NotLoadDataFromServer {
+            get {
+                return ResourceManager.GetString("NotLoadDataFromServer", resourceCulture);
+            }
+        }
     }
 }

@@ -6,7 +6,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers
 	public enum FormResult{
 		Unknown = 0,
 		Ok = 1,
-		Cancel = 2
+		Cancel = 2,
+		OK = Ok,
+		Save = Ok
 	}
 
 	/// <summary>

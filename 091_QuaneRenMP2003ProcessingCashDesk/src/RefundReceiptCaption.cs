@@ -38,5 +38,18 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers
 			get { return receipt; }
 			set { receipt = value; }
 		}
+
+		/// <summary>
+		/// Ключ чека в том виде, в каком его загружает Receipt.LoadOfflineData.
+		/// </summary>
+		public static implicit operator Receipt.RefundReceiptReason(RefundReceiptCaption caption)
+		{
+			Receipt.RefundReceiptReason reason = new Receipt.RefundReceiptReason();
+			reason.SareaId = caption.SareaId;
+			reason.SystemId = caption.CashDeskId;
+			reason.SessId = caption.SessId;
+			reason.SRecNum = caption.SRecNum;
+			return reason;
+		}
 	}
 }

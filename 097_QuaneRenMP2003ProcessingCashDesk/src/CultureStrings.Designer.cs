@@ -1420,5 +1420,23 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI {
                 return ResourceManager.GetString("Yes", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Пароль администратора.
+        /// </summary>
+        internal static string AdminPasswordViewCaption {
+            get {
+                return ResourceManager.GetString("AdminPasswordViewCaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Отмена.
+        /// </summary>
+        internal static string AdminPasswordViewCancel {
+            get {
+                return ResourceManager.GetString("AdminPasswordViewCancel", resourceCulture);
+            }
+        }
     }
 }

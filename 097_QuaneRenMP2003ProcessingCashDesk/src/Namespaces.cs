@@ -17,7 +17,6 @@ namespace QuaneRen.Globals.Localization { }
 namespace QuaneRen.Globals.Management { }
 namespace QuaneRen.Globals.Trafic { }
 namespace QuaneRen.Globals.Trafic.PaymentEngine { }
-namespace QuaneRen.MP2003.CashDeskSys { }
 namespace QuaneRen.MP2003.CashServerEntities { }
 namespace QuaneRen.MP2003.CashServerEntities.Device { }
 namespace QuaneRen.MP2003.CashServerEntities.Session { }

@@ -395,11 +395,6 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Globals
     public class PictureResources : QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.PictureResources
     {
     }
-
-    /// <summary>The screens' strings under the name the login screen uses.</summary>
-    internal class CultureStrings : QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CultureStrings
-    {
-    }
 }
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Properties

@@ -593,5 +593,14 @@ namespace QuaneRen.MP2003.ProcessingCashDesk {
                 return ResourceManager.GetString("UpdatingDb", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Тестовый чек: принтер работает.
+        /// </summary>
+        internal static string TestReceiptText {
+            get {
+                return ResourceManager.GetString("TestReceiptText", resourceCulture);
+            }
+        }
     }
 }

@@ -39,6 +39,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         ZReportByNumber,
         XReportByArticle,
         SavedSales,
-        YReport
+        YReport,
+        // names of the processing cash desk (091)
+        X = XReport,
+        ZByDate = ZReportByDate,
+        ZByMrchNmb = ZReportByNumber,
+        XByPlu = XReportByArticle,
+        SavedSalesReport = SavedSales
     }
 }

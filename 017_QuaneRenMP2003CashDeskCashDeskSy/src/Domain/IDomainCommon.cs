@@ -122,7 +122,10 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         Error,
         Question,
         ErrorQuestion,
-        WarningQuestion
+        WarningQuestion,
+        // names of the processing cash desk (091)
+        ErrorConfirm = ErrorQuestion,
+        WarningConfirm = WarningQuestion
     }
 
     public interface IDomainCommon

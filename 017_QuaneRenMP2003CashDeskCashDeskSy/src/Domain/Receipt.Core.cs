@@ -45,7 +45,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			// names of the event center clients (042, 043)
 			simpleSale = Payment,
 			Receipt = Payment,
-			ReturnReceipt = Refund
+			ReturnReceipt = Refund,
+			// names of the processing cash desk (091)
+			Selling = Payment,
+			Returning = Refund,
+			Invoice = 4
 		}
 
 		/// <summary>

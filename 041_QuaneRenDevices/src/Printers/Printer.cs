@@ -64,7 +64,8 @@ namespace QuaneRen.Devices.Printers
 		Additional1 = Ext1,
 		Additional2 = Ext2,
 		Card1 = Card,
-		NonCash = Card
+		NonCash = Card,
+		Bonus = Ext3
 	}
 
 	public enum DisplayLineType
@@ -116,6 +117,8 @@ namespace QuaneRen.Devices.Printers
 		A = TaxA, B = TaxB, C = TaxC, D = TaxD, E = TaxE,
 		NoTax = TaxFree,
 		None = TaxFree,
-		ZeroTax = TaxFree
+		ZeroTax = TaxFree,
+		zeroTaxRate = TaxFree,
+		Undefined = TaxFree
 	}
 }

@@ -36,7 +36,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.CashierLogin
                 return;
             // The configured admin login gets an empty permission set and a stand-alone cashier
             // with Id 0.
-            if (login == this.Profile.Parameters[CashDeskParameters.AdminLogin])
+            if (login == this.Profile.Parameters[CashSPvg.SysAdmin])
             {
                 permissions = new Dictionary<CashierPermissions,bool>();
                 cashier = new Cashier(0, CultureStrings.Administrator, false, false, string.Empty, 0);

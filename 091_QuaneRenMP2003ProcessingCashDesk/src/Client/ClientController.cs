@@ -1,3 +1,4 @@
+using CashDeskSys = QuaneRen.MP2003.CashDesk.CashDeskSys;
 using System;
 using System.Collections;
 using QuaneRen.MP2003.CashDesk.CashDeskSys;

@@ -318,7 +318,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 
 			// A missing birthday adds no item rather than an empty one.
 			if (client.ClientBirthday != null)
-				request.AddRequestItem(new RequestItem((int)RequestItemType.Birthday, client.ClientBirthday.Value.ToLogDate()));
+				request.AddRequestItem(new RequestItem((int)RequestItemType.Birthday, QuaneRen.Globals.DateTimeHelper.ToLogDate(client.ClientBirthday.Value)));
 
 			gateway.Save(request);
 		}
@@ -350,7 +350,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client
 			request.AddRequestItem(new RequestItem((int)RequestItemType.Locked, DataMapperHelper.BoolToDbData(client.Locked)));
 
 			if (client.ClientBirthday != null)
-				request.AddRequestItem(new RequestItem((int)RequestItemType.Birthday, client.ClientBirthday.Value.ToLogDate()));
+				request.AddRequestItem(new RequestItem((int)RequestItemType.Birthday, QuaneRen.Globals.DateTimeHelper.ToLogDate(client.ClientBirthday.Value)));
 
 			gateway.Save(request);
 		}

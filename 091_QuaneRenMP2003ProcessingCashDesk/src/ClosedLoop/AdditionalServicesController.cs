@@ -1,3 +1,4 @@
+using Article = QuaneRen.MP2003.Entities.Article;
 using ArtInfo = QuaneRen.MP2003.ProcessingCashDesk.Entities.Domain.ArtInfo;
 using System;
 using System.Collections;

@@ -1,3 +1,4 @@
+using PrinterType = QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.PrintManager.PrinterType;
 using System;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,3 +1,5 @@
+using PrinterType = QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.PrintManager.PrinterType;
+using PaymentType = QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint.PaymentType;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -149,8 +151,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
         /// </summary>
         public override void Hide()
         {
-            DeviceManager.GetUniqueInstance().IndicatorManager.Clear();
-            DeviceManager.GetUniqueInstance().IndicatorManager.ShowMessage(CultureStrings.CashDeskNotWork, IndicatorMessegeType.CashDeskState);
+            ProcessingCashDesk.DeviceManagement.DeviceManager.GetUniqueInstance().IndicatorManager.Clear();
+            ProcessingCashDesk.DeviceManagement.DeviceManager.GetUniqueInstance().IndicatorManager.ShowMessage(CultureStrings.CashDeskNotWork, IndicatorMessegeType.CashDeskState);
             EventCenter.SendEvent(CashDeskEvents.ClosedLoopControllerEndHide);
 
             // The shared client and card entries are removed on close so other controllers do not

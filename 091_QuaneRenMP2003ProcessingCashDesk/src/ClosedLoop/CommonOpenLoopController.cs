@@ -8,6 +8,7 @@ using QuaneRen.MP2003.CommonUnits.EntityBase;
 using QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.Gateways;
+using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.PrintManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.WorkDayManagement;

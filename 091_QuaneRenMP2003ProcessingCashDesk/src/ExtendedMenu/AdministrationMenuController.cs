@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
-using static QuaneRen.MP2003.CashDesk.CashDeskSys.EventCenter;
+using QuaneRen.MP2003.CashDesk.CashDeskSys;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.ModuleManagement;
 using QuaneRen.MP2003.CommonUnits;
 using QuaneRen.MP2003.CommonUnits.Core;

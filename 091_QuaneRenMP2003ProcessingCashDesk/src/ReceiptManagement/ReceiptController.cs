@@ -1,3 +1,4 @@
+using ReceiptItem = QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Receipt.ReceiptItem;
 using ReceiptType = QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.Receipt.ReceiptType;
 using PrinterType = QuaneRen.MP2003.CashDesk.CashDeskSys.PrinterType;
 using System;
@@ -549,7 +550,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ReceiptManagement
                     // the printer returned fiscal info. Non-fiscal prints store nothing.
                     receipt.SetExtPrintData(primaryReceipt.FiscalPrintInfo.FiscalNumber,
                                             primaryReceipt.FiscalPrintInfo.TimePrint,
-                                            DeviceManager.PrintManager.LastZRepNum);
+                                            DeviceManager.PrintManager.LastZRepNum, string.Empty);
                 }
                 // помечаем, что основной чек напечатан
                 receipt.PrimaryReceiptPrinted = true;

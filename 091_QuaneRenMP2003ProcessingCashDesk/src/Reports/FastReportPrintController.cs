@@ -16,6 +16,8 @@ using QuaneRen.MP2003.ProcessingCashDesk.Entities.Domain;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Reports
 {
+	using Client = QuaneRen.MP2003.Entities.Client;
+
     /// <summary>
     /// Контроллер вывода на экран и на печать FastReport
     /// </summary>

@@ -1,3 +1,4 @@
+using PrintManager = QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.PrintManager;
 using System;
 using System.Collections;
 using QuaneRen.Globals.Units;

@@ -20,6 +20,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.WorkDayManagement
         CashIn = 1,
         CashOut = 2,
         Cancel = 4,
-        UseCashSum = 8
+        UseCashSum = 8,
+        SumInCashBox = UseCashSum
     }
 }

@@ -607,7 +607,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.WorkDayManagement
         private void CashIO(Money sum, bool cashIn, bool saveToDb)
         {
             Presenter.SetWaitText(cashIn ? CultureStrings.CashIn : CultureStrings.CashOut);
-            cashIOController.CashIO(sum, false, false);
+            cashIOController.CashIO(sum, false, false, null);
         }
 
         /// <summary>

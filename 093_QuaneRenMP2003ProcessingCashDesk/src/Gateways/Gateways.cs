@@ -117,6 +117,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Gateways
 	public interface IRPArtDirGateway
 	{
 		RPArtDirInfo Load(string artKey);
+		int MaxArtNum { get; }
 		void Save(RPArtDirInfo prArtDirInfo);
 		void DeleteAll();
 	}

@@ -12,7 +12,15 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint
 		Sale,
 		Refund,
 		Text,
-		TextDocument = Text
+		TextDocument = Text,
+		// names the controllers (091) use
+		Sales = Sale,
+		Receipt = Sale,
+		PrintReceipt = Sale,
+		Return = Refund,
+		RefundCharge = Refund,
+		Payment = 3,
+		AccountRefill = 4
 	}
 
 	/// <summary>
@@ -30,6 +38,25 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint
 		Bonus = 2,
 		Credit = 3,
 		NoFiscal = 4,
-		Processing = 5
+		Processing = 5,
+		// names the controllers (091) and views (097) use, numbered after the ones above
+		NotPayment = 6,
+		Giftcard = 7,
+		Squalis = 8,
+		CashSum = 9,
+		Cashless = 10,
+		OnlinePayment = 11,
+		Combined = 12,
+		Cod = 13,
+		Undefined = 14,
+		Money = Cash,
+		PurchaseCard = 15,
+		Sberbank = 16,
+		CashLessClient = 17,
+		MoneyCard = 18,
+		CashLessClientCoupon = 19,
+		CreditCard = 20,
+		CountedCard = 21,
+		VoucherPayment = 22
 	}
 }

@@ -73,7 +73,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
                 {
                     account = (bindingSource.Current as Account);
                 }
-                ((IMovementAccountPresenter)Controller).ExecuteOperation(moneyLabelSum.MoneyValue, account);
+                Controller.ExecuteOperation(moneyLabelSum.MoneyValue, account);
             }
             catch (System.Exception exception)
             {

@@ -1,8 +1,9 @@
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop {
     using System;
     using System.Windows.Forms;
-    using Globals;
-    using Globals.Units;
+    using QuaneRen.Globals;
+    using QuaneRen.Globals.Units;
+    using CultureStrings = QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CultureStrings;
     using MP2003.Globals.CashDesk;
     using Controllers.ClosedLoop;
     using Entities.Cache.Good;

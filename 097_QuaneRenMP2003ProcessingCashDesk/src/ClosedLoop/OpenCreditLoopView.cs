@@ -84,11 +84,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
 
         private void View_ChildShowed(object sender, EventArgs e)
         {
-            InitFastButton(flatButtonOk, CashDesk.FastKeys.FEnter);
-            InitFastButton(flatButtonCancel, CashDesk.FastKeys.FExit);
+            InitFastButton(flatButtonOk, MP2003.Globals.CashDesk.FastKeys.FEnter);
+            InitFastButton(flatButtonCancel, MP2003.Globals.CashDesk.FastKeys.FExit);
             // Left and right have no on-screen button, so only the key is bound.
-            InitFastButton(CashDesk.FastKeys.FLeft);
-            InitFastButton(CashDesk.FastKeys.FRight);
+            InitFastButton(MP2003.Globals.CashDesk.FastKeys.FLeft);
+            InitFastButton(MP2003.Globals.CashDesk.FastKeys.FRight);
             RegisterFastKeys();
             // Selecting the comment panel here means keyboard input has a target from the moment
             // the view is shown; until then it is dropped.
@@ -97,7 +97,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
 
         private void View_FastKeyPressed(object sender, FastKeyPressedEventArgs e)
         {
-            if (e.Key == Profile.FastKeys[CashDesk.FastKeys.FExit].Key)
+            if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.FExit].Key)
             {
                 Cancel();
                 // Only the four registered hotkeys are marked committed; any other key leaves
@@ -105,19 +105,19 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
                 e.IsCommit = true;
             }
             else
-                if (e.Key == Profile.FastKeys[CashDesk.FastKeys.FEnter].Key)
+                if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.FEnter].Key)
                 {
                     SaveData();
                     e.IsCommit = true;
                 }
                 else
-                    if (e.Key == Profile.FastKeys[CashDesk.FastKeys.FRight].Key)
+                    if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.FRight].Key)
                     {
                         NextParameter();
                         e.IsCommit = true;
                     }
                     else
-                        if (e.Key == Profile.FastKeys[CashDesk.FastKeys.FLeft].Key)
+                        if (e.Key == Profile.FastKeys[MP2003.Globals.CashDesk.FastKeys.FLeft].Key)
                         {
                             PreviousParameter();
                             e.IsCommit = true;

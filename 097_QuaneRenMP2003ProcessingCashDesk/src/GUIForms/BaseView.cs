@@ -72,6 +72,16 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms
         {
         }
 
+        public void InitFastButton(FlatButton button, FastKeys fastKey)
+        {
+            InitFastButton(button, fastKey, false);
+        }
+
+        public void InitFastButton(FastKeys fastKey)
+        {
+            InitFastButton(fastKey, false);
+        }
+
         public virtual void OnFastKeyEnter(object sender, FastKey key)
         {
         }
@@ -118,6 +128,14 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms
         public virtual PCashProfile Profile
         {
             get { return controller != null ? controller.Profile : null; }
+        }
+
+        /// <summary>
+        /// Возврат к предыдущему окну (меню): окно закрывается через свой контроллер.
+        /// </summary>
+        protected virtual void Back()
+        {
+            controller.Hide();
         }
 
         protected override void OnLoad(EventArgs e)

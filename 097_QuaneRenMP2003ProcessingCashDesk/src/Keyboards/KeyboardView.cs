@@ -1,9 +1,68 @@
+using System;
+using System.Windows.Forms;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
+
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Keyboards
 {
     /// <summary>
-    /// Экранная клавиатура (строка): её оформленного окна нет в исходниках, здесь пустая оболочка KeyboardView1.
+    /// Ввод строки: начальное значение и признак пароля берутся у контроллера, Enter/OK - ввод, Escape - отмена.
     /// </summary>
     public class KeyboardView : KeyboardView1
     {
+        private TextBox valueBox;
+        private FlatButton okButton;
+        private bool isOk;
+
+        public KeyboardView()
+        {
+            valueBox = new TextBox();
+            okButton = new FlatButton();
+            valueBox.Location = new System.Drawing.Point(20, 80);
+            valueBox.Size = new System.Drawing.Size(380, 30);
+            valueBox.KeyDown += new KeyEventHandler(valueBox_KeyDown);
+            okButton.Text = "OK";
+            okButton.Location = new System.Drawing.Point(300, 4);
+            okButton.Size = new System.Drawing.Size(100, 32);
+            okButton.Click += delegate { Accept(); };
+            Controls.Add(valueBox);
+            infoPanel.Controls.Add(okButton);
+            ChildShowed += delegate
+            {
+                valueBox.UseSystemPasswordChar = Controller.IsPassword;
+                valueBox.Text = Controller.StringValue;
+                valueBox.Focus();
+            };
+        }
+
+        public bool IsOk
+        {
+            get { return isOk; }
+        }
+
+        public string StringValue
+        {
+            get { return valueBox.Text; }
+        }
+
+        private void Accept()
+        {
+            isOk = true;
+            Controller.Hide();
+        }
+
+        private void valueBox_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                e.Handled = true;
+                Accept();
+            }
+            else if (e.KeyCode == Keys.Escape)
+            {
+                e.Handled = true;
+                isOk = false;
+                Controller.Hide();
+            }
+        }
     }
 }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.RefundManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
-using QuaneRen.MP2003.CashDeskSys;
 using QuaneRen.MP2003.Entities;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement

@@ -100,22 +100,22 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.WorkDay
         {
             // CashIOMode is a set of flags, and each set bit reveals one button. The fast-key
             // handler checks Visible, so keys for buttons left hidden do nothing.
-            if ((Controller.CashIOMode & CashIOModes.CashIn) != 0)
+            if ((Controller.CashIOMode & CashIOMode.CashIn) != 0)
             {
                 InitFastButton(flatButtonIn, FastKeys.CashIn, false, false, true, true);
                 flatButtonIn.Visible = true;
             }
-            if ((Controller.CashIOMode & CashIOModes.CashOut) != 0)
+            if ((Controller.CashIOMode & CashIOMode.CashOut) != 0)
             {
                 InitFastButton(flatButtonOut, FastKeys.CashOut, false, false, true, true);
                 flatButtonOut.Visible = true;
             }
-            if ((Controller.CashIOMode & CashIOModes.Cancel) != 0)
+            if ((Controller.CashIOMode & CashIOMode.Cancel) != 0)
             {
                 InitFastButton(flatButtonCancel, FastKeys.Cancel, false, false, true, true);
                 flatButtonCancel.Visible = true;
             }
-            if ((Controller.CashIOMode & CashIOModes.SumInCashBox) != 0)
+            if ((Controller.CashIOMode & CashIOMode.SumInCashBox) != 0)
             {
                 // The amount field starts with the till's current sum, which the cashier can then
                 // overwrite.

@@ -38,6 +38,21 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
 			}
 		}
 
+		public void ShowMessage( String message )
+		{
+			ShowMessage( message, 0 );
+		}
+
+		public void ShowMessage( String message, HardwareFormats.Indicator.MessageColor color )
+		{
+			ShowMessage( message, 0 );
+		}
+
+		public void ShowMessage( String message, IndicatorMessegeType type )
+		{
+			ShowMessage( message, 0 );
+		}
+
 		public void ShowMessage( String leftMessage, String rigthMessage, int row )
 		{
 			lock( messageQueue )

@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using QuaneRen.Globals.Units;
 using QuaneRen.Devices.Printers;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;
@@ -18,7 +20,15 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
         {
             Primary,
             Secondary,
-            Order
+            Order,
+            // names the controllers (091) use
+            Main = Primary,
+            Fiscal = Primary,
+            Default = Primary,
+            Internal = Primary,
+            Journal = Primary,
+            Duplicate = Secondary,
+            FiscalRegister = Primary
         }
 
         private PCashProfile profile;
@@ -96,6 +106,145 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
                 document.FiscalPrintInfo = info;
             }
         }
+
+        #region Отчёты, внесение/выплата, ящик и параметры основного принтера (вызовы контроллеров 091)
+
+        public PrinterFeatures GetPrinterFeatures(PrinterType printerType)
+        {
+            return GetPrinter(printerType).Features;
+        }
+
+        public void CashIn(Money sum)
+        {
+            PrimaryPrinter.CashIn(sum);
+        }
+
+        public void CashOut(Money sum)
+        {
+            PrimaryPrinter.CashOut(sum);
+        }
+
+        public Money CashSum
+        {
+            get { return PrimaryPrinter.CashSum; }
+        }
+
+        public void OpenDrawer()
+        {
+            PrimaryPrinter.OpenDrawer();
+        }
+
+        public DateTime PrinterTime
+        {
+            get { return PrimaryPrinter.PrinterTime; }
+            set { PrimaryPrinter.PrinterTime = value; }
+        }
+
+        public Hashtable Taxes
+        {
+            get { return PrimaryPrinter.Taxes; }
+            set { PrimaryPrinter.Taxes = value; }
+        }
+
+        public string SerialNum
+        {
+            get { return PrimaryPrinter.SerialNum; }
+        }
+
+        public string NextZRepNum
+        {
+            get { return PrimaryPrinter.NextZRepNum; }
+        }
+
+        public string SalesSumByTax
+        {
+            get { return PrimaryPrinter.SalesSumByTax; }
+        }
+
+        public string RefundSumByTax
+        {
+            get { return PrimaryPrinter.RefundSumByTax; }
+        }
+
+        public void SetCashierName(string cashierName)
+        {
+            foreach (IFiscalPrinter printer in printers.Values)
+            {
+                printer.CashierName = cashierName;
+            }
+        }
+
+        public void PrintXReport()
+        {
+            PrimaryPrinter.PrintReport(ReportType.XReport);
+        }
+
+        public void PrintZReport()
+        {
+            PrimaryPrinter.PrintReport(ReportType.ZReport);
+        }
+
+        public void PrintZReport(DateTime dateFrom, DateTime dateTo)
+        {
+            PrimaryPrinter.PrintReport(ReportType.ZReport, dateFrom, dateTo);
+        }
+
+        public void PrintZReport(int numberFrom, int numberTo)
+        {
+            PrimaryPrinter.PrintReport(ReportType.ZReport, numberFrom, numberTo);
+        }
+
+        public void PrintArtReport()
+        {
+            PrimaryPrinter.PrintReport(ReportType.ArtReport);
+        }
+
+        public void PrintSavedSalesReport(DateTime dateFrom, DateTime dateTo)
+        {
+            PrimaryPrinter.PrintReport(ReportType.SavedSales, dateFrom, dateTo);
+        }
+
+        public void PrintNullRec()
+        {
+            PrimaryPrinter.PrintNullRec();
+        }
+
+        public void PrintRecCopy()
+        {
+            PrimaryPrinter.PrintRecCopy(null);
+        }
+
+        public void PrintBarcode(string barcode)
+        {
+            PrimaryPrinter.PrintBarcode(barcode);
+        }
+
+        public void PrintTestReceipt()
+        {
+            PrintTextDoc(new string[] { CultureStrings.TestReceiptText }, PrinterType.Primary);
+        }
+
+        public void PrintTextDoc(string[] document, PrinterType printerType)
+        {
+            IFiscalPrinter printer = GetPrinter(printerType);
+            printer.BeginTextDoc();
+            foreach (string line in document)
+            {
+                printer.PrintTextLine(line);
+            }
+            printer.EndReceipt();
+        }
+
+        /// <summary>
+        /// Заказ печатается по шаблону на принтере заказов, без него - на основном.
+        /// </summary>
+        public void PrintOrder(QuaneRen.Globals.TemplatePrintInfo.ITemplatePrintInfo template)
+        {
+            IFiscalPrinter printer = printers.ContainsKey(PrinterType.Order) ? printers[PrinterType.Order] : PrimaryPrinter;
+            printer.PrintTemplate(template);
+        }
+
+        #endregion
 
         #region IPrimaryPrinterIndicator: сообщения на дисплее основного принтера
 

@@ -35,5 +35,16 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
         {
             get { return device; }
         }
+
+        /// <summary>
+        /// Сообщение уже обрабатывается одним из окон: остальные его пропускают.
+        /// </summary>
+        public bool AlreadyWorking
+        {
+            get { return alreadyWorking; }
+            set { alreadyWorking = value; }
+        }
+
+        private bool alreadyWorking;
     }
 }

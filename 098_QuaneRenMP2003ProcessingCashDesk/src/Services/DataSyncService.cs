@@ -42,7 +42,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Services
 			{
 				// The database log writer is added on every Run, so calling Run twice registers it
 				// twice.
-				Log.AddWriterToList(new MPDatabaseLog());
+				Log.AddWriterToList(new MPDatabaseLog(DataBaseService.GetUniqueInstance().GetOpenedConnect()));
 				MPLogInfo logInfo = new MPLogInfo();
 				logInfo.SystemID = profile.CashDeskId;
 				logInfo.SAreaID = profile.SareaId;

@@ -1104,6 +1104,10 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         RefundReasonOk = 1094,
         RefundReasonCancel = 1095,
         RefundReasonPrev = 1096,
-        RefundReasonNext = 1097
+        RefundReasonNext = 1097,
+        FEnter = 1098,
+        FExit = 1099,
+        FLeft = 1100,
+        FRight = 1101
     }
 }

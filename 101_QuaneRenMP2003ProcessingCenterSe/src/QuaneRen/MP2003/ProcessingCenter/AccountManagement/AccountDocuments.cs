@@ -163,6 +163,14 @@ namespace QuaneRen.MP2003.ProcessingCenter.AccountManagement
 			this.docSum = docSum;
 		}
 
+		/// <summary>
+		/// The argument order of the processing cash desk (091): scheme and currency before the card code.
+		/// </summary>
+		public PaymentDocument(AccountDocSource docSource, Guid docID, int paymentSchemeID, int currencyID, string dCardCode, decimal docSum)
+			: this(docSource, docID, dCardCode, currencyID, paymentSchemeID, docSum)
+		{
+		}
+
 		public string DCardCode
 		{
 			get { return dCardCode; }

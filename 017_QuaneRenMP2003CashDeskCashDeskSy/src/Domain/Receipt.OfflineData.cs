@@ -1,0 +1,50 @@
+using QuaneRen.Globals.Units;
+using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.Globals.CashDesk;
+
+namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
+{
+	public partial class Receipt
+	{
+		/// <summary>
+		/// Загружает строки сохранённого чека (продажи SALES с его ключом: зона, касса, смена, номер чека) как
+		/// строки исходного чека для возврата или счёта; строка заголовка чека даёт фискальный номер и время.
+		/// </summary>
+		public void LoadOfflineData(OfflineReceiptDataSet offlineDataSet, RefundReceiptReason reason, int slotNumber)
+		{
+			this.refundReceiptReason = reason;
+			this.receiptSlot = slotNumber;
+			offlineReceiptItems.Clear();
+			foreach (OfflineReceiptDataSet.SALESRow row in offlineDataSet.SALES)
+			{
+				if (row.SAREAID != reason.SareaId || row.SYSTEMID != reason.SystemId ||
+					row.SESSID != reason.SessId || row.SRECNUM != reason.SRecNum)
+					continue;
+				if (row.SALESTAG != SyncConst.Sales.SalesTagIdGood)
+				{
+					if (!row.IsFRECNUMNull()) reason.FRecNum = row.FRECNUM;
+					if (!row.IsSALESTIMENull()) reason.SalesTime = row.SALESTIME;
+					continue;
+				}
+				OfflineReceiptItem item = new OfflineReceiptItem();
+				item.SalesNum = row.SALESNUM;
+				item.SRecNum = row.SRECNUM;
+				item.SessId = row.SESSID;
+				item.SystemId = row.SYSTEMID;
+				item.SAreaId = row.SAREAID;
+				item.SystemType = receiptSystemType;
+				item.FRecNum = row.IsFRECNUMNull() ? "" : row.FRECNUM;
+				item.ArticleCode = row.IsSALESCODENull() ? 0 : row.SALESCODE;
+				item.PackName = row.IsPACKNAMENull() ? "" : row.PACKNAME;
+				item.ArticleName = item.PackName;
+				item.ShortArticleName = item.PackName;
+				item.BarCode = row.IsSALESBARCNull() ? "" : row.SALESBARC;
+				item.Price = new Money(row.IsSALESPRICENull() ? 0m : row.SALESPRICE);
+				item.Count = new Quantity(row.IsSALESCOUNTNull() ? 0 : row.SALESCOUNT);
+				item.SelectedCount = item.Count;
+				item.TotalDiscountSum = new Money(row.IsSALESDISCNull() ? 0m : row.SALESDISC);
+				offlineReceiptItems.Add(item);
+			}
+		}
+	}
+}
