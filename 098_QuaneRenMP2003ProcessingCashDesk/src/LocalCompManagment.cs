@@ -126,7 +126,19 @@ namespace QuaneRen.MP2003.ProcessingCashDesk
 
 		public static void ActivateApplication(Form form)
 		{
-			SetForegroundWindow(form.Handle);
+			try
+			{
+				SetForegroundWindow(form.Handle);
+			}
+			catch (EntryPointNotFoundException)
+			{
+				// No User32 (Mono on Linux): the form activates itself.
+				form.Activate();
+			}
+			catch (DllNotFoundException)
+			{
+				form.Activate();
+			}
 		}
 
 		#endregion

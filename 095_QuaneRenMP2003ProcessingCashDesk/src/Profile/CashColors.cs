@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Collections.Generic;
 
@@ -32,8 +33,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
         /// </summary>
         public Color this[UserColors userColor]
         {
-            // Throws KeyNotFoundException for a UserColors value that has neither a default nor a
-            // loaded colour.
+            // Every UserColors value has a colour: Init gives the ones without one Color.Empty.
             get { return (this.colors[userColor]); }
         }
 
@@ -63,6 +63,12 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
                 foreach (UserColors userColor in colors.Keys)
                     this.colors[userColor] = colors[userColor];
             }
+
+            // Элементы без цвета по умолчанию и без загруженного цвета получают "не задан" (Color.Empty):
+            // окно оставляет им свой цвет.
+            foreach (UserColors userColor in Enum.GetValues(typeof(UserColors)))
+                if (!this.colors.ContainsKey(userColor))
+                    this.colors[userColor] = Color.Empty;
         }
 
         /// <summary>

@@ -86,11 +86,18 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile {
         private void Init(Dictionary<FastKeys, int> fastKeys) {
             SetDefault();
 
+            // Ids without a default get no key (Keys.None) and their own name, so that every screen
+            // finds an entry for the ids it asks for; a saved value below gives them a key.
+            foreach (FastKeys e in Enum.GetValues(typeof(FastKeys))) {
+                if (!this.fastKeys.ContainsKey(e)) {
+                    this.fastKeys.Add(e, new FastKey(e, Keys.None, e.ToString(), e.ToString()));
+                }
+            }
+
             // A null set means no saved choices, so every shortcut keeps its default.
             if (fastKeys != null) {
                 foreach (FastKeys e in fastKeys.Keys) {
-                    // Saved ids with no default entry are skipped silently. Ids without a saved
-                    // value keep their defaults.
+                    // Ids without a saved value keep their defaults.
                     if (this.fastKeys.ContainsKey(e)) {
                         // The stored int is cast straight to Keys without a range check. The
                         // existing FastKey object is changed in place, so anything already holding

@@ -10,7 +10,7 @@ using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CashierLogin
 {
     /// <summary>
-    /// Вход кассира: пароль (код входа) с клавиатуры или от устройства авторизации, Enter - вход.
+    /// Вход кассира: пароль (код входа) от устройств авторизации (клавиатура, считыватель), Enter - вход.
     /// Отказ (неизвестный код, заблокированный кассир) показывается сообщением, окно остаётся открытым.
     /// </summary>
     public class CashierLoginView : CashierLoginView1
@@ -30,6 +30,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CashierLogin
             promptLabel.Location = new System.Drawing.Point(20, 60);
             promptLabel.Size = new System.Drawing.Size(380, 40);
             passwordBox.PasswordChar = '*';
+            // the characters come from the authorization devices (the keyboard among them), not from typing into the box
+            passwordBox.ReadOnly = true;
             passwordBox.Location = new System.Drawing.Point(20, 110);
             passwordBox.Size = new System.Drawing.Size(380, 30);
             passwordBox.Font = new System.Drawing.Font(Font.FontFamily, 16F);
@@ -56,6 +58,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CashierLogin
             {
                 Log.Write(ex, this);
                 Controller.MessageService.ShowError(ex.Message);
+                // the login takes the keys again once the message is closed
+                LocalCompManagment.ActivateApplication(this);
             }
             passwordBox.Text = string.Empty;
         }
