@@ -347,6 +347,8 @@ namespace QuaneRen.MP2003.CashDesk.Globals {
 						break;
 					case PortType.WinGraph:
 					case PortType.NONE:
+					// the processing cash desk's name (092) for a device without a port
+					case PortType.External:
 						devicePort = new Port(devicePortType);
 						break;
 					case PortType.TCPEx:

@@ -38,6 +38,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DataMappers {
 		/// The column set and order must match what CreateFromRow reads and what the sync side
 		/// expects.
 		/// </summary>
+		private const string SessZRep = "SESSZREP";
+
 		public static DataTable CreateTable() {
 			DataTable table = new DataTable(SyncConst.SessEnd.TableName);
 
@@ -48,6 +50,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DataMappers {
 			table.Columns.Add(SyncConst.SessEnd.SessCashOut, typeof(Decimal));
 			table.Columns.Add(SyncConst.SessEnd.SessCashFinal, typeof(Decimal));
 			table.Columns.Add(SyncConst.SessEnd.CashierID, typeof(Int32));
+			// the cash desk's table (db/firebird/pos.sql) also keeps the classic cash desk's Z report flag
+			table.Columns.Add(SessZRep, typeof(Int16));
 			table.Columns.Add(DataMapperHelper.DelFlag, typeof(Int32));
 			table.Columns.Add(DataMapperHelper.UpdateNum, typeof(Int32));
 
@@ -68,6 +72,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DataMappers {
 			row[SyncConst.SessEnd.SessCashOut] = sessEnd.SessCashOut.DecimalAmount;
 			row[SyncConst.SessEnd.SessCashFinal] = sessEnd.SessCashFinal.DecimalAmount;
 			row[SyncConst.SessEnd.CashierID] = sessEnd.CashierID;
+			// the processing cash desk prints its Z reports when the work day closes, not with a session
+			row[SessZRep] = 0;
 			row[DataMapperHelper.DelFlag] = 0;
 			row[DataMapperHelper.UpdateNum] = 0;
 			table.Rows.Add(row);
