@@ -119,6 +119,8 @@ namespace QuaneRen.Devices.Printers
 		A = TaxA, B = TaxB, C = TaxC, D = TaxD, E = TaxE,
 		NoTax = TaxFree,
 		None = TaxFree,
-		ZeroTax = TaxFree
+		ZeroTax = TaxFree,
+		zeroTaxRate = TaxFree,
+		Undefined = TaxFree
 	}
 }

@@ -1,3 +1,5 @@
+using PrinterType = QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.PrintManager.PrinterType;
+using PaymentType = QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint.PaymentType;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +22,7 @@ using QuaneRen.MP2003.ProcessingCashDesk.Controllers.ReceiptManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.PrintManagement;
 using QuaneRen.MP2003.Entities.Filter;
 using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement;
-using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.PrintManager;
+using static QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.PrintManager;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client;
 using QuaneRen.MP2003.ProcessingCashDesk.DocumentPrint;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities;
@@ -33,6 +35,8 @@ using QuaneRen.MP2003.Controllers.PassiveClosedLoop;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
 {
+	using Client = QuaneRen.MP2003.Entities.Client;
+
     public class ClosedLoopController : GuiController<IClosedLoopPresenter>
     {
         #region fields
@@ -147,8 +151,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
         /// </summary>
         public override void Hide()
         {
-            DeviceManager.GetUniqueInstance().IndicatorManager.Clear();
-            DeviceManager.GetUniqueInstance().IndicatorManager.ShowMessage(CultureStrings.CashDeskNotWork, IndicatorMessegeType.CashDeskState);
+            ProcessingCashDesk.DeviceManagement.DeviceManager.GetUniqueInstance().IndicatorManager.Clear();
+            ProcessingCashDesk.DeviceManagement.DeviceManager.GetUniqueInstance().IndicatorManager.ShowMessage(CultureStrings.CashDeskNotWork, IndicatorMessegeType.CashDeskState);
             EventCenter.SendEvent(CashDeskEvents.ClosedLoopControllerEndHide);
 
             // The shared client and card entries are removed on close so other controllers do not
