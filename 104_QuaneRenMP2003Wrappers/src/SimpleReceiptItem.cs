@@ -31,6 +31,18 @@ namespace QuaneRen.MP2003.Wrappers
 			STOP = Stopped,
 			PREPARED = NotRunning,
 			Ongoing = NotRunning,
+			// и у сайта официанта (082, 083)
+			Active = Running,
+			Continued = Running,
+			TarifficationInProcess = Running,
+			Idle = NotRunning,
+			NotStarted = NotRunning,
+			Paused = Pause,
+			TarifficationPaused = Pause,
+			Finished = Stopped,
+			Completed = Stopped,
+			Closed = Stopped,
+			TarifficationFinished = Stopped,
 		}
 
 		private string barCode;

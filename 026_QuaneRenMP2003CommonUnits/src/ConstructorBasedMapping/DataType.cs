@@ -12,6 +12,10 @@ namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping
 		NotEmptyString,
 		BoolNestedInInteger,
 		Decimal,
-		Custom
+		Custom,
+		// новой версии (080)
+		Long,
+		Bool,
+		Int = Int32
 	}
 }

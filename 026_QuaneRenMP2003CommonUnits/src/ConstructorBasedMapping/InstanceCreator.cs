@@ -22,7 +22,7 @@ namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping
 			this.typeInfo = typeInfo;
 		}
 
-		public T CreateInstance(DataRow row, object[] additionalParameters)
+		public T CreateInstance(DataRow row, params object[] additionalParameters)
 		{
 			if (row == null)
 				throw new ArgumentNullException("row");

@@ -5,6 +5,7 @@ using QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin;
 using QuaneRen.NorbeTor.MobileWebSteward.DataAccess;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Web.WebSupport;
+using HttpClient = QuaneRen.MP2003.Web.WebSupport.HttpClient;
 using QuaneRen.NorbeTor.MobileWebSteward.Mappers;
 using QuaneRen.NorbeTor.MobileWebSteward.LazyLoadDelegates;
 using QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.PluginParametersHelper;

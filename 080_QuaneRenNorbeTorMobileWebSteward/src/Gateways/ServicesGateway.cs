@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin;
 using QuaneRen.MP2003.Web.WebSupport;
+using HttpClient = QuaneRen.MP2003.Web.WebSupport.HttpClient;
 using QuaneRen.NorbeTor.MobileWebSteward.DataAccess;
 using QuaneRen.NorbeTor.MobileWebSteward.Mappers;
 

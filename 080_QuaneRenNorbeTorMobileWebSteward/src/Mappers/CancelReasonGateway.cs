@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping;
 using QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping.ParameterCreatorse;
 using QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping.ParameterCreators;
-using QuaneRen.MP2003.Globals.SyncConst;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
 namespace QuaneRen.NorbeTor.MobileWebSteward.Mappers
 {

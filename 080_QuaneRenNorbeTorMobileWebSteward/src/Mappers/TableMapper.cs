@@ -4,7 +4,8 @@ using QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping;
 using QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping.Converters;
 using QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping.ParameterCreatorse;
 using QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping.ParameterCreators;
-using QuaneRen.MP2003.Globals.SyncConst;
+using QuaneRen.MP2003.Globals;
+using static QuaneRen.MP2003.Globals.SyncConst;
 
 namespace QuaneRen.NorbeTor.MobileWebSteward.Mappers
 {

@@ -17,6 +17,7 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.CommonControls
         Edit,
         Add,
         Time,
-        Configuration3
+        Configuration3,
+        ArrowRight
     }
 }

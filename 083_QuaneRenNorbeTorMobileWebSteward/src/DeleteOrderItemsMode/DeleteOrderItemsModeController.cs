@@ -19,7 +19,7 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.DeleteOrderItemsMode {
     /// stay pending until applied or cancelled.
     /// </summary>
     public class DeleteOrderItemsModeController: InternalSessionSingleton<DeleteOrderItemsModeController>,
-                                                 IDeleteOrderItemsModeController {
+                                                 IDeleteOrderItemsModeController, IMobileStewardController {
         #region IDeleteOrderItemsModeController Members
 
         OrderBase IDeleteOrderItemsModeController.OrderBase {

@@ -17,7 +17,7 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.DeleteOrderMode
     /// <summary>
     /// Контроллер состояния удаления заказа.
     /// </summary>
-    public class DeleteOrderModeController : InternalSessionSingleton<DeleteOrderModeController>, IDeleteOrderModeController
+    public class DeleteOrderModeController : InternalSessionSingleton<DeleteOrderModeController>, IDeleteOrderModeController, IMobileStewardController
     {
         /// <summary>
         /// Set only by DeleteOrder; the other members expect DeleteOrder to have run first.

@@ -16,7 +16,7 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.InvoiceConfirmMode {
     /// apply and cancel are handed back to the selection controller.
     /// </summary>
     public class InvoiceConfirmModeController: InternalSessionSingleton<InvoiceConfirmModeController>,
-                                               IInvoiceConfirmModeController {
+                                               IInvoiceConfirmModeController, IMobileStewardController {
         #region IInvoiceConfirmModeController Members
 
         OrderBase IInvoiceConfirmModeController.OrderBase {

@@ -18,7 +18,7 @@ using QuaneRen.NorbeTor.MobileWebSteward.Support;
 
 namespace QuaneRen.NorbeTor.MobileWebSteward.InvoiceSelectMode {
     public class InvoiceSelectModeController: InternalSessionSingleton<InvoiceSelectModeController>,
-                                               IInvoiceSelectModeController {
+                                               IInvoiceSelectModeController, IMobileStewardController {
         public delegate void AcceptInvoiceSelectingDelegate();
         public delegate void CancelInvoiceSelectingDelegate();
 

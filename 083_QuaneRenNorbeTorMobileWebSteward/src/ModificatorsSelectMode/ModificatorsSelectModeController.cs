@@ -13,7 +13,7 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.ModificatorsSelectMode
     /// <summary>
     /// Контроллер состояния добавления модификаторов к товару.
     /// </summary>
-    public class ModificatorsSelectModeController : InternalSessionSingleton<ModificatorsSelectModeController>, IModificatorsSelectModeController
+    public class ModificatorsSelectModeController : InternalSessionSingleton<ModificatorsSelectModeController>, IModificatorsSelectModeController, IMobileStewardController
     {
         /// <summary>
         /// Делегат для функции, осуществляющей возврат к состоянию редактирования заказа.

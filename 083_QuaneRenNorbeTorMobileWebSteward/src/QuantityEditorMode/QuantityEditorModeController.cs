@@ -18,7 +18,7 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.QuantityEditorMode
     /// <summary>
     /// Класс-контроллер для состояния установки новых значений количества товара в заказе.
     /// </summary>
-    public class QuantityEditorModeController: InternalSessionSingleton<QuantityEditorModeController> ,IQuantityEditorModeController
+    public class QuantityEditorModeController: InternalSessionSingleton<QuantityEditorModeController> ,IQuantityEditorModeController, IMobileStewardController
     {
         /// <summary>
         /// Конструктор по умолчанию.

@@ -17,7 +17,7 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.TableViewMode
     /// <summary>
     /// Класс, реализующий логику работы страницы выбора столов.
     /// </summary>
-    public class TableViewModeController : InternalSessionSingleton<TableViewModeController>, ITableViewModeController
+    public class TableViewModeController : InternalSessionSingleton<TableViewModeController>, ITableViewModeController, IMobileStewardController
     {
         /// <summary>
         /// Set only by ShowTable; every other member assumes ShowTable ran first in this session,

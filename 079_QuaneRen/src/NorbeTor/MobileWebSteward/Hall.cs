@@ -2,7 +2,9 @@ using System;
 using QuaneRen.MP2003.CommonUnits.EntityBase;
 
 namespace QuaneRen.NorbeTor.MobileWebSteward {
-    public enum TableState { Free,Blocked,Ordered }
+    public enum TableState { Free,Blocked,Ordered,
+        // names of the data access (080) and the site (082)
+        Block = Blocked, Order = Ordered, InUse = Ordered }
     //-------------------------------------------------------------------------
     public class Hall:DeletableEntity<Hall> {
         //-------------------------------------------------------------------------
