@@ -73,11 +73,13 @@ namespace QuaneRen.MP2003.WebGate
                 foreach (DataColumn column in table.Columns)
                 {
                     object value = row[column];
+                    string name = XmlConvert.EncodeLocalName(column.ColumnName);
                     if (value == DBNull.Value)
                     {
+                        // an empty element: the client's mappers read it as an empty string (080 EmptyStringToDbNullConverter)
+                        writer.WriteElementString(name, string.Empty);
                         continue;
                     }
-                    string name = XmlConvert.EncodeLocalName(column.ColumnName);
                     if (value is byte[])
                     {
                         WriteBase64(name, (byte[])value);

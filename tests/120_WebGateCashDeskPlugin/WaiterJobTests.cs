@@ -142,7 +142,7 @@ namespace QuaneRen.Tests.WebGateCashDeskPlugin
 			Assert.Contains("<ResultCode>15</ResultCode>", r[0]);
 			Assert.Contains("<CASHIERNAME>Cashier</CASHIERNAME>", r[1]);
 			Assert.Contains("<HALLNAME>Main hall</HALLNAME>", r[2]);
-			Assert.Contains("<PLACENAME>Table 1</PLACENAME><UPDATENUM>0</UPDATENUM><DELFLAG>0</DELFLAG><State>0</State>", r[3]);
+			Assert.Contains("<PLACENAME>Table 1</PLACENAME><UPDATENUM>0</UPDATENUM><DELFLAG>0</DELFLAG><PLACETARIFF /><State>0</State>", r[3]);
 			// the hall is a mandatory parameter
 			Assert.Contains("<ResultCode>1</ResultCode>", r[4]);
 			Assert.Contains(Ok, r[5]);
@@ -151,7 +151,7 @@ namespace QuaneRen.Tests.WebGateCashDeskPlugin
 			Assert.Contains("<ArticleName>Kefir</ArticleName>", r[8]);
 			Assert.Contains(Ok, r[9]);
 			// the table has an order now (PlaceStatus.HasOrders), kept by the restaurant service
-			Assert.Contains("<PLACENAME>Table 1</PLACENAME><UPDATENUM>0</UPDATENUM><DELFLAG>0</DELFLAG><State>2</State>", r[12]);
+			Assert.Contains("<PLACENAME>Table 1</PLACENAME><UPDATENUM>0</UPDATENUM><DELFLAG>0</DELFLAG><PLACETARIFF /><State>2</State>", r[12]);
 			Assert.Contains("<OrderNumber>1</OrderNumber><CashierId>1</CashierId><TotalCost>17000</TotalCost>", r[14]);
 		}
 	}

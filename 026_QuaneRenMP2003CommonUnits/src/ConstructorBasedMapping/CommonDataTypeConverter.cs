@@ -38,9 +38,6 @@ namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping
                     // Any value that is not zero maps to true.
                     return (Convert.ToInt32(objectToConvert) != 0);
 
-                case DataType.Long:
-                    return Convert.ToInt64(objectToConvert);
-
                 case DataType.Bool:
                     // "true"/"false" or a number, as a DataSet's XML gives it
                     bool flag;

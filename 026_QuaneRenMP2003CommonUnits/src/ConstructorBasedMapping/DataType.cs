@@ -13,9 +13,9 @@ namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping
 		BoolNestedInInteger,
 		Decimal,
 		Custom,
-		// новой версии (080)
-		Long,
+		// новой версии (080; ее сущности 079 берут int)
 		Bool,
-		Int = Int32
+		Int = Int32,
+		Long = Int32
 	}
 }

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping.Converters
 {
 	/// <summary>
-	/// Several converters tried in order; the set fires when the first of them fires. A converter
-	/// that asks to continue after firing hands its result on to the next ones.
+	/// Several converters applied in order, each to the value the one before it gave; the set
+	/// fires when any of them fires.
 	/// </summary>
 	public class CustomConverterSet : CustomConverter
 	{
@@ -32,11 +32,10 @@ namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping.Converters
 			object value = dbValue;
 			foreach (CustomConverter converter in converters)
 			{
+				// each converter takes the value the one before it gave ("" to DBNull, then DBNull to null)
 				if (converter.Convert(value, ref convertedValue))
 				{
 					fired = true;
-					if (!converter.NeedToContinueAfterFiring)
-						break;
 					value = convertedValue;
 				}
 			}

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="QuaneRen.NorbeTor.MobileWebSteward.CommonControls.OrderItemControl" %>
+<asp:LinkButton ID="orderItemButton" runat="server" OnClick="orderItemButton_Click"><asp:Image ID="orderItemLeftImage" runat="server" ImageUrl="~/Images/Time16x16.png" /><asp:PlaceHolder ID="orderItemControlPlaceHolder" runat="server" /><asp:Image ID="orderItemRightImage" runat="server" ImageUrl="~/Images/Time16x16.png" /></asp:LinkButton>

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="QuaneRen.NorbeTor.MobileWebSteward.CommonControls.OrderedArticlePackControl" %>
+<span class="orderItem"><asp:Label ID="orderItemNameLabel" runat="server" /> <asp:Label ID="orderItemQuantityLabel" runat="server" /> <asp:Label ID="orderItemXLabel" runat="server" Text="x" /> <asp:Label ID="orderItemPriceLabel" runat="server" /> = <asp:Label ID="orderItemTotalCostLabel" runat="server" /></span>

@@ -1,0 +1,1 @@
+<%@ Application Inherits="QuaneRen.NorbeTor.MobileWebSteward.Global" Language="C#" %>

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="QuaneRen.NorbeTor.MobileWebSteward.TableViewMode.OrderControl" %>
+<asp:LinkButton ID="orderSelectButton" runat="server" OnClick="orderSelectButton_Click"><asp:Label ID="orderNumberLabel" runat="server" /> <asp:Label ID="costLabel" runat="server" /> <asp:Label ID="dateLabel" runat="server" /> <asp:Label ID="creationTimeLabel" runat="server" /> <asp:Image ID="ownerImage" runat="server" ImageUrl="~/Images/SymbolCheck16x16.png" /><asp:Panel ID="backPanel" runat="server" CssClass="foreignOrder" /></asp:LinkButton>
