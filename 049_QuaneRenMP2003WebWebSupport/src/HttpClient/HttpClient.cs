@@ -61,13 +61,19 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
             if (request.IsPostRequest && request.HasBody)
             {
 
-                // The body must be written before GetResponse; the request is UTF-8 encoded.
-                using (StreamWriter streamWriter = new StreamWriter(httpRequest.GetRequestStream(), Encoding.UTF8))
+                // The body must be written before GetResponse; the request is UTF-8 encoded, without a byte order mark
+                // (the gateway would read it as part of the first parameter's name).
+                using (StreamWriter streamWriter = new StreamWriter(httpRequest.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     streamWriter.Write(request.Body);
                     streamWriter.Flush();
                     streamWriter.Close();
                 }                
+            }
+            else if (request.IsPostRequest)
+            {
+                // a POST without a body still says its length (Mono sends none, and the gateway answers 411)
+                httpRequest.ContentLength = 0;
             }
 
             // The timeout is set after the body write, so it does not cover GetRequestStream.

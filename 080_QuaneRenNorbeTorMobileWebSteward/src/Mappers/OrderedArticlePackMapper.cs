@@ -62,7 +62,8 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.Mappers
             creators.Add(new SingleFieldParameterCreator(OrderedItemsConstants.IsParentModificator, DataType.Bool));
             creators.Add(new SingleFieldParameterCreator(OrderedItemsConstants.ItemWasServedUp, DataType.Bool));
             creators.Add(new SingleFieldParameterCreator(OrderedItemsConstants.ItemID, DataType.Long));
-            
+            creators.Add(new SingleFieldParameterCreator(OrderedItemsConstants.IsSaved, DataType.Bool));
+            creators.Add(new SingleFieldParameterCreator(OrderedItemsConstants.IsFirstSaved, DataType.Bool));
             // ParentItemId may arrive empty: an empty string is first turned into DBNull and then
             // into null, so top-level items get no parent instead of a conversion failure.
             creators.Add(
@@ -72,9 +73,6 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.Mappers
                                                 false, 
                                                 new EmptyStringToDbNullConverter(), 
                                                 new DbNullToNullConverter(false, false)));
-
-            creators.Add(new SingleFieldParameterCreator(OrderedItemsConstants.IsSaved, DataType.Bool));
-            creators.Add(new SingleFieldParameterCreator(OrderedItemsConstants.IsFirstSaved, DataType.Bool));
 
             creators.Add(new QuantityParameterCreator(OrderedItemsConstants.ViewCountAmountField, OrderedItemsConstants.ViewCountQuantityTypeField, OrderedItemsConstants.ViewCountQuantityPartialTypeField));
             creators.Add(new TarifficationStatusParameterCreator(OrderedItemsConstants.TarifficationStatus));

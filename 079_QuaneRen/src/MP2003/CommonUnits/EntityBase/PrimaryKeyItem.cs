@@ -16,5 +16,15 @@ namespace QuaneRen.MP2003.CommonUnits.EntityBase {
         public object ObjectValue {
             get { return value; }
         }
+
+        // items of one value are equal: PrimaryKey.Equals compares its keys item by item
+        public override bool Equals(object obj) {
+            IPrimaryKeyItem other = obj as IPrimaryKeyItem;
+            return other != null && object.Equals(value, other.ObjectValue);
+        }
+
+        public override int GetHashCode() {
+            return value == null ? 0 : value.GetHashCode();
+        }
     }
 }

@@ -1,0 +1,21 @@
+/* The stock of the packs in a sales area, which the waiter's back end (120) joins to its article lists
+   (Nomenclature, ArticleInfo). Created here only where no other script made it. */
+SET SQL DIALECT 3;
+
+SET TERM ^ ;
+EXECUTE BLOCK AS
+BEGIN
+  IF (NOT EXISTS (SELECT 1 FROM RDB$RELATIONS WHERE RDB$RELATION_NAME = 'REST')) THEN
+    EXECUTE STATEMENT 'CREATE TABLE REST (
+      SAREAID INTEGER NOT NULL,
+      WAREHOUSEID INTEGER DEFAULT 0 NOT NULL,
+      PACKID INTEGER NOT NULL,
+      RESTDATE VARCHAR(14),
+      RESTQUANT INTEGER,
+      DELFLAG SMALLINT DEFAULT 0 NOT NULL,
+      UPDATENUM INTEGER DEFAULT 0 NOT NULL,
+      PRIMARY KEY (SAREAID, WAREHOUSEID, PACKID))';
+END^
+SET TERM ; ^
+
+COMMIT;
