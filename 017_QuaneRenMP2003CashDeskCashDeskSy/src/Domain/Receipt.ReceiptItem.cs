@@ -297,7 +297,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				{
 					if (isCancel || value == article.Count)
 						return;
-					if (modificatorBlocked)
+					if (modificatorBlocked && IsModificator)
 					{
 						domainCommon.ShowDomainMessage(MessageType.Error, CashDeskSysStrings.GetString(1129));
 						return;
@@ -500,7 +500,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			{
 				if (isCancel)
 					return;
-				if (modificatorBlocked)
+				// a blocked modificator is cancelled only with its parent (Receipt.CancelModificators)
+				if (modificatorBlocked && IsModificator)
 				{
 					domainCommon.ShowDomainMessage(MessageType.Error, CashDeskSysStrings.GetString(1129));
 					return;

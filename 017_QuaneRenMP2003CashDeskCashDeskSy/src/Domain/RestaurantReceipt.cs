@@ -87,7 +87,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		}
 
 		/// <summary>
-		/// Заказ был отправлен на сервер (распечатан в заказ).
+		/// Отметка о печати заказа (ее снимает право ReleasePrintOrderFlag); отправка заказа на сервер ее не ставит:
+		/// заказ без отметки официант еще редактирует (082 TableViewMode).
 		/// </summary>
 		public bool PrintOrderFlag { get { return printOrderFlag; } }
 
@@ -116,7 +117,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				return false;
 			restaurantReceiptService.SaveToServer(this);
 			SetIsSaved();
-			printOrderFlag = true;
 			return true;
 		}
 
