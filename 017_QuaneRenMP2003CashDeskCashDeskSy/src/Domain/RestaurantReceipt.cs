@@ -113,8 +113,9 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		/// </summary>
 		public bool OnlinePrint()
 		{
+			// nothing changed since the last sending: nothing to print, no failure (120 reports false as a printing error)
 			if (!NeedOnlinePrint)
-				return false;
+				return true;
 			restaurantReceiptService.SaveToServer(this);
 			SetIsSaved();
 			return true;
