@@ -1,0 +1,262 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Remoting.Channels;
+using System.Threading;
+using QuaneRen.Globals;
+using QuaneRen.MP2003.DataProviders;
+using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.WebGate;
+using QuaneRen.MP2003.WebGate.Host;
+using QuaneRen.Tests.Firebird;
+using QuaneRen.Tests.Globals;
+using QuaneRen.Tests.MobileDataServer;
+using FirebirdSql.Data.FirebirdClient;
+using Xunit;
+
+namespace QuaneRen.Tests.MobileWebSteward
+{
+	/// <summary>
+	/// The waiter's site as README runs it: programs/MobileWebSteward under the xsp4 stand-in, its settings
+	/// pointing at WebGate with the waiter back end (120) on the cash desk example's database, and the
+	/// MobileDataServer's restaurant service keeping the orders. WebGate runs in a fresh application
+	/// domain (as tests/120 does) and the waiter's pages are driven from there; the licences are granted
+	/// as the licence manager would, after the refusal.
+	/// </summary>
+	public class StewardJobTests
+	{
+		private static int FreePort()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
+		}
+
+		/// <summary>The site's folder with its settings pointing at the gateway's port.</summary>
+		private static string SiteCopy(int gatePort)
+		{
+			string site = Path.Combine(FirebirdTestDb.RepoRoot, "programs/MobileWebSteward");
+			string copy = Path.Combine(Path.GetTempPath(), "quaneren-steward-" + Guid.NewGuid().ToString("N"));
+			foreach (string dir in Directory.GetDirectories(site, "*", SearchOption.AllDirectories))
+				if (!dir.Contains("/obj"))
+					Directory.CreateDirectory(dir.Replace(site, copy));
+			foreach (string file in Directory.GetFiles(site, "*", SearchOption.AllDirectories))
+				if (!file.Contains("/obj/"))
+					File.Copy(file, file.Replace(site, copy));
+			string config = Path.Combine(copy, "Web.config");
+			File.WriteAllText(config, File.ReadAllText(config).Replace(
+				"<setting name=\"PluginPort\" serializeAs=\"String\"><value>8091</value>",
+				"<setting name=\"PluginPort\" serializeAs=\"String\"><value>" + gatePort + "</value>"));
+			return copy;
+		}
+
+		private static Process StartSite(string root, int port)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("\"{0}\" --port {1} --root \"{2}\" --nonstop",
+				Path.Combine(FirebirdTestDb.RepoRoot, "stubs/xsp4/bin/Debug/xsp4.exe"), port, root));
+			psi.UseShellExecute = false;
+			psi.RedirectStandardOutput = true;
+			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+			Process site = Process.Start(psi);
+			Assert.StartsWith("Listening on port", site.StandardOutput.ReadLine());
+			return site;
+		}
+
+		/// <summary>The orders the restaurant service keeps: number, table and sum.</summary>
+		private static string Orders(Hashtable mdsDb)
+		{
+			MPBaseMediator db = new MPBaseMediator();
+			db.Open(mdsDb);
+			try
+			{
+				string orders = string.Empty;
+				foreach (DataRow row in db.GetDir(new PrepQuery("select RSPLACEID, RSORDERSUM from RSORDER", new QueryParamCollection()), false, int.MaxValue).Rows)
+					orders += string.Format("table {0}: {1:0.00}; ", row[0], Convert.ToDecimal(row[1]) / 100);
+				return orders;
+			}
+			finally
+			{
+				db.Close();
+			}
+		}
+
+		/// <summary>Runs a job of the waiter against the site; the page texts go back in order.</summary>
+		private static string[] Run(string job)
+		{
+			using (MdsProgram mds = new MdsProgram("stewardmds", FreePort(), FreePort(), "13487328-E383-4ea2-B9A2-8BEF14C4633E"))
+			{
+				mds.Start();
+				Assert.Contains("service started", mds.WaitFor("service started"));
+
+				string path = FirebirdTestDb.Create("steward", "programs/CashDeskExample/CashDeskExample.sql", "programs/WebGate/Waiter.sql",
+					"programs/MobileWebSteward/Steward.sql");
+				Hashtable prms = FirebirdTestDb.Params(path);
+				int gatePort = FreePort();
+				int sitePort = FreePort();
+				string site = SiteCopy(gatePort);
+				Process siteProcess = null;
+				try
+				{
+					MPBaseMediator db = new MPBaseMediator();
+					db.Open(prms);
+					QueryParamCollection qp = new QueryParamCollection();
+					qp.Add(new QueryParam(SyncConst.WebGateCfg.TableName, SyncConst.WebGateCfg.CfgValue, "VAL", gatePort.ToString()));
+					db.ExecuteNonQuery(new PrepQuery(string.Format("update WEBGATECFG set CFGVALUE = {0}VAL where CFGKEY = 'Port'", QueryParam.ParamsPref), qp));
+					qp = new QueryParamCollection();
+					qp.Add(new QueryParam(SyncConst.WebGateCfg.TableName, SyncConst.WebGateCfg.CfgValue, "VAL", "<ValueField>" + mds.RemotingPort + "<"));
+					db.ExecuteNonQuery(new PrepQuery(string.Format("update WGPLUGINSETTINGS set DATA = replace(DATA, '<ValueField>5041<', {0}VAL)", QueryParam.ParamsPref), qp));
+					db.Close();
+					siteProcess = StartSite(site, sitePort);
+					return (string[])FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, JobInFreshStart,
+						new object[] { path, sitePort, job, mds.DbParams });
+				}
+				finally
+				{
+					if (siteProcess != null)
+					{
+						siteProcess.Kill();
+						siteProcess.WaitForExit();
+					}
+					Directory.Delete(site, true);
+					FbConnection.ClearAllPools();
+					new MPBaseMediator().DeleteDatabase(prms);
+				}
+			}
+		}
+
+		private static void JobInFreshStart()
+		{
+			object[] args = (object[])FreshStart.Argument;
+			Hashtable prms = FirebirdTestDb.Params((string)args[0]);
+			FileSettings.Init(Path.Combine(Path.GetTempPath(), "quaneren-steward-" + Guid.NewGuid().ToString("N") + ".xml"));
+			foreach (string key in new[] { DBConst.dbType, DBConst.srvLocation, DBConst.dbName, DBConst.login, DBConst.psw })
+				FileSettings.SetParameter(key, (string)prms[key]);
+			WebGateHost host = WebGateHost.Start(prms);
+			try
+			{
+				SiteClient waiter = new SiteClient((int)args[1]);
+				Hashtable mdsDb = (Hashtable)args[3];
+				waiter.Get("/");
+				// no licence installed: the host denied the plug-in, the log-on is refused
+				waiter.Click("authenticateButton", "passwordTextBox", "1111");
+				string refused = waiter.Text;
+				// behind the check: the licences granted as the licence manager would
+				foreach (IWebGatePlugin plugin in host.Plugins)
+					if (plugin.LicConsumer != null)
+						plugin.LicConsumer.AllowAll();
+				switch ((string)args[2])
+				{
+					case "hall":
+						FreshStart.Result = new string[] {
+							refused,
+							waiter.Click("authenticateButton", "passwordTextBox", "9999") == null ? null : waiter.Text,
+							waiter.Click("authenticateButton", "passwordTextBox", "1111") == null ? null : waiter.Text,
+							waiter.Link("Main hall") == null ? null : waiter.Text };
+						break;
+					case "order":
+						FreshStart.Result = new string[] { NewOrder(waiter), Orders(mdsDb) };
+						break;
+					case "edit":
+						NewOrder(waiter);
+						string[] r = new string[7];
+						waiter.Link("Table 1");
+						waiter.Link("грн.");
+						waiter.Click("editItemButton");
+						waiter.Link("Kefir");
+						waiter.Click("$applyButton", "quantityTextBox", "3");
+						waiter.Click("quantityEditModeApplyButton");
+						r[0] = waiter.Text;
+						r[1] = Orders(mdsDb);
+						waiter.Click("removeItemButton");
+						waiter.Link("Bread");
+						r[2] = waiter.Text;
+						waiter.Link("Guest refused");
+						waiter.Click("deleteOrderItemsApplyButton");
+						r[3] = waiter.Text;
+						r[4] = Orders(mdsDb);
+						waiter.Click("backToTableViewModeButton");
+						waiter.Click("deleteOrderButton");
+						waiter.Link("грн.");
+						waiter.Click("deleteOrderApplyButton");
+						r[5] = waiter.Text;
+						waiter.Link("Waiter mistake");
+						r[6] = Orders(mdsDb);
+						FreshStart.Result = r;
+						break;
+				}
+			}
+			finally
+			{
+				host.Stop();
+				FbConnection.ClearAllPools();
+				// the restaurant service's channel goes with the domain
+				foreach (IChannel channel in ChannelServices.RegisteredChannels)
+					ChannelServices.UnregisterChannel(channel);
+			}
+		}
+
+		/// <summary>Log-on, hall, table 1: a new order; bread (then its quantity 2) and kefir from the group, confirmed.</summary>
+		private static string NewOrder(SiteClient waiter)
+		{
+			waiter.Click("authenticateButton", "passwordTextBox", "1111");
+			waiter.Link("Main hall");
+			waiter.Link("Table 1");
+			waiter.Link("Food");
+			waiter.Link("Bread");
+			waiter.Link("Kefir");
+			waiter.Click("confirmModeButton");
+			waiter.Link("Bread");
+			waiter.Link("Количество");
+			waiter.Click("$applyButton", "quantityTextBox", "2");
+			waiter.Click("$applyButton");
+			return waiter.Text;
+		}
+
+		[Fact]
+		public void AWaiterLogsOnChoosesAHallAndSeesItsTables()
+		{
+			string[] r = Run("hall");
+
+			Assert.Contains("Нет лицензий на работу официантов", r[0]);
+			Assert.Contains("Неверный пароль", r[1]);
+			Assert.Contains("Выбор зала", r[2]);
+			Assert.Contains("Main hall", r[2]);
+			Assert.Contains("Выбор стола", r[3]);
+			Assert.Contains("Table 1", r[3]);
+			Assert.Contains("Table 2", r[3]);
+		}
+
+		[Fact]
+		public void AWaiterOrdersTwoArticlesOnATableAndTheRestaurantServiceKeepsTheOrder()
+		{
+			string[] r = Run("order");
+
+			// confirmed: back to the hall's tables
+			Assert.Contains("Выбор стола", r[0]);
+			// bread 2 x 45.00 and kefir 80.00 on table 1
+			Assert.Equal("table 1: 170.00; ", r[1]);
+		}
+
+		[Fact]
+		public void AWaiterEditsAQuantityDeletesAnItemWithAReasonAndDeletesTheOrder()
+		{
+			string[] r = Run("edit");
+
+			// kefir 3 x 80.00 with bread 2 x 45.00
+			Assert.Contains("Kefir 3pc x 80,00", r[0]);
+			Assert.Equal("table 1: 330.00; ", r[1]);
+			Assert.Contains("Guest refused", r[2]);
+			// the bread cancelled with its reason: kefir alone
+			Assert.DoesNotContain("Bread", r[3]);
+			Assert.Equal("table 1: 240.00; ", r[4]);
+			Assert.Contains("Waiter mistake", r[5]);
+			Assert.Equal(string.Empty, r[6]);
+		}
+	}
+}
