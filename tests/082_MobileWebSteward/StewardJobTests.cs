@@ -5,15 +5,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.Remoting.Channels;
-using System.Threading;
-using QuaneRen.Globals;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.WebGate;
-using QuaneRen.MP2003.WebGate.Host;
 using QuaneRen.Tests.Firebird;
-using QuaneRen.Tests.Globals;
 using QuaneRen.Tests.MobileDataServer;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
@@ -23,9 +17,9 @@ namespace QuaneRen.Tests.MobileWebSteward
 	/// <summary>
 	/// The waiter's site as README runs it: programs/MobileWebSteward under the xsp4 stand-in, its settings
 	/// pointing at WebGate with the waiter back end (120) on the cash desk example's database, and the
-	/// MobileDataServer's restaurant service keeping the orders. WebGate runs in a fresh application
-	/// domain (as tests/120 does) and the waiter's pages are driven from there; the licences are granted
-	/// as the licence manager would, after the refusal.
+	/// MobileDataServer's restaurant service keeping the orders. WebGate runs in a process of its own
+	/// (tests/StewardGate), which grants the licences as the licence manager would once the test asks,
+	/// after the refusal.
 	/// </summary>
 	public class StewardJobTests
 	{
@@ -101,6 +95,7 @@ namespace QuaneRen.Tests.MobileWebSteward
 				int sitePort = FreePort();
 				string site = SiteCopy(gatePort);
 				Process siteProcess = null;
+				Process gate = null;
 				try
 				{
 					MPBaseMediator db = new MPBaseMediator();
@@ -112,16 +107,33 @@ namespace QuaneRen.Tests.MobileWebSteward
 					qp.Add(new QueryParam(SyncConst.WebGateCfg.TableName, SyncConst.WebGateCfg.CfgValue, "VAL", "<ValueField>" + mds.RemotingPort + "<"));
 					db.ExecuteNonQuery(new PrepQuery(string.Format("update WGPLUGINSETTINGS set DATA = replace(DATA, '<ValueField>5041<', {0}VAL)", QueryParam.ParamsPref), qp));
 					db.Close();
+
+					string args = string.Empty;
+					foreach (string key in new[] { DBConst.dbType, DBConst.srvLocation, DBConst.dbName, DBConst.login, DBConst.psw })
+						args += string.Format(" \"{0}={1}\"", key, prms[key]);
+					ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(FirebirdTestDb.RepoRoot, "tests/StewardGate/bin/Debug/StewardGate.exe") + "\"" + args);
+					psi.UseShellExecute = false;
+					psi.RedirectStandardInput = true;
+					psi.RedirectStandardOutput = true;
+					psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+					gate = Process.Start(psi);
+					string line;
+					while ((line = gate.StandardOutput.ReadLine()) != null && !line.StartsWith("WebGate listens"))
+					{
+					}
+					Assert.NotNull(line);
 					siteProcess = StartSite(site, sitePort);
-					return (string[])FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, JobInFreshStart,
-						new object[] { path, sitePort, job, mds.DbParams });
+					return Job(job, new SiteClient(sitePort), gate, mds.DbParams);
 				}
 				finally
 				{
-					if (siteProcess != null)
+					foreach (Process process in new[] { siteProcess, gate })
 					{
-						siteProcess.Kill();
-						siteProcess.WaitForExit();
+						if (process != null)
+						{
+							process.Kill();
+							process.WaitForExit();
+						}
 					}
 					Directory.Delete(site, true);
 					FbConnection.ClearAllPools();
@@ -130,74 +142,54 @@ namespace QuaneRen.Tests.MobileWebSteward
 			}
 		}
 
-		private static void JobInFreshStart()
+		private static string[] Job(string job, SiteClient waiter, Process gate, Hashtable mdsDb)
 		{
-			object[] args = (object[])FreshStart.Argument;
-			Hashtable prms = FirebirdTestDb.Params((string)args[0]);
-			FileSettings.Init(Path.Combine(Path.GetTempPath(), "quaneren-steward-" + Guid.NewGuid().ToString("N") + ".xml"));
-			foreach (string key in new[] { DBConst.dbType, DBConst.srvLocation, DBConst.dbName, DBConst.login, DBConst.psw })
-				FileSettings.SetParameter(key, (string)prms[key]);
-			WebGateHost host = WebGateHost.Start(prms);
-			try
+			waiter.Get("/");
+			// no licence installed: the host denied the plug-in, the log-on is refused
+			waiter.Click("authenticateButton", "passwordTextBox", "1111");
+			string refused = waiter.Text;
+			// behind the check: the licences granted as the licence manager would
+			gate.StandardInput.WriteLine("allow");
+			string line;
+			while ((line = gate.StandardOutput.ReadLine()) != null && line != "allowed")
 			{
-				SiteClient waiter = new SiteClient((int)args[1]);
-				Hashtable mdsDb = (Hashtable)args[3];
-				waiter.Get("/");
-				// no licence installed: the host denied the plug-in, the log-on is refused
-				waiter.Click("authenticateButton", "passwordTextBox", "1111");
-				string refused = waiter.Text;
-				// behind the check: the licences granted as the licence manager would
-				foreach (IWebGatePlugin plugin in host.Plugins)
-					if (plugin.LicConsumer != null)
-						plugin.LicConsumer.AllowAll();
-				switch ((string)args[2])
-				{
-					case "hall":
-						FreshStart.Result = new string[] {
-							refused,
-							waiter.Click("authenticateButton", "passwordTextBox", "9999") == null ? null : waiter.Text,
-							waiter.Click("authenticateButton", "passwordTextBox", "1111") == null ? null : waiter.Text,
-							waiter.Link("Main hall") == null ? null : waiter.Text };
-						break;
-					case "order":
-						FreshStart.Result = new string[] { NewOrder(waiter), Orders(mdsDb) };
-						break;
-					case "edit":
-						NewOrder(waiter);
-						string[] r = new string[7];
-						waiter.Link("Table 1");
-						waiter.Link("грн.");
-						waiter.Click("editItemButton");
-						waiter.Link("Kefir");
-						waiter.Click("$applyButton", "quantityTextBox", "3");
-						waiter.Click("quantityEditModeApplyButton");
-						r[0] = waiter.Text;
-						r[1] = Orders(mdsDb);
-						waiter.Click("removeItemButton");
-						waiter.Link("Bread");
-						r[2] = waiter.Text;
-						waiter.Link("Guest refused");
-						waiter.Click("deleteOrderItemsApplyButton");
-						r[3] = waiter.Text;
-						r[4] = Orders(mdsDb);
-						waiter.Click("backToTableViewModeButton");
-						waiter.Click("deleteOrderButton");
-						waiter.Link("грн.");
-						waiter.Click("deleteOrderApplyButton");
-						r[5] = waiter.Text;
-						waiter.Link("Waiter mistake");
-						r[6] = Orders(mdsDb);
-						FreshStart.Result = r;
-						break;
-				}
 			}
-			finally
+			switch (job)
 			{
-				host.Stop();
-				FbConnection.ClearAllPools();
-				// the restaurant service's channel goes with the domain
-				foreach (IChannel channel in ChannelServices.RegisteredChannels)
-					ChannelServices.UnregisterChannel(channel);
+				case "hall":
+					return new string[] {
+						refused,
+						waiter.Click("authenticateButton", "passwordTextBox", "9999") == null ? null : waiter.Text,
+						waiter.Click("authenticateButton", "passwordTextBox", "1111") == null ? null : waiter.Text,
+						waiter.Link("Main hall") == null ? null : waiter.Text };
+				case "order":
+					return new string[] { NewOrder(waiter), Orders(mdsDb) };
+				default:
+					NewOrder(waiter);
+					string[] r = new string[7];
+					waiter.Link("Table 1");
+					waiter.Link("грн.");
+					waiter.Click("editItemButton");
+					waiter.Link("Kefir");
+					waiter.Click("$applyButton", "quantityTextBox", "3");
+					waiter.Click("quantityEditModeApplyButton");
+					r[0] = waiter.Text;
+					r[1] = Orders(mdsDb);
+					waiter.Click("removeItemButton");
+					waiter.Link("Bread");
+					r[2] = waiter.Text;
+					waiter.Link("Guest refused");
+					waiter.Click("deleteOrderItemsApplyButton");
+					r[3] = waiter.Text;
+					r[4] = Orders(mdsDb);
+					waiter.Click("backToTableViewModeButton");
+					waiter.Click("deleteOrderButton");
+					waiter.Link("грн.");
+					waiter.Click("deleteOrderApplyButton");
+					r[5] = waiter.Text;
+					waiter.Link("Waiter mistake");
+					r[6] = Orders(mdsDb);
+					return r;
 			}
 		}
 
