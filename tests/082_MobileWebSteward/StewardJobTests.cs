@@ -3,12 +3,11 @@ using System.Collections;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.Tests.Firebird;
 using QuaneRen.Tests.MobileDataServer;
+using QuaneRen.Tests.WebGateCashDeskPlugin;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
 
@@ -23,15 +22,6 @@ namespace QuaneRen.Tests.MobileWebSteward
 	/// </summary>
 	public class StewardJobTests
 	{
-		private static int FreePort()
-		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			return port;
-		}
-
 		/// <summary>The site's folder with its settings pointing at the gateway's port.</summary>
 		private static string SiteCopy(int gatePort)
 		{
@@ -83,7 +73,7 @@ namespace QuaneRen.Tests.MobileWebSteward
 		/// <summary>Runs a job of the waiter against the site; the page texts go back in order.</summary>
 		private static string[] Run(string job)
 		{
-			using (MdsProgram mds = new MdsProgram("stewardmds", FreePort(), FreePort(), "13487328-E383-4ea2-B9A2-8BEF14C4633E"))
+			using (MdsProgram mds = new MdsProgram("stewardmds", WaiterJobTests.FreePort(), WaiterJobTests.FreePort(), "13487328-E383-4ea2-B9A2-8BEF14C4633E"))
 			{
 				mds.Start();
 				Assert.Contains("service started", mds.WaitFor("service started"));
@@ -91,8 +81,8 @@ namespace QuaneRen.Tests.MobileWebSteward
 				string path = FirebirdTestDb.Create("steward", "programs/CashDeskExample/CashDeskExample.sql", "programs/WebGate/Waiter.sql",
 					"programs/MobileWebSteward/Steward.sql");
 				Hashtable prms = FirebirdTestDb.Params(path);
-				int gatePort = FreePort();
-				int sitePort = FreePort();
+				int gatePort = WaiterJobTests.FreePort();
+				int sitePort = WaiterJobTests.FreePort();
 				string site = SiteCopy(gatePort);
 				Process siteProcess = null;
 				Process gate = null;
@@ -157,11 +147,12 @@ namespace QuaneRen.Tests.MobileWebSteward
 			switch (job)
 			{
 				case "hall":
-					return new string[] {
-						refused,
-						waiter.Click("authenticateButton", "passwordTextBox", "9999") == null ? null : waiter.Text,
-						waiter.Click("authenticateButton", "passwordTextBox", "1111") == null ? null : waiter.Text,
-						waiter.Link("Main hall") == null ? null : waiter.Text };
+					waiter.Click("authenticateButton", "passwordTextBox", "9999");
+					string wrong = waiter.Text;
+					waiter.Click("authenticateButton", "passwordTextBox", "1111");
+					string halls = waiter.Text;
+					waiter.Link("Main hall");
+					return new string[] { refused, wrong, halls, waiter.Text };
 				case "order":
 					return new string[] { NewOrder(waiter), Orders(mdsDb) };
 				default:

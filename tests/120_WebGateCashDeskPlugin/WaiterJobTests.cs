@@ -28,7 +28,7 @@ namespace QuaneRen.Tests.WebGateCashDeskPlugin
 		private static WebGateHost host;
 		private static string cookie;
 
-		private static int FreePort()
+		internal static int FreePort()
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
