@@ -74,13 +74,13 @@ namespace QuaneRen.MP2003.WebGate
                 {
                     object value = row[column];
                     string name = XmlConvert.EncodeLocalName(column.ColumnName);
+                    // an empty value stands for DBNull: the clients read every column and turn the
+                    // empty strings of their nullable columns back into DBNull (049 ResponseTableConvertor)
                     if (value == DBNull.Value)
                     {
-                        // an empty element: the client's mappers read it as an empty string (080 EmptyStringToDbNullConverter)
                         writer.WriteElementString(name, string.Empty);
-                        continue;
                     }
-                    if (value is byte[])
+                    else if (value is byte[])
                     {
                         WriteBase64(name, (byte[])value);
                     }

@@ -14,7 +14,7 @@ using Xunit;
 namespace QuaneRen.Tests.MobileWebSteward
 {
 	/// <summary>
-	/// The waiter's site as README runs it: programs/MobileWebSteward under the xsp4 stand-in, its settings
+	/// The waiter's site as README runs it: programs/MobileWebSteward under the xsp4 stand-in (stubs/WebHost), its settings
 	/// pointing at WebGate with the waiter back end (120) on the cash desk example's database, and the
 	/// MobileDataServer's restaurant service keeping the orders. WebGate runs in a process of its own
 	/// (tests/StewardGate), which grants the licences as the licence manager would once the test asks,
@@ -42,13 +42,26 @@ namespace QuaneRen.Tests.MobileWebSteward
 
 		private static Process StartSite(string root, int port)
 		{
-			ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("\"{0}\" --port {1} --root \"{2}\" --nonstop",
-				Path.Combine(FirebirdTestDb.RepoRoot, "stubs/xsp4/bin/Debug/xsp4.exe"), port, root));
+			ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("\"{0}\" --port {1} --root \"{2}\"",
+				Path.Combine(root, "bin/WebHost.exe"), port, root));
 			psi.UseShellExecute = false;
 			psi.RedirectStandardOutput = true;
 			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
 			Process site = Process.Start(psi);
 			Assert.StartsWith("Listening on port", site.StandardOutput.ReadLine());
+			// the host says so just before it opens the port
+			for (int i = 0; i < 100; i++)
+			{
+				try
+				{
+					using (new System.Net.Sockets.TcpClient("127.0.0.1", port))
+						break;
+				}
+				catch (System.Net.Sockets.SocketException)
+				{
+					System.Threading.Thread.Sleep(100);
+				}
+			}
 			return site;
 		}
 
@@ -134,7 +147,7 @@ namespace QuaneRen.Tests.MobileWebSteward
 
 		private static string[] Job(string job, SiteClient waiter, Process gate, Hashtable mdsDb)
 		{
-			waiter.Get("/");
+			waiter.Get("/Default.aspx");
 			// no licence installed: the host denied the plug-in, the log-on is refused
 			waiter.Click("authenticateButton", "passwordTextBox", "1111");
 			string refused = waiter.Text;

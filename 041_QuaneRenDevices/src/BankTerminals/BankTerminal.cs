@@ -121,7 +121,8 @@ namespace QuaneRen.Devices.BankTerminals
 		BankClientPaymentEx = 117,
 		BankClientRefund = 118,
 		BankClientRefundEx = 119,
-		Buy = 120,
+		// 115's name of the sale's payment
+		Buy = Payment,
 		CancelBonus = 121,
 		CancelCard = 122,
 		CancelEx = 123,
@@ -196,9 +197,10 @@ namespace QuaneRen.Devices.BankTerminals
 		Payment_v_Bankomsvjas_JP1_2 = 192,
 		Payment_v_VeriFone20 = 193,
 		Payment_v_VeriFoneMMC_EMV656_Moldavia = 194,
-		Purchase = 195,
+		// the cash desk's names (PaymentData) of the sale's payment and refund
+		Purchase = Payment,
 		PurchaseEx = 196,
-		Refound = 197,
+		Refound = Refund,
 		RefoundEx = 198,
 		RefundBonus = 199,
 		RefundCard = 200,

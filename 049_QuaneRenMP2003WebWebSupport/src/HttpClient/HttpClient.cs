@@ -62,7 +62,7 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
             {
 
                 // The body must be written before GetResponse; the request is UTF-8 encoded, without a byte order mark
-                // (the gateway would read it as part of the first parameter's name).
+                // (the plug-ins read the first parameter name from the first byte).
                 using (StreamWriter streamWriter = new StreamWriter(httpRequest.GetRequestStream(), new UTF8Encoding(false)))
                 {
                     streamWriter.Write(request.Body);
