@@ -35,7 +35,7 @@ namespace QuaneRen.Tests.WebSites
 				File.Copy(file, Path.Combine(folder, rel));
 			}
 			string config = Path.Combine(folder, "Web.config");
-			File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(name=\"(Server)?Port\"[^>]*><value>)\\d+", "${1}" + gatePort));
+			File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(name=\"(Server|Plugin)?Port\"[^>]*><value>)\\d+", "${1}" + gatePort));
 			int port = FreePort();
 			ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("bin/WebHost.exe --port {0} --root .", port));
 			psi.WorkingDirectory = folder;
@@ -44,6 +44,19 @@ namespace QuaneRen.Tests.WebSites
 			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
 			host = Process.Start(psi);
 			host.StandardOutput.ReadLine();
+			// WebHost says so just before it opens the port
+			for (int i = 0; i < 100; i++)
+			{
+				try
+				{
+					using (new TcpClient("127.0.0.1", port))
+						break;
+				}
+				catch (SocketException)
+				{
+					System.Threading.Thread.Sleep(100);
+				}
+			}
 			Url = "http://127.0.0.1:" + port;
 		}
 

@@ -18,9 +18,9 @@ namespace QuaneRen.Tests.MobileWebSteward
 		private readonly CookieContainer cookies = new CookieContainer();
 		public string Page = string.Empty;
 
-		public SiteClient(int port)
+		public SiteClient(string url)
 		{
-			baseUrl = "http://127.0.0.1:" + port;
+			baseUrl = url;
 		}
 
 		private string Send(string path, string body)

@@ -7,14 +7,14 @@ using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.Tests.Firebird;
 using QuaneRen.Tests.MobileDataServer;
-using QuaneRen.Tests.WebGateCashDeskPlugin;
+using QuaneRen.Tests.WebSites;
 using FirebirdSql.Data.FirebirdClient;
 using Xunit;
 
 namespace QuaneRen.Tests.MobileWebSteward
 {
 	/// <summary>
-	/// The waiter's site as README runs it: programs/MobileWebSteward under the xsp4 stand-in (stubs/WebHost), its settings
+	/// The waiter's site as README runs it: programs/MobileWebSteward under the xsp4 stand-in (stubs/WebHost, tests/081's WebSite), its settings
 	/// pointing at WebGate with the waiter back end (120) on the cash desk example's database, and the
 	/// MobileDataServer's restaurant service keeping the orders. WebGate runs in a process of its own
 	/// (tests/StewardGate), which grants the licences as the licence manager would once the test asks,
@@ -22,49 +22,6 @@ namespace QuaneRen.Tests.MobileWebSteward
 	/// </summary>
 	public class StewardJobTests
 	{
-		/// <summary>The site's folder with its settings pointing at the gateway's port.</summary>
-		private static string SiteCopy(int gatePort)
-		{
-			string site = Path.Combine(FirebirdTestDb.RepoRoot, "programs/MobileWebSteward");
-			string copy = Path.Combine(Path.GetTempPath(), "quaneren-steward-" + Guid.NewGuid().ToString("N"));
-			foreach (string dir in Directory.GetDirectories(site, "*", SearchOption.AllDirectories))
-				if (!dir.Contains("/obj"))
-					Directory.CreateDirectory(dir.Replace(site, copy));
-			foreach (string file in Directory.GetFiles(site, "*", SearchOption.AllDirectories))
-				if (!file.Contains("/obj/"))
-					File.Copy(file, file.Replace(site, copy));
-			string config = Path.Combine(copy, "Web.config");
-			File.WriteAllText(config, File.ReadAllText(config).Replace(
-				"<setting name=\"PluginPort\" serializeAs=\"String\"><value>8091</value>",
-				"<setting name=\"PluginPort\" serializeAs=\"String\"><value>" + gatePort + "</value>"));
-			return copy;
-		}
-
-		private static Process StartSite(string root, int port)
-		{
-			ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("\"{0}\" --port {1} --root \"{2}\"",
-				Path.Combine(root, "bin/WebHost.exe"), port, root));
-			psi.UseShellExecute = false;
-			psi.RedirectStandardOutput = true;
-			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-			Process site = Process.Start(psi);
-			Assert.StartsWith("Listening on port", site.StandardOutput.ReadLine());
-			// the host says so just before it opens the port
-			for (int i = 0; i < 100; i++)
-			{
-				try
-				{
-					using (new System.Net.Sockets.TcpClient("127.0.0.1", port))
-						break;
-				}
-				catch (System.Net.Sockets.SocketException)
-				{
-					System.Threading.Thread.Sleep(100);
-				}
-			}
-			return site;
-		}
-
 		/// <summary>The orders the restaurant service keeps: number, table and sum.</summary>
 		private static string Orders(Hashtable mdsDb)
 		{
@@ -86,7 +43,7 @@ namespace QuaneRen.Tests.MobileWebSteward
 		/// <summary>Runs a job of the waiter against the site; the page texts go back in order.</summary>
 		private static string[] Run(string job)
 		{
-			using (MdsProgram mds = new MdsProgram("stewardmds", WaiterJobTests.FreePort(), WaiterJobTests.FreePort(), "13487328-E383-4ea2-B9A2-8BEF14C4633E"))
+			using (MdsProgram mds = new MdsProgram("stewardmds", WebSite.FreePort(), WebSite.FreePort(), "13487328-E383-4ea2-B9A2-8BEF14C4633E"))
 			{
 				mds.Start();
 				Assert.Contains("service started", mds.WaitFor("service started"));
@@ -94,10 +51,8 @@ namespace QuaneRen.Tests.MobileWebSteward
 				string path = FirebirdTestDb.Create("steward", "programs/CashDeskExample/CashDeskExample.sql", "programs/WebGate/Waiter.sql",
 					"programs/MobileWebSteward/Steward.sql");
 				Hashtable prms = FirebirdTestDb.Params(path);
-				int gatePort = WaiterJobTests.FreePort();
-				int sitePort = WaiterJobTests.FreePort();
-				string site = SiteCopy(gatePort);
-				Process siteProcess = null;
+				int gatePort = WebSite.FreePort();
+				WebSite site = null;
 				Process gate = null;
 				try
 				{
@@ -125,20 +80,18 @@ namespace QuaneRen.Tests.MobileWebSteward
 					{
 					}
 					Assert.NotNull(line);
-					siteProcess = StartSite(site, sitePort);
-					return Job(job, new SiteClient(sitePort), gate, mds.DbParams);
+					site = new WebSite("MobileWebSteward", gatePort);
+					return Job(job, new SiteClient(site.Url), gate, mds.DbParams);
 				}
 				finally
 				{
-					foreach (Process process in new[] { siteProcess, gate })
+					if (site != null)
+						site.Dispose();
+					if (gate != null)
 					{
-						if (process != null)
-						{
-							process.Kill();
-							process.WaitForExit();
-						}
+						gate.Kill();
+						gate.WaitForExit();
 					}
-					Directory.Delete(site, true);
 					FbConnection.ClearAllPools();
 					new MPBaseMediator().DeleteDatabase(prms);
 				}

@@ -29,7 +29,7 @@ namespace QuaneRen.Tests.WebGateCashDeskPlugin
 		private static WebGateHost host;
 		private static string cookie;
 
-		internal static int FreePort()
+		private static int FreePort()
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
