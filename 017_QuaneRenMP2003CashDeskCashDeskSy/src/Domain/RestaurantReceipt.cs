@@ -87,7 +87,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		}
 
 		/// <summary>
-		/// Заказ был отправлен на сервер (распечатан в заказ).
+		/// Отметка о печати заказа (ее снимает право ReleasePrintOrderFlag); отправка заказа на сервер ее не ставит:
+		/// заказ без отметки официант еще редактирует (082 TableViewMode).
 		/// </summary>
 		public bool PrintOrderFlag { get { return printOrderFlag; } }
 
@@ -112,11 +113,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		/// </summary>
 		public bool OnlinePrint()
 		{
+			// nothing changed since the last sending: nothing to print, no failure (120 reports false as a printing error)
 			if (!NeedOnlinePrint)
-				return false;
+				return true;
 			restaurantReceiptService.SaveToServer(this);
 			SetIsSaved();
-			printOrderFlag = true;
 			return true;
 		}
 

@@ -70,6 +70,11 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
                     streamWriter.Close();
                 }                
             }
+            else if (request.IsPostRequest)
+            {
+                // a POST without a body still says its length (Mono sends none, and the gateway answers 411)
+                httpRequest.ContentLength = 0;
+            }
 
             // The timeout is set after the body write, so it does not cover GetRequestStream.
             httpRequest.Timeout = timeout;
