@@ -184,6 +184,7 @@ namespace AxFastReport
 		{
 			Multiline = true;
 			ReadOnly = true;
+			Dock = DockStyle.Fill;
 		}
 
 		public void Init()
@@ -195,7 +196,8 @@ namespace AxFastReport
 		}
 
 		public void Lock() { }
-		public void Unlock() { }
+		// the report is prepared while the preview is locked: unlocking shows the prepared text
+		public void Unlock() { Init(); }
 		public void Print() { }
 		public void BeginInit() { }
 		public void EndInit() { }
