@@ -47,7 +47,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		}
 	}
 
-	public class PCashDeskProgramTests
+	public partial class PCashDeskProgramTests
 	{
 		private static string Run(CrossAppDomainDelegate job)
 		{
@@ -89,14 +89,14 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			return admin;
 		}
 
-		// WinForms of Mono takes one application domain a process: both jobs run in one fresh domain,
-		// the program's order (login, then the shift and the sale).
+		// WinForms of Mono takes one application domain a process: the jobs run in one fresh domain,
+		// the program's order (login, then the shift and the sale, then the screens of PCashDeskScreensTests.cs).
 		private static readonly Lazy<string[]> Results = new Lazy<string[]>(() => Run(Jobs).Split('\n'));
 
 		private static void Jobs()
 		{
 			string login = LoginJob();
-			FreshStart.Result = login + "\n" + SaleJob();
+			FreshStart.Result = login + "\n" + SaleJob() + "\n" + ReportJob();
 		}
 
 		[Fact]

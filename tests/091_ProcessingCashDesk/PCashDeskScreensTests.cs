@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Reports;
+using QuaneRen.MP2003.CommonUnits.SessionManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.SessionManagement;
+using Xunit;
+
+namespace QuaneRen.Tests.ProcessingCashDesk
+{
+	/// <summary>The screens of the report menu, run after the sale in the same start (PCashDeskProgramTests.Jobs).</summary>
+	public partial class PCashDeskProgramTests
+	{
+		[Fact]
+		public void SavedSalesReportOfTheReportMenuIsPrintedOnTheEmulatorWithoutAnError()
+		{
+			Assert.Equal("printed", Results.Value[4]);
+		}
+
+		private static readonly List<string> Messages = new List<string>();
+
+		// 097's message form waits for the cashier (ShowDialog): a timer of the same thread closes each
+		// one as the cashier would and keeps its texts
+		private static void AnswerMessages()
+		{
+			Timer timer = new Timer();
+			timer.Interval = 300;
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is MessageForm && form.Visible)
+					{
+						List<string> texts = new List<string>();
+						Collect(form, texts);
+						Messages.Add(string.Join("|", texts.ToArray()));
+						form.Close();
+						break;
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		private static void Collect(Control control, List<string> texts)
+		{
+			foreach (Control child in control.Controls)
+			{
+				if (child is Label && child.Text.Length > 0) texts.Add(child.Text);
+				Collect(child, texts);
+			}
+		}
+
+		// the report menu's saved sales: two dates, OK prints the range on the primary printer (the 056 emulator)
+		private static string ReportJob()
+		{
+			ISession session = SessionManager.Instance.CurrentSession;
+			AnswerMessages();
+			new ReportPrintSavedSalesController(session).Print(DateTime.Today.AddDays(-1), DateTime.Today);
+			return "printed" + string.Join(";", Messages.ToArray());
+		}
+	}
+}
