@@ -56,31 +56,17 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 				return response.ResponseUri.AbsolutePath + "\n" + reader.ReadToEnd();
 		}
 
-		/// <summary>WebGate in the fresh domain while the client goes through the site.</summary>
-		private static void SiteJob()
+		/// <summary>The client's way through the site, with WebGate running in a process of its own (tests/StewardGate).</summary>
+		private static string[] SiteJob(int sitePort)
 		{
-			object[] arg = (object[])FreshStart.Argument;
-			Hashtable prms = FirebirdTestDb.Params((string)arg[0]);
-			string site = "http://127.0.0.1:" + arg[1] + "/";
-			FileSettings.Init(Path.Combine(Path.GetTempPath(), "quaneren-cfsite-" + Guid.NewGuid().ToString("N") + ".xml"));
-			foreach (string key in new[] { DBConst.dbType, DBConst.srvLocation, DBConst.dbName, DBConst.login, DBConst.psw })
-				FileSettings.SetParameter(key, (string)prms[key]);
-			WebGateHost host = WebGateHost.Start(prms);
-			try
-			{
-				string login = Open(site + "ClientForms.aspx", null, null);
-				string wrong = Open(site + "Login.aspx", login, "cardCodeTextBox=7779999999999&loginButton=OK");
-				string forms = Open(site + "Login.aspx", wrong, "cardCodeTextBox=7770000000001&loginButton=OK");
-				string form = Open(site + "ClientFormEdit.aspx?form=1", null, null);
-				string saved = Open(site + "ClientFormEdit.aspx?form=1", form,
-					"itemsRepeater%24ctl01%24valueTextBox=1990-05-01&itemsRepeater%24ctl02%24valueTextBox=Kefir&itemsRepeater%24ctl03%24valueTextBox=&saveButton=OK");
-				FreshStart.Result = new string[] { login, wrong, forms, form, saved };
-			}
-			finally
-			{
-				host.Stop();
-				FbConnection.ClearAllPools();
-			}
+			string site = "http://127.0.0.1:" + sitePort + "/";
+			string login = Open(site + "ClientForms.aspx", null, null);
+			string wrong = Open(site + "Login.aspx", login, "cardCodeTextBox=7779999999999&loginButton=OK");
+			string forms = Open(site + "Login.aspx", wrong, "cardCodeTextBox=7770000000001&loginButton=OK");
+			string form = Open(site + "ClientFormEdit.aspx?form=1", null, null);
+			string saved = Open(site + "ClientFormEdit.aspx?form=1", form,
+				"itemsRepeater%24ctl01%24valueTextBox=1990-05-01&itemsRepeater%24ctl02%24valueTextBox=Kefir&itemsRepeater%24ctl03%24valueTextBox=&saveButton=OK");
+			return new string[] { login, wrong, forms, form, saved };
 		}
 
 		[Fact]
@@ -95,6 +81,7 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 			string[] r;
 			string answers = "";
 			Process webHost = null;
+			Process gate = null;
 			try
 			{
 				using (FbConnection con = new FbConnection(connection))
@@ -135,7 +122,23 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 				webHost.BeginOutputReadLine();
 				Assert.True(listening.WaitOne(60000));
 
-				r = (string[])FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, SiteJob, new object[] { path, sitePort });
+				Hashtable prms = FirebirdTestDb.Params(path);
+				string args = string.Empty;
+				foreach (string key in new[] { DBConst.dbType, DBConst.srvLocation, DBConst.dbName, DBConst.login, DBConst.psw })
+					args += string.Format(" \"{0}={1}\"", key, prms[key]);
+				psi = new ProcessStartInfo("mono", "\"" + Path.Combine(FirebirdTestDb.RepoRoot, "tests/StewardGate/bin/Debug/StewardGate.exe") + "\"" + args);
+				psi.UseShellExecute = false;
+				psi.RedirectStandardInput = true;
+				psi.RedirectStandardOutput = true;
+				psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+				gate = Process.Start(psi);
+				string line;
+				while ((line = gate.StandardOutput.ReadLine()) != null && !line.StartsWith("WebGate listens"))
+				{
+				}
+				Assert.NotNull(line);
+
+				r = SiteJob(sitePort);
 
 				using (FbConnection con = new FbConnection(connection))
 				{
@@ -151,6 +154,7 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 			finally
 			{
 				if (webHost != null && !webHost.HasExited) webHost.Kill();
+				if (gate != null && !gate.HasExited) { gate.Kill(); gate.WaitForExit(); }
 				FbConnection.ClearAllPools();
 				FbConnection.DropDatabase(connection);
 				if (Directory.Exists(root)) Directory.Delete(root, true);
