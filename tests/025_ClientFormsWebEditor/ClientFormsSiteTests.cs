@@ -13,6 +13,7 @@ using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.WebGate.Host;
 using QuaneRen.Tests.Firebird;
 using QuaneRen.Tests.Globals;
+using QuaneRen.Tests.WebSites;
 using Xunit;
 
 namespace QuaneRen.Tests.ClientFormsWebEditor
@@ -25,15 +26,6 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 	/// </summary>
 	public class ClientFormsSiteTests
 	{
-		private static int FreePort()
-		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			return port;
-		}
-
 		private static readonly CookieContainer cookies = new CookieContainer();
 
 		/// <summary>GET (fields null) or a post-back of the page's form with its hidden state.</summary>
@@ -57,9 +49,8 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 		}
 
 		/// <summary>The client's way through the site, with WebGate running in a process of its own (tests/StewardGate).</summary>
-		private static string[] SiteJob(int sitePort)
+		private static string[] SiteJob(string site)
 		{
-			string site = "http://127.0.0.1:" + sitePort + "/";
 			string login = Open(site + "ClientForms.aspx", null, null);
 			string wrong = Open(site + "Login.aspx", login, "cardCodeTextBox=7779999999999&loginButton=OK");
 			string forms = Open(site + "Login.aspx", wrong, "cardCodeTextBox=7770000000001&loginButton=OK");
@@ -75,12 +66,10 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 			string path = FirebirdTestDb.Create("cfsite", "programs/CashDeskExample/CashDeskExample.sql", "programs/WebGate/ClientForms.sql");
 			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
 				FirebirdTestDb.Server, path, FirebirdTestDb.Password);
-			int gatePort = FreePort();
-			int sitePort = FreePort();
-			string root = Path.Combine(Path.GetTempPath(), "cfsite_" + Guid.NewGuid().ToString("N"));
+			int gatePort = WebSite.FreePort();
 			string[] r;
 			string answers = "";
-			Process webHost = null;
+			WebSite site = null;
 			Process gate = null;
 			try
 			{
@@ -99,34 +88,11 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 						cmd.ExecuteNonQuery();
 					}
 				}
-				// the site folder with its bin/, its Web.config naming this gateway
-				string source = Path.Combine(FirebirdTestDb.RepoRoot, "programs/ClientFormsWebEditor");
-				foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
-				{
-					string relative = file.Substring(source.Length + 1);
-					if (relative.StartsWith("obj")) continue;
-					string target = Path.Combine(root, relative);
-					Directory.CreateDirectory(Path.GetDirectoryName(target));
-					File.Copy(file, target);
-				}
-				string config = Path.Combine(root, "Web.config");
-				File.WriteAllText(config, File.ReadAllText(config).Replace("<value>8091</value>", "<value>" + gatePort + "</value>"));
-
-				ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(root, "bin/WebHost.exe") +
-					"\" --port " + sitePort + " --root \"" + root + "\"");
-				psi.UseShellExecute = false;
-				psi.RedirectStandardOutput = true;
-				webHost = Process.Start(psi);
-				ManualResetEvent listening = new ManualResetEvent(false);
-				webHost.OutputDataReceived += delegate(object s, DataReceivedEventArgs e) { if (e.Data != null && e.Data.StartsWith("Listening")) listening.Set(); };
-				webHost.BeginOutputReadLine();
-				Assert.True(listening.WaitOne(60000));
-
 				Hashtable prms = FirebirdTestDb.Params(path);
 				string args = string.Empty;
 				foreach (string key in new[] { DBConst.dbType, DBConst.srvLocation, DBConst.dbName, DBConst.login, DBConst.psw })
 					args += string.Format(" \"{0}={1}\"", key, prms[key]);
-				psi = new ProcessStartInfo("mono", "\"" + Path.Combine(FirebirdTestDb.RepoRoot, "tests/StewardGate/bin/Debug/StewardGate.exe") + "\"" + args);
+				ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(FirebirdTestDb.RepoRoot, "tests/StewardGate/bin/Debug/StewardGate.exe") + "\"" + args);
 				psi.UseShellExecute = false;
 				psi.RedirectStandardInput = true;
 				psi.RedirectStandardOutput = true;
@@ -138,7 +104,8 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 				}
 				Assert.NotNull(line);
 
-				r = SiteJob(sitePort);
+				site = new WebSite("ClientFormsWebEditor", gatePort);
+				r = SiteJob(site.Url + "/");
 
 				using (FbConnection con = new FbConnection(connection))
 				{
@@ -153,11 +120,10 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 			}
 			finally
 			{
-				if (webHost != null && !webHost.HasExited) webHost.Kill();
+				if (site != null) site.Dispose();
 				if (gate != null && !gate.HasExited) { gate.Kill(); gate.WaitForExit(); }
 				FbConnection.ClearAllPools();
 				FbConnection.DropDatabase(connection);
-				if (Directory.Exists(root)) Directory.Delete(root, true);
 			}
 
 			// without a session the site sends the client to the log-on page

@@ -35,7 +35,7 @@ namespace QuaneRen.Tests.WebSites
 				File.Copy(file, Path.Combine(folder, rel));
 			}
 			string config = Path.Combine(folder, "Web.config");
-			File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(name=\"(Server|Plugin)?Port\"[^>]*><value>)\\d+", "${1}" + gatePort));
+			File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "(name=\"(Server|Plugin)?Port\"[^>]*>\\s*<value>)\\d+", "${1}" + gatePort));
 			int port = FreePort();
 			ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("bin/WebHost.exe --port {0} --root .", port));
 			psi.WorkingDirectory = folder;
