@@ -20,7 +20,7 @@ namespace QuaneRen.Tests.ClientFormsPlugin
 	/// The client forms back end as README runs it: WebGate on the cash desk example's database with
 	/// programs/WebGate/ClientForms.sql (the plug-in's settings naming this database, the gateway on a
 	/// free port), the processing center (root, 127.0.0.1:5040, the profile's account service) holding
-	/// the client's deposit. The gateway runs in a fresh application domain (the plug-in keeps its
+	/// the client's deposit. The gateway runs in a fresh start (a process of its own) (the plug-in keeps its
 	/// services in a singleton). The plug-in asks for no licence.
 	/// </summary>
 	public class ClientFormsJobTests : IClassFixture<ProcessingCenterFixture>
@@ -56,7 +56,7 @@ namespace QuaneRen.Tests.ClientFormsPlugin
 			}
 		}
 
-		/// <summary>The client's requests in the fresh domain; the answers go back in order.</summary>
+		/// <summary>The client's requests in the fresh start; the answers go back in order.</summary>
 		private static void ClientJob()
 		{
 			Hashtable prms = FirebirdTestDb.Params((string)FreshStart.Argument);

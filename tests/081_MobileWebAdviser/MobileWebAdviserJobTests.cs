@@ -18,7 +18,7 @@ namespace QuaneRen.Tests.MobileWebAdviser
 	/// <summary>
 	/// MobileWebAdviser (081) as README runs it, over WebGate with 128 on the cash desk example's
 	/// database and programs/MobileWebAdviser/MobileWebAdviser.sql; the pages are driven as a browser
-	/// posts them back. WebGate runs in a fresh application domain.
+	/// posts them back. WebGate runs in a fresh start (a process of its own).
 	/// </summary>
 	public class MobileWebAdviserJobTests
 	{

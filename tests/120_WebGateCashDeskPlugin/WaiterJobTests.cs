@@ -21,7 +21,7 @@ namespace QuaneRen.Tests.WebGateCashDeskPlugin
 	/// The waiter's back end as README runs it: the MobileDataServer with the restaurant service (111),
 	/// and WebGate on the cash desk example's database with programs/WebGate/Waiter.sql, the plug-in's
 	/// restaurant port and the gateway's port moved to free ones. The gateway and the cash desk domain
-	/// behind the plug-in run in a fresh application domain (the domain keeps its profile in statics).
+	/// behind the plug-in run in a fresh start (a process of its own) (the domain keeps its profile in statics).
 	/// </summary>
 	public class WaiterJobTests
 	{
@@ -66,7 +66,7 @@ namespace QuaneRen.Tests.WebGateCashDeskPlugin
 				"<QuantityType>1</QuantityType><QuantityPackType>0</QuantityPackType></Pack></Packs>", packId, count));
 		}
 
-		/// <summary>The waiter's requests in the fresh domain; the answers go back in order.</summary>
+		/// <summary>The waiter's requests in the fresh start; the answers go back in order.</summary>
 		private static void WaiterJob()
 		{
 			Hashtable prms = FirebirdTestDb.Params((string)FreshStart.Argument);

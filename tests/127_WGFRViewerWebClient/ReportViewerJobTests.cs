@@ -17,7 +17,7 @@ namespace QuaneRen.Tests.WGFRViewerWebClient
 {
 	/// <summary>
 	/// WGFRViewerWebClient (127) as README runs it, over WebGate with the WGFRViewer stand-in
-	/// (stubs/WGFRViewer) on the cash desk example's database; WebGate runs in a fresh domain.
+	/// (stubs/WGFRViewer) on the cash desk example's database; WebGate runs in a fresh start.
 	/// </summary>
 	public class ReportViewerJobTests
 	{

@@ -1,7 +1,7 @@
 // Test helper of tests/082_MobileWebSteward and tests/025_ClientFormsWebEditor (built with the tests only): WebGate as programs/WebGate starts it, in a
 // process of its own, on the database named by the arguments. The licences stay as the host gives them (none installed:
 // denied) until the test writes "allow" on the standard input; then they are granted as the licence manager would,
-// as tests/120 does in its own domain. "stop" ends it.
+// as tests/120 does in its fresh start. "stop" ends it.
 using System;
 using System.Collections;
 using System.IO;
