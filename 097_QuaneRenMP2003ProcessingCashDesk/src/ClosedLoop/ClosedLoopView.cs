@@ -105,7 +105,14 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
         {
             this.UpdateControls();
             Controller.ClientChange += delegate { this.UpdateControls(); };
-            Controller.ChildFormClosed += delegate { this.UpdateControls(); };
+            Controller.ChildFormClosed += delegate
+            {
+                // после операции счета клиента перечитываются по его карте (общие данные "DCard")
+                QuaneRen.MP2003.Entities.DCard card = Controller.ApplicationConroller.SharedData.Read<QuaneRen.MP2003.Entities.DCard>("DCard");
+                if (card != null)
+                    Controller.SearchCard(card.CardCode);
+                this.UpdateControls();
+            };
         }
 
         private void ClosedLoopView_KeyBoardMessage(object sender, StringMessageEventArgs e)

@@ -1,0 +1,184 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using FirebirdSql.Data.FirebirdClient;
+using QuaneRen.Globals.Units;
+using QuaneRen.MP2003.Globals.CashDesk;
+using QuaneRen.MP2003.Entities;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Accounts;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Profile;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.WorkDayManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.Gateways;
+using QuaneRen.MP2003.ProcessingCashDesk.Services.ActionDocumentServiceManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.SessionManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.WorkDayManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint;
+using QuaneRen.Tests.Firebird;
+using QuaneRen.Tests.Globals;
+using Xunit;
+
+namespace QuaneRen.Tests.ProcessingCashDesk
+{
+	/// <summary>
+	/// Job 1, accounts and the closed loop, run after the report menu in the same start (Jobs): the
+	/// closed-loop hub of the main form with the processing center (programs/ProcessingCenter on the
+	/// cash desk's database, a free port), its forms reached from the hub and driven through their
+	/// controllers as their buttons do.
+	/// </summary>
+	public partial class PCashDeskProgramTests
+	{
+		[Fact]
+		public void ClosedLoopOpensADepositChargesAndClosesItThroughTheProcessingCenterAndAnUnknownCardIsRefused()
+		{
+			Assert.Equal("accounts: unknown False card True Client opened 100.00 charge True 150.00 close True 0.00"
+				+ " list 3 Deposit movement Charge | Card not found 0000000000000|Warning caption;Incorrect operation sum|Warning caption",
+				Array.Find(Results.Value, s => s.StartsWith("accounts:")));
+		}
+
+		private static T OpenView<T>() where T : Form
+		{
+			foreach (Form form in Application.OpenForms)
+				if (form is T && form.Visible) return (T)form;
+			return null;
+		}
+
+		private static string AccountsJob()
+		{
+			Session session = SessionManager.Instance.CurrentSession;
+			string db = (string)FreshStart.Argument;
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
+				FirebirdTestDb.Server, db, FirebirdTestDb.Password);
+			using (FbConnection con = new FbConnection(connection))
+			{
+				con.Open();
+				foreach (string file in new string[] { "ProcessingCashDeskClosedLoop.sql", "ProcessingCashDeskAccounts.sql" })
+				{
+					string script = File.ReadAllText(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCashDesk/" + file));
+					foreach (string sql in script.Substring(script.IndexOf("*/") + 2).Split(';'))
+						if (sql.Trim().Length > 0)
+							using (FbCommand cmd = new FbCommand(sql, con)) cmd.ExecuteNonQuery();
+				}
+				using (FbCommand cmd = new FbCommand("UPDATE CASHPROFILESPVG SET CASHPROFILESPVGVALUE = @address WHERE CASHPROFILESPVGVALUE = '127.0.0.1:5340'", con))
+				{
+					cmd.Parameters.AddWithValue("@address", "127.0.0.1:" + port);
+					cmd.ExecuteNonQuery();
+				}
+			}
+			new PCashProfileController(session).LoadProfile();
+
+			string settings = Path.Combine(Path.GetTempPath(), "pc091_" + Guid.NewGuid().ToString("N") + ".xml");
+			File.WriteAllText(settings, "<SettingsDataset xmlns=\"http://tempuri.org/SettingsDataset.xsd\">" +
+				"<Settings><Parameter>dbType</Parameter><Value>dbFirebird</Value></Settings>" +
+				"<Settings><Parameter>srvLocation</Parameter><Value>" + FirebirdTestDb.Server + "</Value></Settings>" +
+				"<Settings><Parameter>dbName</Parameter><Value>" + db + "</Value></Settings>" +
+				"<Settings><Parameter>login</Parameter><Value>SYSDBA</Value></Settings>" +
+				"<Settings><Parameter>psw</Parameter><Value>" + FirebirdTestDb.Password + "</Value></Settings>" +
+				"<Settings><Parameter>RootFlag</Parameter><Value>1</Value></Settings>" +
+				"<Settings><Parameter>Port</Parameter><Value>" + port + "</Value></Settings></SettingsDataset>");
+			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(FirebirdTestDb.RepoRoot,
+				"programs/ProcessingCenter/bin/Debug/ProcessingCenter.exe") + "\" \"" + settings + "\"");
+			psi.UseShellExecute = false;
+			psi.RedirectStandardInput = true;
+			psi.RedirectStandardOutput = true;
+			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+			Process center = Process.Start(psi);
+			try
+			{
+				ManualResetEvent started = new ManualResetEvent(false);
+				center.OutputDataReceived += delegate(object s, DataReceivedEventArgs e)
+				{
+					if (e.Data != null && e.Data.StartsWith("Processing center")) started.Set();
+				};
+				center.BeginOutputReadLine();
+				if (!started.WaitOne(60000)) return "accounts: the processing center did not start";
+				return "accounts:" + ClosedLoopSteps(session);
+			}
+			catch (Exception ex)
+			{
+				return "accounts: " + ex.ToString().Replace('\n', ' ');
+			}
+			finally
+			{
+				center.StandardInput.WriteLine();
+				if (!center.WaitForExit(20000)) center.Kill();
+				File.Delete(settings);
+			}
+		}
+
+		private static string Accounts(ClosedLoopController hub)
+		{
+			return hub.BasicAccount == null ? "-" : hub.BasicAccount.AccountSum.DecimalAmount.ToString("0.00");
+		}
+
+		private static string ClosedLoopSteps(Session session)
+		{
+			AnswerMessages();
+			int answered = Messages.Count;
+			if (!WorkDayManager.GetUniqueInstance().IsSessionOpen)
+			{
+				WorkDayController workDay = new WorkDayController(session);
+				Call(workDay, "OpenSession", new Money(0));
+			}
+			// the operations' action documents, as MainFormController.Run starts them
+			ActionDocumentService.Init(session.GetGateway<ICashSlotGateway>());
+			ClosedLoopController hub = new ClosedLoopController(session);
+			hub.Show();
+			string result = " unknown " + hub.SearchCard("0000000000000");
+			result += " card " + hub.SearchCard("7770000000001") + " " + hub.CurrentClient.ClientName;
+
+			hub.ShowOpenLoopForm();
+			QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.OpenDepositLoopView open =
+				OpenView<QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.OpenDepositLoopView>();
+			open.Controller.OpenAccounts(new Money(100m), "", PaymentType.Cash);
+			open.Controller.Exit();
+			result += " opened " + Accounts(hub);
+
+			hub.ShowChargeLoopForm();
+			QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.ChargeLoopView charge =
+				OpenView<QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.ChargeLoopView>();
+			result += " charge " + (charge != null);
+			if (charge != null)
+			{
+				charge.Controller.ChargeAccount(new Money(50m), PaymentType.Cash);
+				charge.Controller.Exit();
+			}
+			result += " " + Accounts(hub);
+
+			hub.ShowCloseLoopForm();
+			QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.CloseDepositAccountView close =
+				OpenView<QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.CloseDepositAccountView>();
+			result += " close " + (close != null);
+			if (close != null)
+				close.Controller.CloseAccounts();
+			result += " " + Accounts(hub);
+			hub.Hide();
+
+			// the accounts screen: the client by card, the list of his accounts, a movement form
+			AccountsController accounts = new AccountsController(session);
+			accounts.Show();
+			accounts.SearchCard("7770000000001");
+			accounts.ShowFindAccountForm();
+			FindAccountView find = OpenView<FindAccountView>();
+			Account[] list = find.Controller.LoadClientAccounts();
+			find.Controller.SetSelectedAccount(Array.Find(list, a => a.AccountTypeID == 1));
+			result += " list " + list.Length + " " + accounts.CurrentAccount.AccountTypeName;
+			accounts.ShowChargeAccountForm();
+			MovementAccountView movement = OpenView<MovementAccountView>();
+			movement.Controller.ExecuteOperation(new Money(0), null);
+			result += " movement " + movement.Controller.AccountMovementType;
+			movement.Controller.Cancel();
+			accounts.Exit();
+			return result + " | " + string.Join(";", Messages.GetRange(answered, Messages.Count - answered).ToArray());
+		}
+	}
+}
