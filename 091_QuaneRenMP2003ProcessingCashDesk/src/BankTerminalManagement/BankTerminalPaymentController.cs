@@ -193,32 +193,32 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.BankTerminalManagement
         {
             switch (payment.TransactionType)
             {
-                case Devices.BankTerminals.TransactionType.CardPayment:
+                case Devices.BankTerminals.TransactionType.PaymentCard:
                     captionColor = this.Profile.Colors[UserColors.ControlPanel];
                     captionFontColor = this.Profile.Colors[UserColors.ControlPanelFont];
                     captionText = CultureStrings.CardPayment; 
                     break;
-                case Devices.BankTerminals.TransactionType.CardRefund:
+                case Devices.BankTerminals.TransactionType.RefundCard:
                     captionColor = this.Profile.Colors[UserColors.RefundPanel];
                     captionFontColor = this.Profile.Colors[UserColors.RefundPanelFont];
                     captionText = CultureStrings.CardRefund;
                     break;
-                case Devices.BankTerminals.TransactionType.CardPaymentCancel:
+                case Devices.BankTerminals.TransactionType.CancelCard:
                     captionColor = this.Profile.Colors[UserColors.RefundPanel];
                     captionFontColor = this.Profile.Colors[UserColors.RefundPanelFont];
                     captionText = CultureStrings.CardCancel;
                     break;
-                case Devices.BankTerminals.TransactionType.ChangeBalancePaymentCheque:
+                case Devices.BankTerminals.TransactionType.PaymentBonus:
                     captionColor = this.Profile.Colors[UserColors.ControlPanel];
                     captionFontColor = this.Profile.Colors[UserColors.ControlPanelFont];
                     captionText = CultureStrings.BonusPayment;
                     break;
-                case Devices.BankTerminals.TransactionType.ChangeBalanceRefundCheque:
+                case Devices.BankTerminals.TransactionType.RefundBonus:
                     captionColor = this.Profile.Colors[UserColors.RefundPanel];
                     captionFontColor = this.Profile.Colors[UserColors.RefundPanelFont];
                     captionText = CultureStrings.BonusRefund;
                     break;
-                case Devices.BankTerminals.TransactionType.ChangeBalanceCancelCheque:
+                case Devices.BankTerminals.TransactionType.CancelBonus:
                     captionColor = this.Profile.Colors[UserColors.RefundPanel];
                     captionFontColor = this.Profile.Colors[UserColors.RefundPanelFont];
                     captionText = CultureStrings.BonusCancel;

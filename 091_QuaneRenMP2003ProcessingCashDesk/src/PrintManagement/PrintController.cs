@@ -132,6 +132,14 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.PrintManagement
             Show();
             return paymentQuestionAction;
         }
+        /// <summary>
+        /// Ответ кассира на вопрос формы печати: запоминается для ShowPaymentQuestion, форма закрывается
+        /// </summary>
+        public void SetPaymentQuestionAction(PaymentQuestionAction action)
+        {
+            paymentQuestionAction = action;
+            Hide();
+        }
         #endregion
 
         public bool ShowWarningQuestion(string message)

@@ -1,0 +1,78 @@
+using System;
+using System.Windows.Forms;
+using QuaneRen.MP2003.Globals.CashDesk;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
+using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement;
+
+namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.BankTerminalManagement
+{
+    /// <summary>
+    /// Выбор банковского терминала, когда операцию могут выполнить несколько
+    /// (ChoiceBankTerminalController: BankTerminals, Accept(terminal), Cancel)
+    /// </summary>
+    public class ChoiceBankTerminalView : ChoiceBankTerminalView1
+    {
+        private FlatButton flatButtonCancel;
+        private Panel panelMain;
+
+        public ChoiceBankTerminalView()
+        {
+            this.flatButtonCancel = new FlatButton();
+            this.panelMain = new Panel();
+
+            this.flatButtonCancel.Image = PictureResources.RedButton;
+            this.flatButtonCancel.Text = "Отмена";
+            this.flatButtonCancel.Width = 150;
+            this.flatButtonCancel.Dock = DockStyle.Right;
+            this.flatButtonCancel.Click += delegate { this.Controller.Cancel(); };
+            this.infoPanel.Controls.Add(this.flatButtonCancel);
+            this.panelMain.Dock = DockStyle.Fill;
+            this.Controls.Add(this.panelMain);
+            this.Controls.SetChildIndex(this.panelMain, 0);
+
+            this.ChildShowed += new EventHandler<EventArgs>(this.ChoiceBankTerminalView_ChildShowed);
+            this.FastKeyPressed += new EventHandler<FastKeyPressedEventArgs>(this.ChoiceBankTerminalView_FastKeyPressed);
+        }
+
+        private void Accept(BankTerminal bankTerminal)
+        {
+            try
+            {
+                Controller.Accept(bankTerminal);
+            }
+            catch (Exception ex)
+            {
+                Controller.MessageService.ShowAndLogException(ex);
+            }
+        }
+
+        private void ChoiceBankTerminalView_ChildShowed(object sender, EventArgs e)
+        {
+            // по кнопке на каждый терминал (в обратном порядке: кнопки прижимаются к верху)
+            this.panelMain.Controls.Clear();
+            BankTerminal[] terminals = Controller.BankTerminals;
+            for (int i = terminals.Length - 1; i >= 0; i--)
+            {
+                BankTerminal terminal = terminals[i];
+                FlatButton button = new FlatButton();
+                button.Text = terminal.BankName + " (" + terminal.Device.DeviceFriendlyName + ")";
+                button.Height = 60;
+                button.Dock = DockStyle.Top;
+                button.Click += delegate { this.Accept(terminal); };
+                this.panelMain.Controls.Add(button);
+            }
+            this.InitFastButton(this.flatButtonCancel, FastKeys.F11, false, false, true, true);
+            this.RegisterFastKeys();
+        }
+
+        private void ChoiceBankTerminalView_FastKeyPressed(object sender, FastKeyPressedEventArgs e)
+        {
+            if (e.Key == Profile.FastKeys[FastKeys.F11].Key)
+            {
+                Controller.Cancel();
+                e.IsCommit = true;
+            }
+        }
+    }
+}
