@@ -179,10 +179,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
                         {
                             if (parameters.ContainsKey(parameter.Key))
                             {
-                                // A stored null becomes an empty string. Non-string types are
-                                // parsed as int, and text that does not parse leaves the default
-                                // value in place.
-                                if (parameter.Type == Parameter.ParametrType.STRING || parameter.Type == Parameter.ParametrType.DWORD)
+                                // A stored null becomes an empty string; a list of strings keeps its
+                                // text. Other types are parsed as int, and text that does not parse
+                                // leaves the default value in place.
+                                if (parameter.Type == Parameter.ParametrType.STRING || parameter.Type == Parameter.ParametrType.DWORD
+                                    || parameter.Type == Parameter.ParametrType.StringEnum)
                                 {
                                     if (parameters[parameter.Key] == null)
                                         parameter.StringValue = string.Empty;
