@@ -48,6 +48,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Keyboards
         {
             isOk = true;
             Controller.Hide();
+            // ShowKeyboard: the string goes on as the virtual keyboard's input (as MoneyKeyboardView does)
+            if (Controller.IsSendMessage)
+                QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement.DeviceManager.GetUniqueInstance().VirtualKeyboardInput(valueBox.Text);
         }
 
         private void valueBox_KeyDown(object sender, KeyEventArgs e)
