@@ -19,10 +19,12 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Client
         {
             try
             {
-                bindingSource.DataSource = Controller.LoadClientCards();
-                // Sorting by CardCode applies only when a list was loaded; a null source clears
-                // the sort. Any exception from loading or sorting falls into the catch below.
-                bindingSource.Sort = bindingSource.DataSource == null ? string.Empty : "CardCode";
+                DCard[] cards = Controller.LoadClientCards();
+                // Sorted by CardCode here: the loaded array is no list that BindingSource.Sort can
+                // sort (it refuses it). Any exception from loading falls into the catch below.
+                if (cards != null)
+                    Array.Sort(cards, delegate(DCard x, DCard y) { return string.CompareOrdinal(x.CardCode, y.CardCode); });
+                bindingSource.DataSource = cards;
             }
             catch (Exception exc)
             {

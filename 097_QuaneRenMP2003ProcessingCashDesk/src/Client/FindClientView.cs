@@ -73,7 +73,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Client
             FlatButton button = new FlatButton();
             button.Text = text;
             button.Image = image;
-            button.Dock = DockStyle.Left;
+            button.Dock = DockStyle.Right;
             button.Width = 200;
             button.TabStop = false;
             button.Click += delegate

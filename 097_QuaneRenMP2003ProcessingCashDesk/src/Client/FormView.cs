@@ -72,7 +72,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Client
                 foreach (ClientFormItems item in clientFormItems)
                 {
                     propertyValue = this.Controller.GetClientPropertyValue(item.ClientFormID, item.ClientFormItemID);
-                    this.tableLayoutPanel.Controls.Add(this.CreateNewPanel(item, propertyValue));
+                    // the cell is given: GetControlFromPosition of Mono finds only controls placed in a cell
+                    this.tableLayoutPanel.Controls.Add(this.CreateNewPanel(item, propertyValue), 0, this.tableLayoutPanel.Controls.Count);
                 }
 
                 // With no items CurrentPanel stays null, so keyboard input is ignored and
