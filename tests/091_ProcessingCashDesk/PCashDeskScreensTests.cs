@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Reports;
@@ -20,8 +21,8 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 
 		private static readonly List<string> Messages = new List<string>();
 
-		// 097's message form waits for the cashier (ShowDialog): a timer of the same thread closes each
-		// one as the cashier would and keeps its texts
+		// 097's message form waits for the cashier (ShowDialog): a timer of the same thread confirms each
+		// one as the cashier would (its visible yes or OK button) and keeps its texts
 		private static void AnswerMessages()
 		{
 			Timer timer = new Timer();
@@ -35,7 +36,10 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 						List<string> texts = new List<string>();
 						Collect(form, texts);
 						Messages.Add(string.Join("|", texts.ToArray()));
-						form.Close();
+						Control[] yes = form.Controls.Find("yesButton", true);
+						if (yes.Length == 0 || !yes[0].Visible) yes = form.Controls.Find("singleYesButton", true);
+						// a click (PerformClick skips the flat buttons, which are not selectable)
+						typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(yes[0], new object[] { EventArgs.Empty });
 						break;
 					}
 				}
