@@ -58,7 +58,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm
 
         private void ShowHelpForm()
         {
-            Controller.ShowExtReport();
+            Controller.ShowHelpForm();
         }
 
         private void ShowWinCalculator()

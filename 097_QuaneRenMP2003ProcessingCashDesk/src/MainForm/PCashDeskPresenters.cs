@@ -14,6 +14,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm
 	using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
 	using QuaneRen.MP2003.ProcessingCashDesk.Controllers.MainForm;
 	using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
+	using CultureStrings = QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CultureStrings;
 
 
 #region Presenter

@@ -1,3 +1,4 @@
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.WorkDayManagement;
