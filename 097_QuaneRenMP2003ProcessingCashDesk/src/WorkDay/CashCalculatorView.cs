@@ -104,7 +104,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.WorkDay
         private void AddCash(CashCalculatorItemInfo item, bool isCoin)
         {
             this.cashCount[item.Value * (isCoin ? 1 : 100)] = 0;
-            FlatButton button = AddButton(this.panelCash, String.Empty, 130, delegate { });
+            FlatButton button = AddButton(this.panelCash, String.Empty, 124, delegate { });
             MethodInvoker update = delegate
             {
                 button.Text = String.Format("{0}{1} x {2}", item.Value, isCoin ? " коп." : String.Empty, this.cashCount[item.Value * (isCoin ? 1 : 100)]);
