@@ -43,10 +43,12 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.WorkDay
         {
             try
             {
-                bindingSource.DataSource = Controller.LoadTxtBins();
-                // The sort is only set when there is a source to sort. It uses the same TxtBinText
-                // property the name column shows.
-                bindingSource.Sort = bindingSource.DataSource == null ? string.Empty : "TxtBinText";
+                TxtBin[] txtBins = Controller.LoadTxtBins();
+                // Sorted by the TxtBinText the name column shows, here: the loaded array is no list
+                // that BindingSource.Sort can sort (it refuses it).
+                if (txtBins != null)
+                    Array.Sort(txtBins, delegate(TxtBin x, TxtBin y) { return string.Compare(x.TxtBinText, y.TxtBinText); });
+                bindingSource.DataSource = txtBins;
             }
             catch (Exception ex)
             {
