@@ -96,7 +96,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		private static void Jobs()
 		{
 			string login = LoginJob();
-			FreshStart.Result = login + "\n" + SaleJob() + "\n" + ReportJob();
+			FreshStart.Result = login + "\n" + SaleJob() + "\n" + ReportJob() + "\n" + WorkDayJob();
 		}
 
 		[Fact]
