@@ -29,6 +29,9 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			new ReceiptCopyController(session).Show();
 			string result = "workday: " + (Messages.Count == messages ? "copy printed" : string.Join(";", Messages.ToArray()));
 			WorkDayController workDay = new WorkDayController(session);
+			// a shift the jobs before left open is closed first (the exit form's "close shift")
+			if (WorkDayManager.GetUniqueInstance().IsSessionOpen)
+				workDay.EndSession();
 			workDay.EndWorkDay();
 			IMPDataBase dataBase = DataBaseService.GetUniqueInstance().GetOpenedConnect();
 			result += "; " + dataBase.GetDir("ZREP").Rows.Count + " " + dataBase.GetDir("WORKDAYEND").Rows.Count
