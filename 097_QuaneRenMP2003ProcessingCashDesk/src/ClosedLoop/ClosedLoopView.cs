@@ -84,8 +84,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
 
         private void SearchCard()
         {
-            if (Controller.SearchCard(this.labelCardCode.Text.Trim()))
-                this.labelCardCode.Text = String.Empty;
+            // код очищается и после отказа (карта не найдена), чтобы следующий набор начинался заново
+            Controller.SearchCard(this.labelCardCode.Text.Trim());
+            this.labelCardCode.Text = String.Empty;
             this.UpdateControls();
         }
 
