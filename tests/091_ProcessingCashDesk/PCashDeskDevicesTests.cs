@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.DataProviders;
+using QuaneRen.Devices.BankTerminals;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.BankTerminalManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CashProfileManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.PaymentManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Printer;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Profile;
@@ -25,12 +29,13 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		[Fact]
 		public void CashProfileOpensAfterAWrongAdminPasswordTestReceiptAndCardPaymentRunOnTheEmulators()
 		{
-			Assert.Equal("devices: password asked 2; saved Касса 1 (тест); test receipt; card 1250;",
+			Assert.Equal("devices: password asked 2; saved Касса 1 (тест); test receipt; card 1250 A123; ",
 				Array.Find(Results.Value, s => s.StartsWith("devices:")));
 		}
 
 		// the cashier's answers to the forms of this job: a wrong administrator's password, then the right one
-		// (CashSPvg 3 of the profile), the cash desk's name changed on the profile screen and OK
+		// (CashSPvg 3 of the profile), the cash desk's name changed on the profile screen and OK; of the two bank
+		// terminals the offline one, its authorization code and OK
 		private static void AnswerDeviceForms(Queue<string> passwords, List<string> asked)
 		{
 			Timer timer = new Timer();
@@ -54,9 +59,27 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 						((Button)form.Controls.Find("OkButton", true)[0]).PerformClick();
 						break;
 					}
+					if (form is ChoiceBankTerminalView)
+					{
+						foreach (Control c in form.Controls.Find("terminal", true))
+							if (c.Text.Contains(new OfflineBankTerminal().DeviceFriendlyName)) Click(c);
+						break;
+					}
+					if (form is BankTerminalPaymentView)
+					{
+						((StringParamPanel)form.Controls.Find("offlineNumberPanel", true)[0]).StringValue = "A123";
+						Click(form.Controls.Find("flatButtonOk", true)[0]);
+						break;
+					}
 				}
 			};
 			timer.Start();
+		}
+
+		// 097's flat buttons take no focus, so a click is what the mouse gives them
+		private static void Click(Control button)
+		{
+			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
 		}
 
 		private static string DevicesJob()
@@ -76,9 +99,11 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			new TestReceiptController(session).Show();
 			result += "test receipt" + string.Join(";", Messages.ToArray()) + "; ";
 
-			// a card payment: the bank terminal's payment screen runs the emulator's transaction
+			// a card payment: of the two terminals the offline one is chosen, the bank terminal's payment screen runs its
+			// transaction, which waits for the authorization code typed on that screen
 			PaymentInfo payment = new PaymentController(session).Payment(new Money(1250), PaymentType.Card, PrintDocType.Sale);
-			return result + "card " + payment.PaymentParameters.Summa.DecimalAmount.ToString("0") + ";" + string.Join(";", Messages.ToArray());
+			result += "card " + payment.PaymentParameters.Summa.DecimalAmount.ToString("0") + " " + payment.PaymentParameters.ACode + "; ";
+			return result + string.Join(";", Messages.ToArray());
 		}
 	}
 }

@@ -28,6 +28,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.BankTerminalManagement
             this.offlineNumberPanel = new StringParamPanel();
             this.panelMain = new Panel();
 
+            this.flatButtonOk.Name = "flatButtonOk";
             this.flatButtonOk.Image = PictureResources.GreenButton;
             this.flatButtonOk.Text = "OK";
             this.flatButtonOk.Width = 150;
@@ -48,6 +49,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.BankTerminalManagement
             this.labelStatus.Dock = DockStyle.Top;
             this.labelStatus.Height = 60;
             this.labelStatus.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.offlineNumberPanel.Name = "offlineNumberPanel";
             this.offlineNumberPanel.Description = "Номер авторизации";
             this.offlineNumberPanel.DescriptionWidth = 300;
             this.offlineNumberPanel.Dock = DockStyle.Top;

@@ -56,6 +56,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.BankTerminalManagement
             {
                 BankTerminal terminal = terminals[i];
                 FlatButton button = new FlatButton();
+                button.Name = "terminal";
                 button.Text = terminal.BankName + " (" + terminal.Device.DeviceFriendlyName + ")";
                 button.Height = 60;
                 button.Dock = DockStyle.Top;
