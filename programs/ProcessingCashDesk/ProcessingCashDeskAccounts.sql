@@ -3,13 +3,14 @@
    of cash kind (5; the screen's movements refuse cashless accounts); CashPvg 362 (FEA_CAARD: opening and closing
    accounts on the screen) and 403 (IsDepositLifted: a deposit of a client outside the local group may be closed at the
    cash desk); the PC keyboard (device 2) also serves as the card reader (Discount subsystem), so a card code typed or
-   entered on the screen keyboard reaches the accounts screen. */
+   entered on the screen keyboard reaches the accounts screen (kept when ProcessingCashDeskClients.sql has set it). */
 INSERT INTO LOYALTYCLUB (LOYALTYCLUBID, LOYALTYCLUBNAME, ASKPINCODE, CURRENCYID, ACCUMACCOUNTTYPEID, BONUSACCOUNTTYPEID) VALUES (1, 'Club', 0, 1, 3, 3);
 INSERT INTO ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) VALUES (5, 'Personal', 0, 0, 0);
 UPDATE FIRM SET LOYALTYCLUBID = 1 WHERE FIRMID = 1;
 INSERT INTO CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) VALUES (362, 1, 1);
 INSERT INTO CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) VALUES (403, 1, 1);
-INSERT INTO LOCALCASHSYSTYPE (LOCALCASHDEVICEID, LOCALCASHSYSTYPEID) VALUES (2, 'Discount');
+UPDATE OR INSERT INTO LOCALCASHSYSTYPE (LOCALCASHDEVICEID, LOCALCASHSYSTYPEID) VALUES (2, 'Discount')
+  MATCHING (LOCALCASHDEVICEID, LOCALCASHSYSTYPEID);
 /* The closed loop on credit (the cash profile's main account type, CashPvg 402/414, set to the credit type 2): a credit
    account is opened with its type's credit limit, which the processing center wants above 0. */
 UPDATE ACCOUNTTYPE SET MAXCREDIT = 1000 WHERE ACCOUNTTYPEID = 2;

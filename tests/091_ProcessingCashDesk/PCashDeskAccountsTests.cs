@@ -66,7 +66,17 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 					string script = File.ReadAllText(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCashDesk/" + file));
 					foreach (string sql in script.Substring(script.IndexOf("*/") + 2).Split(';'))
 						if (sql.Trim().Length > 0)
-							using (FbCommand cmd = new FbCommand(sql, con)) cmd.ExecuteNonQuery();
+							using (FbCommand cmd = new FbCommand(sql, con))
+							{
+								try
+								{
+									cmd.ExecuteNonQuery();
+								}
+								catch (FbException ex) when (ex.ErrorCode == 335544665)
+								{
+									// the row is there already: another job's data of the same start set it
+								}
+							}
 				}
 				using (FbCommand cmd = new FbCommand("UPDATE CASHPROFILESPVG SET CASHPROFILESPVGVALUE = @address WHERE CASHPROFILESPVGVALUE = '127.0.0.1:5340'", con))
 				{
