@@ -34,10 +34,11 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 	public partial class PCashDeskProgramTests
 	{
 		[Fact]
-		public void ClosedLoopOpensADepositChargesAndClosesItThroughTheProcessingCenterAndAnUnknownCardIsRefused()
+		public void ClosedLoopOpensChargesAndClosesADepositAccountsScreenOpensAnAccountAndMovesMoneyThroughTheProcessingCenterAndMistakesAreRefused()
 		{
 			Assert.Equal("accounts: unknown False card True Client opened 100.00 charge True 150.00 close True 0.00"
-				+ " list 3 Deposit movement Charge | Card not found 0000000000000|Warning caption;Incorrect operation sum|Warning caption",
+				+ " list 4 Personal 0.00 movement 4 Personal 20.00 | Card not found 0000000000000|Warning caption;Is account open Client|Question caption;"
+				+ "Incorrect operation sum|Warning caption;Is account charge 0.20 Rouble Personal Client|Question caption",
 				Array.Find(Results.Value, s => s.StartsWith("accounts:")));
 		}
 
@@ -130,6 +131,16 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			return hub.BasicAccount == null ? "-" : hub.BasicAccount.AccountSum.DecimalAmount.ToString("0.00");
 		}
 
+		// the account list of the accounts screen: picks the client's account of the type, gives the count and its balance
+		private static string ChooseAccount(AccountsController accounts, int type)
+		{
+			accounts.ShowFindAccountForm();
+			FindAccountView find = OpenView<FindAccountView>();
+			Account[] list = find.Controller.LoadClientAccounts();
+			find.Controller.SetSelectedAccount(Array.Find(list, a => a.AccountTypeID == type));
+			return list.Length + " " + accounts.CurrentAccount.AccountTypeName + " " + accounts.CurrentAccount.AccountSum.DecimalAmount.ToString("0.00");
+		}
+
 		private static string ClosedLoopSteps(Session session)
 		{
 			AnswerMessages();
@@ -177,16 +188,23 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			AccountsController accounts = new AccountsController(session);
 			accounts.Show();
 			accounts.SearchCard("7770000000001");
-			accounts.ShowFindAccountForm();
-			FindAccountView find = OpenView<FindAccountView>();
-			Account[] list = find.Controller.LoadClientAccounts();
-			find.Controller.SetSelectedAccount(Array.Find(list, a => a.AccountTypeID == 1));
-			result += " list " + list.Length + " " + accounts.CurrentAccount.AccountTypeName;
+			accounts.ShowOpenAccountForm();
+			AccountParams personal = new AccountParams();
+			personal.CurrencyID = 1;
+			personal.AccountTypeID = 5;
+			personal.SumValue = new Money(0);
+			personal.LimitValue = new Money(0);
+			personal.Comment = "";
+			OpenView<OpenAccountView>().Controller.Save(personal);
+			// the saved account clears the screen: the card is read again
+			accounts.SearchCard("7770000000001");
+			result += " list " + ChooseAccount(accounts, 5);
 			accounts.ShowChargeAccountForm();
 			MovementAccountView movement = OpenView<MovementAccountView>();
 			movement.Controller.ExecuteOperation(new Money(0), null);
-			result += " movement " + movement.Controller.AccountMovementType;
-			movement.Controller.Cancel();
+			movement.Controller.ExecuteOperation(new Money(20m), null);
+			accounts.SearchCard("7770000000001");
+			result += " movement " + ChooseAccount(accounts, 5);
 			accounts.Exit();
 			return result + " | " + string.Join(";", Messages.GetRange(answered, Messages.Count - answered).ToArray());
 		}
