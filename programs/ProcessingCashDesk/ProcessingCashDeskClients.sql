@@ -1,12 +1,13 @@
 /* Clients, cards and questionnaires of the processing cash desk (programs/ProcessingCashDesk), run after
-   ProcessingCashDesk.sql (client 1 "Client" with card 7770000000001 comes from CashDeskExample.sql):
-   the cash profile values the client screens read (CashPvg 424 the clients menu, kept when
-   ProcessingCashDeskClosedLoop.sql has set it; 368 clients and cards may be added and edited, 369 the
-   questionnaires button, 370 cards may be added and edited, 374 letters typed before a client is looked up
-   by name), the PC keyboard also as a card reader (Discount subsystem: the card code is typed on it), the keys
-   of the client screens that have no default (CASHPROFILEKEY: 999 NumEnter = Enter searches the card, 1001
-   SearchClient = F3 opens the client list, 976 Enter / 977 Esc choose and leave the card and client lists) and a
-   questionnaire of sales area 1 with one required question. The client group values the mapper reads as not null. */
+   ProcessingCashDesk.sql and after the other ProcessingCashDesk*.sql that are used (the rows they may share are
+   written with UPDATE OR INSERT; client 1 "Client" with card 7770000000001 comes from CashDeskExample.sql): the
+   cash profile values the client screens read (CashPvg 424 the clients menu; 368 clients and cards may be added
+   and edited, 369 the questionnaires button, 370 cards may be added and edited, 374 letters typed before a client
+   is looked up by name), the PC keyboard also as a card reader (Discount subsystem: the card code is typed on it),
+   the keys of the client screens that have no default (CASHPROFILEKEY: 999 NumEnter = Enter searches the card, 1001
+   SearchClient = F3 opens the client list, 976 Enter / 977 Esc choose and leave the card and client lists), a
+   questionnaire of sales area 1 with one required question and the client group values the mapper reads as not
+   null. */
 UPDATE OR INSERT INTO CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) VALUES (424, 1, 1)
   MATCHING (CASHPROFILEPVGKEY, CASHPROFILEID);
 INSERT INTO CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) VALUES (368, 1, 1);
@@ -19,10 +20,10 @@ UPDATE OR INSERT INTO CASHPROFILEKEY (CASHPROFILEKEYKEY, CASHPROFILEID, CASHPROF
   MATCHING (CASHPROFILEKEYKEY, CASHPROFILEID);
 UPDATE OR INSERT INTO CASHPROFILEKEY (CASHPROFILEKEYKEY, CASHPROFILEID, CASHPROFILEKEYVALUE) VALUES (977, 1, 27)
   MATCHING (CASHPROFILEKEYKEY, CASHPROFILEID);
-INSERT INTO LOCALCASHSYSTYPE (LOCALCASHDEVICEID, LOCALCASHSYSTYPEID) VALUES (2, 'Discount');
+UPDATE OR INSERT INTO LOCALCASHSYSTYPE (LOCALCASHDEVICEID, LOCALCASHSYSTYPEID) VALUES (2, 'Discount')
+  MATCHING (LOCALCASHDEVICEID, LOCALCASHSYSTYPEID);
 INSERT INTO CLNTFORM (CLNTFORMID, CLNTFORMNAME, ORDERNUM, USESAREA) VALUES (1, 'Questionnaire', 1, 1);
 INSERT INTO SAREACLNTFORM (CLNTFORMID, SAREAID) VALUES (1, 1);
 INSERT INTO CLNTFORMITEMS (CLNTFORMID, CLNTFORMITEMID, CLNTFORMITEM, ORDERNUM, ISREQUIRED) VALUES (1, 1, 'Favourite goods', 1, 1);
 INSERT INTO CLNTFORMITEMS (CLNTFORMID, CLNTFORMITEMID, CLNTFORMITEM, ORDERNUM, ISREQUIRED) VALUES (1, 2, 'E-mail', 2, 0);
 UPDATE CLNTGRP SET CLNTGRPMANUAL = COALESCE(CLNTGRPMANUAL, 0), CLNTGRPTYPE = COALESCE(CLNTGRPTYPE, 1);
-COMMIT;

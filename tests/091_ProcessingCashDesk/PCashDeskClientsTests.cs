@@ -1,20 +1,26 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using FirebirdSql.Data.FirebirdClient;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Client;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.MainForm;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Profile;
 using QuaneRen.MP2003.ProcessingCashDesk.Services;
+using QuaneRen.MP2003.ProcessingCashDesk.SessionManagement;
+using QuaneRen.Tests.Firebird;
+using QuaneRen.Tests.Globals;
 using Xunit;
 
 namespace QuaneRen.Tests.ProcessingCashDesk
 {
 	/// <summary>
-	/// The clients menu of the main form (job 2 of the processing cash desk), run after the report menu in
-	/// the same start (PCashDeskProgramTests.Jobs): a card by its code, the client edited, a card issued, a
-	/// questionnaire filled, a client chosen from the client list; an unknown card is refused.
+	/// The clients menu of the main form (job 2 of the processing cash desk), run last in the same start
+	/// (PCashDeskProgramTests.Jobs) on the data of ProcessingCashDeskClients.sql: a card by its code, the client
+	/// edited, a card issued, a questionnaire filled, a client chosen from the client list; an unknown card is refused.
 	/// </summary>
 	public partial class PCashDeskProgramTests
 	{
@@ -30,6 +36,16 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		// the forms' OK calls Save of their controllers, the questions are answered by AnswerMessages
 		private static string ClientsJob()
 		{
+			string script = File.ReadAllText(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCashDesk/ProcessingCashDeskClients.sql"));
+			using (FbConnection con = new FbConnection(string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
+				FirebirdTestDb.Server, FreshStart.Argument, FirebirdTestDb.Password)))
+			{
+				con.Open();
+				foreach (string sql in script.Substring(script.IndexOf("*/") + 2).Split(';'))
+					if (sql.Trim().Length > 0)
+						using (FbCommand cmd = new FbCommand(sql, con)) cmd.ExecuteNonQuery();
+			}
+			new PCashProfileController(SessionManager.Instance.CurrentSession).LoadProfile();
 			AnswerMessages();
 			int messages = Messages.Count;
 			ClientController clients = null;

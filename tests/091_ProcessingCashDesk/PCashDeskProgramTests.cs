@@ -52,7 +52,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		private static string Run(CrossAppDomainDelegate job)
 		{
 			string path = FirebirdTestDb.Create("pcashdesk091", "programs/CashDeskExample/CashDeskExample.sql",
-				"programs/ProcessingCashDesk/ProcessingCashDesk.sql", "programs/ProcessingCashDesk/ProcessingCashDeskDevices.sql") + "\n" + "programs/ProcessingCashDesk/ProcessingCashDesk.sql", "programs/ProcessingCashDesk/ProcessingCashDeskClients.sql");
+				"programs/ProcessingCashDesk/ProcessingCashDesk.sql", "programs/ProcessingCashDesk/ProcessingCashDeskDevices.sql");
 			try
 			{
 				return (string)FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, job, path);
