@@ -7,6 +7,8 @@ using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
 {
+    using Globals = QuaneRen.MP2003.Globals;
+
     public partial class RefundPaymentView : RefundPaymentView1
     {
         #region Constructors
