@@ -28,7 +28,7 @@ namespace QuaneRen.Tests.BankTerminals
                 EventCenterSale.Execute(path, "INSERT INTO LOCALCASHDEVICEPARAM (LOCALCASHDEVICEID, LOCALCASHDEVICEPARAMKEY, LOCALCASHDEVICEPARAMVALUE) VALUES (2, 4, @k)", "NBU106", null);
                 Assert.Equal("closed", FreshStart.Run(System.AppDomain.CurrentDomain.BaseDirectory, CardSaleJob, path));
                 // the stored receipt's payment: by card, the whole 45.00
-                Assert.Equal((int)CashDeskPaymentType.Card + " 4500 ", EventCenterSale.Query(path, "SELECT SALESTYPE || ' ' || CAST(SALESSUM AS INTEGER) FROM SALES WHERE SALESTAG = 3"));
+                Assert.Equal((int)CashDeskPaymentType.Card + " 4500 ", EventCenterSale.Query(path, "SELECT SALESTYPE || ' ' || CAST(SALESSUM AS INTEGER) FROM SALES WHERE SALESTAG = 1"));
             }
             finally
             {

@@ -52,7 +52,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		private static string Run(CrossAppDomainDelegate job)
 		{
 			string path = FirebirdTestDb.Create("pcashdesk091", "programs/CashDeskExample/CashDeskExample.sql",
-				"programs/ProcessingCashDesk/ProcessingCashDesk.sql");
+				"programs/ProcessingCashDesk/ProcessingCashDesk.sql", "programs/ProcessingCashDesk/ProcessingCashDeskRefund.sql");
 			try
 			{
 				return (string)FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, job, path);
@@ -96,7 +96,8 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		private static void Jobs()
 		{
 			string login = LoginJob();
-			FreshStart.Result = login + "\n" + SaleJob() + "\n" + ReportJob();
+			FreshStart.Result = login + "\n" + SaleJob() + "\n" + ReportJob()
+				+ "\n" + RefundJob();
 		}
 
 		[Fact]

@@ -94,7 +94,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		[Fact]
 		public void ReceiptSavedThroughSalesGatewayIsReadBackWithItsItems()
 		{
-			Assert.Equal("1  17000 |3  17000 |2 1001 9000 |2 1002 8000 |", Run(ReceiptJob));
+			Assert.Equal("2  17000 |1  17000 |0 1001 9000 |0 1002 8000 |", Run(ReceiptJob));
 		}
 
 		private static void ReceiptJob()

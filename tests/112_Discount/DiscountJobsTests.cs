@@ -23,7 +23,7 @@ namespace QuaneRen.Tests.Discount
 	{
 		/// <summary>
 		/// Runs the job on a fresh database; returns its result and, after a new line, the printed lines
-		/// (FRECNUM set, SALESTAG 2) of SALES, read on a connection of the test's own once the job's
+		/// (FRECNUM set, SALESTAG 0) of SALES, read on a connection of the test's own once the job's
 		/// domain is gone: code, sum, discount.
 		/// </summary>
 		private static string Run(CrossAppDomainDelegate job, params string[] dataScripts)
@@ -40,7 +40,7 @@ namespace QuaneRen.Tests.Discount
 				StringBuilder printed = new StringBuilder();
 				foreach (DataRow row in db.GetDir("SALES").Rows)
 				{
-					if (Convert.ToInt32(row["SALESTAG"]) == 2 && !Convert.IsDBNull(row["FRECNUM"]))
+					if (Convert.ToInt32(row["SALESTAG"]) == 0 && !Convert.IsDBNull(row["FRECNUM"]))
 						printed.AppendFormat("{0} {1:0} {2:0}|", row["SALESCODE"], row["SALESSUM"], row["SALESDISC"]);
 				}
 				db.Close();

@@ -36,7 +36,7 @@ namespace QuaneRen.Tests.BankTerminals
                 Assert.Equal("Сертификат №1: 9001; closed; Осталось неиспользовано по сертификату [9001]",
                     FreshStart.Run(System.AppDomain.CurrentDomain.BaseDirectory, CertificateSaleJob, path));
                 // the stored receipt's payment: the 45.00 of the bread, paid by the certificate
-                Assert.Equal((int)CashDeskPaymentType.Card + " 4500 ", EventCenterSale.Query(path, "SELECT SALESTYPE || ' ' || CAST(SALESSUM AS INTEGER) FROM SALES WHERE SALESTAG = 3"));
+                Assert.Equal((int)CashDeskPaymentType.Card + " 4500 ", EventCenterSale.Query(path, "SELECT SALESTYPE || ' ' || CAST(SALESSUM AS INTEGER) FROM SALES WHERE SALESTAG = 1"));
             }
             finally
             {
