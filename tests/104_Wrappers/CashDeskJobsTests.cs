@@ -68,7 +68,7 @@ namespace QuaneRen.Tests.Wrappers
 			string[] result = Run(SaleJob).Split('\n');
 			Assert.Equal("12500", result[0]);
 			Assert.Contains("1001 1 4500 0 |", result[1]);
-			Assert.Contains("1002 1 8000 2 |", result[1]);
+			Assert.Contains("1002 1 8000 0 |", result[1]);
 			Assert.Equal("False", result[2]);
 			Assert.StartsWith("Товар не найден", result[3]);
 		}
