@@ -548,7 +548,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		#region Запись продаж
 
 		/// <summary>
-		/// Записывает чек в таблицы продаж: заголовок, оплаты, позиции (номера строк подряд).
+		/// Записывает чек в таблицы продаж: заголовок, оплаты, позиции (номера строк подряд); позиции возврата -
+		/// выбранные строки исходного чека.
 		/// </summary>
 		private void Save()
 		{
@@ -557,8 +558,10 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			dataSet.SALES.Clear();
 			dataSet.SALESEXT.Clear();
 			PaymentData[] receiptPayments = isCancel ? new PaymentData[0] : Payments;
+			List<OfflineReceiptItem> refundItems = receiptType != ReceiptType.Refund ? new List<OfflineReceiptItem>()
+				: offlineReceiptItems.FindAll(delegate(OfflineReceiptItem item) { return !item.SelectedCount.IsEmpty; });
 			int salesNum = salesGateway.ReserveLocalKeys(sessionInfo.SareaId, sessionInfo.SystemId, CashReqKey.key_SalesRecNum,
-				(uint)(1 + receiptPayments.Length + receiptItems.Count));
+				(uint)(1 + receiptPayments.Length + receiptItems.Count + refundItems.Count));
 
 			ReceiptDataSet.SALESRow header = NewSalesRow(ReceiptTag.Header);
 			header.SALESCANC = (short)(isCancel ? 1 : 0);
@@ -566,7 +569,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			header.SALESDISC = TotalDiscount.DecimalAmount;
 			header.BONUSSUM = TotalBonus.DecimalAmount;
 			header.SALESBONUS = BonusPaymentSum.DecimalAmount;
-			header.SALESCOUNT = receiptItems.Count;
+			header.SALESCOUNT = receiptItems.Count + refundItems.Count;
 			header.SALESBARC = receiptDiscount != null && receiptDiscount.Client != null ? receiptDiscount.Client.CardCode : "";
 			SetHeaderData(ReceiptTag.Header, header, ref salesNum, cashier, null, null, null, null);
 			dataSet.SALES.AddSALESRow(header);
@@ -598,6 +601,23 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				row.SALESBONUS = item.BonusPaymentSum.DecimalAmount;
 				row.SALESATTRS = ((int)item.Tax).ToString();
 				SetHeaderData(ReceiptTag.Positions, row, ref salesNum, cashier, item, null, null, null);
+				dataSet.SALES.AddSALESRow(row);
+			}
+
+			foreach (OfflineReceiptItem item in refundItems)
+			{
+				ReceiptDataSet.SALESRow row = NewSalesRow(ReceiptTag.Positions);
+				row.SALESCODE = item.ArticleCode;
+				row.SALESBARC = item.BarCode ?? "";
+				row.SALESPRICE = item.Price.DecimalAmount;
+				row.SALESCOUNT = item.SelectedCount.Amount;
+				row.SALESTYPE = (int)item.SelectedCount.Type;
+				row.PACKCOUNT = item.PackQuant;
+				row.PACKNAME = item.PackName ?? "";
+				row.SALESSUM = item.TotalCost.DecimalAmount;
+				row.SALESDISC = item.TotalDiscountSum.DecimalAmount;
+				row.SALESATTRS = ((int)item.Tax).ToString();
+				SetHeaderData(ReceiptTag.Positions, row, ref salesNum, cashier, null, null, item, null);
 				dataSet.SALES.AddSALESRow(row);
 			}
 

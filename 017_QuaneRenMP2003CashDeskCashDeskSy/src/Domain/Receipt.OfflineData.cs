@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
@@ -8,18 +9,28 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 	{
 		/// <summary>
 		/// Загружает строки сохранённого чека (продажи SALES с его ключом: зона, касса, смена, номер чека) как
-		/// строки исходного чека для возврата или счёта; строка заголовка чека даёт фискальный номер и время.
+		/// строки исходного чека для возврата или счёта; строка заголовка чека даёт фискальный номер и время,
+		/// строки оплат - оплаты исходного чека. Чек открывается: возврат по нему оплачивается.
 		/// </summary>
 		public void LoadOfflineData(OfflineReceiptDataSet offlineDataSet, RefundReceiptReason reason, int slotNumber)
 		{
+			// открытие чека очищает его оплаты и причину возврата: сначала открыть, потом загрузить
+			Open();
 			this.refundReceiptReason = reason;
 			this.receiptSlot = slotNumber;
 			offlineReceiptItems.Clear();
+			offlinePayments.Clear();
 			foreach (OfflineReceiptDataSet.SALESRow row in offlineDataSet.SALES)
 			{
 				if (row.SAREAID != reason.SareaId || row.SYSTEMID != reason.SystemId ||
 					row.SESSID != reason.SessId || row.SRECNUM != reason.SRecNum)
 					continue;
+				if (row.SALESTAG == SyncConst.Sales.SalesTagIdPayment)
+				{
+					offlinePayments.Add(new PaymentData(new Money(row.IsSALESSUMNull() ? 0m : row.SALESSUM), (CashDeskPaymentType)row.SALESTYPE,
+						null, PaymentAction.Payment, ReceiptType.Payment, null, null));
+					continue;
+				}
 				if (row.SALESTAG != SyncConst.Sales.SalesTagIdGood)
 				{
 					if (!row.IsFRECNUMNull()) reason.FRecNum = row.FRECNUM;
@@ -43,6 +54,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				item.Count = new Quantity(row.IsSALESCOUNTNull() ? 0 : row.SALESCOUNT);
 				item.SelectedCount = item.Count;
 				item.TotalDiscountSum = new Money(row.IsSALESDISCNull() ? 0m : row.SALESDISC);
+				item.IsPrintedPrimary = true;
+				item.SalesExtData = new Dictionary<SalesExtKeys, string>();
 				offlineReceiptItems.Add(item);
 			}
 		}
