@@ -14,7 +14,10 @@ using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Accounts;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Profile;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.WorkDayManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;
 using QuaneRen.MP2003.ProcessingCashDesk.Gateways;
+using QuaneRen.MP2003.ProcessingCashDesk.OnlineServices;
 using QuaneRen.MP2003.ProcessingCashDesk.Services.ActionDocumentServiceManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.SessionManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.WorkDayManagement;
@@ -34,11 +37,16 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 	public partial class PCashDeskProgramTests
 	{
 		[Fact]
-		public void ClosedLoopOpensChargesAndClosesADepositAccountsScreenOpensAnAccountAndMovesMoneyThroughTheProcessingCenterAndMistakesAreRefused()
+		public void ClosedLoopOpensChargesAndClosesADepositAndACreditAccountsScreenOpensAnAccountAndMovesMoneyThroughTheProcessingCenterAndMistakesAreRefused()
 		{
 			Assert.Equal("accounts: unknown False card True Client opened 100.00 charge True 150.00 close True 0.00"
-				+ " list 4 Personal 0.00 movement 4 Personal 20.00 | Card not found 0000000000000|Warning caption;Is account open Client|Question caption;"
-				+ "Incorrect operation sum|Warning caption;Is account charge 0.20 Rouble Personal Client|Question caption",
+				+ " list 4 Personal 0.00 movement 4 Personal 20.00"
+				+ " | credit True 0.00 local True charge False list 3 Credit 0.00 lent 3 Credit 30.00"
+				+ " close True debt 30.00 Too small payment sum paid True printed True -"
+				+ " | Card not found 0000000000000|Warning caption;Is account open Client|Question caption;"
+				+ "Incorrect operation sum|Warning caption;Is account charge 0.20 Rouble Personal Client|Question caption;"
+				+ "Is account withdraw 12.00 Rouble Credit Credit client|Question caption;Max credit exceeded|Warning caption;"
+				+ "Is account withdraw 0.30 Rouble Credit Credit client|Question caption;Not load data from server question|Предупреждение",
 				Array.Find(Results.Value, s => s.StartsWith("accounts:")));
 		}
 
@@ -59,26 +67,10 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			free.Stop();
 			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
 				FirebirdTestDb.Server, db, FirebirdTestDb.Password);
+			RunScripts(connection, "ProcessingCashDeskClosedLoop.sql", "ProcessingCashDeskAccounts.sql");
 			using (FbConnection con = new FbConnection(connection))
 			{
 				con.Open();
-				foreach (string file in new string[] { "ProcessingCashDeskClosedLoop.sql", "ProcessingCashDeskAccounts.sql" })
-				{
-					string script = File.ReadAllText(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCashDesk/" + file));
-					foreach (string sql in script.Substring(script.IndexOf("*/") + 2).Split(';'))
-						if (sql.Trim().Length > 0)
-							using (FbCommand cmd = new FbCommand(sql, con))
-							{
-								try
-								{
-									cmd.ExecuteNonQuery();
-								}
-								catch (FbException ex) when (ex.ErrorCode == 335544665)
-								{
-									// the row is there already: another job's data of the same start set it
-								}
-							}
-				}
 				using (FbCommand cmd = new FbCommand("UPDATE CASHPROFILESPVG SET CASHPROFILESPVGVALUE = @address WHERE CASHPROFILESPVGVALUE = '127.0.0.1:5340'", con))
 				{
 					cmd.Parameters.AddWithValue("@address", "127.0.0.1:" + port);
@@ -112,7 +104,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 				};
 				center.BeginOutputReadLine();
 				if (!started.WaitOne(60000)) return "accounts: the processing center did not start";
-				return "accounts:" + ClosedLoopSteps(session);
+				return "accounts:" + ClosedLoopSteps(session, connection);
 			}
 			catch (Exception ex)
 			{
@@ -123,6 +115,31 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 				center.StandardInput.WriteLine();
 				if (!center.WaitForExit(20000)) center.Kill();
 				File.Delete(settings);
+			}
+		}
+
+		private static void RunScripts(string connection, params string[] files)
+		{
+			using (FbConnection con = new FbConnection(connection))
+			{
+				con.Open();
+				foreach (string file in files)
+				{
+					string script = File.ReadAllText(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCashDesk/" + file));
+					foreach (string sql in script.Substring(script.IndexOf("*/") + 2).Split(';'))
+						if (sql.Trim().Length > 0)
+							using (FbCommand cmd = new FbCommand(sql, con))
+							{
+								try
+								{
+									cmd.ExecuteNonQuery();
+								}
+								catch (FbException ex) when (ex.ErrorCode == 335544665)
+								{
+									// the row is there already: another job's data of the same start set it
+								}
+							}
+				}
 			}
 		}
 
@@ -141,7 +158,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			return list.Length + " " + accounts.CurrentAccount.AccountTypeName + " " + accounts.CurrentAccount.AccountSum.DecimalAmount.ToString("0.00");
 		}
 
-		private static string ClosedLoopSteps(Session session)
+		private static string ClosedLoopSteps(Session session, string connection)
 		{
 			AnswerMessages();
 			int answered = Messages.Count;
@@ -206,7 +223,67 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			accounts.SearchCard("7770000000001");
 			result += " movement " + ChooseAccount(accounts, 5);
 			accounts.Exit();
+			result += CreditSteps(session, connection, hub, accounts);
 			return result + " | " + string.Join(";", Messages.GetRange(answered, Messages.Count - answered).ToArray());
+		}
+
+		// the closed loop on credit (ProcessingCashDeskCredit.sql): the hub opens the credit, the accounts screen
+		// lends on it (over the limit refused), the hub closes it, the debt paid in cash (too small a sum refused)
+		private static string CreditSteps(Session session, string connection, ClosedLoopController hub, AccountsController accounts)
+		{
+			RunScripts(connection, "ProcessingCashDeskCredit.sql");
+			new PCashProfileController(session).LoadProfile();
+			// the online services as MainFormController.Run starts them (the data server of the local profile)
+			OnlineServiceManager.GetUniqueInstance().Init(PCashProfile.UniqueInstance);
+			hub.Show();
+			hub.SearchCard("7770000000020");
+			hub.ShowOpenLoopForm();
+			QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.OpenCreditLoopView open =
+				OpenView<QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.OpenCreditLoopView>();
+			string result = " | credit " + (open != null);
+			if (open != null)
+				open.Controller.OpenAccounts("");
+			result += " " + Accounts(hub) + " local " + hub.IsLocalBasicAccount();
+			// a local credit account takes no top-up: its debt is paid when it is closed
+			hub.ShowChargeLoopForm();
+			result += " charge " + (OpenView<QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.ChargeLoopView>() != null);
+			hub.Hide();
+
+			accounts.Show();
+			accounts.SearchCard("7770000000020");
+			result += " list " + ChooseAccount(accounts, 2);
+			accounts.ShowWithdrawAccountForm();
+			MovementAccountView movement = OpenView<MovementAccountView>();
+			movement.Controller.ExecuteOperation(new Money(1200m), null);
+			movement.Controller.ExecuteOperation(new Money(30m), null);
+			accounts.SearchCard("7770000000020");
+			result += " lent " + ChooseAccount(accounts, 2);
+			accounts.Exit();
+
+			hub.Show();
+			hub.SearchCard("7770000000020");
+			hub.ShowCloseLoopForm();
+			QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.CloseCreditAccountView close =
+				OpenView<QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.CloseCreditAccountView>();
+			result += " close " + (close != null);
+			if (close != null)
+			{
+				result += " debt " + close.Controller.ReceiptSum.DecimalAmount.ToString("0.00");
+				try
+				{
+					close.Controller.Payment(PaymentType.Cash, new Money(0));
+				}
+				catch (Exception ex)
+				{
+					result += " " + ex.Message;
+				}
+				string printed = DeviceManager.GetUniqueInstance().PrintManager.PrimaryPrinter.LastRecNum;
+				result += " paid " + close.Controller.Payment(PaymentType.Cash, close.Controller.RestSum)
+					+ " printed " + (DeviceManager.GetUniqueInstance().PrintManager.PrimaryPrinter.LastRecNum != printed);
+			}
+			result += " " + Accounts(hub);
+			hub.Hide();
+			return result;
 		}
 	}
 }

@@ -54,8 +54,8 @@ namespace QuaneRen.Tests.ProcessingCenter
             Assert.Equal(2, pc.Root.GetAccountDocID(1, Deposit, Uah).Length);
             Money debit, credit;
             pc.Root.GetAccountSum(1, Deposit, Uah, out debit, out credit);
-            Assert.Equal(120m, debit.DecimalAmount);
-            Assert.Equal(500m, credit.DecimalAmount);
+            Assert.Equal(500m, debit.DecimalAmount);
+            Assert.Equal(120m, credit.DecimalAmount);
         }
 
         [Fact]

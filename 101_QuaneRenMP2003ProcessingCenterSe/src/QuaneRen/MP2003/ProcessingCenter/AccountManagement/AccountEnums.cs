@@ -55,12 +55,12 @@ namespace QuaneRen.MP2003.ProcessingCenter.AccountManagement
 	}
 
 	/// <summary>
-	/// Направление проводки в запросах оборотов.
+	/// Направление проводки в запросах оборотов: дебет - поступления на счет, кредит - списания (так их читает касса).
 	/// </summary>
 	public enum TransactionActionType
 	{
-		Debet = AccountActionType.Debet,
-		Credit = AccountActionType.Credit
+		Debet = AccountActionType.Add,
+		Credit = AccountActionType.Sub
 	}
 
 	/// <summary>
