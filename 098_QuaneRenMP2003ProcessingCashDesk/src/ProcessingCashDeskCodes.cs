@@ -67,10 +67,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk
 		DCardDelete = 2
 	}
 
-	/// <summary>Вид операций по счёту, сумма которых запрашивается у процессингового центра (по видам документов счёта).</summary>
+	/// <summary>Вид операций по счёту, сумма которых запрашивается у процессингового центра (по видам документов счёта;
+	/// центр считает обороты только документов пополнения, AccountDocTurnoverAction).</summary>
 	public enum AccountOperationType
 	{
-		Reservation = (int)AccountDocType.PaymentDocument
+		Reservation = (int)AccountDocType.AddDocument
 	}
 
 	/// <summary>Вид сообщения на индикаторе покупателя.</summary>

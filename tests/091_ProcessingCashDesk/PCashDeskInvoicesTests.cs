@@ -1,0 +1,167 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using FirebirdSql.Data.FirebirdClient;
+using QuaneRen.Globals.Units;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Profile;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.WorkDayManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;
+using QuaneRen.MP2003.ProcessingCashDesk.Gateways;
+using QuaneRen.MP2003.ProcessingCashDesk.OnlineServices;
+using QuaneRen.MP2003.ProcessingCashDesk.Services.ActionDocumentServiceManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.SessionManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.WorkDayManagement;
+using QuaneRen.Tests.Firebird;
+using QuaneRen.Tests.Globals;
+using Xunit;
+
+namespace QuaneRen.Tests.ProcessingCashDesk
+{
+	/// <summary>
+	/// Job 4, an invoice for a client, in the same start (Jobs): the closed-loop hub finds the client by card, its
+	/// "Счета-фактуры" lists the receipts paid from his account, found by the account's documents on the processing
+	/// center (programs/ProcessingCenter) and by the data server's RefundService (stubs/MobileDataServer), both on the
+	/// cash desk's database and free ports.
+	/// </summary>
+	public partial class PCashDeskProgramTests
+	{
+		[Fact]
+		public void InvoicesOfAClientFoundByCardListTheReceiptsPaidFromHisAccountAndAnUnknownCardIsRefused()
+		{
+			Assert.Equal("invoices: unknown False card True Invoice client | 901: 1001 Bread 1 45.00; 1002 Kefir 2 80.00; refund True"
+				+ " | Card not found 0000000000000|Warning caption",
+				Array.Find(Results.Value, s => s.StartsWith("invoices:")));
+		}
+
+		private static int FreePort()
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			return port;
+		}
+
+		// a program of the repository in its own process; started when it has written the line beginning with ready
+		private static Process StartProgram(string exe, string arguments, string ready)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments);
+			psi.UseShellExecute = false;
+			psi.RedirectStandardInput = true;
+			psi.RedirectStandardOutput = true;
+			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+			Process process = Process.Start(psi);
+			ManualResetEvent started = new ManualResetEvent(false);
+			process.OutputDataReceived += delegate(object s, DataReceivedEventArgs e)
+			{
+				if (e.Data != null && e.Data.StartsWith(ready)) started.Set();
+			};
+			process.BeginOutputReadLine();
+			if (!started.WaitOne(60000)) throw new InvalidOperationException(exe + " did not start");
+			return process;
+		}
+
+		private static string InvoicesJob()
+		{
+			Session session = SessionManager.Instance.CurrentSession;
+			string db = (string)FreshStart.Argument;
+			int centerPort = FreePort();
+			int dataPort = FreePort();
+			using (FbConnection con = new FbConnection(string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
+				FirebirdTestDb.Server, db, FirebirdTestDb.Password)))
+			{
+				con.Open();
+				// the closed loop's data is there: AccountsJob of the same start ran ProcessingCashDeskClosedLoop.sql
+				string script = File.ReadAllText(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCashDesk/ProcessingCashDeskInvoices.sql"));
+				foreach (string sql in script.Substring(script.IndexOf("*/") + 2).Split(';'))
+					if (sql.Trim().Length > 0)
+						using (FbCommand cmd = new FbCommand(sql, con))
+							cmd.ExecuteNonQuery();
+				using (FbCommand cmd = new FbCommand("UPDATE CASHPROFILESPVG SET CASHPROFILESPVGVALUE = @address WHERE CASHPROFILESPVGKEY BETWEEN 59 AND 70", con))
+				{
+					cmd.Parameters.AddWithValue("@address", "127.0.0.1:" + centerPort);
+					cmd.ExecuteNonQuery();
+				}
+				using (FbCommand cmd = new FbCommand("UPDATE LOCALCASHPROFILE SET DATASERVERNAME = @address", con))
+				{
+					cmd.Parameters.AddWithValue("@address", "127.0.0.1:" + dataPort);
+					cmd.ExecuteNonQuery();
+				}
+			}
+			new PCashProfileController(session).LoadProfile();
+			// as MainFormController.Run starts the online services
+			OnlineServiceManager.GetUniqueInstance().Init(PCashProfile.UniqueInstance);
+
+			string dir = Path.Combine(Path.GetTempPath(), "pc091inv_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string settings = "<SettingsDataset xmlns=\"http://tempuri.org/SettingsDataset.xsd\">" +
+				"<Settings><Parameter>dbType</Parameter><Value>dbFirebird</Value></Settings>" +
+				"<Settings><Parameter>srvLocation</Parameter><Value>" + FirebirdTestDb.Server + "</Value></Settings>" +
+				"<Settings><Parameter>dbName</Parameter><Value>" + db + "</Value></Settings>" +
+				"<Settings><Parameter>login</Parameter><Value>SYSDBA</Value></Settings>" +
+				"<Settings><Parameter>psw</Parameter><Value>" + FirebirdTestDb.Password + "</Value></Settings>";
+			File.WriteAllText(Path.Combine(dir, "center.xml"), settings + "<Settings><Parameter>RootFlag</Parameter><Value>1</Value></Settings>" +
+				"<Settings><Parameter>Port</Parameter><Value>" + centerPort + "</Value></Settings></SettingsDataset>");
+			File.WriteAllText(Path.Combine(dir, "data.xml"), settings + "<Settings><Parameter>remotingPort</Parameter><Value>" + dataPort +
+				"</Value></Settings></SettingsDataset>");
+			Process center = null;
+			Process data = null;
+			try
+			{
+				center = StartProgram(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCenter/bin/Debug/ProcessingCenter.exe"),
+					"\"" + Path.Combine(dir, "center.xml") + "\"", "Processing center");
+				data = StartProgram(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MobileDataServer.exe"), FreePort() + " \"" +
+					Path.Combine(dir, "data.sdf") + "\" \"" + Path.Combine(dir, "data.xml") + "\"", "online services");
+				return "invoices:" + InvoicesSteps(session);
+			}
+			catch (Exception ex)
+			{
+				return "invoices: " + ex.ToString().Replace('\n', ' ');
+			}
+			finally
+			{
+				if (data != null) data.Kill();
+				if (center != null)
+				{
+					center.StandardInput.WriteLine();
+					if (!center.WaitForExit(20000)) center.Kill();
+				}
+				Directory.Delete(dir, true);
+			}
+		}
+
+		// the hub's card search, then its "Счета-фактуры": the receipts and items the invoice form lists
+		private static string InvoicesSteps(Session session)
+		{
+			int answered = Messages.Count;
+			if (!WorkDayManager.GetUniqueInstance().IsSessionOpen)
+				Call(new WorkDayController(session), "OpenSession", new Money(0));
+			ActionDocumentService.Init(session.GetGateway<ICashSlotGateway>());
+			ClosedLoopController hub = new ClosedLoopController(session);
+			hub.Show();
+			string result = " unknown " + hub.SearchCard("0000000000000");
+			result += " card " + hub.SearchCard("7770000000002") + " " + hub.CurrentClient.ClientName + " |";
+			hub.ShowInvoices();
+			InvoicesView view = OpenView<InvoicesView>();
+			StringBuilder lines = new StringBuilder();
+			foreach (RefundReceiptCaption caption in view.Controller.Receipts)
+			{
+				lines.Append(' ').Append(caption.SRecNum).Append(':');
+				foreach (Receipt.OfflineReceiptItem item in caption.Receipt.RefundReceiptItems)
+					lines.AppendFormat(" {0} {1} {2} {3};", item.ArticleCode, item.ArticleName, item.Count.Amount, item.Price.ToString("F"));
+			}
+			result += lines + " refund " + view.Controller.IsRefundEnabled;
+			view.Controller.Cancel();
+			hub.Hide();
+			return result + " | " + string.Join(";", Messages.GetRange(answered, Messages.Count - answered).ToArray());
+		}
+	}
+}
