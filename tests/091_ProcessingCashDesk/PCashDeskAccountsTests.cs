@@ -283,6 +283,17 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			}
 			result += " " + Accounts(hub);
 			hub.Hide();
+			// the jobs after this one work on the deposit: the main account type back to it
+			using (FbConnection con = new FbConnection(connection))
+			{
+				con.Open();
+				using (FbCommand cmd = new FbCommand("UPDATE CASHPROFILEPVG SET CASHPROFILEPVGVALUE = @type WHERE CASHPROFILEPVGKEY IN (402, 414)", con))
+				{
+					cmd.Parameters.AddWithValue("@type", 1);
+					cmd.ExecuteNonQuery();
+				}
+			}
+			new PCashProfileController(session).LoadProfile();
 			return result;
 		}
 	}
