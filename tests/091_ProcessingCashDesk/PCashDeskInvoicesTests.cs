@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -6,6 +7,10 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using FirebirdSql.Data.FirebirdClient;
+using QuaneRen.MP2003.CommonUnits.DataAccess;
+using QuaneRen.MP2003.DataProviders;
+using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement;
+using QuaneRen.MP2003.ProcessingCashDesk.Services;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop;
@@ -29,14 +34,15 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 	/// Job 4, an invoice for a client, in the same start (Jobs): the closed-loop hub finds the client by card, its
 	/// "Счета-фактуры" lists the receipts paid from his account, found by the account's documents on the processing
 	/// center (programs/ProcessingCenter) and by the data server's RefundService (stubs/MobileDataServer), both on the
-	/// cash desk's database and free ports.
+	/// cash desk's database and free ports; its "Вернуть позицию" refunds one item to the account.
 	/// </summary>
 	public partial class PCashDeskProgramTests
 	{
 		[Fact]
-		public void InvoicesOfAClientFoundByCardListTheReceiptsPaidFromHisAccountAndAnUnknownCardIsRefused()
+		public void InvoicesOfAClientFoundByCardListTheReceiptsPaidFromHisAccountAnItemIsRefundedToItAndAnUnknownCardIsRefused()
 		{
 			Assert.Equal("invoices: unknown False card True Invoice client | 901: 1001 Bread 1 45.00; 1002 Kefir 2 80.00; refund True"
+				+ " | none chosen: open True True; bread: open False refund 45.00 printed True stored 2:0 4500 1:0 4500 0:1001 4500; account 14000"
 				+ " | Card not found 0000000000000|Warning caption",
 				Array.Find(Results.Value, s => s.StartsWith("invoices:")));
 		}
@@ -159,7 +165,23 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 					lines.AppendFormat(" {0} {1} {2} {3};", item.ArticleCode, item.ArticleName, item.Count.Amount, item.Price.ToString("F"));
 			}
 			result += lines + " refund " + view.Controller.IsRefundEnabled;
-			view.Controller.Cancel();
+			// "Вернуть позицию": nothing chosen (no item) does nothing; the bread of receipt 901 (one piece, no keyboard)
+			// is refunded: a refund receipt of it printed and stored, its sum back on the client's deposit account
+			RefundReceiptCaption receipt = view.Controller.Receipts[0];
+			string printedBefore = DeviceManager.GetUniqueInstance().PrintManager.PrimaryPrinter.LastRecNum;
+			view.Controller.RefundPosition(receipt, null);
+			result += " | none chosen: open " + view.Visible + " " + receipt.Receipt.IsOpen;
+			view.Controller.RefundPosition(receipt, receipt.Receipt.RefundReceiptItems[0]);
+			string printed = DeviceManager.GetUniqueInstance().PrintManager.PrimaryPrinter.LastRecNum;
+			result += "; bread: open " + view.Visible + " refund " + receipt.Receipt.ReceiptSum.ToString("F") + " printed " + (printed != printedBefore) + " stored";
+			IMPDataBase dataBase = DataBaseService.GetUniqueInstance().GetOpenedConnect();
+			foreach (DataRow row in dataBase.GetDir("SALES").Rows)
+				if (Convert.ToString(row["SALESREFUND"]) == "1" && Convert.ToInt32(row["SRECNUM"]) == receipt.Receipt.SystemNumber)
+					result += " " + row["SALESTAG"] + ":" + row["SALESCODE"] + " " + Convert.ToDecimal(row["SALESSUM"]).ToString("0");
+			foreach (DataRow row in dataBase.GetDir("ACCOUNT").Rows)
+				if (Convert.ToString(row["ACCOUNTID1"]) == "1911")
+					result += "; account " + Convert.ToDecimal(row["ACCOUNTSUM"]).ToString("0");
+			if (view.Visible) view.Controller.Cancel();
 			hub.Hide();
 			return result + " | " + string.Join(";", Messages.GetRange(answered, Messages.Count - answered).ToArray());
 		}

@@ -29,7 +29,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		public void SoldReceiptFoundByItsNumberIsRefundedInCashPrintedAndStoredAndAnUnknownNumberIsNotFound()
 		{
 			string result = Array.Find(Results.Value, s => s.StartsWith("refund:"));
-			Assert.Equal("refund: not found: Receipt not found|Информация; body 1001 1002 125.00; none selected: Не выбраны позиции для чека|Ошибка; pay 125.00; stored 2:0 12500 | printed True |1:0 12500 |0:1001 4500 |0:1002 8000 |", result);
+			Assert.Equal("refund: not found: Receipt not found|Информация; body 1001 1002 0.00; none selected: Не выбраны позиции для чека|Ошибка; pay 125.00; stored 2:0 12500 | printed True |1:0 12500 |0:1001 4500 |0:1002 8000 |", result);
 		}
 
 		// the main form's refund button (RefundReceiptController) opens the search: a number no receipt of the

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using QuaneRen.Devices.BankTerminals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.CashDesk;
@@ -10,7 +11,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		/// <summary>
 		/// Загружает строки сохранённого чека (продажи SALES с его ключом: зона, касса, смена, номер чека) как
 		/// строки исходного чека для возврата или счёта; строка заголовка чека даёт фискальный номер и время,
-		/// строки оплат - оплаты исходного чека. Чек открывается: возврат по нему оплачивается.
+		/// строки оплат - оплаты исходного чека. Чек открывается: возврат по нему оплачивается; позиции к возврату не выбраны.
 		/// </summary>
 		public void LoadOfflineData(OfflineReceiptDataSet offlineDataSet, RefundReceiptReason reason, int slotNumber)
 		{
@@ -27,8 +28,15 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 					continue;
 				if (row.SALESTAG == SyncConst.Sales.SalesTagIdPayment)
 				{
-					offlinePayments.Add(new PaymentData(new Money(row.IsSALESSUMNull() ? 0m : row.SALESSUM), (CashDeskPaymentType)row.SALESTYPE,
-						null, PaymentAction.Payment, ReceiptType.Payment, null, null));
+					PaymentData payment = new PaymentData(new Money(row.IsSALESSUMNull() ? 0m : row.SALESSUM), (CashDeskPaymentType)row.SALESTYPE,
+						null, PaymentAction.Payment, ReceiptType.Payment, null, null);
+					// документ оплаты (счёт клиента) - его Guid в SALESEXT: возврат оплаты ссылается на него
+					OfflineReceiptDataSet.SALESEXTRow paymentDocument = offlineDataSet.SALESEXT.FindBySALESNUMSESSIDSALESEXTKEYSYSTEMIDSAREAID(
+						row.SALESNUM, row.SESSID, (int)SalesExtConst.PaymentDocumentId, row.SYSTEMID, row.SAREAID);
+					if (paymentDocument != null)
+						payment.CardPaymentParameters = new PaymentParameters(payment.Summa, "", "", row.IsSALESBARCNull() ? "" : row.SALESBARC, "",
+							TransactionType.Sale) { TransactionInfo = paymentDocument.SALESEXTVALUE };
+					offlinePayments.Add(payment);
 					continue;
 				}
 				if (row.SALESTAG != SyncConst.Sales.SalesTagIdGood)
@@ -52,7 +60,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				item.BarCode = row.IsSALESBARCNull() ? "" : row.SALESBARC;
 				item.Price = new Money(row.IsSALESPRICENull() ? 0m : row.SALESPRICE);
 				item.Count = new Quantity(row.IsSALESCOUNTNull() ? 0 : row.SALESCOUNT);
-				item.SelectedCount = item.Count;
+				item.SelectedCount = new Quantity(0, item.Count.Type, item.Count.PartialType);
 				item.TotalDiscountSum = new Money(row.IsSALESDISCNull() ? 0m : row.SALESDISC);
 				item.IsPrintedPrimary = true;
 				item.SalesExtData = new Dictionary<SalesExtKeys, string>();

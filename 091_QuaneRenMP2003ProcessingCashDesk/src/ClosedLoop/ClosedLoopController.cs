@@ -619,7 +619,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
                                                    curCaption.Receipt == null)
                                                {
                                                    var refundReceipt = new Receipt(controller,
-                                                                                   Receipt.ReceiptType.Fiscal,
+                                                                                   Receipt.ReceiptType.Refund,
                                                                                    ActionDocumentService.UniqueInstance.
                                                                                        InvoiceRefundReceiptActionDocument
                                                                                        .SlotNumber,
@@ -1075,7 +1075,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
                 foreach (RefundReceiptCaption cp in captionList)
                 {
                     var r = new Receipt(invoiceReceiptController,
-                                        Receipt.ReceiptType.Fiscal,
+                                        Receipt.ReceiptType.Refund,
                                         ActionDocumentService.UniqueInstance.
                                             InvoiceRefundReceiptActionDocument.SlotNumber,
                                         true, cp.SystemType);

@@ -51,9 +51,10 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ReceiptManagement
                     }
                     Presenter.ShowWait(CultureStrings.ProcessingServerWait, () =>
                     {
-                        // A Refund action cancels the referenced document entirely. Any other
-                        // action posts a partial refund of Summa against it.
-                        if (paymentData.PaymentAction == QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.PaymentAction.Refund)
+                        // A cancel of the payment (the receipt marks a refund of its whole sum on the same
+                        // work day so) cancels the referenced document entirely. Any other refund posts
+                        // a partial refund of Summa against it.
+                        if (paymentData.CardPaymentParameters.IsCancelPayment)
                         {
                             CancelPayment(docIDToRefund);
                         }
