@@ -89,7 +89,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			return admin;
 		}
 
-		// WinForms of Mono takes one application domain a process: the jobs run in one fresh domain,
+		// WinForms of Mono starts once a process: the jobs run in one fresh start (FreshStart.Run, a process of its own), in
 		// the program's order (login, then the shift and the sale, then the screens of PCashDeskScreensTests.cs).
 		private static readonly Lazy<string[]> Results = new Lazy<string[]>(() => Run(Jobs).Split('\n'));
 
