@@ -70,9 +70,10 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.BankTerminalManagement
                 foreach (TransactionInfoParameter parameter in Controller.BankTerminalExtParameters)
                 {
                     // Only parameters that need filling get a row; the rest keep their values
-                    // untouched.
+                    // untouched. Each row is placed in column 0 of its own row, where
+                    // GetControlFromPosition looks for it.
                     if (parameter.NeedFill)
-                        tableLayoutPanel.Controls.Add(CreateNewPanel(parameter));
+                        tableLayoutPanel.Controls.Add(CreateNewPanel(parameter), 0, tableLayoutPanel.Controls.Count);
                 }
                 
                 if (tableLayoutPanel.Controls.Count > 0)
