@@ -1,9 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
 using QuaneRen.Globals.Units;
@@ -61,10 +58,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		{
 			Session session = SessionManager.Instance.CurrentSession;
 			string db = (string)FreshStart.Argument;
-			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-			free.Start();
-			int port = ((IPEndPoint)free.LocalEndpoint).Port;
-			free.Stop();
+			int port = FreePort();
 			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
 				FirebirdTestDb.Server, db, FirebirdTestDb.Password);
 			RunScripts(connection, "ProcessingCashDeskClosedLoop.sql", "ProcessingCashDeskAccounts.sql");
@@ -80,30 +74,12 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			new PCashProfileController(session).LoadProfile();
 
 			string settings = Path.Combine(Path.GetTempPath(), "pc091_" + Guid.NewGuid().ToString("N") + ".xml");
-			File.WriteAllText(settings, "<SettingsDataset xmlns=\"http://tempuri.org/SettingsDataset.xsd\">" +
-				"<Settings><Parameter>dbType</Parameter><Value>dbFirebird</Value></Settings>" +
-				"<Settings><Parameter>srvLocation</Parameter><Value>" + FirebirdTestDb.Server + "</Value></Settings>" +
-				"<Settings><Parameter>dbName</Parameter><Value>" + db + "</Value></Settings>" +
-				"<Settings><Parameter>login</Parameter><Value>SYSDBA</Value></Settings>" +
-				"<Settings><Parameter>psw</Parameter><Value>" + FirebirdTestDb.Password + "</Value></Settings>" +
-				"<Settings><Parameter>RootFlag</Parameter><Value>1</Value></Settings>" +
-				"<Settings><Parameter>Port</Parameter><Value>" + port + "</Value></Settings></SettingsDataset>");
-			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(FirebirdTestDb.RepoRoot,
-				"programs/ProcessingCenter/bin/Debug/ProcessingCenter.exe") + "\" \"" + settings + "\"");
-			psi.UseShellExecute = false;
-			psi.RedirectStandardInput = true;
-			psi.RedirectStandardOutput = true;
-			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-			Process center = Process.Start(psi);
+			File.WriteAllText(settings, Settings(db, "RootFlag", "1", "Port", port.ToString()));
+			Process center = null;
 			try
 			{
-				ManualResetEvent started = new ManualResetEvent(false);
-				center.OutputDataReceived += delegate(object s, DataReceivedEventArgs e)
-				{
-					if (e.Data != null && e.Data.StartsWith("Processing center")) started.Set();
-				};
-				center.BeginOutputReadLine();
-				if (!started.WaitOne(60000)) return "accounts: the processing center did not start";
+				center = StartProgram(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCenter/bin/Debug/ProcessingCenter.exe"),
+					"\"" + settings + "\"", "Processing center");
 				return "accounts:" + ClosedLoopSteps(session, connection);
 			}
 			catch (Exception ex)
@@ -112,8 +88,11 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			}
 			finally
 			{
-				center.StandardInput.WriteLine();
-				if (!center.WaitForExit(20000)) center.Kill();
+				if (center != null)
+				{
+					center.StandardInput.WriteLine();
+					if (!center.WaitForExit(20000)) center.Kill();
+				}
 				File.Delete(settings);
 			}
 		}

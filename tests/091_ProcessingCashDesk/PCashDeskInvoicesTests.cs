@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -56,6 +57,17 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			return port;
 		}
 
+		// the settings file of a program of the repository on the test database, with its own parameters (name, value, ...)
+		private static string Settings(string db, params string[] parameters)
+		{
+			List<string> all = new List<string> { "dbType", "dbFirebird", "srvLocation", FirebirdTestDb.Server, "dbName", db, "login", "SYSDBA", "psw", FirebirdTestDb.Password };
+			all.AddRange(parameters);
+			StringBuilder xml = new StringBuilder("<SettingsDataset xmlns=\"http://tempuri.org/SettingsDataset.xsd\">");
+			for (int i = 0; i < all.Count; i += 2)
+				xml.AppendFormat("<Settings><Parameter>{0}</Parameter><Value>{1}</Value></Settings>", all[i], all[i + 1]);
+			return xml.Append("</SettingsDataset>").ToString();
+		}
+
 		// a program of the repository in its own process; started when it has written the line beginning with ready
 		private static Process StartProgram(string exe, string arguments, string ready)
 		{
@@ -81,16 +93,13 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			string db = (string)FreshStart.Argument;
 			int centerPort = FreePort();
 			int dataPort = FreePort();
-			using (FbConnection con = new FbConnection(string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
-				FirebirdTestDb.Server, db, FirebirdTestDb.Password)))
+			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
+				FirebirdTestDb.Server, db, FirebirdTestDb.Password);
+			// the closed loop's data is there: AccountsJob of the same start ran ProcessingCashDeskClosedLoop.sql
+			RunScripts(connection, "ProcessingCashDeskInvoices.sql");
+			using (FbConnection con = new FbConnection(connection))
 			{
 				con.Open();
-				// the closed loop's data is there: AccountsJob of the same start ran ProcessingCashDeskClosedLoop.sql
-				string script = File.ReadAllText(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCashDesk/ProcessingCashDeskInvoices.sql"));
-				foreach (string sql in script.Substring(script.IndexOf("*/") + 2).Split(';'))
-					if (sql.Trim().Length > 0)
-						using (FbCommand cmd = new FbCommand(sql, con))
-							cmd.ExecuteNonQuery();
 				using (FbCommand cmd = new FbCommand("UPDATE CASHPROFILESPVG SET CASHPROFILESPVGVALUE = @address WHERE CASHPROFILESPVGKEY BETWEEN 59 AND 70", con))
 				{
 					cmd.Parameters.AddWithValue("@address", "127.0.0.1:" + centerPort);
@@ -108,16 +117,8 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 
 			string dir = Path.Combine(Path.GetTempPath(), "pc091inv_" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
-			string settings = "<SettingsDataset xmlns=\"http://tempuri.org/SettingsDataset.xsd\">" +
-				"<Settings><Parameter>dbType</Parameter><Value>dbFirebird</Value></Settings>" +
-				"<Settings><Parameter>srvLocation</Parameter><Value>" + FirebirdTestDb.Server + "</Value></Settings>" +
-				"<Settings><Parameter>dbName</Parameter><Value>" + db + "</Value></Settings>" +
-				"<Settings><Parameter>login</Parameter><Value>SYSDBA</Value></Settings>" +
-				"<Settings><Parameter>psw</Parameter><Value>" + FirebirdTestDb.Password + "</Value></Settings>";
-			File.WriteAllText(Path.Combine(dir, "center.xml"), settings + "<Settings><Parameter>RootFlag</Parameter><Value>1</Value></Settings>" +
-				"<Settings><Parameter>Port</Parameter><Value>" + centerPort + "</Value></Settings></SettingsDataset>");
-			File.WriteAllText(Path.Combine(dir, "data.xml"), settings + "<Settings><Parameter>remotingPort</Parameter><Value>" + dataPort +
-				"</Value></Settings></SettingsDataset>");
+			File.WriteAllText(Path.Combine(dir, "center.xml"), Settings(db, "RootFlag", "1", "Port", centerPort.ToString()));
+			File.WriteAllText(Path.Combine(dir, "data.xml"), Settings(db, "remotingPort", dataPort.ToString()));
 			Process center = null;
 			Process data = null;
 			try
