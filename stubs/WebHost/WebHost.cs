@@ -66,12 +66,14 @@ namespace WebHost
 	{
 		private readonly HttpListenerContext context;
 		private readonly byte[] body;
+		private readonly string path;
 		private readonly System.Threading.ManualResetEvent done = new System.Threading.ManualResetEvent(false);
 
 		public ListenerWorkerRequest(HttpListenerContext context)
-			: base(context.Request.Url.AbsolutePath.TrimStart('/'), context.Request.Url.Query.TrimStart('?'), null)
+			: base(PagePath(context).TrimStart('/'), context.Request.Url.Query.TrimStart('?'), null)
 		{
 			this.context = context;
+			path = PagePath(context);
 			using (MemoryStream ms = new MemoryStream())
 			{
 				context.Request.InputStream.CopyTo(ms);
@@ -79,7 +81,16 @@ namespace WebHost
 			}
 		}
 
-		public override string GetUriPath() { return Uri.UnescapeDataString(context.Request.Url.AbsolutePath); }
+		// a folder's address serves its Default.aspx, as xsp does
+		private static string PagePath(HttpListenerContext context)
+		{
+			string page = Uri.UnescapeDataString(context.Request.Url.AbsolutePath);
+			if (page.EndsWith("/") && File.Exists(Path.Combine(HttpRuntime.AppDomainAppPath + page.TrimStart('/'), "Default.aspx")))
+				page += "Default.aspx";
+			return page;
+		}
+
+		public override string GetUriPath() { return path; }
 		public override string GetFilePath() { return GetUriPath(); }
 		public override string GetPathInfo() { return string.Empty; }
 		public override string GetFilePathTranslated()
