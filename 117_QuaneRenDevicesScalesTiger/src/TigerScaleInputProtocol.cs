@@ -169,17 +169,20 @@ namespace QuaneRen.Devices.Scales.Tiger
 			string strInt = "";		
 
 			ulong length = 6;
-			// The loop stops as soon as the input buffer is empty, so it only sees bytes that have
-			// already arrived.
-			while (ComPort.BytesToRead > 0 && ComPort.Read(result, 0, 1) == 1)
+			// The six bytes of the reply are read, each awaited up to ReadTimeout (set in Connect).
+			try
 			{
-				str += Encoding.ASCII.GetString(new [] { result[0] });
-				length--;
+				while (length > 0 && ComPort.Read(result, 0, 1) == 1)
+				{
+					str += Encoding.ASCII.GetString(new [] { result[0] });
+					length--;
+				}
+			}
+			catch (TimeoutException)
+			{
 			}
 
-			// Each byte read lowers length by one, so any reply other than exactly six bytes
-			// throws. Because length is unsigned, more than six bytes wraps it and also ends up
-			// here.
+			// A reply that stops short of six bytes within the timeout throws.
 			if (length != 0)
 			{
 				throw new DeviceException(TigerStrings.GetString(4));
