@@ -84,9 +84,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.ECCPrisma
                     // Проход позиции в режиме прихода
                     case CashDeskEvents.ArticlePall:
                         packet.Mode = 6;
-                        if (parameters.Contains(CashDeskEventInfo.LastArticle))
+                        if (parameters.Contains(CashDeskEventInfo.Article))
                         {
-                            Article art = (Article)parameters[CashDeskEventInfo.LastArticle];
+                            Article art = (Article)parameters[CashDeskEventInfo.Article];
                             packet.GoodsItem = art.ArticleCode.ToString();
                             packet.GoodsName = art.ArticleName;
                             packet.GoodsPrice = art.Price;
@@ -193,9 +193,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.ECCPrisma
 
                     // Прием платежа
                     case CashDeskEvents.ReceiptPayment:
-                        if (parameters.Contains(CashDeskEventInfo.Payment))
+                        if (parameters.Contains(CashDeskEventInfo.ECD_Payment))
                         {
-                            PaymentData payment = (PaymentData)parameters[CashDeskEventInfo.Payment];
+                            PaymentData payment = (PaymentData)parameters[CashDeskEventInfo.ECD_Payment];
                             if (payment.PaymentType == CashDeskPaymentType.Cash)
                             {
                                 packet.Mode = 37;   // Прием наличности
@@ -278,9 +278,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.ECCPrisma
                     case CashDeskEvents.PrintReport:
                         // Without a report type Mode stays 0 and nothing is sent; any report other
                         // than X or Y returns early in the same way.
-                        if (parameters.Contains(CashDeskEventInfo.PrintReportType))
+                        if (parameters.Contains(CashDeskEventInfo.I17))
                         {
-                            switch ((ReportType)parameters[CashDeskEventInfo.PrintReportType])
+                            switch ((ReportType)parameters[CashDeskEventInfo.I17])
                             {
                                 case ReportType.XReport:
                                     packet.Mode = 210;      // Х-отчет

@@ -195,9 +195,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.POSIntellect
 
                 // The common receipt fields are added for every event that passes a selected
                 // receipt, before any event-specific fields.
-                if (parameters.Contains(CashDeskEventInfo.SelectedReceipt))
+                if (parameters.Contains(CashDeskEventInfo.Receipt))
                 {
-                    Receipt receipt = (Receipt)parameters[CashDeskEventInfo.SelectedReceipt];
+                    Receipt receipt = (Receipt)parameters[CashDeskEventInfo.Receipt];
                     packetData.Add(new DictionaryEntry(PacketParams.SystemNumber, receipt.SystemNumber));
                     // ReceiptSlot appears to be zero-based internally, and the packet carries it
                     // plus one. A receipt in slot 0 is reported as 1.
@@ -264,9 +264,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.POSIntellect
                             packetData.Add(new DictionaryEntry(PacketParams.Price, article.Price.ToString(moneyMask)));
                             packetData.Add(new DictionaryEntry(PacketParams.Amount, article.Count.Amount));
                         }
-                        if (parameters.Contains(CashDeskEventInfo.SelectedReceipt))
+                        if (parameters.Contains(CashDeskEventInfo.Receipt))
                         {
-                            Receipt receipt = (Receipt)parameters[CashDeskEventInfo.SelectedReceipt];
+                            Receipt receipt = (Receipt)parameters[CashDeskEventInfo.Receipt];
                             // CurrentReceiptItem may be null, for example before any line exists.
                             // In that case TotalCost is simply left out.
                             if (receipt.CurrentReceiptItem != null)
@@ -284,9 +284,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.POSIntellect
                     case CashDeskEvents.OpenReceiptTry:
                     case CashDeskEvents.OpenReceipt:
                     case CashDeskEvents.OpenReceiptDenied:
-                        if (parameters.Contains(CashDeskEventInfo.SelectedReceipt))
+                        if (parameters.Contains(CashDeskEventInfo.Receipt))
                         {
-                            Receipt receipt = (Receipt)parameters[CashDeskEventInfo.SelectedReceipt];
+                            Receipt receipt = (Receipt)parameters[CashDeskEventInfo.Receipt];
                             packetData.Add(new DictionaryEntry(PacketParams.SystemNumber2, receipt.SystemNumber));
                             // This uses the same +1 shift as the common receipt fields, but under
                             // the separate SystemNumber2 and ReceiptSlot2 tags. When
@@ -298,18 +298,18 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.POSIntellect
                     case CashDeskEvents.PaymentReceiptTry:
                     case CashDeskEvents.PaymentReceipt:
                     case CashDeskEvents.PaymentReceiptDenied:
-                        if (parameters.Contains(CashDeskEventInfo.PaymentData))
+                        if (parameters.Contains(CashDeskEventInfo.ECD_Payment))
                         {
-                            PaymentData pd = (PaymentData)parameters[CashDeskEventInfo.PaymentData];
+                            PaymentData pd = (PaymentData)parameters[CashDeskEventInfo.ECD_Payment];
                             packetData.Add(new DictionaryEntry(PacketParams.PaymentType, pd.PaymentType));
                             packetData.Add(new DictionaryEntry(PacketParams.Summa, pd.Summa.ToString(moneyMask)));
                             // This flag is sent as 1 or 0 and is not tied to the event name. A
                             // payment packet can still be a refund.
                             packetData.Add(new DictionaryEntry(PacketParams.IsRefund, pd.PaymentAction == PaymentAction.Refund ? 1 : 0));
                         }
-                        if (parameters.Contains(CashDeskEventInfo.SelectedReceipt))
+                        if (parameters.Contains(CashDeskEventInfo.ECD_ReceiptId))
                         {
-                            Receipt receipt = (Receipt)parameters[CashDeskEventInfo.SelectedReceipt];
+                            Receipt receipt = (Receipt)parameters[CashDeskEventInfo.ECD_ReceiptId];
                             packetData.Add(new DictionaryEntry(PacketParams.ReceiptSum, receipt.ReceiptSum.ToString(moneyMask)));
                             packetData.Add(new DictionaryEntry(PacketParams.ChangeSum, receipt.ChangeSum.ToString(moneyMask)));
                         }
@@ -396,9 +396,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.POSIntellect
                     case CashDeskEvents.ReportPrintTry:
                     case CashDeskEvents.ReportPrint:
                     case CashDeskEvents.ReportPrintDenied:
-                        if (parameters.Contains(CashDeskEventInfo.ReportType))
+                        if (parameters.Contains(CashDeskEventInfo.I17))
                         {
-                            ReportType rt = (ReportType)parameters[CashDeskEventInfo.ReportType];
+                            ReportType rt = (ReportType)parameters[CashDeskEventInfo.I17];
                             // The report type goes out as its integer value.
                             packetData.Add(new DictionaryEntry(PacketParams.ReportType, (int)rt));
                         }
@@ -682,9 +682,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.POSIntellect
                    case CashDeskEvents.ChangeAvansModeTry:
                    case CashDeskEvents.ChangeAvansMode:
                    case CashDeskEvents.ChangeAvansModeDenied:
-                    if (parameters.Contains(CashDeskEventInfo.SelectedReceipt))
+                    if (parameters.Contains(CashDeskEventInfo.Receipt))
                     {
-                        Receipt receipt = (Receipt)parameters[CashDeskEventInfo.SelectedReceipt];
+                        Receipt receipt = (Receipt)parameters[CashDeskEventInfo.Receipt];
                         // This field has no 1/0 conversion, so the bool's ToString text ends up in
                         // the XML.
                         packetData.Add(new DictionaryEntry(PacketParams.IsAvans, receipt.IsAvans));
@@ -715,9 +715,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.POSIntellect
                    case CashDeskEvents.CloseReceiptTry:
                    case CashDeskEvents.CloseReceipt:
                    case CashDeskEvents.CloseReceiptDenied:
-                       if (parameters.Contains(CashDeskEventInfo.SelectedReceipt))
+                       if (parameters.Contains(CashDeskEventInfo.Receipt))
                        {
-                           Receipt receipt = (Receipt)parameters[CashDeskEventInfo.SelectedReceipt];
+                           Receipt receipt = (Receipt)parameters[CashDeskEventInfo.Receipt];
                            // FiscalNumber is sent as whatever the receipt holds at this stage of
                            // closing, including on Try and Denied events.
                            packetData.Add(new DictionaryEntry(PacketParams.FiscalNumber, receipt.FiscalNumber));

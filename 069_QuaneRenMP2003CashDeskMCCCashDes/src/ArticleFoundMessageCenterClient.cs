@@ -165,9 +165,9 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd
             }
             else
             {
-                if (parameters.Contains(CashDeskEventInfo.ArticleAdd))
+                if (parameters.Contains(CashDeskEventInfo.Article))
                 {
-                    Article article = parameters[CashDeskEventInfo.ArticleAdd] as Article;
+                    Article article = parameters[CashDeskEventInfo.Article] as Article;
                     if (article != null)
                     {
                         ParseArticle(receipt, article, subsystemMessages, messages);

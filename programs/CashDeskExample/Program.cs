@@ -35,7 +35,7 @@ namespace QuaneRen.MP2003.Wrappers.Example
 		{
 			if (args.Length < 2)
 			{
-				Console.WriteLine("CashDeskExample 1|2|3|4 database [server]");
+				Console.WriteLine("CashDeskExample 1|2|3|4|5 database [server]");
 				return 2;
 			}
 			try

@@ -161,7 +161,8 @@ namespace QuaneRen.Tests.CashDeskSys
 			Assert.True(receipt.AddReceiptItem("1002"), receipt.LastMessage);
 			int number = receipt.SystemNumber;
 
-			Assert.Throws<Exception>(() => receipt.Payment(new Money(10000)));
+			Exception refused = Assert.Throws<Exception>(() => receipt.Payment(new Money(10000)));
+			Assert.Equal("Сумма оплаты не может быть меньше остатка к оплате", refused.Message);
 			Assert.True(receipt.IsOpen);
 			Assert.Equal(new Money(12500), receipt.ReceiptRestSum);
 

@@ -96,8 +96,6 @@ namespace QuaneRen.Tests.EventCenterClients
 			System.Collections.Hashtable dbParam = FirebirdTestDb.Params((string)FreshStart.Argument);
 			CashDeskDomainService domain = Example.Start(dbParam);
 			Example.Sale(domain, dbParam, "1001", "4600000000028");
-			// the payment thread marks the receipt closed before it sends the closing event
-			System.Threading.Thread.Sleep(2000);
 			DeviceManager.GetUniqueInstance().Exit();
 		}
 	}

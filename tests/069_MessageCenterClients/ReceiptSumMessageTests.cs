@@ -16,17 +16,29 @@ namespace QuaneRen.Tests.MessageCenterClients
 		[Fact]
 		public void SumReachedByTheSaleShowsTheMessageOnTheBottomLine()
 		{
+			// the receipt sum client (069), its bottom line message from 100.00 on;
+			// bread (45.00) stays below the sum, kefir brings the receipt to 125.00
+			Assert.Equal(new string[] { "Receipt 125.00: ask for the discount card" },
+				Shown("bfc1aa53-2820-4e44-a185-d8834093db7f", "10000", "Receipt {Sum}: ask for the discount card"));
+		}
+
+		[Fact]
+		public void ArticleFoundShowsItsMessageWhenTheArticleIsAdded()
+		{
+			// the article found client (069), its bottom line message for kefir (1002), added by its barcode
+			Assert.Equal(new string[] { "Found: Kefir" }, Shown("58eb7ad7-a21b-41b2-a6f6-98dfd5edbfe4", "1002", "Found: {Article}"));
+		}
+
+		/// <summary>The bottom line messages of the example's sale with one client's message (condition, text) active.</summary>
+		private static string[] Shown(string clientId, string condition, string text)
+		{
 			string path = FirebirdTestDb.Create("msgcenter", "programs/CashDeskExample/CashDeskExample.sql");
 			try
 			{
-				// the receipt sum client (069), its bottom line message from 100.00 on
-				EventCenterSale.Execute(path, "INSERT INTO MSGSUB (MSGSUBID, MSGSUBCONDID, ISACTIVE) VALUES (@k, 1, 1)",
-					"bfc1aa53-2820-4e44-a185-d8834093db7f", null);
+				EventCenterSale.Execute(path, "INSERT INTO MSGSUB (MSGSUBID, MSGSUBCONDID, ISACTIVE) VALUES (@k, 1, 1)", clientId, null);
 				EventCenterSale.Execute(path, "INSERT INTO MSGSUBPARAM (MSGSUBPARAMID, MSGSUBCONDID, CASHMSGSUBID, PARAMCOND, PARAMTEXT, ISACTIVE) "
-					+ "VALUES (1, 1, 'BottomLine', '10000', @k, 1)", "Receipt {Sum}: ask for the discount card", null);
-				string[] shown = (string[])FreshStart.Run(System.AppDomain.CurrentDomain.BaseDirectory, SaleJob, path);
-				// bread (45.00) stays below the sum, kefir brings the receipt to 125.00
-				Assert.Equal(new string[] { "Receipt 125.00: ask for the discount card" }, shown);
+					+ "VALUES (1, 1, 'BottomLine', @k, @v, 1)", condition, text);
+				return (string[])FreshStart.Run(System.AppDomain.CurrentDomain.BaseDirectory, SaleJob, path);
 			}
 			finally
 			{

@@ -312,6 +312,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 						Save();
 					isPrinted = true;
 				}
+				// событие - пока чек ещё открыт и хранит оплаты (сумма, сдача, скидка)
+				EventCenter.SendEvent(CashDeskEvents.CloseReceipt, eventInfo);
 				isOpen = false;
 				isPaymentMode = false;
 				isPrinting = false;
@@ -320,7 +322,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				ageLimit = null;
 				ClearPayment();
 				ClearSavedReceiptSlot();
-				EventCenter.SendEvent(CashDeskEvents.CloseReceipt, eventInfo);
 				if (changeStatus)
 				{
 					ReleaseStatusChanged();
