@@ -119,6 +119,7 @@ namespace QuaneRen.MP2003.Wrappers
 			this.receipt = new Receipt(this.DomainCommon, Receipt.ReceiptType.Fiscal, 0, useExternalBankTerminal, SystemType);
 			this.DomainMessageFlag = false;
 			this.receipt.Open();
+			CashDeskDomainService.TakeOpenReceipt(this.receipt);
 			return !this.DomainMessageFlag;
 		}
 

@@ -1476,6 +1476,18 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         /// <summary>
         /// Слоты обычных (не ресторанных) чеков, SlotCount из профиля, и чеки возврата и аванса.
         /// </summary>
+        /// <summary>
+        /// Чек, открытый в процессе кассы другим хостом домена (обёртки 104), занимает текущий слот, если тот
+        /// свободен: его видит удалённое управление. Без домена кассы (сервисы над 104) ничего не делает.
+        /// </summary>
+        public static void TakeOpenReceipt(Receipt receipt)
+        {
+            if (uniqueInstance != null && !uniqueInstance.RestaurantMode)
+            {
+                uniqueInstance.Market.Take(receipt);
+            }
+        }
+
         public class MarketManager : ISlotManager
         {
             private readonly IDomainCommon domainCommon;
@@ -1520,6 +1532,15 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                         receiptList[currentSlotNumber] = new Receipt(domainCommon, Receipt.ReceiptType.Fiscal, currentSlotNumber, false, SystemType.stCashdesk);
                     }
                     return receiptList[currentSlotNumber];
+                }
+            }
+
+            internal void Take(Receipt receipt)
+            {
+                Receipt current = receiptList[currentSlotNumber];
+                if (receipt.IsOpen && (current == null || !current.IsOpen))
+                {
+                    receiptList[currentSlotNumber] = receipt;
                 }
             }
 
