@@ -494,9 +494,10 @@ namespace QuaneRen.OnlineArticleServices
         Mixed = 0,
         PrintReFillKey = 1,
         DirectReFillAccount = 2,
-        // modes of 033's demo driver
-        BaseCheck = 3,
-        ReFillFromSMarket = 4
+        // names of 033's demo driver: the key at the article's price, no input (printed refill key);
+        // phone and sum entered at the cash desk (refill of the account)
+        BaseCheck = PrintReFillKey,
+        ReFillFromSMarket = DirectReFillAccount
     };
 
     #endregion Subclasses

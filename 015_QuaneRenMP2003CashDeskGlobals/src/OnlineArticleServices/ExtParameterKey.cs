@@ -21,9 +21,6 @@ namespace QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices
 		// Keys the services and the receipt use besides the ones above.
 		IS_CANC_REQ,
 		AddInfoForCheck,
-		PaymentSumm,
-		BillSumm,
-		СommissionSumm,
 		AmountToSupplier,
 		AmountToService,
 		VariablePayOffRate,
@@ -42,7 +39,12 @@ namespace QuaneRen.MP2003.CashDesk.Globals.OnlineArticleServices
 		PRINTST = StringsForPrintAfterCheckTransactionInfo,
 		PromotionStrings = StringsForPrintAfterCheckTransactionInfo,
 		FUEL_EXTRA_PRICE = AdditionalReceiptItemArtCode2,
-		FUEL_EXTRA_PRICE_AMOUNT = AdditionalReceiptItemCost2
+		FUEL_EXTRA_PRICE_AMOUNT = AdditionalReceiptItemCost2,
+		// 033's names for the sums 089 counts (calcAllPaymentSum): to the account, the service's markup, the partner's
+		// commission; the demo driver prints the top-up as PaymentSumm + СommissionSumm - BillSumm
+		PaymentSumm = CardAmount,
+		BillSumm = AmountToService,
+		СommissionSumm = PayOffAmount
     }
 
 	/// <summary>

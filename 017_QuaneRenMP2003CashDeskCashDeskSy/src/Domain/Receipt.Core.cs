@@ -344,6 +344,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				discountCalculator.ReceiptPrinting(this);
 			try
 			{
+				// транзакции онлайн-товаров (сервис пополняет счёт) до печати: их данные печатаются после чека
+				LoadOnlineArticleInfo();
 				PrintManager.Print(this);
 			}
 			catch (Exception)
