@@ -28,7 +28,7 @@ namespace QuaneRen.Tests.PrinterUserReports
 				// the emulator reads no receipt copies: the receipt view is not offered
 				Assert.Equal("PrinterUserRepotrsForm: 1 - Отчет по товарам, 2 - Отчет по кассирам, 3 - Отчет по секциям, 5 - Возврат суммы", result[0]);
 				Assert.Equal("ExtReportParamForm " + DateTime.Today.ToString("dd.MM.yyyy"), result[1]);
-				Assert.Equal("PrinterUserRepotrsForm", result[2]);
+				Assert.Equal("PrinterUserRepotrsForm has the keyboard", result[2]);
 				Assert.StartsWith("Warning: Для осуществления возврата требуется", result[3]);
 				Assert.Equal("closed", result[4]);
 			}
@@ -64,6 +64,9 @@ namespace QuaneRen.Tests.PrinterUserReports
 				}
 				if (step == 1)
 					line += " " + top.Controls.Find("_beginDateLabel", true)[0].Text.Split(' ')[0];
+				// the date screen closed: the menu has the keyboard again (the cashier's next key reaches it)
+				if (step == 2)
+					line += top.ContainsFocus ? " has the keyboard" : " without the keyboard";
 				if (step != 3)
 					seen.Add(line);
 				if (step == keys.Length)

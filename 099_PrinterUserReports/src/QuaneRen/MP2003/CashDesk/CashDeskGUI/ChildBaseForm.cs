@@ -59,7 +59,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskGUI
 		}
 
 		/// <summary>
-		/// Показывает форму поверх владельца; возвращается, когда форма скрыта.
+		/// Показывает форму поверх владельца; возвращается, когда форма скрыта, и владелец снова принимает клавиши.
 		/// </summary>
 		public void ChildShow(Form owner)
 		{
@@ -67,6 +67,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskGUI
 			{
 				Bounds = owner.Bounds;
 				ShowDialog(owner);
+				// клавиатура возвращается владельцу: под Mono закрытая форма оставляет фокус у себя
+				(owner.ActiveControl ?? owner).Focus();
 			}
 			else
 				ShowDialog();
