@@ -48,7 +48,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DBAccess
 			int lastKeyForRequest = cashReqGateway.ReserveLocalKeys(
 				documentForPrint.SareaId,
 				documentForPrint.SystemId,
-				CashDesk.CashReqKey.ReceiptNumber,
+				CashDesk.CashReqKey.key_SalesRecNum,
 				(uint)requestCount) - 1;
 			
 			DataTable requests;

@@ -38,12 +38,12 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		{
 			Assert.Equal("accounts: unknown False card True Client opened 100.00 charge True 150.00 close True 0.00"
 				+ " list 4 Personal 0.00 movement 4 Personal 20.00"
-				+ " | credit True 0.00 local True charge False list 3 Credit 0.00 lent 3 Credit 30.00"
-				+ " close True debt 30.00 Too small payment sum paid True printed True -"
+				+ " | credit True 0.00 local True charge False list 3 Credit 0.00 lent 3 Credit 3000.00"
+				+ " close True debt 3000.00 Too small payment sum paid True printed True -"
 				+ " | Card not found 0000000000000|Warning caption;Is account open Client|Question caption;"
 				+ "Incorrect operation sum|Warning caption;Is account charge 0.20 Rouble Personal Client|Question caption;"
-				+ "Is account withdraw 12.00 Rouble Credit Credit client|Question caption;Max credit exceeded|Warning caption;"
-				+ "Is account withdraw 0.30 Rouble Credit Credit client|Question caption;Not load data from server question|Предупреждение",
+				+ "Is account withdraw 1200.00 Rouble Credit Credit client|Question caption;Max credit exceeded|Warning caption;"
+				+ "Is account withdraw 30.00 Rouble Credit Credit client|Question caption;Not load data from server question|Предупреждение",
 				Array.Find(Results.Value, s => s.StartsWith("accounts:")));
 		}
 
@@ -80,7 +80,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			{
 				center = StartProgram(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCenter/bin/Debug/ProcessingCenter.exe"),
 					"\"" + settings + "\"", "Processing center");
-				return "accounts:" + ClosedLoopSteps(session, connection);
+				return "accounts:" + ClosedLoopSteps(session, connection) + "\n" + MovementSteps(session);
 			}
 			catch (Exception ex)
 			{
@@ -233,8 +233,8 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			result += " list " + ChooseAccount(accounts, 2);
 			accounts.ShowWithdrawAccountForm();
 			MovementAccountView movement = OpenView<MovementAccountView>();
-			movement.Controller.ExecuteOperation(new Money(1200m), null);
-			movement.Controller.ExecuteOperation(new Money(30m), null);
+			movement.Controller.ExecuteOperation(new Money(120000m), null);
+			movement.Controller.ExecuteOperation(new Money(3000m), null);
 			accounts.SearchCard("7770000000020");
 			result += " lent " + ChooseAccount(accounts, 2);
 			accounts.Exit();

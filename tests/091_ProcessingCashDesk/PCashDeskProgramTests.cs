@@ -97,7 +97,9 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		{
 			string login = LoginJob();
 			FreshStart.Result = login + "\n" + SaleJob() + "\n" + ReportJob() + "\n" + AccountsJob() + "\n" + DevicesJob() + "\n" + ClientsJob()
-				+ "\n" + RefundJob() + "\n" + InvoicesJob() + "\n" + WorkDayJob();
+				+ "\n" + RefundJob() + "\n" + InvoicesJob()
+				+ "\n" + QuantityJob() + "\n" + ReceiptsJob()
+				+ "\n" + WorkDayJob();
 		}
 
 		[Fact]

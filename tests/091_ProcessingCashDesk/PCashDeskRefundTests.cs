@@ -53,7 +53,6 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 					.Invoke(new WorkDayController(session), new object[] { new Money(0) });
 
 			StringBuilder log = new StringBuilder();
-			bool chosen = false;
 			bool paying = false;
 			int refundNumber = 0;
 			Timer cashier = new Timer();
@@ -62,14 +61,6 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			{
 				foreach (Form form in Application.OpenForms)
 				{
-					// the number is also that of a receipt of a later shift: the cashier takes the first, the sale's
-					ChooseRefundView choose = form as ChooseRefundView;
-					if (choose != null && choose.Visible && !chosen)
-					{
-						chosen = true;
-						choose.BeginInvoke((MethodInvoker)delegate { choose.Controller.ChooseReceipt(choose.Controller.Receipts[0]); });
-						return;
-					}
 					// the sum to refund is paid out in cash (OK of the payment form with the sum it proposes)
 					RefundPaymentView payment = form as RefundPaymentView;
 					if (payment != null && payment.Visible && !paying)

@@ -62,7 +62,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.PrintManagement
         public int GetReceiptSystemNumber()
         {
             ICashReqGateway gateway = GetGateway < ICashReqGateway>();
-            return gateway.ReserveLocalKeys(Profile.SareaId, Profile.CashDeskId, CashReqKey.Check, 1);
+            return gateway.ReserveLocalKeys(Profile.SareaId, Profile.CashDeskId, CashReqKey.LastSRecNum, 1);
         }
 
         public int GetSessId()

@@ -43,12 +43,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
 
                 captionLabel.Text = Controller.FormCaption;
 
-                bindingSource.DataSource = Controller.Accounts;
-                // Sort by account number only when a list is bound; with no list the sort stays
-                // empty.
-                bindingSource.Sort = bindingSource.DataSource == null 
-                    ? String.Empty
-                    : "AccountNumber";
+                // Listed by account number: the array is sorted itself, a BindingSource sorts no array.
+                Account[] accounts = Controller.Accounts;
+                if (accounts != null)
+                    Array.Sort(accounts, delegate(Account x, Account y) { return String.Compare(x.AccountNumber, y.AccountNumber); });
+                bindingSource.DataSource = accounts;
             }
             catch (System.Exception exception)
             {

@@ -10,8 +10,6 @@ namespace QuaneRen.MP2003.Globals.CashDesk
 		LastSalesNum = 1,
 		key_SalesRecNum = 2,
 		XReport = 3,
-		ZReport = 4,
-		Check = 5,
-		ReceiptNumber = 6
+		ZReport = 4
 	}
 }
