@@ -62,7 +62,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Globals
         SecondaryReceiptPrinter = SecondaryPrinter,
         Bill = 11,
         KeyboardIndicator = 12,
-        PrintManagerReceipt = 13,
+        PrintManagerReceipt = ReportPrinter,
         StaticDiscount = 14,
         BARCODEREADER = 15,
         BAROCDERREADER = 16,

@@ -1080,7 +1080,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI {
         }
         
         /// <summary>
-        ///   Ищет локализованную строку, похожую на Необходимо заполнить поле «РЕКВИЗИТ».
+        ///   Ищет локализованную строку, похожую на Необходимо заполнить поле «{0}».
         /// </summary>
         internal static string PropertyIsRequired {
             get {

@@ -95,12 +95,12 @@ namespace QuaneRen.MP2003.ProcessingCashDesk
 				{
 					// Opening the key for writing under the local machine hive needs
 					// administrative rights, otherwise this throws.
-					RegistryKey key = Registry.LocalMachine.OpenSubKey(WinLogonKeyName, true);
+					RegistryKey key = Registry.LocalMachine.CreateSubKey(WinLogonKeyName);
 					key.SetValue(WinLogonParamName, AppStartupPath);
 				}
 				else
 				{
-					RegistryKey key = Registry.LocalMachine.OpenSubKey(WinLogonKeyName, true);
+					RegistryKey key = Registry.LocalMachine.CreateSubKey(WinLogonKeyName);
 					key.SetValue(WinLogonParamName, WinLogonValueDef);
 				}
 			}

@@ -44,7 +44,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint
 		Giftcard = 7,
 		Squalis = 8,
 		CashSum = 9,
-		Cashless = 10,
+		Cashless = Card,
 		OnlinePayment = 11,
 		Combined = 12,
 		Cod = 13,

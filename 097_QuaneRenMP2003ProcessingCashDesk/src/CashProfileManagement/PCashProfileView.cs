@@ -89,11 +89,22 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CashProfileManagement {
 
         /// <summary>
         /// SaveSettings copies the form into LocalProfileData first, so SaveProfile stores the
-        /// edited values.
+        /// edited values. SaveProfile runs once the dialog is closed (ChildShow), as the exit form
+        /// runs its actions: its restart or exit then ends the program's message loop.
         /// </summary>
         private void OkForm() {
             SaveSettings();
-            Controller.SaveProfile();
+            isSaved = true;
+            Controller.Hide();
+        }
+
+        private bool isSaved;
+
+        public override void ChildShow(GUIForms.MPFormInfo info) {
+            base.ChildShow(info);
+            if (isSaved) {
+                Controller.SaveProfile();
+            }
         }
 
         /// <summary>
