@@ -97,7 +97,8 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		{
 			string login = LoginJob();
 			FreshStart.Result = login + "\n" + SaleJob() + "\n" + ReportJob() + "\n" + AccountsJob() + "\n" + DevicesJob() + "\n" + ClientsJob()
-				+ "\n" + RefundJob() + "\n" + InvoicesJob() + "\n" + WorkDayJob();
+				+ "\n" + RefundJob() + "\n" + InvoicesJob() + "\n" + WorkDayJob()
+				+ "\n" + PaymentTypesJob() + "\n" + ReportPrinterJob() + "\n" + QuestionJob() + "\n" + ProfileJob();
 		}
 
 		[Fact]
