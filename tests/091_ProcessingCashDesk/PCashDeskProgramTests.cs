@@ -99,7 +99,8 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			FreshStart.Result = login + "\n" + SaleJob() + "\n" + ReportJob() + "\n" + AccountsJob() + "\n" + DevicesJob() + "\n" + ClientsJob()
 				+ "\n" + RefundJob() + "\n" + InvoicesJob()
 				+ "\n" + QuantityJob() + "\n" + ReceiptsJob()
-				+ "\n" + WorkDayJob();
+				+ "\n" + WorkDayJob()
+				+ "\n" + PaymentTypesJob() + "\n" + ReportPrinterJob() + "\n" + QuestionJob() + "\n" + ProfileJob();
 		}
 
 		[Fact]
