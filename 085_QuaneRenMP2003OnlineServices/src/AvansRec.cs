@@ -75,7 +75,9 @@ namespace QuaneRen.MP2003.OnlineServices
 						dataBase.Open(null, false, false);
 						DataTable result = dataBase.GetDir(prepSql, true);
 						// Binary remoting format keeps the table smaller on the wire than the
-						// default XML.
+						// default XML; Mono cannot write a column's length in it, so the lengths are dropped.
+						foreach (DataColumn column in result.Columns)
+							column.MaxLength = -1;
 						result.RemotingFormat = SerializationFormat.Binary;
 						return result;
 					}
@@ -124,6 +126,8 @@ namespace QuaneRen.MP2003.OnlineServices
 					{
 						dataBase.Open(null, false, false);
 						DataTable result = dataBase.GetDir(prepSql, true);
+						foreach (DataColumn column in result.Columns)
+							column.MaxLength = -1;
 						result.RemotingFormat = SerializationFormat.Binary;
 						return result;
 					}

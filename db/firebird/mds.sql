@@ -1,5 +1,6 @@
 /* MobileDataServer services: the restaurant service's halls, tables and orders (111), the plug-in
-   settings (PLUGINCFG, 110); the sales the online refund service reads (085) are pos.sql's SALES. */
+   settings (PLUGINCFG, 110), the cash desks' advance receipts (AVANSREC, 085 AvansRec); the sales the
+   online refund service reads (085) are pos.sql's SALES. */
 CREATE TABLE RSHALL (
   RSHALLID INTEGER NOT NULL,
   RSHALLBLOCK INTEGER,
@@ -37,3 +38,16 @@ CREATE TABLE PLUGINCFG (
   PRIMARY KEY (PLUGINID)
 );
 
+CREATE TABLE AVANSREC (
+  AVANSRECNUM INTEGER NOT NULL,
+  SESSID INTEGER NOT NULL,
+  SYSTEMID INTEGER NOT NULL,
+  SAREAID INTEGER NOT NULL,
+  CASHIERID INTEGER,
+  CASHIERNAME VARCHAR(250),
+  AVANSRECTIME VARCHAR(14),
+  AVANSRECDATA BLOB SUB_TYPE 0,
+  DELFLAG SMALLINT DEFAULT 0 NOT NULL,
+  UPDATENUM INTEGER DEFAULT 0 NOT NULL,
+  PRIMARY KEY (AVANSRECNUM, SESSID, SYSTEMID, SAREAID)
+);
