@@ -221,11 +221,23 @@ namespace  QuaneRen.MP2003.Documents.Gateways
 			lock (this.dataBase)
 			{
 				QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider.MSSqlCEDB cedataBase = 
-					(QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider.MSSqlCEDB)dataBase;
+					dataBase as QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider.MSSqlCEDB;
+				DataTable loadedTable;
 
-				// The same "_PK" naming rule as above, based on the table name passed in.
-				string pkField = tableName + "_PK";				
-				DataTable loadedTable = cedataBase.DirectLoad(tableName, pkField, pkValue);
+				if (cedataBase != null)
+				{
+					// The same "_PK" naming rule as above, based on the table name passed in.
+					string pkField = tableName + "_PK";				
+					loadedTable = cedataBase.DirectLoad(tableName, pkField, pkValue);
+				}
+				else
+				{
+					// A server database (MPBaseMediator) has no "_PK" index to seek: the row is selected by the table's key column.
+					string keyField = LoadTableSchema(tableName).PrimaryKey[0].ColumnName;
+					QueryParamCollection prms = new QueryParamCollection();
+					prms.Add(new QueryParam(tableName, keyField, keyField, pkValue));
+					loadedTable = dataBase.GetDir(new PrepQuery(string.Format("select * from {0} where {1}={2}{1}", tableName, keyField, QueryParam.ParamsPref), prms), false);
+				}
 
 				loadedTable.TableName = inputTable.TableName;
 

@@ -16,8 +16,9 @@ namespace QuaneRen.Tests.KioskTermService
 		/// <summary>
 		/// With the MobileDataServer running the KioskTerm service (108) on the cash desk example's
 		/// data, the 067 kiosk emulator scans a barcode and is shown the price; an unknown barcode
-		/// finds nothing; after the cashier's postpone code ($ and password) two articles go into a
-		/// basket, the sum request postpones it, and its receipt barcode then finds it again.
+		/// finds nothing, a discount card shows its client; after the cashier's postpone code ($ and
+		/// password) two articles go into a basket, the sum request postpones it, and its receipt
+		/// barcode then finds it again.
 		/// </summary>
 		[Fact]
 		public void KioskGetsPricesPostponesABasketAndFindsItByItsReceiptBarcode()
@@ -35,7 +36,8 @@ namespace QuaneRen.Tests.KioskTermService
 						"insert into MDSKIOSKTERMNETCFG (CFGKEY, CFGVALUE) values (102, '$')",
 						"insert into MDSKIOSKTERMNETCFG (CFGKEY, CFGVALUE) values (103, '1')",
 						"update MDSCFG set CFGVALUE = '9' where CFGKEY = 1",
-						"insert into MDSCFG (CFGKEY, CFGVALUE) values (2, '0')" })
+						"insert into MDSCFG (CFGKEY, CFGVALUE) values (2, '0')",
+						"insert into CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) values (480, 1, 1)" })
 						db.ExecuteNonQuery(sql);
 					QueryParamCollection pars = new QueryParamCollection();
 					pars.Add(new QueryParam("MDSCLIENT", "MDSCLIENTID", "MDSCLIENTID", LoopbackStationID()));
@@ -62,6 +64,7 @@ namespace QuaneRen.Tests.KioskTermService
 
 					Assert.Contains("Kefir; цена: 8000", Scan(kiosk, shown, "4600000000028"));
 					Assert.Contains("не найден", Scan(kiosk, shown, "2999999999999"));
+					Assert.StartsWith("Client ", Scan(kiosk, shown, "7770000000001"));   // the discount card's client (PROF13_CL_NAME)
 
 					kiosk.ClearBasket();
 					Thread.Sleep(500);
