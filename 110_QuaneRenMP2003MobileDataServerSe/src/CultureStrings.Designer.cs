@@ -255,7 +255,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.ReportMailer {
         }
         
         /// <summary>
-        ///   Ищет локализованную строку, похожую на Ошибка при отправлении писем: {0}.
+        ///   Ищет локализованную строку, похожую на Ошибка при отправлении писем по заданию {0}: {1}.
         /// </summary>
         internal static string SendingError {
             get {

@@ -26,7 +26,7 @@ namespace QuaneRen.Tests.ReportMailer
 		/// Two daily mailing tasks two minutes ahead (the scheduler looks once a minute), one of them with a report file that is not
 		/// there. The MobileDataServer starts the mailer and its licence check refuses the two
 		/// licences (no licence is installed); behind the check, with the licences allowed, the
-		/// scheduler mails the rendered report to the local sink and skips the missing file.
+		/// scheduler mails the rendered report to the local sink and logs the task of the missing file.
 		/// </summary>
 		[Fact]
 		public void ScheduledReportIsMailedToTheSink()
@@ -40,8 +40,10 @@ namespace QuaneRen.Tests.ReportMailer
 				mds.Start();
 				Assert.Contains("item 8: 2 needed, 0 licensed", mds.WaitFor("licences refused"));
 
-				string mail = (string)FreshStart.Run(FreshStart.CopyOfBaseFolder(), MailBehindTheLicenceCheck, new object[] { mds.DbParams, mailDir });
-				Assert.Contains("Daily report of Shop 1", mail);
+				string[] run = (string[])FreshStart.Run(FreshStart.CopyOfBaseFolder(), MailBehindTheLicenceCheck, new object[] { mds.DbParams, mailDir });
+				Assert.Contains("Daily report of Shop 1", run[0]);
+				// the task of the missing file is logged with its number and the reason
+				Assert.Contains("Ошибка при отправлении писем по заданию 2: Не найден файл", run[1]);
 				Assert.Single(Directory.GetFiles(mailDir, "*.eml"));
 			}
 			finally
@@ -59,6 +61,8 @@ namespace QuaneRen.Tests.ReportMailer
 			foreach (DictionaryEntry entry in db)
 				FileSettings.SetParameter((string)entry.Key, (string)entry.Value);
 
+			MemoryLog log = new MemoryLog(100);
+			Log.AddWriterToList(log);
 			IMDSServiceProvider provider = new ServiceProvider();
 			provider.RunableService.Start();
 			provider.LicConsumer.AllowAll();
@@ -73,7 +77,10 @@ namespace QuaneRen.Tests.ReportMailer
 				provider.RunableService.Stop();
 			}
 			string[] mails = Directory.GetFiles(mailDir, "*.eml");
-			FreshStart.Result = mails.Length == 0 ? "" : Body(File.ReadAllText(mails[0]));
+			string errors = "";
+			foreach (LogItem item in log.LogItems)
+				errors += item.Message + "\n";
+			FreshStart.Result = new string[] { mails.Length == 0 ? "" : Body(File.ReadAllText(mails[0])), errors };
 		}
 
 		/// <summary>
