@@ -54,10 +54,11 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 			string login = Open(site + "ClientForms.aspx", null, null);
 			string wrong = Open(site + "Login.aspx", login, "cardCodeTextBox=7779999999999&loginButton=OK");
 			string forms = Open(site + "Login.aspx", wrong, "cardCodeTextBox=7770000000001&loginButton=OK");
+			string info = Open(site + "ClientInfo.aspx", null, null);
 			string form = Open(site + "ClientFormEdit.aspx?form=1", null, null);
 			string saved = Open(site + "ClientFormEdit.aspx?form=1", form,
 				"itemsRepeater%24ctl01%24valueTextBox=1990-05-01&itemsRepeater%24ctl02%24valueTextBox=Kefir&itemsRepeater%24ctl03%24valueTextBox=&saveButton=OK");
-			return new string[] { login, wrong, forms, form, saved };
+			return new string[] { login, wrong, forms, form, saved, info };
 		}
 
 		[Fact]
@@ -133,6 +134,9 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 			// the page the client came from: the forms of the site's sales area
 			Assert.StartsWith("/ClientForms.aspx", r[2]);
 			Assert.Contains("<a href=\"ClientFormEdit.aspx?form=1\">Questionnaire</a>", r[2]);
+			// the client's page: name and group
+			Assert.StartsWith("/ClientInfo.aspx", r[5]);
+			Assert.Contains("Card holders", r[5]);
 			Assert.Contains("Date of birth *", r[3]);
 			Assert.StartsWith("/OperationCompleted.aspx", r[4]);
 			Assert.Equal("1/1=1990-05-01;1/2=Kefir;1/3=;", answers);
