@@ -1,6 +1,6 @@
 /* Data of the InvoiceWebEditor example, run after db/firebird/*.sql and programs/CashDeskExample/CashDeskExample.sql
    (sales area 1 "Shop", group 1 "Food" with bread, kefir and cheese, cashier password 1111, discount card 1):
-   a sub-group with an article of two packs, and the stock of sales area 1. */
+   a sub-group with an article of two packs, the stock and the address of sales area 1. */
 INSERT INTO GRP (GRPID, GRPNAME, PARENTGRPID) VALUES (2, 'Dairy', 1);
 INSERT INTO ART (ARTID, GRPID, TAXGRPID, ARTCODE, ARTNAME, ARTSNAME) VALUES (4, 2, 1, 1004, 'Milk 2.5%', 'Milk');
 INSERT INTO PACK (PACKID, ARTID, UNITID, PACKNAME, PACKQUANT, QUANTMASK, PACKDTYPE, ISDEFAULT) VALUES (4, 4, 1, 'Milk 0.5 l', 1, 0, 1, 1);
@@ -12,4 +12,5 @@ INSERT INTO REST (SAREAID, PACKID, RESTQUANT) VALUES (1, 2, 25);
 INSERT INTO REST (SAREAID, PACKID, RESTQUANT) VALUES (1, 3, 8);
 INSERT INTO REST (SAREAID, PACKID, RESTQUANT) VALUES (1, 4, 30);
 INSERT INTO REST (SAREAID, PACKID, RESTQUANT) VALUES (1, 5, 12);
+UPDATE SAREA SET SAREAADDR = '1 Main Street' WHERE SAREAID = 1;
 COMMIT;

@@ -154,7 +154,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.InvoiceEditorPlugin
             {
                 case "SaleAreas":
                     result.Tables.Add(Select(connection, method,
-                        "select SAREAID, SAREANAME, cast('' as varchar(250)) as SAREAADDR from SAREA where DELFLAG = 0 order by SAREAID"));
+                        "select SAREAID, SAREANAME, coalesce(SAREAADDR, '') as SAREAADDR from SAREA where DELFLAG = 0 order by SAREAID"));
                     return Ok;
                 case "GroupTree":
                     if (prm["ParentGrpID"] == null)

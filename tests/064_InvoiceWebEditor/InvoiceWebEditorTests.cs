@@ -79,7 +79,7 @@ namespace QuaneRen.Tests.InvoiceWebEditor
 		}
 
 		/// <summary>
-		/// The tray's path: the sales area, the root group and its sub-group, an article of one pack
+		/// The tray's path: the sales area with its address, the root group and its sub-group, an article of one pack
 		/// and one of two packs, the basket priced with the discount card, then saved and read back.
 		/// </summary>
 		[Fact]
@@ -87,6 +87,7 @@ namespace QuaneRen.Tests.InvoiceWebEditor
 		{
 			SalesArea shop = data.GetSalesAreas()[0];
 			Assert.Equal("Shop", shop.Name);
+			Assert.Equal("1 Main Street", shop.Address);
 
 			GroupsContainer groups = new GroupsContainer(data.GetGroups().ToArray());
 			Group food = groups.RootGroups[0];
