@@ -15,7 +15,8 @@ namespace QuaneRen.Tests.ICheckService
 		/// <summary>
 		/// With the MobileDataServer running the iCheck service (107) on the cash desk example's data,
 		/// a kiosk speaking the iCheck protocol to the 059 driver on loopback scans kefir and is shown
-		/// its name and price; an unknown barcode is answered that nothing was found.
+		/// its name and price; an unknown barcode is answered that nothing was found; a discount card shows
+		/// its client.
 		/// </summary>
 		[Fact]
 		public void KioskIsShownThePriceOfAScannedArticle()
@@ -31,7 +32,8 @@ namespace QuaneRen.Tests.ICheckService
 						"insert into MDSICHECKCFG (CFGKEY, CFGVALUE) values (100, '5473')",
 						"insert into MDSICHECKCFG (CFGKEY, CFGVALUE) values (101, '1')",
 						"update MDSCFG set CFGVALUE = '9' where CFGKEY = 1",
-						"insert into MDSCFG (CFGKEY, CFGVALUE) values (2, '0')" })
+						"insert into MDSCFG (CFGKEY, CFGVALUE) values (2, '0')",
+						"insert into CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) values (473, 1, 1)" })
 						db.ExecuteNonQuery(sql);
 					QueryParamCollection pars = new QueryParamCollection();
 					pars.Add(new QueryParam("MDSCLIENT", "MDSCLIENTID", "MDSCLIENTID", KioskTermServiceTests.LoopbackStationID()));
@@ -54,6 +56,7 @@ namespace QuaneRen.Tests.ICheckService
 					Assert.Equal("", Serve(stream));
 					Assert.Equal("Kefir|Цена: 80.00", Scan(stream, "4600000000028"));
 					Assert.Equal("Информация не найден|а. ", Scan(stream, "2999999999999"));
+					Assert.StartsWith("Client", Scan(stream, "7770000000001"));   // the discount card's client (CLIENTNAME)
 				}
 			}
 		}
