@@ -8,7 +8,7 @@ namespace QuaneRen.Devices.IO.COMPort
 	/// IComPort over System.IO.Ports.SerialPort. Open takes the port number and names the port as
 	/// Port does (/dev/ttyS&lt;n&gt; on Unix, COM&lt;n&gt; elsewhere); Init's settings apply from then on.
 	/// </summary>
-	public class ComPort : IComPort
+	public partial class ComPort : IComPort
 	{
 		private SerialPort port;
 		private ComPortSettings settings;
@@ -59,6 +59,7 @@ namespace QuaneRen.Devices.IO.COMPort
 				throw new COMPortException(p.PortName + ": " + ex.Message, ex);
 			}
 			port = p;
+			SetCOMPortProperties();
 		}
 
 		/// <summary>
