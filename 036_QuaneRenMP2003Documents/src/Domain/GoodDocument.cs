@@ -176,7 +176,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 			try
 			{
 				// Проверяем наличие прав
-				Session.DemandPermission(this, UserPermission.Permission.Delete);
+				Session.DemandPermission(this, UserPermission.Permission.ReadAndWrite);
 
 				// Экспортируем
 				Save(false);
