@@ -1,18 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Ports;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.DocManager;
 using QuaneRen.MP2003.DocManager.Enviroment;
+using QuaneRen.MP2003.DocManager.Forms;
 using QuaneRen.MP2003.Documents.Domain;
 using QuaneRen.MP2003.Documents.Services;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.MobileDataServer.ProxyManager;
 using QuaneRen.MP2003.MobileDataServer.StandIn;
+using QuaneRen.Tests.Devices;
 using QuaneRen.Tests.Globals;
 using Xunit;
 
@@ -47,6 +51,12 @@ namespace QuaneRen.Tests.DocManager
         public void ArticleNotInTheTaskIsAddedToItBesideTheReceivedLines()
         {
             Assert.Equal("1::0|-1:4600000000028:2", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, AddArticleNotInTheTask, NewFolder()));
+        }
+
+        [Fact]
+        public void ReceiveFromTheDataTerminalAddsItsRowsToTheTask()
+        {
+            Assert.Equal("Информация|:0|4600000000011:1|4600000000028:1|2000000000015:1", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, ReceiveFromTheDataTerminal, NewFolder()));
         }
 
         static void SaveAndLoadSettings()
@@ -136,6 +146,67 @@ namespace QuaneRen.Tests.DocManager
             foreach (System.Data.DataRow row in Server.Database.Select("LOCALDOCITEMS", "select PACKID, BARCODE, QUANTITY from LOCALDOCITEMS where DOCID={0} order by DOCITEMNUM", taskDocID).Rows)
                 lines.Add(row[0] + ":" + row[1] + ":" + row[2]);
             FreshStart.Result = string.Join("|", lines.ToArray());
+        }
+
+        static void ReceiveFromTheDataTerminal()
+        {
+            Start(true);
+            int taskDocID = LogOnAndReceiveTask();
+            string shown = null;
+            using (PtyPair pty = new PtyPair())
+            {
+                // the terminal in its cradle on the far end: two articles and a barcode no one knows
+                pty.Far.ReadTimeout = SerialPort.InfiniteTimeout;
+                Thread terminal = new Thread(delegate()
+                {
+                    try { CipherLabTerminal.Terminal.Serve(pty.Far.BaseStream, pty.Far.BaseStream, new string[] { "4600000000011;3", "4600000000028;2", "2000000000015;1" }); }
+                    catch (Exception) { }
+                });
+                terminal.IsBackground = true;
+                terminal.Start();
+                // the device profile as the settings file holds it: a CipherLab terminal in DataTerminals on the pty
+                FileSettings.SetParameter("DeviceProfile", "DataTerminals|1|DataTerminal|Cipher Lab 8xxx|COM|" + pty.Number + "||\n");
+                ProfileSettings.GetUniqueInstance().LoadProfile();
+
+                // "Принять с ТСД" in the collection window, its message closed, then the window
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 300;
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms)
+                    {
+                        if (form.Visible && !(form is CollectForm))
+                        {
+                            shown = form.Text;
+                            form.Close();
+                            return;
+                        }
+                    }
+                    foreach (Form form in Application.OpenForms)
+                    {
+                        if (!(form is CollectForm))
+                            continue;
+                        if (shown == null)
+                        {
+                            // clicked after this tick, so that the timer ticks on under the message box
+                            shown = "";
+                            Button receive = (Button)form.Controls.Find("btnReceiveFromPDT", true)[0];
+                            form.BeginInvoke((MethodInvoker)delegate { receive.PerformClick(); });
+                        }
+                        else if (shown.Length > 0)
+                            form.Close();
+                        return;
+                    }
+                };
+                timer.Start();
+                new CollectForm().Execute(SimpleTaskDocument.Load(taskDocID, Program.UserSession), true);
+                timer.Stop();
+            }
+
+            List<string> lines = new List<string>();
+            foreach (GoodItem item in Task.Load(taskDocID, false, Program.UserSession).TaskDocument.DocumentItems)
+                lines.Add(item.Barcode + ":" + item.PackQuantity.Amount);
+            FreshStart.Result = shown + "|" + string.Join("|", lines.ToArray());
         }
 
         static int userID, serverSystemID;
