@@ -129,7 +129,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.ReportMailer {
         }
         
         /// <summary>
-        ///   Ищет локализованную строку, похожую на Сбой при отправке: {0}.
+        ///   Ищет локализованную строку, похожую на Сбой при отправке писем по заданию {0}: код {1}, получатель {2}: {3}.
         /// </summary>
         internal static string FailedSending {
             get {
