@@ -184,16 +184,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			AccountsController accounts = new AccountsController(session);
 			accounts.Show();
 			accounts.SearchCard("7770000000001");
-			accounts.ShowOpenAccountForm();
-			AccountParams personal = new AccountParams();
-			personal.CurrencyID = 1;
-			personal.AccountTypeID = 5;
-			personal.SumValue = new Money(0);
-			personal.LimitValue = new Money(0);
-			personal.Comment = "";
-			OpenView<OpenAccountView>().Controller.Save(personal);
-			// the saved account clears the screen: the card is read again
-			accounts.SearchCard("7770000000001");
+			OpenCashAccount(accounts, 5);
 			result += " list " + ChooseAccount(accounts, 5);
 			accounts.ShowChargeAccountForm();
 			MovementAccountView movement = OpenView<MovementAccountView>();
@@ -274,6 +265,21 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			}
 			new PCashProfileController(session).LoadProfile();
 			return result;
+		}
+
+		// a cash-kind account of the given type opened for client 1 on the accounts screen
+		private static void OpenCashAccount(AccountsController accounts, int accountTypeID)
+		{
+			accounts.ShowOpenAccountForm();
+			AccountParams account = new AccountParams();
+			account.CurrencyID = 1;
+			account.AccountTypeID = accountTypeID;
+			account.SumValue = new Money(0);
+			account.LimitValue = new Money(0);
+			account.Comment = "";
+			OpenView<OpenAccountView>().Controller.Save(account);
+			// the saved account clears the screen: the card is read again
+			accounts.SearchCard("7770000000001");
 		}
 	}
 }

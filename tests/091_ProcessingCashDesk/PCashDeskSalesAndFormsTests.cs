@@ -99,15 +99,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			AccountsController accounts = new AccountsController(session);
 			accounts.Show();
 			accounts.SearchCard("7770000000001");
-			accounts.ShowOpenAccountForm();
-			AccountParams savings = new AccountParams();
-			savings.CurrencyID = 1;
-			savings.AccountTypeID = 6;
-			savings.SumValue = new Money(0);
-			savings.LimitValue = new Money(0);
-			savings.Comment = "";
-			OpenView<OpenAccountView>().Controller.Save(savings);
-			accounts.SearchCard("7770000000001");
+			OpenCashAccount(accounts, 6);
 			ChooseAccount(accounts, 6);
 			accounts.ShowShiftingAccountForm();
 			MovementAccountView movement = OpenView<MovementAccountView>();
