@@ -1474,9 +1474,6 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
         }
 
         /// <summary>
-        /// Слоты обычных (не ресторанных) чеков, SlotCount из профиля, и чеки возврата и аванса.
-        /// </summary>
-        /// <summary>
         /// Чек, открытый в процессе кассы другим хостом домена (обёртки 104), занимает текущий слот, если тот
         /// свободен: его видит удалённое управление. Без домена кассы (сервисы над 104) ничего не делает.
         /// </summary>
@@ -1488,6 +1485,9 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             }
         }
 
+        /// <summary>
+        /// Слоты обычных (не ресторанных) чеков, SlotCount из профиля, и чеки возврата и аванса.
+        /// </summary>
         public class MarketManager : ISlotManager
         {
             private readonly IDomainCommon domainCommon;
