@@ -63,9 +63,10 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.ECCPrisma
 
                 // Receipt number and item count are filled only for an open receipt; events
                 // without a receipt send these fields at their defaults.
-                if (parameters.Contains(CashDeskEventInfo.Receipt))
+                // The domain's payment moments carry the receipt under ECD_ReceiptId.
+                if (parameters.Contains(CashDeskEventInfo.Receipt) || parameters.Contains(CashDeskEventInfo.ECD_ReceiptId))
                 {
-                    Receipt receipt = (Receipt)parameters[CashDeskEventInfo.Receipt];
+                    Receipt receipt = (Receipt)(parameters[CashDeskEventInfo.Receipt] ?? parameters[CashDeskEventInfo.ECD_ReceiptId]);
                     if (receipt.IsOpen)
                     {
                         packet.CK_Number = receipt.SystemNumber;

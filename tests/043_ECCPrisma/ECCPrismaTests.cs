@@ -21,6 +21,8 @@ namespace QuaneRen.Tests.EventCenterClients
 				string[] fields = text.Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
 				Assert.Equal("KKM1", fields[0]);
 				Assert.Equal("Cashier", fields[3]);
+				// every packet of the sale, the payment's too, carries the receipt's number
+				Assert.Equal("1", text.Substring(63, 10).Trim());
 				modes.Add(fields[1]);
 				// mode, then the goods sum and the receipt sum of the fixed-width record
 				sums.Add(fields[1] + " " + text.Substring(179, 15).Trim() + " " + text.Substring(194, 15).Trim());
