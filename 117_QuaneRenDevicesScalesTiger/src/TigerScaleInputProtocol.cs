@@ -49,8 +49,8 @@ namespace QuaneRen.Devices.Scales.Tiger
 		/// <param name="port"></param>
 		public void Connect(Port port)
 		{
-			// Only USB and virtual COM ports are accepted.
-			if (port.Type != PortType.USB && port.Type != PortType.VCom)
+			// Only USB and serial ports are accepted.
+			if (port.Type != PortType.USB && port.Type != PortType.Serial)
 			{
 				throw new DeviceException(TigerStrings.GetString(1));
 			}

@@ -20,8 +20,8 @@ namespace QuaneRen.Tests.Tiger
                 Quantity? weight = null;
                 ManualResetEvent got = new ManualResetEvent(false);
                 scale.WeightInputed += (s, e) => { weight = e.Weight; got.Set(); };
-                // The driver takes only USB and virtual COM ports
-                scale.Open(new Port(PortType.VCom, pty.Number));
+                // The serial port the driver offers
+                scale.Open(new Port(PortType.Serial, pty.Number));
                 try
                 {
                     // The weight request; the scale answers with six ASCII digits, lowest first: 001250 g
