@@ -37,8 +37,8 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		public void ClosedLoopOpensChargesAndClosesADepositAndACreditAccountsScreenOpensAnAccountAndMovesMoneyThroughTheProcessingCenterAndMistakesAreRefused()
 		{
 			Assert.Equal("accounts: unknown False card True Client opened 100.00 charge True 150.00 close True 0.00"
-				+ " list 4 Personal 0.00 movement 4 Personal 20.00"
-				+ " | credit True 0.00 local True charge False list 3 Credit 0.00 lent 3 Credit 3000.00"
+				+ " list 4 Personal Депозит/Наличные 0.00 movement 4 Personal Депозит/Наличные 20.00"
+				+ " | credit True 0.00 local True charge False list 3 Credit Кредит/Наличные 0.00 lent 3 Credit Кредит/Наличные 3000.00"
 				+ " close True debt 3000.00 Too small payment sum paid True printed True -"
 				+ " | Card not found 0000000000000|Warning caption;Is account open Client|Question caption;"
 				+ "Incorrect operation sum|Warning caption;Is account charge 0.20 Rouble Personal Client|Question caption;"
@@ -127,14 +127,17 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			return hub.BasicAccount == null ? "-" : hub.BasicAccount.AccountSum.DecimalAmount.ToString("0.00");
 		}
 
-		// the account list of the accounts screen: picks the client's account of the type, gives the count and its balance
+		// the account list of the accounts screen: picks the client's account of the type, gives the count, the type
+		// and kind the screen shows and its balance
 		private static string ChooseAccount(AccountsController accounts, int type)
 		{
 			accounts.ShowFindAccountForm();
 			FindAccountView find = OpenView<FindAccountView>();
 			Account[] list = find.Controller.LoadClientAccounts();
 			find.Controller.SetSelectedAccount(Array.Find(list, a => a.AccountTypeID == type));
-			return list.Length + " " + accounts.CurrentAccount.AccountTypeName + " " + accounts.CurrentAccount.AccountSum.DecimalAmount.ToString("0.00");
+			AccountsView screen = OpenView<AccountsView>();
+			return list.Length + " " + accounts.CurrentAccount.AccountTypeName + " " + screen.Controls.Find("labelType", true)[0].Text
+				+ "/" + screen.Controls.Find("labelKind", true)[0].Text + " " + accounts.CurrentAccount.AccountSum.DecimalAmount.ToString("0.00");
 		}
 
 		private static string ClosedLoopSteps(Session session, string connection)
