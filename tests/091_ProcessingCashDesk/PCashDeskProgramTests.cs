@@ -96,7 +96,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		private static void Jobs()
 		{
 			string login = LoginJob();
-			FreshStart.Result = login + "\n" + SaleJob() + "\n" + ReportJob() + "\n" + AccountsJob() + "\n" + DevicesJob() + "\n" + ClientsJob()
+			FreshStart.Result = login + "\n" + SaleJob() + "\n" + ReportJob() + "\n" + FastKeyJob() + "\n" + AccountsJob() + "\n" + DevicesJob() + "\n" + ClientsJob()
 				+ "\n" + RefundJob() + "\n" + InvoicesJob()
 				+ "\n" + QuantityJob() + "\n" + ReceiptsJob()
 				+ "\n" + WorkDayJob()

@@ -3,20 +3,45 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.MainForm;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.RefundManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Reports;
+using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;
 using QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.SessionManagement;
 using Xunit;
 
 namespace QuaneRen.Tests.ProcessingCashDesk
 {
-	/// <summary>The screens of the report menu, run after the sale in the same start (PCashDeskProgramTests.Jobs).</summary>
+	/// <summary>The screens of the report menu and the main form's menu, run after the sale in the same start (PCashDeskProgramTests.Jobs).</summary>
 	public partial class PCashDeskProgramTests
 	{
 		[Fact]
 		public void SavedSalesReportOfTheReportMenuIsPrintedOnTheEmulatorWithoutAnError()
 		{
 			Assert.Equal("printed", Results.Value[4]);
+		}
+
+		[Fact]
+		public void RefundButtonOfTheMainFormShowsItsFastKeyWithItsTexts()
+		{
+			Assert.Contains("fast key: 4 - Возврат; 4 - Найти чек для возврата", Results.Value);
+		}
+
+		// the main form's menu as MainFormController lists it: the refund button's key with its text (the button's
+		// caption) and its extended text (a line of the help screen, the status line)
+		private static string FastKeyJob()
+		{
+			foreach (IGuiController controller in MainFormController.Instance.MenuControllers)
+			{
+				if (controller is RefundReceiptController)
+				{
+					FastKey key = controller.ControllerInfo.FastKey;
+					return string.Format("fast key: {0} - {1}; {0} - {2}", key.ShortDescription, key.Description, key.ExtDescription);
+				}
+			}
+			return "fast key: no refund button";
 		}
 
 		private static readonly List<string> Messages = new List<string>();
