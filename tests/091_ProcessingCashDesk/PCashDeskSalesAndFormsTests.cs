@@ -89,7 +89,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		[Fact]
 		public void MoveBetweenAccountsListsTheClientsOtherAccountAndPostsTheSumFromIt()
 		{
-			Assert.Equal("movement: listed Personal moved 5 Personal 0.00, 5 Savings 20.00", Array.Find(Results.Value, s => s.StartsWith("movement:")));
+			Assert.Equal("movement: listed Personal moved 5 Personal Депозит/Наличные 0.00, 5 Savings Депозит/Наличные 20.00", Array.Find(Results.Value, s => s.StartsWith("movement:")));
 		}
 
 		// the accounts screen after AccountsJob's steps (the processing center running, client 1's personal account

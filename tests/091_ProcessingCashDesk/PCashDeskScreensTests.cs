@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
+using QuaneRen.MP2003.CommonUnits.PresenterManagement;
+using QuaneRen.MP2003.ProcessingCashDesk;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.MainForm;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.RefundManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Reports;
-using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm;
 using QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.SessionManagement;
 using Xunit;
@@ -24,24 +26,27 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		}
 
 		[Fact]
-		public void RefundButtonOfTheMainFormShowsItsFastKeyWithItsTexts()
+		public void HelpScreenOfTheMainFormListsEachKeyWithItsText()
 		{
-			Assert.Contains("fast key: 4 - Возврат; 4 - Найти чек для возврата", Results.Value);
+			Assert.Equal("help: 2 - Клиенты, карты и анкеты; 4 - Найти чек для возврата; Alt+F11 - Открыть калькулятор Windows;"
+				+ " Ctrl+F3 - Открыть выбор отчетных форм; Esc - Закрыть смену, день или выйти из программы; F1 - Справка по клавишам экрана;"
+				+ " F11 - Открыть калькулятор кассы; Вправо - Открыть расширенное меню; fast key: 4 - Возврат", Array.Find(Results.Value, s => s.StartsWith("help:")));
 		}
 
-		// the main form's menu as MainFormController lists it: the refund button's key with its text (the button's
-		// caption) and its extended text (a line of the help screen, the status line)
+		// the help screen as the main form opens it (MainFormController.Run has the form set up first): a line "key - text"
+		// a key of the main form and its menu; the
+		// refund button's caption is its key's text
 		private static string FastKeyJob()
 		{
+			MainFormView mainForm = (MainFormView)typeof(WinFormPresenterLocator).GetField("mainForm", BindingFlags.Instance | BindingFlags.NonPublic)
+				.GetValue(PresentersLocator.Instance);
+			typeof(MainFormView).GetMethod("InitMainForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(mainForm, null);
+			HelpFormView help = new HelpFormView();
+			string result = "help: " + help.Controls[help.Controls.Count - 1].Text.TrimEnd().Replace(Environment.NewLine, "; ");
 			foreach (IGuiController controller in MainFormController.Instance.MenuControllers)
-			{
 				if (controller is RefundReceiptController)
-				{
-					FastKey key = controller.ControllerInfo.FastKey;
-					return string.Format("fast key: {0} - {1}; {0} - {2}", key.ShortDescription, key.Description, key.ExtDescription);
-				}
-			}
-			return "fast key: no refund button";
+					result += "; fast key: " + controller.ControllerInfo.FastKey.ShortDescription + " - " + controller.ControllerInfo.FastKey.Description;
+			return result;
 		}
 
 		private static readonly List<string> Messages = new List<string>();

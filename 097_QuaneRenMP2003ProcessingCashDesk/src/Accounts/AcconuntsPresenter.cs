@@ -32,8 +32,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
                 // Without a profile no shortcut key is assigned and FastKey keeps its default.
                 if (this.Profile != null)
                 {
-                    // The accounts entry uses the key configured for closing a shift in the
-                    // profile.
+                    // The accounts entry uses the profile's accounts key.
                     info.FastKey = this.Profile.FastKeys[FastKeys.CashCloseShift];
                 }
                 return info;
