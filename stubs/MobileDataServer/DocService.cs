@@ -3,6 +3,7 @@
 using System;
 using System.Data;
 using QuaneRen.Globals;
+using QuaneRen.MP2003.Documents;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
@@ -227,8 +228,8 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
         }
 
         /// <summary>
-        /// A new document of docType made from the source document and its items; with a user it
-        /// also becomes that user's open task.
+        /// A new document of docType made from the source document, its items and header rows; with a
+        /// user it also becomes that user's open task.
         /// </summary>
         private DataTable CreateDocument(int sourceDocID, int docType, int userID)
         {
@@ -257,6 +258,17 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
                 item["DOCID"] = docID;
             }
             database.Update(items);
+
+            // The header rows (firm, VAT, ...) come along; a task gets its author, the user who makes it
+            DataTable headers = database.Select("LOCALDOCHEADER", "select * from LOCALDOCHEADER where DOCID={0} and FIELDKEY<>{1}", sourceDocID, (int)DocumentHeaderKey.Owner);
+            foreach (DataRow header in headers.Rows)
+            {
+                header.SetAdded();
+                header["DOCID"] = docID;
+            }
+            if (userID != 0)
+                headers.Rows.Add(docID, (int)DocumentHeaderKey.Owner, userID.ToString());
+            database.Update(headers);
 
             if (userID != 0)
             {

@@ -1,5 +1,6 @@
 -- Data of the MobileDataServer stand-in's own database (its tables come from DocManager's local
--- database script): goods with their prices, a delivery order and the collection task made from it for user 1.
+-- database script): goods with their prices, a delivery order and the collection task user 1 made from it for
+-- himself (header keys: 2 firm, 56 VAT used, 136 the task's author).
 insert into SAUSER (SAUSERID, SAUSERPROFILEID, SAUSERPASSWORD, SAUSERNAME, SAUSERDISABLED, USERSAREACONTROL, DELFLAG, UPDATENUM) values (2, 1, '2222', 'Кладовщик 2', 0, 0, 0, 0);
 insert into FIRM (FIRMID, FIRMNAME, DELFLAG, UPDATENUM) values (1, 'Склад-Сервис', 0, 0);
 insert into WAREHOUSE (WAREHOUSEID, WAREHOUSENAME, DELFLAG, UPDATENUM) values (1, 'Основной склад', 0, 0);
@@ -23,6 +24,9 @@ insert into LOCALDOC (DOCID, SAREAID, PARENTDOCID, DOCNUM, DOCDATE, DOCTYPE, DOC
 insert into LOCALDOCITEMS (DOCID, DOCITEMNUM, ARTID, ARTCODE, ARTNAME, PACKID, PACKNAME, QUANTMASK, PACKDTYPE, UNITID, UNITNAME, TAXGRPRATE, QUANTITY, PRICE, PRICEVAT, ITEMSUM, ITEMSUMVAT, DISCSUM, EXPECTEDQUANTITY) values (101, 1, 1, 1001, 'Молоко 2,5% 1 л', 1, 'шт', 0, 1, 1, 'шт', 2000, 0, 50, 60, 0, 0, 0, 10);
 insert into LOCALDOCHEADER (DOCID, FIELDKEY, FIELDVALUE) values (100, 2, '1');
 insert into LOCALDOCHEADER (DOCID, FIELDKEY, FIELDVALUE) values (101, 2, '1');
+insert into LOCALDOCHEADER (DOCID, FIELDKEY, FIELDVALUE) values (100, 56, '1');
+insert into LOCALDOCHEADER (DOCID, FIELDKEY, FIELDVALUE) values (101, 56, '1');
+insert into LOCALDOCHEADER (DOCID, FIELDKEY, FIELDVALUE) values (101, 136, '1');
 insert into TASK (DOCID, TASKUSERID, TASKUSERFULLNAME, TASKDATE, TASKSTATUS) values (101, 1, 'Оператор', '20261201090000', 0);
 insert into PACKPRC (PACKID, PRCLEVELID, PACKPRICE, DELFLAG, UPDATENUM) values (1, 1, 65.9, 0, 0);
 insert into PACKPRC (PACKID, PRCLEVELID, PACKPRICE, DELFLAG, UPDATENUM) values (2, 1, 42.5, 0, 0);

@@ -54,9 +54,15 @@ namespace QuaneRen.Tests.DocManager
         }
 
         [Fact]
-        public void ReceiveFromTheDataTerminalAddsItsRowsToTheTask()
+        public void ReceiveFromTheDataTerminalAddsItsRowsToTheTaskAsTheArticlesOfTheirBarcodes()
         {
-            Assert.Equal("Информация|:0|4600000000011:1|4600000000028:1|2000000000015:1", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, ReceiveFromTheDataTerminal, NewFolder()));
+            Assert.Equal("Информация|1::0|1::1|-1:4600000000028:1|-1:2000000000015:1", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, ReceiveFromTheDataTerminal, NewFolder()));
+        }
+
+        [Fact]
+        public void ReceiveFromTheDataTerminalAddsItsRowsToACreatedTask()
+        {
+            Assert.Equal("Информация|1::10|2::5|1::1|2::1|-1:2000000000015:1", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, ReceiveFromTheDataTerminalIntoACreatedTask, NewFolder()));
         }
 
         static void SaveAndLoadSettings()
@@ -151,7 +157,29 @@ namespace QuaneRen.Tests.DocManager
         static void ReceiveFromTheDataTerminal()
         {
             Start(true);
-            int taskDocID = LogOnAndReceiveTask();
+            FreshStart.Result = ReceiveFromTheDataTerminal(LogOnAndReceiveTask());
+        }
+
+        static void ReceiveFromTheDataTerminalIntoACreatedTask()
+        {
+            Start(true);
+            LogOnAndReceiveTask();
+            // "Создать задание" on the delivery order 100, then the task list and the new task
+            DataProvider dataProvider = DataProvider.GetUniqueInstance();
+            Check(Run(dataProvider.CreateTask(userID, 100, serverSystemID, machine)));
+            Check(Run(dataProvider.ReceiveTaskList(userID, serverSystemID)));
+            Task[] tasks = Task.LoadAll(Program.UserSession);
+            int taskDocID = tasks[tasks.Length - 1].TaskDocumentID;
+            Check(Run(dataProvider.ReceiveTask(userID, taskDocID, serverSystemID, machine, true)));
+            FreshStart.Result = ReceiveFromTheDataTerminal(taskDocID);
+        }
+
+        /// <summary>
+        /// "Принять с ТСД" in the task's collection window with the terminal on a pty pair: the
+        /// message shown and the task's lines (pack, barcode, quantity).
+        /// </summary>
+        static string ReceiveFromTheDataTerminal(int taskDocID)
+        {
             string shown = null;
             using (PtyPair pty = new PtyPair())
             {
@@ -205,8 +233,8 @@ namespace QuaneRen.Tests.DocManager
 
             List<string> lines = new List<string>();
             foreach (GoodItem item in Task.Load(taskDocID, false, Program.UserSession).TaskDocument.DocumentItems)
-                lines.Add(item.Barcode + ":" + item.PackQuantity.Amount);
-            FreshStart.Result = shown + "|" + string.Join("|", lines.ToArray());
+                lines.Add(item.PackID + ":" + item.Barcode + ":" + item.PackQuantity.Amount);
+            return shown + "|" + string.Join("|", lines.ToArray());
         }
 
         static int userID, serverSystemID;

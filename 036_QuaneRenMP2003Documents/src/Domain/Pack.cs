@@ -305,7 +305,7 @@ namespace QuaneRen.MP2003.Documents.Domain {
                     row.QUANTMASK = 0;
                     // The row's non-nullable columns are filled in explicitly because NewPACKRow
                     // does not give them usable values for the constructor.
-                    row.PACKDTYPE = 1;
+                    row.PACKDTYPE = (int)Quantity.QuantityTypes.Fractional;
                     row.PACKSHELFLIFE = 0;
                     row.ISDEFAULT = 0;
                     row.DELFLAG = 0;

@@ -35,10 +35,10 @@ namespace QuaneRen.Globals.Units
 			Units = NoWeight, Count = NoWeight, Counted = NoWeight, Number = NoWeight,
 			Whole = NoWeight, Exact = NoWeight, Quantitative = NoWeight, DISCRETE = NoWeight,
 			QUANTITY_TYPE_COUNTABLE = NoWeight, Package = NoWeight, Packaged = NoWeight,
-			Packed = NoWeight, COMPOSITE = NoWeight, Universal = NoWeight, Undefined = NoWeight,
+			Fractional = NoWeight, COMPOSITE = NoWeight, Universal = NoWeight, Undefined = NoWeight,
 			Transaction = NoWeight, Seconds = NoWeight, RUBL = NoWeight, Amount = NoWeight,
 			StandartMeasure = NoWeight, VolumeEach = NoWeight, FErrorCode = NoWeight,
-			Fractional = Partial, PartialNumber = Partial, PartialUnit = Partial,
+			Packed = Partial, PartialNumber = Partial, PartialUnit = Partial,
 			PartialWeight = Partial, COMPLEX = Partial, Liquid = Partial, Discrete = Partial
 		}
 
