@@ -10,6 +10,8 @@ using QuaneRen.MP2003.ProcessingCashDesk.Controllers.MainForm;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.RefundManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Reports;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ExtendedMenu;
+using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement;
 using QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.SessionManagement;
 using Xunit;
@@ -47,6 +49,35 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 				if (controller is RefundReceiptController)
 					result += "; fast key: " + controller.ControllerInfo.FastKey.ShortDescription + " - " + controller.ControllerInfo.FastKey.Description;
 			return result;
+		}
+
+		[Fact]
+		public void ExtendedMenuItemsCarryTheProfilesKeysAndItsDigitTwoOpensThePrintMenu()
+		{
+			Assert.Equal("menus: 1 - Меню кассира, 2 - Меню принтера, 3 - Отчеты, 4 - Сервис; print: 1 - Тестовый чек",
+				Array.Find(Results.Value, s => s.StartsWith("menus:")));
+		}
+
+		// the extended menu as the main form opens it, its items' captions; keys as the cash desk keyboard hands them to the
+		// main form (DeviceManager): 2 opens the print menu, Left goes back twice
+		private static string MenusJob()
+		{
+			MainFormController.Instance.ShowExtendedMenu();
+			string result = "menus: " + MenuItems(OpenView<ExtendedMenuView>());
+			DeviceManager.GetUniqueInstance().OnFormKeyDown(new KeyEventArgs(Keys.D2));
+			result += "; print: " + MenuItems(OpenView<PrinterMenuView>());
+			DeviceManager.GetUniqueInstance().OnFormKeyDown(new KeyEventArgs(Keys.Left));
+			DeviceManager.GetUniqueInstance().OnFormKeyDown(new KeyEventArgs(Keys.Left));
+			return result;
+		}
+
+		private static string MenuItems(Form menu)
+		{
+			List<string> items = new List<string>();
+			if (menu == null) return "not opened";
+			foreach (Control item in menu.Controls.Find("pnlMenu", true)[0].Controls)
+				if (item is Button) items.Insert(0, item.Text);
+			return string.Join(", ", items.ToArray());
 		}
 
 		private static readonly List<string> Messages = new List<string>();
