@@ -4,8 +4,8 @@
    ProcessingCashDeskClosedLoop.sql has set it; 368 clients and cards may be added and edited, 369 the
    questionnaires button, 370 cards may be added and edited, 374 letters typed before a client is looked up
    by name), the PC keyboard also as a card reader (Discount subsystem: the card code is typed on it), the keys
-   of the client screens that have no default (CASHPROFILEKEY: 999 NumEnter = Enter searches the card, 1001
-   SearchClient = F3 opens the client list, 976 Enter / 977 Esc choose and leave the card and client lists) and a
+   of the client screens that have no default (CASHPROFILEKEY: 976 Enter / 977 Esc choose and leave the card
+   and client lists) and a
    questionnaire of sales area 1 with one required question. The client group values the mapper reads as not null. */
 UPDATE OR INSERT INTO CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) VALUES (424, 1, 1)
   MATCHING (CASHPROFILEPVGKEY, CASHPROFILEID);
@@ -13,8 +13,6 @@ INSERT INTO CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALU
 INSERT INTO CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) VALUES (369, 1, 1);
 INSERT INTO CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) VALUES (370, 1, 1);
 INSERT INTO CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) VALUES (374, 1, 3);
-INSERT INTO CASHPROFILEKEY (CASHPROFILEKEYKEY, CASHPROFILEID, CASHPROFILEKEYVALUE) VALUES (999, 1, 13);
-INSERT INTO CASHPROFILEKEY (CASHPROFILEKEYKEY, CASHPROFILEID, CASHPROFILEKEYVALUE) VALUES (1001, 1, 114);
 UPDATE OR INSERT INTO CASHPROFILEKEY (CASHPROFILEKEYKEY, CASHPROFILEID, CASHPROFILEKEYVALUE) VALUES (976, 1, 13)
   MATCHING (CASHPROFILEKEYKEY, CASHPROFILEID);
 UPDATE OR INSERT INTO CASHPROFILEKEY (CASHPROFILEKEYKEY, CASHPROFILEID, CASHPROFILEKEYVALUE) VALUES (977, 1, 27)
