@@ -57,15 +57,22 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		private static string AccountsJob()
 		{
 			Session session = SessionManager.Instance.CurrentSession;
+			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
+				FirebirdTestDb.Server, (string)FreshStart.Argument, FirebirdTestDb.Password);
+			RunScripts(connection, "ProcessingCashDeskClosedLoop.sql", "ProcessingCashDeskAccounts.sql");
+			return WithCenter(session, connection, "accounts:", () => ClosedLoopSteps(session, connection) + "\n" + MovementSteps(session));
+		}
+
+		// programs/ProcessingCenter on the test database and a free port, the profile pointed at it (the CashSPvg names of
+		// ProcessingCashDeskClosedLoop.sql), while the steps run: their result after the name, or the error
+		private static string WithCenter(Session session, string connection, string name, Func<string> steps)
+		{
 			string db = (string)FreshStart.Argument;
 			int port = FreePort();
-			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
-				FirebirdTestDb.Server, db, FirebirdTestDb.Password);
-			RunScripts(connection, "ProcessingCashDeskClosedLoop.sql", "ProcessingCashDeskAccounts.sql");
 			using (FbConnection con = new FbConnection(connection))
 			{
 				con.Open();
-				using (FbCommand cmd = new FbCommand("UPDATE CASHPROFILESPVG SET CASHPROFILESPVGVALUE = @address WHERE CASHPROFILESPVGVALUE = '127.0.0.1:5340'", con))
+				using (FbCommand cmd = new FbCommand("UPDATE CASHPROFILESPVG SET CASHPROFILESPVGVALUE = @address WHERE CASHPROFILESPVGKEY BETWEEN 59 AND 70", con))
 				{
 					cmd.Parameters.AddWithValue("@address", "127.0.0.1:" + port);
 					cmd.ExecuteNonQuery();
@@ -80,11 +87,11 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			{
 				center = StartProgram(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCenter/bin/Debug/ProcessingCenter.exe"),
 					"\"" + settings + "\"", "Processing center");
-				return "accounts:" + ClosedLoopSteps(session, connection) + "\n" + MovementSteps(session);
+				return name + steps();
 			}
 			catch (Exception ex)
 			{
-				return "accounts: " + ex.ToString().Replace('\n', ' ');
+				return name + " " + ex.ToString().Replace('\n', ' ');
 			}
 			finally
 			{
@@ -283,6 +290,34 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			OpenView<OpenAccountView>().Controller.Save(account);
 			// the saved account clears the screen: the card is read again
 			accounts.SearchCard("7770000000001");
+		}
+
+		[Fact]
+		public void OpenAccountKeyOfTheAccountsScreenIsInsertAndOpensItsForm()
+		{
+			Assert.Equal("account key: Insert Insert - Открыть счет open True", Array.Find(Results.Value, s => s.StartsWith("account key:")));
+		}
+
+		// the accounts screen with a client found by card: the profile's key of OpenAccount, handed on as the program's
+		// window hands on a key (DeviceManager to the main form, which passes it down to the screen), opens the form
+		private static string AccountKeyJob()
+		{
+			Session session = SessionManager.Instance.CurrentSession;
+			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
+				FirebirdTestDb.Server, (string)FreshStart.Argument, FirebirdTestDb.Password);
+			return WithCenter(session, connection, "account key:", delegate
+			{
+				AccountsController accounts = new AccountsController(session);
+				accounts.Show();
+				accounts.SearchCard("7770000000001");
+				Keys key = PCashProfile.UniqueInstance.FastKeys[FastKeys.OpenAccount].Key;
+				DeviceManager.GetUniqueInstance().OnFormKeyDown(new KeyEventArgs(key));
+				OpenAccountView open = OpenView<OpenAccountView>();
+				string result = " " + key + " " + OpenView<AccountsView>().Controls.Find("flatButtonOpenAccount", true)[0].Text + " open " + (open != null);
+				if (open != null) open.Controller.Cancel();
+				accounts.Exit();
+				return result;
+			});
 		}
 	}
 }

@@ -100,7 +100,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 				+ "\n" + RefundJob() + "\n" + InvoicesJob()
 				+ "\n" + QuantityJob() + "\n" + ReceiptsJob()
 				+ "\n" + WorkDayJob()
-				+ "\n" + PaymentTypesJob() + "\n" + ReportPrinterJob() + "\n" + QuestionJob() + "\n" + ProfileJob();
+				+ "\n" + PaymentTypesJob() + "\n" + ReportPrinterJob() + "\n" + QuestionJob() + "\n" + AccountKeyJob() + "\n" + ProfileJob();
 		}
 
 		[Fact]
