@@ -57,22 +57,15 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		private static string AccountsJob()
 		{
 			Session session = SessionManager.Instance.CurrentSession;
-			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
-				FirebirdTestDb.Server, (string)FreshStart.Argument, FirebirdTestDb.Password);
-			RunScripts(connection, "ProcessingCashDeskClosedLoop.sql", "ProcessingCashDeskAccounts.sql");
-			return WithCenter(session, connection, "accounts:", () => ClosedLoopSteps(session, connection) + "\n" + MovementSteps(session));
-		}
-
-		// programs/ProcessingCenter on the test database and a free port, the profile pointed at it (the CashSPvg names of
-		// ProcessingCashDeskClosedLoop.sql), while the steps run: their result after the name, or the error
-		private static string WithCenter(Session session, string connection, string name, Func<string> steps)
-		{
 			string db = (string)FreshStart.Argument;
 			int port = FreePort();
+			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
+				FirebirdTestDb.Server, db, FirebirdTestDb.Password);
+			RunScripts(connection, "ProcessingCashDeskClosedLoop.sql", "ProcessingCashDeskAccounts.sql");
 			using (FbConnection con = new FbConnection(connection))
 			{
 				con.Open();
-				using (FbCommand cmd = new FbCommand("UPDATE CASHPROFILESPVG SET CASHPROFILESPVGVALUE = @address WHERE CASHPROFILESPVGKEY BETWEEN 59 AND 70", con))
+				using (FbCommand cmd = new FbCommand("UPDATE CASHPROFILESPVG SET CASHPROFILESPVGVALUE = @address WHERE CASHPROFILESPVGVALUE = '127.0.0.1:5340'", con))
 				{
 					cmd.Parameters.AddWithValue("@address", "127.0.0.1:" + port);
 					cmd.ExecuteNonQuery();
@@ -87,11 +80,11 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			{
 				center = StartProgram(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCenter/bin/Debug/ProcessingCenter.exe"),
 					"\"" + settings + "\"", "Processing center");
-				return name + steps();
+				return "accounts:" + ClosedLoopSteps(session, connection) + "\n" + MovementSteps(session) + "\n" + AccountKeySteps(session);
 			}
 			catch (Exception ex)
 			{
-				return name + " " + ex.ToString().Replace('\n', ' ');
+				return "accounts: " + ex.ToString().Replace('\n', ' ');
 			}
 			finally
 			{
@@ -300,24 +293,18 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 
 		// the accounts screen with a client found by card: the profile's key of OpenAccount, handed on as the program's
 		// window hands on a key (DeviceManager to the main form, which passes it down to the screen), opens the form
-		private static string AccountKeyJob()
+		private static string AccountKeySteps(Session session)
 		{
-			Session session = SessionManager.Instance.CurrentSession;
-			string connection = string.Format("DataSource={0};Database={1};User=SYSDBA;Password={2};Charset=UTF8",
-				FirebirdTestDb.Server, (string)FreshStart.Argument, FirebirdTestDb.Password);
-			return WithCenter(session, connection, "account key:", delegate
-			{
-				AccountsController accounts = new AccountsController(session);
-				accounts.Show();
-				accounts.SearchCard("7770000000001");
-				Keys key = PCashProfile.UniqueInstance.FastKeys[FastKeys.OpenAccount].Key;
-				DeviceManager.GetUniqueInstance().OnFormKeyDown(new KeyEventArgs(key));
-				OpenAccountView open = OpenView<OpenAccountView>();
-				string result = " " + key + " " + OpenView<AccountsView>().Controls.Find("flatButtonOpenAccount", true)[0].Text + " open " + (open != null);
-				if (open != null) open.Controller.Cancel();
-				accounts.Exit();
-				return result;
-			});
+			AccountsController accounts = new AccountsController(session);
+			accounts.Show();
+			accounts.SearchCard("7770000000001");
+			Keys key = PCashProfile.UniqueInstance.FastKeys[FastKeys.OpenAccount].Key;
+			DeviceManager.GetUniqueInstance().OnFormKeyDown(new KeyEventArgs(key));
+			OpenAccountView open = OpenView<OpenAccountView>();
+			string result = "account key: " + key + " " + OpenView<AccountsView>().Controls.Find("flatButtonOpenAccount", true)[0].Text + " open " + (open != null);
+			if (open != null) open.Controller.Cancel();
+			accounts.Exit();
+			return result;
 		}
 	}
 }

@@ -100,7 +100,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 				+ "\n" + RefundJob() + "\n" + InvoicesJob()
 				+ "\n" + QuantityJob() + "\n" + ReceiptsJob()
 				+ "\n" + WorkDayJob()
-				+ "\n" + PaymentTypesJob() + "\n" + ReportPrinterJob() + "\n" + QuestionJob() + "\n" + MenusJob() + "\n" + AccountKeyJob() + "\n" + ProfileJob();
+				+ "\n" + PaymentTypesJob() + "\n" + ReportPrinterJob() + "\n" + QuestionJob() + "\n" + MenusJob() + "\n" + ProfileJob();
 		}
 
 		[Fact]

@@ -3,7 +3,9 @@ namespace QuaneRen.MP2003.Globals.CashDesk
     /// <summary>
     /// Cash desk actions that a profile binds to keys (CASHPROFILEKEY stores the number). Numbered from 1
     /// in the order CashProfile.FastKey lists their captions, then the actions only the screens name;
-    /// the numbers of the original release are not known, so keep these when adding members.
+    /// the numbers of the original release are not known, so keep these when adding members. Names that the
+    /// processing cash desk's screens read for an action its profile (CashFastKeys) registers under another
+    /// name are aliases of that name; the numbers they had stay unused.
     /// </summary>
     public enum FastKeys
     {
@@ -1042,7 +1044,6 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         Num11 = Cancel,
         FuncKeyF10 = Ok,
         FuncKeyF11 = Cancel,
-        // The processing cash desk's main form and main menu name the profile's keys of their actions so.
         btnExit = PCashDeskMainFormExit,
         ShowExtenedMenu = PCashDeskExtendedMenuController,
         ShowCalculator = Calc,
