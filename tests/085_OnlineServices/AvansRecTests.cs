@@ -12,7 +12,8 @@ namespace QuaneRen.Tests.OnlineServices
 	{
 		/// <summary>
 		/// A cash desk hands an advance receipt to the data server's AvansRec (through its 017 client, as the
-		/// desk does), finds it in the list of the last hour and reads it back; once deleted it is gone.
+		/// desk does) with a time a minute ago (the list ends strictly before now), finds it in the list of the last hour
+		/// and reads it back; once deleted it is gone.
 		/// </summary>
 		[Fact]
 		public void AdvanceReceiptIsKeptListedAndDeletedOnTheDataServer()
@@ -25,7 +26,7 @@ namespace QuaneRen.Tests.OnlineServices
 
 				AvansRecOnlineService desk = new AvansRecOnlineService("127.0.0.1:" + port, 30000);
 				DataTable receipt = desk.AvansTable;
-				receipt.Rows.Add(1, "Cashier", new byte[] { 1, 2, 3 }, 7, DateTime.Now.ToString("yyyyMMddHHmmss"), 1, 3, 2, (short)0, (short)0);
+				receipt.Rows.Add(1, "Cashier", new byte[] { 1, 2, 3 }, 7, DateTime.Now.AddMinutes(-1).ToString("yyyyMMddHHmmss"), 1, 3, 2, (short)0, (short)0);
 				desk.AddReceipt(receipt);
 
 				DataTable list = desk.GetAllReceipts(TimeSpan.FromHours(1));
