@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
 using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement;
@@ -17,6 +18,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
         private ListBox listItems;
         private Label labelSum;
         private FlowLayoutPanel panelButtons;
+        private FlatButton flatButtonAddItems;
+        private FlatButton flatButtonClearItems;
+        private FlatButton flatButtonSetCount;
+        private FlatButton flatButtonAccept;
+        private FlatButton flatButtonExit;
 
         public RefundBodyView()
         {
@@ -29,29 +35,30 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
             this.panelButtons = new FlowLayoutPanel();
             this.panelButtons.Dock = DockStyle.Bottom;
             this.panelButtons.Height = 60;
-            AddButton("Все позиции", delegate { Controller.AddItems(); });
-            AddButton("Очистить", delegate { Controller.ClearItems(); });
-            AddButton("Количество", this.SetCount);
-            AddButton("Оплата", delegate { Controller.Accept(); });
-            AddButton("Выход", delegate { Controller.Exit(); });
+            this.flatButtonAddItems = AddButton(delegate { Controller.AddItems(); });
+            this.flatButtonClearItems = AddButton(delegate { Controller.ClearItems(); });
+            this.flatButtonSetCount = AddButton(this.SetCount);
+            this.flatButtonAccept = AddButton(delegate { Controller.Accept(); });
+            this.flatButtonExit = AddButton(delegate { Controller.Exit(); });
             Panel panelMain = new Panel();
             panelMain.Dock = DockStyle.Fill;
             panelMain.Controls.AddRange(new Control[] { this.listItems, this.labelSum, this.panelButtons });
             this.Controls.Add(panelMain);
             this.Controls.SetChildIndex(panelMain, 0);
 
-            this.ChildShowed += delegate { this.UpdateItems(); };
+            this.ChildShowed += new EventHandler<EventArgs>(this.RefundBodyView_ChildShowed);
+            this.FastKeyPressed += new EventHandler<FastKeyPressedEventArgs>(this.RefundBodyView_FastKeyPressed);
             this.KeyBoardMessage += new EventHandler<StringMessageEventArgs>(this.RefundBodyView_KeyBoardMessage);
         }
 
-        private void AddButton(string text, MethodInvoker action)
+        private FlatButton AddButton(MethodInvoker action)
         {
             FlatButton button = new FlatButton();
-            button.Text = text;
             button.Width = 180;
             button.Height = 50;
             button.Click += delegate { this.Run(action); };
             this.panelButtons.Controls.Add(button);
+            return button;
         }
 
         private void Run(MethodInvoker action)
@@ -86,6 +93,46 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
             }
             this.listItems.SelectedIndex = Math.Min(Math.Max(selected, 0), this.listItems.Items.Count - 1);
             this.labelSum.Text = "К возврату: " + Controller.RefundReceipt.ReceiptSum.ToString("F");
+        }
+
+        private void RefundBodyView_ChildShowed(object sender, EventArgs e)
+        {
+            InitFastButton(this.flatButtonAddItems, FastKeys.RefundBodyAddItems, false, false, true, true);
+            InitFastButton(this.flatButtonClearItems, FastKeys.RefundBodyClearItems, false, false, true, true);
+            InitFastButton(this.flatButtonSetCount, FastKeys.RefundBodySetCount, false, false, true, true);
+            InitFastButton(this.flatButtonAccept, FastKeys.PCashDeskRefundBodySpecify, false, false, true, true);
+            InitFastButton(this.flatButtonExit, FastKeys.PCashDeskRefundBodyCancel, false, false, true, true);
+            InitFastButton(FastKeys.Up, false);
+            InitFastButton(FastKeys.Down, false);
+            RegisterFastKeys();
+            this.UpdateItems();
+        }
+
+        private void RefundBodyView_FastKeyPressed(object sender, FastKeyPressedEventArgs e)
+        {
+            if (e.Key == Profile.FastKeys[FastKeys.RefundBodyAddItems].Key)
+                this.Run(delegate { Controller.AddItems(); });
+            else if (e.Key == Profile.FastKeys[FastKeys.RefundBodyClearItems].Key)
+                this.Run(delegate { Controller.ClearItems(); });
+            else if (e.Key == Profile.FastKeys[FastKeys.RefundBodySetCount].Key)
+                this.Run(this.SetCount);
+            else if (e.Key == Profile.FastKeys[FastKeys.PCashDeskRefundBodySpecify].Key)
+                this.Run(delegate { Controller.Accept(); });
+            else if (e.Key == Profile.FastKeys[FastKeys.PCashDeskRefundBodyCancel].Key)
+                this.Run(delegate { Controller.Exit(); });
+            else if (e.Key == Profile.FastKeys[FastKeys.Down].Key)
+            {
+                if (this.listItems.SelectedIndex < this.listItems.Items.Count - 1)
+                    this.listItems.SelectedIndex++;
+            }
+            else if (e.Key == Profile.FastKeys[FastKeys.Up].Key)
+            {
+                if (this.listItems.SelectedIndex > 0)
+                    this.listItems.SelectedIndex--;
+            }
+            else
+                return;
+            e.IsCommit = true;
         }
 
         private void RefundBodyView_KeyBoardMessage(object sender, StringMessageEventArgs e)

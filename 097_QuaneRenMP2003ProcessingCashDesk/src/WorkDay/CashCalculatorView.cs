@@ -21,6 +21,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.WorkDay
         private FlatButton flatButtonMode;
         private FlatButton flatButtonClose;
         private Dictionary<int, int> cashCount = new Dictionary<int, int>();
+        private Dictionary<string, FlatButton> calcButtons = new Dictionary<string, FlatButton>();
+        private Dictionary<FastKeys, string> calcKeys = new Dictionary<FastKeys, string>();
 
         public CashCalculatorView()
         {
@@ -36,15 +38,20 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.WorkDay
             foreach (string key in new string[] { "7", "8", "9", "/", "4", "5", "6", "*", "1", "2", "3", "-", "0", ".", "+/-", "+", "C", "<-", "=" })
             {
                 string input = key;
-                AddButton(this.panelCalc, input, 94, delegate { this.ProcessKey(input); });
+                this.calcButtons[input] = AddButton(this.panelCalc, input, 94, delegate { this.ProcessKey(input); });
             }
+            this.calcKeys[FastKeys.PCashDeskCalcDivide] = "/";
+            this.calcKeys[FastKeys.PCashDeskCalcMultiply] = "*";
+            this.calcKeys[FastKeys.PCashDeskCalcSubtract] = "-";
+            this.calcKeys[FastKeys.PCashDeskCalcSum] = "+";
+            this.calcKeys[FastKeys.PCashDeskCalcEquality] = "=";
+            this.calcKeys[FastKeys.PCashDeskCalcSigned] = "+/-";
+            this.calcKeys[FastKeys.PCashDeskCalcBackspace] = "<-";
             this.flatButtonMode = new FlatButton();
-            this.flatButtonMode.Text = "Купюры";
             this.flatButtonMode.Size = new System.Drawing.Size(150, 32);
             this.flatButtonMode.Location = new System.Drawing.Point(12, 4);
             this.flatButtonMode.Click += delegate { this.SwitchView(); };
             this.flatButtonClose = new FlatButton();
-            this.flatButtonClose.Text = "Закрыть";
             this.flatButtonClose.Size = new System.Drawing.Size(150, 32);
             this.flatButtonClose.Location = new System.Drawing.Point(262, 4);
             this.flatButtonClose.Click += delegate { Controller.Hide(); };
@@ -55,6 +62,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.WorkDay
             this.Controls.Add(this.panelCash);
 
             this.ChildShowed += new EventHandler<EventArgs>(this.CashCalculatorView_ChildShowed);
+            this.FastKeyPressed += new EventHandler<FastKeyPressedEventArgs>(this.CashCalculatorView_FastKeyPressed);
             this.KeyBoardMessage += new EventHandler<StringMessageEventArgs>(this.CashCalculatorView_KeyBoardMessage);
         }
 
@@ -97,7 +105,6 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.WorkDay
             Controller.IsCalcView = !Controller.IsCalcView;
             this.panelCalc.Visible = Controller.IsCalcView;
             this.panelCash.Visible = !Controller.IsCalcView;
-            this.flatButtonMode.Text = Controller.IsCalcView ? "Купюры" : "Калькулятор";
             this.ShowResult();
         }
 
@@ -142,7 +149,36 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.WorkDay
             foreach (CashCalculatorItemInfo item in Controller.CoinList)
                 this.AddCash(item, true);
             Controller.CalcValueChanged += delegate { this.ShowResult(); };
+            foreach (KeyValuePair<FastKeys, string> calcKey in this.calcKeys)
+                InitFastButton(this.calcButtons[calcKey.Value], calcKey.Key, false, false, true, true);
+            InitFastButton(this.flatButtonMode, FastKeys.PCashDeskCalcViewChange, false, false, true, true);
+            InitFastButton(this.flatButtonClose, FastKeys.Cancel, false, false, true, true);
+            RegisterFastKeys();
             this.ShowResult();
+        }
+
+        private void CashCalculatorView_FastKeyPressed(object sender, FastKeyPressedEventArgs e)
+        {
+            if (e.Key == Profile.FastKeys[FastKeys.Cancel].Key)
+            {
+                Controller.Hide();
+                e.IsCommit = true;
+            }
+            else if (e.Key == Profile.FastKeys[FastKeys.PCashDeskCalcViewChange].Key)
+            {
+                this.SwitchView();
+                e.IsCommit = true;
+            }
+            else
+                foreach (KeyValuePair<FastKeys, string> calcKey in this.calcKeys)
+                    if (e.Key == Profile.FastKeys[calcKey.Key].Key)
+                    {
+                        // клавиши операций, как и их кнопки, работают только в виде калькулятора
+                        if (Controller.IsCalcView)
+                            this.ProcessKey(calcKey.Value);
+                        e.IsCommit = true;
+                        return;
+                    }
         }
 
         private void CashCalculatorView_KeyBoardMessage(object sender, StringMessageEventArgs e)
