@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
+using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
@@ -15,6 +17,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
     {
         private ListBox listItems;
         private FlatButton flatButtonRefund;
+        private FlatButton flatButtonCancel;
         private readonly List<KeyValuePair<RefundReceiptCaption, Receipt.OfflineReceiptItem>> lines =
             new List<KeyValuePair<RefundReceiptCaption, Receipt.OfflineReceiptItem>>();
 
@@ -25,26 +28,31 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
             this.listItems.Font = new System.Drawing.Font("Arial", 14F);
             this.flatButtonRefund = new FlatButton();
             this.flatButtonRefund.Image = PictureResources.GreenButton;
-            this.flatButtonRefund.Text = "Вернуть позицию";
             this.flatButtonRefund.Width = 200;
             this.flatButtonRefund.Dock = DockStyle.Right;
             this.flatButtonRefund.Click += delegate { this.RefundPosition(); };
-            FlatButton flatButtonCancel = new FlatButton();
-            flatButtonCancel.Image = PictureResources.RedButton;
-            flatButtonCancel.Text = "Отмена";
-            flatButtonCancel.Width = 150;
-            flatButtonCancel.Dock = DockStyle.Right;
-            flatButtonCancel.Click += delegate { Controller.Cancel(); };
+            this.flatButtonCancel = new FlatButton();
+            this.flatButtonCancel.Image = PictureResources.RedButton;
+            this.flatButtonCancel.Width = 150;
+            this.flatButtonCancel.Dock = DockStyle.Right;
+            this.flatButtonCancel.Click += delegate { Controller.Cancel(); };
             this.infoPanel.Controls.Add(this.flatButtonRefund);
-            this.infoPanel.Controls.Add(flatButtonCancel);
+            this.infoPanel.Controls.Add(this.flatButtonCancel);
             this.Controls.Add(this.listItems);
             this.Controls.SetChildIndex(this.listItems, 0);
             this.ChildShowed += new EventHandler<EventArgs>(this.InvoicesView_ChildShowed);
+            this.FastKeyPressed += new EventHandler<FastKeyPressedEventArgs>(this.InvoicesView_FastKeyPressed);
         }
 
         private void InvoicesView_ChildShowed(object sender, EventArgs e)
         {
             this.flatButtonRefund.Visible = Controller.IsRefundEnabled;
+            if (Controller.IsRefundEnabled)
+                InitFastButton(this.flatButtonRefund, FastKeys.PCashDeskRefundPositionClosedLoop, false, false, true, true);
+            InitFastButton(this.flatButtonCancel, FastKeys.Cancel, false, false, true, true);
+            InitFastButton(FastKeys.Up, false);
+            InitFastButton(FastKeys.Down, false);
+            RegisterFastKeys();
             this.lines.Clear();
             this.listItems.Items.Clear();
             foreach (RefundReceiptCaption caption in Controller.Receipts)
@@ -59,6 +67,27 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
             }
             if (this.listItems.Items.Count > 0)
                 this.listItems.SelectedIndex = 0;
+        }
+
+        private void InvoicesView_FastKeyPressed(object sender, FastKeyPressedEventArgs e)
+        {
+            if (e.Key == Profile.FastKeys[FastKeys.PCashDeskRefundPositionClosedLoop].Key && Controller.IsRefundEnabled)
+                this.RefundPosition();
+            else if (e.Key == Profile.FastKeys[FastKeys.Cancel].Key)
+                Controller.Cancel();
+            else if (e.Key == Profile.FastKeys[FastKeys.Down].Key)
+            {
+                if (this.listItems.SelectedIndex < this.listItems.Items.Count - 1)
+                    this.listItems.SelectedIndex++;
+            }
+            else if (e.Key == Profile.FastKeys[FastKeys.Up].Key)
+            {
+                if (this.listItems.SelectedIndex > 0)
+                    this.listItems.SelectedIndex--;
+            }
+            else
+                return;
+            e.IsCommit = true;
         }
 
         private void RefundPosition()
