@@ -66,7 +66,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Account sum is zero.
+        ///   Looks up a localized string similar to Account sum is not zero.
         /// </summary>
         internal static string AccountSumIsZero {
             get {

@@ -80,7 +80,8 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			{
 				center = StartProgram(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCenter/bin/Debug/ProcessingCenter.exe"),
 					"\"" + settings + "\"", "Processing center");
-				return "accounts:" + ClosedLoopSteps(session, connection) + "\n" + MovementSteps(session) + "\n" + AccountKeySteps(session);
+				return "accounts:" + ClosedLoopSteps(session, connection) + "\n" + MovementSteps(session) + "\n" + AccountKeySteps(session)
+					+ "\n" + AccountListKeySteps(session);
 			}
 			catch (Exception ex)
 			{
@@ -303,6 +304,29 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			OpenAccountView open = OpenView<OpenAccountView>();
 			string result = "account key: " + key + " " + OpenView<AccountsView>().Controls.Find("flatButtonOpenAccount", true)[0].Text + " open " + (open != null);
 			if (open != null) open.Controller.Cancel();
+			accounts.Exit();
+			return result;
+		}
+
+		[Fact]
+		public void AccountListOfTheAccountsScreenChoosesTheSecondAccountWithDownAndEnter()
+		{
+			Assert.Equal("account list keys: 5 chosen True closed True", Array.Find(Results.Value, s => s.StartsWith("account list keys:")));
+		}
+
+		// the accounts screen's list of the client's accounts opened by its key (Alt+F7), Down and Enter handed on as the
+		// program's window hands on a key: the second account of the list is the screen's account and the list closes
+		private static string AccountListKeySteps(Session session)
+		{
+			AccountsController accounts = new AccountsController(session);
+			accounts.Show();
+			accounts.SearchCard("7770000000001");
+			DeviceManager.GetUniqueInstance().OnFormKeyDown(new KeyEventArgs(PCashProfile.UniqueInstance.FastKeys[FastKeys.ChangeAccount].Key));
+			Account[] list = OpenView<FindAccountView>().Controller.LoadClientAccounts();
+			DeviceManager.GetUniqueInstance().OnFormKeyDown(new KeyEventArgs(PCashProfile.UniqueInstance.FastKeys[FastKeys.Down].Key));
+			DeviceManager.GetUniqueInstance().OnFormKeyDown(new KeyEventArgs(PCashProfile.UniqueInstance.FastKeys[FastKeys.Enter].Key));
+			string result = "account list keys: " + list.Length + " chosen " + (accounts.CurrentAccount.AccountID == list[1].AccountID)
+				+ " closed " + (OpenView<FindAccountView>() == null);
 			accounts.Exit();
 			return result;
 		}

@@ -1,7 +1,9 @@
 using System;
 using System.Windows.Forms;
 using QuaneRen.MP2003.Entities;
+using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
 {
@@ -13,6 +15,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
     {
         private ListBox listBoxAccounts;
         private FlowLayoutPanel panelButtons;
+        private FlatButton flatButtonOk;
+        private FlatButton flatButtonCancel;
 
         public FindAccountView()
         {
@@ -30,17 +34,18 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
             this.panelButtons = new FlowLayoutPanel();
             this.panelButtons.Dock = DockStyle.Bottom;
             this.panelButtons.Height = 60;
-            AddButton("Выбрать", this.Select);
-            AddButton("Отмена", delegate { Controller.Hide(); });
+            this.flatButtonOk = AddButton("Выбрать", this.Select);
+            this.flatButtonCancel = AddButton("Отмена", delegate { Controller.Hide(); });
             this.Controls.Add(this.listBoxAccounts);
             this.Controls.Add(this.panelButtons);
             this.Controls.SetChildIndex(this.listBoxAccounts, 0);
             this.Controls.SetChildIndex(this.panelButtons, 1);
 
             this.ChildShowed += new EventHandler<EventArgs>(this.FindAccountView_ChildShowed);
+            this.FastKeyPressed += new EventHandler<FastKeyPressedEventArgs>(this.FindAccountView_FastKeyPressed);
         }
 
-        private void AddButton(string text, MethodInvoker action)
+        private FlatButton AddButton(string text, MethodInvoker action)
         {
             FlatButton button = new FlatButton();
             button.Text = text;
@@ -58,6 +63,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
                 }
             };
             this.panelButtons.Controls.Add(button);
+            return button;
         }
 
         private new void Select()
@@ -69,6 +75,12 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
 
         private void FindAccountView_ChildShowed(object sender, EventArgs e)
         {
+            InitFastButton(this.flatButtonOk, FastKeys.Enter, false, false, true, true);
+            InitFastButton(this.flatButtonCancel, FastKeys.Esc, false, false, true, true);
+            InitFastButton(FastKeys.Close, false);
+            InitFastButton(FastKeys.Up, false);
+            InitFastButton(FastKeys.Down, false);
+            RegisterFastKeys();
             this.listBoxAccounts.Items.Clear();
             Account[] accounts = Controller.LoadClientAccounts();
             if (accounts == null)
@@ -76,6 +88,32 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
             this.listBoxAccounts.Items.AddRange(accounts);
             if (accounts.Length > 0)
                 this.listBoxAccounts.SelectedIndex = 0;
+        }
+
+        private void FindAccountView_FastKeyPressed(object sender, FastKeyPressedEventArgs e)
+        {
+            if (e.Key == Profile.FastKeys[FastKeys.Esc].Key || e.Key == Profile.FastKeys[FastKeys.Close].Key)
+            {
+                Controller.Hide();
+                e.IsCommit = true;
+            }
+            else if (e.Key == Profile.FastKeys[FastKeys.Enter].Key)
+            {
+                Select();
+                e.IsCommit = true;
+            }
+            else if (e.Key == Profile.FastKeys[FastKeys.Down].Key)
+            {
+                if (this.listBoxAccounts.SelectedIndex < this.listBoxAccounts.Items.Count - 1)
+                    this.listBoxAccounts.SelectedIndex++;
+                e.IsCommit = true;
+            }
+            else if (e.Key == Profile.FastKeys[FastKeys.Up].Key)
+            {
+                if (this.listBoxAccounts.SelectedIndex > 0)
+                    this.listBoxAccounts.SelectedIndex--;
+                e.IsCommit = true;
+            }
         }
     }
 }

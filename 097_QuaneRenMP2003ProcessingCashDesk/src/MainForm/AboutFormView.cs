@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
+using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
+using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms;
 
 namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm
 {
@@ -21,12 +23,24 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.MainForm
 				+ typeof(AboutFormView).Assembly.GetName().Version + Environment.NewLine
 				+ QuaneRen.MP2003.Globals.AppInfo.CaptionTrademark;
 			okButton = new FlatButton();
-			okButton.Text = "OK";
-			okButton.Location = new System.Drawing.Point(300, 4);
-			okButton.Size = new System.Drawing.Size(100, 32);
+			okButton.Location = new System.Drawing.Point(200, 4);
+			okButton.Size = new System.Drawing.Size(200, 32);
 			okButton.Click += delegate { Controller.Hide(); };
 			Controls.Add(labelInfo);
 			infoPanel.Controls.Add(okButton);
+			ChildShowed += delegate
+			{
+				InitFastButton(okButton, FastKeys.AboutOk, false, false, true, true);
+				RegisterFastKeys();
+			};
+			FastKeyPressed += delegate(object sender, FastKeyPressedEventArgs e)
+			{
+				if (e.Key == Profile.FastKeys[FastKeys.AboutOk].Key)
+				{
+					Controller.Hide();
+					e.IsCommit = true;
+				}
+			};
 		}
 	}
 }
