@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls;
@@ -9,7 +10,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
 {
     /// <summary>
     /// Замкнутый цикл: поиск клиента по карте, его основной и бонусный счета и действия
-    /// ClosedLoopController (открыть, пополнить, закрыть счет, услуги, счета-фактуры, список клиентов)
+    /// ClosedLoopController (открыть, пополнить, закрыть счет, услуги, счета-фактуры, список клиентов);
+    /// у каждой кнопки быстрая клавиша профиля, подпись кнопки - текст клавиши
     /// </summary>
     public class ClosedLoopView : ClosedLoopView1
     {
@@ -19,6 +21,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
         private Label labelBonusAccount;
         private FlowLayoutPanel panelButtons;
         private FlowLayoutPanel panelMain;
+        private Dictionary<FlatButton, FastKeys> buttonKeys = new Dictionary<FlatButton, FastKeys>();
+        private Dictionary<FastKeys, MethodInvoker> keyActions = new Dictionary<FastKeys, MethodInvoker>();
 
         public ClosedLoopView()
         {
@@ -37,20 +41,23 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
             this.panelButtons = new FlowLayoutPanel();
             this.panelButtons.Width = 900;
             this.panelButtons.Height = 120;
-            AddButton("Найти карту", this.SearchCard);
-            AddButton("Клиенты", delegate { Controller.ShowClientList(); });
-            AddButton("Открыть счет", delegate { Controller.ShowOpenLoopForm(); });
-            AddButton("Пополнить", delegate { Controller.ShowChargeLoopForm(); });
-            AddButton("Закрыть счет", delegate { Controller.ShowCloseLoopForm(); });
-            AddButton("Услуги", delegate { Controller.ShowAdditionalServices(); });
-            AddButton("Счета-фактуры", delegate { Controller.ShowInvoices(); });
-            AddButton("Выход", delegate { Controller.Hide(); });
+            AddButton(FastKeys.Enter, this.SearchCard);
+            AddButton(FastKeys.Search, delegate { Controller.ShowClientList(); });
+            AddButton(FastKeys.PCashDeskOpenLoop, delegate { Controller.ShowOpenLoopForm(); });
+            AddButton(FastKeys.PCashDeskChargeLoop, delegate { Controller.ShowChargeLoopForm(); });
+            AddButton(FastKeys.PCashDeskCloseLoop, delegate { Controller.ShowCloseLoopForm(); });
+            AddButton(FastKeys.PCashDeskAdditionalServices, delegate { Controller.ShowAdditionalServices(); });
+            AddButton(FastKeys.PCashDeskInvoiceController, delegate { Controller.ShowInvoices(); });
+            AddButton(FastKeys.Exit, delegate { Controller.Hide(); });
+            // Esc очищает набранный код карты и клиента (без кнопки), как на экранах клиентов и счетов
+            this.keyActions.Add(FastKeys.Clear, this.ClearCard);
             this.panelMain.Controls.AddRange(new Control[] { this.labelCardCode, this.labelClient,
                 this.labelBasicAccount, this.labelBonusAccount, this.panelButtons });
             this.Controls.Add(this.panelMain);
             this.Controls.SetChildIndex(this.panelMain, 0);
 
             this.ChildShowed += new EventHandler<EventArgs>(this.ClosedLoopView_ChildShowed);
+            this.FastKeyPressed += new EventHandler<FastKeyPressedEventArgs>(this.ClosedLoopView_FastKeyPressed);
             this.KeyBoardMessage += new EventHandler<StringMessageEventArgs>(this.ClosedLoopView_KeyBoardMessage);
         }
 
@@ -61,25 +68,28 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
             return label;
         }
 
-        private void AddButton(string text, MethodInvoker action)
+        private void AddButton(FastKeys fastKey, MethodInvoker action)
         {
             FlatButton button = new FlatButton();
-            button.Text = text;
             button.Width = 200;
             button.Height = 50;
-            button.Click += delegate
-            {
-                try
-                {
-                    action();
-                }
-                catch (Exception ex)
-                {
-                    Controller.MessageService.ShowAndLogException(ex);
-                }
-                this.UpdateControls();
-            };
+            button.Click += delegate { this.Run(action); };
             this.panelButtons.Controls.Add(button);
+            this.buttonKeys.Add(button, fastKey);
+            this.keyActions.Add(fastKey, action);
+        }
+
+        private void Run(MethodInvoker action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception ex)
+            {
+                Controller.MessageService.ShowAndLogException(ex);
+            }
+            this.UpdateControls();
         }
 
         private void SearchCard()
@@ -88,6 +98,12 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
             Controller.SearchCard(this.labelCardCode.Text.Trim());
             this.labelCardCode.Text = String.Empty;
             this.UpdateControls();
+        }
+
+        private void ClearCard()
+        {
+            this.labelCardCode.Text = String.Empty;
+            Controller.ResetState();
         }
 
         private static string AccountText(QuaneRen.MP2003.Entities.Account account)
@@ -104,6 +120,10 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
 
         private void ClosedLoopView_ChildShowed(object sender, EventArgs e)
         {
+            foreach (KeyValuePair<FlatButton, FastKeys> buttonKey in this.buttonKeys)
+                InitFastButton(buttonKey.Key, buttonKey.Value, false, false, true, true);
+            InitFastButton(FastKeys.Clear, false);
+            RegisterFastKeys();
             this.UpdateControls();
             Controller.ClientChange += delegate { this.UpdateControls(); };
             Controller.ChildFormClosed += delegate
@@ -114,6 +134,18 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
                     Controller.SearchCard(card.CardCode);
                 this.UpdateControls();
             };
+        }
+
+        private void ClosedLoopView_FastKeyPressed(object sender, FastKeyPressedEventArgs e)
+        {
+            // нажатая клавиша не набирается в код карты: она принята как быстрая (IsCommit)
+            foreach (KeyValuePair<FastKeys, MethodInvoker> keyAction in this.keyActions)
+                if (e.Key == Profile.FastKeys[keyAction.Key].Key)
+                {
+                    this.Run(keyAction.Value);
+                    e.IsCommit = true;
+                    return;
+                }
         }
 
         private void ClosedLoopView_KeyBoardMessage(object sender, StringMessageEventArgs e)
