@@ -223,7 +223,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
             this.reasonDataGrid.MultiSelect = false;
             this.reasonDataGrid.Name = "reasonDataGrid";
             this.reasonDataGrid.RowHeadersVisible = false;
-            this.reasonDataGrid.RowTemplate.Height = 20;
+            // A row lower than the 13pt bold line is drawn without its text under Mono.
+            this.reasonDataGrid.RowTemplate.Height = 30;
             this.reasonDataGrid.RowTemplate.ReadOnly = true;
             this.reasonDataGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.reasonDataGrid.DataError += new DataGridViewDataErrorEventHandler(this.reasonDataGrid_DataError);
@@ -243,11 +244,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
             this.Name = "RefundReasonView";
             this.FastKeyPressed += new EventHandler<FastKeyPressedEventArgs>(this.RefundReasonView_FastKeyPressed);
             this.ChildShowed += new EventHandler<EventArgs>(this.RefundReasonView_ChildShowed);
-            this.Controls.SetChildIndex(this.reasonDataGrid, 0);
             this.Controls.SetChildIndex(this.infoPanel, 0);
             this.Controls.SetChildIndex(this.bottomPanel, 0);
             this.Controls.SetChildIndex(this.captionPanel, 0);
             this.Controls.SetChildIndex(this.topPanel, 0);
+            this.Controls.SetChildIndex(this.reasonDataGrid, 0);
             ((System.ComponentModel.ISupportInitialize)(this.formIcon)).EndInit();
             this.infoPanel.ResumeLayout(false);
             this.captionPanel.ResumeLayout(false);

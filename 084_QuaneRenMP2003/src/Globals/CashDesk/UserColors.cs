@@ -2,7 +2,9 @@ namespace QuaneRen.MP2003.Globals.CashDesk
 {
     /// <summary>
     /// Colors of the cash desk screens a profile can set. The number is the key stored in
-    /// CASHPROFILECOLOR, so keep existing numbers when adding members.
+    /// CASHPROFILECOLOR, so keep existing numbers when adding members. Names that the processing cash
+    /// desk's screens read for a colour its profile (CashColors) sets under another name are aliases of
+    /// that name; the numbers they had stay unused.
     /// </summary>
     public enum UserColors
     {
@@ -77,37 +79,37 @@ namespace QuaneRen.MP2003.Globals.CashDesk
         MessageErrorForegroundHeader = 69,
         MessageQuestionBackground = 70,
         MessageQuestionForeground = 71,
-        ControlPanel = 72,
-        ControlPanelFont = 73,
+        ControlPanel = DefaultStaff,
+        ControlPanelFont = FontStaff,
         RefundPanel = 74,
         RefundPanelFont = 75,
-        FilledFormColor = 76,
-        WorkDayString = 77,
-        POPUP_COLOR = 78,
-        POPUP_TEXT_COLOR = 79,
-        ClosedLoop_GivingBack = 80,
-        ClusterCellEditedCell = 81,
-        PaymentModeSelection = 82,
-        MainForm = 83,
-        MainFormFont = 84,
-        CaptionPanel = 85,
-        CaptionPanelFont = 86,
-        MessageForm_Normal = 87,
-        MessageForm_ButtonsText = 88,
-        MessageForm_Info = 89,
-        MessageForm_InfoText = 90,
-        MessageForm_Warning = 91,
-        MessageForm_WarningText = 92,
-        MessageForm_Error = 93,
-        MessageForm_ErrorText = 94,
-        MessageForm_Question = 95,
-        MessageForm_QuestionText = 96,
-        BorderColor = 97,
-        BackColor = 98,
-        FontColor = 99,
-        CaptionTextColor = 100,
-        Back = 101,
-        controlSubHeader = 102,
+        FilledFormColor = GreenMark,
+        WorkDayString = Default,
+        POPUP_COLOR = DefaultStaff,
+        POPUP_TEXT_COLOR = FontStaff,
+        ClosedLoop_GivingBack = DefaultMark,
+        ClusterCellEditedCell = DefaultMark,
+        PaymentModeSelection = DefaultMark,
+        MainForm = Default,
+        MainFormFont = FontDefault,
+        CaptionPanel = DefaultStaff,
+        CaptionPanelFont = FontStaff,
+        MessageForm_Normal = Default,
+        MessageForm_ButtonsText = FontDefault,
+        MessageForm_Info = DefaultStaff,
+        MessageForm_InfoText = FontStaff,
+        MessageForm_Warning = DefaultStaff,
+        MessageForm_WarningText = FontStaff,
+        MessageForm_Error = RedMark,
+        MessageForm_ErrorText = FontDefault,
+        MessageForm_Question = DefaultStaff,
+        MessageForm_QuestionText = FontStaff,
+        BorderColor = DefaultStaff,
+        BackColor = Default,
+        FontColor = FontDefault,
+        CaptionTextColor = FontStaff,
+        Back = Default,
+        controlSubHeader = DefaultStaff,
         controlBackgroundColor = 103
     }
 }
