@@ -102,18 +102,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
                 Select();
                 e.IsCommit = true;
             }
-            else if (e.Key == Profile.FastKeys[FastKeys.Down].Key)
-            {
-                if (this.listBoxAccounts.SelectedIndex < this.listBoxAccounts.Items.Count - 1)
-                    this.listBoxAccounts.SelectedIndex++;
+            else if (MoveListSelection(this.listBoxAccounts, e.Key))
                 e.IsCommit = true;
-            }
-            else if (e.Key == Profile.FastKeys[FastKeys.Up].Key)
-            {
-                if (this.listBoxAccounts.SelectedIndex > 0)
-                    this.listBoxAccounts.SelectedIndex--;
-                e.IsCommit = true;
-            }
         }
     }
 }

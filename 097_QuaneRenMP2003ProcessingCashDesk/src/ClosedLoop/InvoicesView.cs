@@ -75,17 +75,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
                 this.RefundPosition();
             else if (e.Key == Profile.FastKeys[FastKeys.Cancel].Key)
                 Controller.Cancel();
-            else if (e.Key == Profile.FastKeys[FastKeys.Down].Key)
-            {
-                if (this.listItems.SelectedIndex < this.listItems.Items.Count - 1)
-                    this.listItems.SelectedIndex++;
-            }
-            else if (e.Key == Profile.FastKeys[FastKeys.Up].Key)
-            {
-                if (this.listItems.SelectedIndex > 0)
-                    this.listItems.SelectedIndex--;
-            }
-            else
+            else if (!MoveListSelection(this.listItems, e.Key))
                 return;
             e.IsCommit = true;
         }

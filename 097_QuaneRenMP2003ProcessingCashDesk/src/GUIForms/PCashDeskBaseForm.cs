@@ -428,6 +428,18 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms
         }
 
         /// <summary>
+        /// Клавиши Up/Down профиля переводят выбор списка на строку вверх или вниз, не выходя за его пределы.
+        /// </summary>
+        /// <returns>true, если нажата одна из этих клавиш</returns>
+        protected bool MoveListSelection(ListBox list, Keys key)
+        {
+            int step = key == Profile.FastKeys[FastKeys.Down].Key ? 1 : key == Profile.FastKeys[FastKeys.Up].Key ? -1 : 0;
+            if (step != 0 && list.SelectedIndex + step >= 0 && list.SelectedIndex + step < list.Items.Count)
+                list.SelectedIndex += step;
+            return step != 0;
+        }
+
+        /// <summary>
         /// Рассчитывает координаты дочерней формы.
         /// </summary>
         protected virtual System.Drawing.Point ChildLocation

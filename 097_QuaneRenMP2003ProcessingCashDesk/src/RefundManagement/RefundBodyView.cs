@@ -120,17 +120,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
                 this.Run(delegate { Controller.Accept(); });
             else if (e.Key == Profile.FastKeys[FastKeys.PCashDeskRefundBodyCancel].Key)
                 this.Run(delegate { Controller.Exit(); });
-            else if (e.Key == Profile.FastKeys[FastKeys.Down].Key)
-            {
-                if (this.listItems.SelectedIndex < this.listItems.Items.Count - 1)
-                    this.listItems.SelectedIndex++;
-            }
-            else if (e.Key == Profile.FastKeys[FastKeys.Up].Key)
-            {
-                if (this.listItems.SelectedIndex > 0)
-                    this.listItems.SelectedIndex--;
-            }
-            else
+            else if (!MoveListSelection(this.listItems, e.Key))
                 return;
             e.IsCommit = true;
         }
