@@ -18,7 +18,7 @@ namespace QuaneRen.Tests.ProcessingCenter
         public const string RootAddress = "127.0.0.1:5040";
         public const string BranchAddress = "127.0.0.1:5041";
         // Reference data: account types 1 deposit and 2 credit, currency 1; clients 1, 2, 4 and 5 in an
-        // ordinary group (root accounts), client 3 in a global client group (branch accounts); client 6 pays by card CARD6 in
+        // ordinary group (root accounts, client 7 too), client 3 in a global client group (branch accounts); client 6 pays by card CARD6 in
         // sales area 1 through payment scheme 1 (deposit first, then credit).
         private const string Data =
             "insert into ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) values (1, 'Deposit', 0, 1, 0);" +
@@ -32,6 +32,7 @@ namespace QuaneRen.Tests.ProcessingCenter
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (4, 1, 'Client 4', 0);" +
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (5, 1, 'Client 5', 0);" +
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (6, 1, 'Client 6', 0);" +
+            "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (7, 1, 'Client 7', 0);" +
             "insert into DCARD (DCARDID, DCARDCODE, CLNTID, ISPAYMENT, LOCKED, DELFLAG) values ('6', 'CARD6', 6, 1, 0, 0);" +
             "insert into FIRM (FIRMID, FIRMNAME, ASKPINCODE) values (1, 'Firm', 0);" +
             "insert into SAREA (SAREAID, SAREANAME, FIRMID) values (1, 'Shop', 1);" +
@@ -68,6 +69,20 @@ namespace QuaneRen.Tests.ProcessingCenter
                 con.Open();
                 foreach (string sql in Data.Split(';'))
                     using (FbCommand cmd = new FbCommand(sql, con)) cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>A value from the root's database, the sync tables of an account by its description.</summary>
+        public object RootScalar(string sql, string description)
+        {
+            using (FbConnection con = new FbConnection(ConnectionString(rootDb)))
+            {
+                con.Open();
+                using (FbCommand cmd = new FbCommand(sql, con))
+                {
+                    cmd.Parameters.AddWithValue("@DESCRIPTION", description);
+                    return cmd.ExecuteScalar();
+                }
             }
         }
 

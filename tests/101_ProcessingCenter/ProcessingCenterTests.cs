@@ -107,6 +107,30 @@ namespace QuaneRen.Tests.ProcessingCenter
         }
 
         [Fact]
+        public void RootCopyOfAnAccountFollowsEachChangeAndEmptiesTheQueue()
+        {
+            Guid account = pc.Root.OpenAccount(Deposit, Uah, 7, "changed twice", false);
+            Assert.Equal(0m, WaitForRootCopy("changed twice", 0m));
+            Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 100));
+            Post(pc.Root, new SubDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 30));
+            Assert.Equal(70m, WaitForRootCopy("changed twice", 70m));
+        }
+
+        /// <summary>The sum of the root's copy (ACCOUNTROOT) once no change of the account is queued in ACCOUNTSYNC.</summary>
+        private decimal WaitForRootCopy(string description, decimal expected)
+        {
+            object sum = null;
+            int queued = -1;
+            for (int i = 0; i < 150 && (queued != 0 || sum == null || (decimal)sum != expected); i++)
+            {
+                Thread.Sleep(1000);
+                sum = pc.RootScalar("select ACCOUNTSUM from ACCOUNTROOT where DESCRIPTION=@DESCRIPTION", description);
+                queued = Convert.ToInt32(pc.RootScalar("select count(*) from ACCOUNTSYNC where DESCRIPTION=@DESCRIPTION", description));
+            }
+            return queued != 0 || sum == null ? -1 : (decimal)sum;
+        }
+
+        [Fact]
         public void OpeningRulesRefuseDuplicatesAndRootAccountsOnBranch()
         {
             pc.Root.OpenAccount(Credit, Uah, 1, "first", false);
