@@ -4,15 +4,15 @@ using System.Threading;
 
 namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.Authentication {
 	/// <summary>
-	/// Сессии пользователей по Guid (куки плагина). Монитор (таймер с периодом TimerPeriod, мс)
-	/// закрывает сессии старше SessionGlobalLifePeriod и простаивающие дольше
-	/// SessionUsageLifePeriod; -1 отключает.
+	/// Сессии пользователей по Guid (куки плагина). Монитор (таймер с периодом TimerPeriod, мс;
+	/// без заданного TimerPeriod - раз в секунду) закрывает сессии старше SessionGlobalLifePeriod
+	/// и простаивающие дольше SessionUsageLifePeriod; -1 отключает.
 	/// </summary>
 	public class UserSessionStorage : IUserSessionStorage, IDisposable {
 		private readonly object locker = new object();
 		private Dictionary<Guid, UserSession> sessions = new Dictionary<Guid, UserSession>();
 		private Timer timer;
-		private int timerPeriod = -1;
+		private int? timerPeriod;
 		private int sessionGlobalLifePeriod = -1;
 		private int sessionUsageLifePeriod = -1;
 
@@ -29,7 +29,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.Authentication {
 		}
 
 		public int TimerPeriod {
-			get { return timerPeriod; }
+			get { return timerPeriod ?? -1; }
 			set { timerPeriod = value; }
 		}
 
@@ -120,8 +120,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.Authentication {
 
 		public void StartTimer() {
 			StopTimer();
-			if(timerPeriod > 0) {
-				timer = new Timer(CheckSessions, null, timerPeriod, timerPeriod);
+			int period = timerPeriod ?? 1000;
+			if(period > 0) {
+				timer = new Timer(CheckSessions, null, period, period);
 			}
 		}
 
