@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
 using QuaneRen.Globals.Units;
@@ -81,7 +82,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 				center = StartProgram(Path.Combine(FirebirdTestDb.RepoRoot, "programs/ProcessingCenter/bin/Debug/ProcessingCenter.exe"),
 					"\"" + settings + "\"", "Processing center");
 				return "accounts:" + ClosedLoopSteps(session, connection) + "\n" + MovementSteps(session) + "\n" + AccountKeySteps(session)
-					+ "\n" + AccountListKeySteps(session);
+					+ "\n" + AccountListKeySteps(session) + "\n" + HubCardReaderSteps(session);
 			}
 			catch (Exception ex)
 			{
@@ -305,6 +306,29 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			string result = "account key: " + key + " " + OpenView<AccountsView>().Controls.Find("flatButtonOpenAccount", true)[0].Text + " open " + (open != null);
 			if (open != null) open.Controller.Cancel();
 			accounts.Exit();
+			return result;
+		}
+
+		[Fact]
+		public void ClosedLoopHubFindsTheClientOfACardReadByTheCardReader()
+		{
+			Assert.Equal("hub card reader: True Client", Array.Find(Results.Value, s => s.StartsWith("hub card reader:")));
+		}
+
+		// the hub shown from the main form: a card code read by a card reader (a 062 barcode reader of the Discount
+		// subsystem), handed on as 098 DeviceManager hands on such a reader's code (DiscountMessage)
+		private static string HubCardReaderSteps(Session session)
+		{
+			ClosedLoopController hub = new ClosedLoopController(session);
+			hub.Show();
+			Device reader = new Device(6, "1CD0EAD0-A3F6-4dbc-B8B9-E841B021E6C1", QuaneRen.Devices.DeviceType.BarCodeScaner,
+				new QuaneRen.Devices.Port(QuaneRen.Devices.PortType.COM, 1));
+			EventHandler<StringMessageEventArgs> discount = (EventHandler<StringMessageEventArgs>)typeof(DeviceManager)
+				.GetField("DiscountMessage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(DeviceManager.GetUniqueInstance());
+			discount(null, new StringMessageEventArgs("7770000000001", false, reader));
+			string result = "hub card reader: " + (OpenView<QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop.ClosedLoopView>() != null)
+				+ " " + (hub.CurrentClient == null ? "-" : hub.CurrentClient.ClientName);
+			hub.Hide();
 			return result;
 		}
 

@@ -30,7 +30,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
             this.panelMain.Dock = DockStyle.Fill;
             this.panelMain.FlowDirection = FlowDirection.TopDown;
             this.panelMain.Font = new System.Drawing.Font("Arial", 14F);
-            // код карты набирается на клавиатуре кассы или приходит со считывателя (KeyBoardMessage)
+            // код карты набирается на клавиатуре кассы (KeyBoardMessage) или приходит со считывателя карт (DiscountMessage)
             this.labelCardCode = new Label();
             this.labelCardCode.BorderStyle = BorderStyle.FixedSingle;
             this.labelCardCode.Width = 400;
@@ -59,6 +59,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
             this.ChildShowed += new EventHandler<EventArgs>(this.ClosedLoopView_ChildShowed);
             this.FastKeyPressed += new EventHandler<FastKeyPressedEventArgs>(this.ClosedLoopView_FastKeyPressed);
             this.KeyBoardMessage += new EventHandler<StringMessageEventArgs>(this.ClosedLoopView_KeyBoardMessage);
+            this.DiscountMessage += new EventHandler<StringMessageEventArgs>(this.ClosedLoopView_DiscountMessage);
         }
 
         private static Label NewLabel()
@@ -153,6 +154,13 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop
             this.labelCardCode.Text = e.PieceOfMessage ? this.labelCardCode.Text + e.Message : e.Message;
             if (!e.PieceOfMessage)
                 this.SearchCard();
+        }
+
+        private void ClosedLoopView_DiscountMessage(object sender, StringMessageEventArgs e)
+        {
+            // клавиатура кассы в подсистеме Discount присылает тот же код и как KeyBoardMessage: он ищется один раз
+            if (e.Device.DeviceType != QuaneRen.Devices.DeviceType.Keyboard)
+                this.ClosedLoopView_KeyBoardMessage(sender, e);
         }
     }
 }
