@@ -43,7 +43,8 @@ namespace QuaneRen.Tests.ProcessingCenter
         private readonly string rootDb = FirebirdTestDb.Create("pcroot");
         private readonly string branchDb = FirebirdTestDb.Create("pcbranch");
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pc_" + Guid.NewGuid().ToString("N"));
-        private readonly Process root;
+        private const string RootSettings = "<Settings><Parameter>RootFlag</Parameter><Value>1</Value></Settings><Settings><Parameter>Port</Parameter><Value>5040</Value></Settings>";
+        private Process root;
         private readonly Process branch;
 
         public ProcessingCenterFixture()
@@ -51,7 +52,7 @@ namespace QuaneRen.Tests.ProcessingCenter
             Directory.CreateDirectory(dir);
             Fill(rootDb);
             Fill(branchDb);
-            root = Start("root.xml", rootDb, "<Settings><Parameter>RootFlag</Parameter><Value>1</Value></Settings><Settings><Parameter>Port</Parameter><Value>5040</Value></Settings>");
+            root = Start("root.xml", rootDb, RootSettings);
             branch = Start("branch.xml", branchDb, "<Settings><Parameter>RootFlag</Parameter><Value>0</Value></Settings><Settings><Parameter>SystemId</Parameter><Value>2</Value></Settings>" +
                 "<Settings><Parameter>Port</Parameter><Value>5041</Value></Settings><Settings><Parameter>AccountServerAddress</Parameter><Value>" + RootAddress + "</Value></Settings>" +
                 "<Settings><Parameter>AccountServerSynchronizationPeriod</Parameter><Value>1000</Value></Settings>");
@@ -70,6 +71,14 @@ namespace QuaneRen.Tests.ProcessingCenter
                 foreach (string sql in Data.Split(';'))
                     using (FbCommand cmd = new FbCommand(sql, con)) cmd.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>Stops the root and starts it again on its database with these settings added.</summary>
+        public void RestartRoot(string settings)
+        {
+            root.StandardInput.WriteLine();
+            if (!root.WaitForExit(20000)) root.Kill();
+            root = Start("root.xml", rootDb, RootSettings + settings);
         }
 
         /// <summary>A value from the root's database, the sync tables of an account by its description.</summary>

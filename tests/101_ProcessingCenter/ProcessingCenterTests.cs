@@ -131,6 +131,28 @@ namespace QuaneRen.Tests.ProcessingCenter
         }
 
         [Fact]
+        public void CleanerDeletesAnOldDocumentWithItsLines()
+        {
+            Guid account = pc.Root.OpenCreditAccount(Credit, Uah, 7, 100, "cleaned", false);
+            Post(pc.Root, new SubDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 30));
+            const string lines = "select count(*) from ACCOUNTTRANS T join ACCOUNT A on A.ACCOUNTID1=T.ACCOUNTID1 and A.ACCOUNTID2=T.ACCOUNTID2 where A.DESCRIPTION=@DESCRIPTION";
+            // the document is sent and three days old; the root restarts with a life limit of one day and its cleaner due now
+            pc.RootScalar("update ACCOUNTDOC D set UPDATENUM=1, ACCOUNTDOCTIME='" + QuaneRen.Globals.DateTimeHelper.ToLogDate(DateTime.Now.AddDays(-3)) +
+                "' where exists (" + lines.Replace("count(*)", "1") + " and T.ACCOUNTDOCID1=D.ACCOUNTDOCID1 and T.ACCOUNTDOCID2=D.ACCOUNTDOCID2)", "cleaned");
+            pc.RestartRoot("<Settings><Parameter>AccountSynchronizationDocumentLifeLimitDays</Parameter><Value>1</Value></Settings>" +
+                "<Settings><Parameter>AccountSynchronizationDocumentCleanerLaunchTime</Parameter><Value>" +
+                DateTime.Now.AddMinutes(DateTime.Now.Hour < 12 ? 30 : -30).ToString("HH:mm:ss") + "</Value></Settings>");
+
+            int left = -1;
+            for (int i = 0; i < 60 && left != 0; i++)
+            {
+                Thread.Sleep(1000);
+                left = Convert.ToInt32(pc.RootScalar(lines, "cleaned"));
+            }
+            Assert.Equal(0, left);
+        }
+
+        [Fact]
         public void OpeningRulesRefuseDuplicatesAndRootAccountsOnBranch()
         {
             pc.Root.OpenAccount(Credit, Uah, 1, "first", false);
