@@ -2,11 +2,14 @@
 // (the ReceiptServiceProxy operations of 072, used by the InfoKiosk 061). Each kiosk (PDT ID) has
 // one receipt: a new receipt empties it, a scanned barcode adds the goods priced from the server
 // database (EXBARC, PACK, ART, PACKPRC of the price level 1) and is answered with the whole
-// receipt, a cancelled barcode removes one of them. The screen saver parameters are "none".
+// receipt, a cancelled barcode removes one of them. The screen saver parameters come from the
+// settings file (off when not given), its pictures from the ScrSaver folder beside the program.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.IO;
+using QuaneRen.Globals;
 using QuaneRen.Parsers.Binary.FieldTypes;
 using QuaneRen.Parsers.Binary.FieldTypes.BaseTypes;
 using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
@@ -24,6 +27,7 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
         /// </summary>
         public const int ReceiptOperation = 0;
         public const int PropertyGetOperation = 11;
+        public const int ScrSaverOperation = 1;
         private const int Error = 0;
         private const int Confirm = 1;
         private const int ReceiptNew = 2;
@@ -31,10 +35,26 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
         private const int ReceiptCancelItem = 4;
         private const int ReceiptItemsList = 5;
         private const int ScrSaverTime = 7;
+        private const int GetFileList = 2;
+        private const int FileList = 3;
+        private const int GetFile = 4;
+        private const int FilePart = 5;
+
+        /// <summary>
+        /// Settings file keys of the screen saver: show (true/false), time without a scan in
+        /// minutes, picture interval in seconds, turn off the scanner (true/false).
+        /// </summary>
+        public const string ScrSaverShowKey = "scrSaverShow";
+        public const string ScrSaverTimeKey = "scrSaverTime";
+        public const string ScrSaverIntervalKey = "scrSaverInterval";
+        public const string ScrSaverTurnOffScannerKey = "scrSaverTurnOffScanner";
+        private const int PicturePartSize = 60000;
 
         private static readonly Dictionary<string, List<object[]>> receipts = new Dictionary<string, List<object[]>>();
 
         private ServerDatabase database;
+        private byte[] picture;
+        private int picturePart;
 
         public ReceiptService(ServerDatabase database)
         {
@@ -45,9 +65,11 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
         {
             int operationType = DataCommonPackParser.GetOperationType(packet).Value;
             int dataType = DataCommonPackParser.GetDataType(packet).Value;
-            int encoding = dataType == ReceiptNew ? 1200 : new TableDataParser(DataCommonPackParser.Size).GetEncodingType(packet).Value;
+            int encoding = dataType == ReceiptNew || operationType == ScrSaverOperation ? 1200 : new TableDataParser(DataCommonPackParser.Size).GetEncodingType(packet).Value;
             try
             {
+                if (operationType == ScrSaverOperation)
+                    return Pictures(operationType, dataType, packet, encoding);
                 lock (receipts)
                 {
                     if (!receipts.ContainsKey(kiosk))
@@ -71,7 +93,7 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
                             receipt.RemoveAt(index);
                             return ItemsList(operationType, receipt, encoding);
                         case ScrSaverTime:
-                            return NoScreenSaver(operationType, encoding);
+                            return ScreenSaver(operationType, encoding);
                         default:
                             throw new Exception("Неизвестный запрос " + dataType);
                     }
@@ -126,19 +148,69 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
         }
 
         /// <summary>
-        /// Screen saver off: show, time, interval, turn off the scanner.
+        /// The screen saver of the settings file: show, time, interval, turn off the scanner.
         /// </summary>
-        private static byte[] NoScreenSaver(int operationType, int encoding)
+        private static byte[] ScreenSaver(int operationType, int encoding)
         {
             PacketFieldProp[] props = new PacketFieldProp[] {
                 new PacketFieldProp("eShow", FieldTypeEnum.eBool, 0), new PacketFieldProp("eTime", FieldTypeEnum.eTimeSpan, 0),
                 new PacketFieldProp("eInterval", FieldTypeEnum.eTimeSpan, 0), new PacketFieldProp("eTurnOffScaner", FieldTypeEnum.eBool, 0) };
+            return Packet(operationType, ScrSaverTime, 1, true, encoding, props, new Field[][] { new Field[] {
+                new FieldBool(bool.Parse(Setting(ScrSaverShowKey, "false"))), new FieldTimeSpan(TimeSpan.FromMinutes(int.Parse(Setting(ScrSaverTimeKey, "0")))),
+                new FieldTimeSpan(TimeSpan.FromSeconds(int.Parse(Setting(ScrSaverIntervalKey, "0")))), new FieldBool(bool.Parse(Setting(ScrSaverTurnOffScannerKey, "false"))) } });
+        }
+
+        private static string Setting(string key, string none)
+        {
+            return FileSettings.IsInitialized ? FileSettings.GetString(key, none) : none;
+        }
+
+        /// <summary>
+        /// The pictures of the ScrSaver folder beside the program: their list (name, size), then each
+        /// picture the kiosk asks for, in parts that the kiosk confirms one by one.
+        /// </summary>
+        private byte[] Pictures(int operationType, int dataType, byte[] packet, int encoding)
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ScrSaver");
+            switch (dataType)
+            {
+                case GetFileList:
+                    FileInfo[] files = Directory.Exists(folder) ? new DirectoryInfo(folder).GetFiles() : new FileInfo[0];
+                    int length = 1;
+                    foreach (FileInfo file in files)
+                        length = Math.Max(length, file.Name.Length);
+                    Field[][] records = new Field[files.Length][];
+                    for (int i = 0; i < files.Length; i++)
+                        records[i] = new Field[] { new FieldString(length, files[i].Name), new Field64(files[i].Length) };
+                    return Packet(operationType, FileList, 1, true, encoding, new PacketFieldProp[] {
+                        new PacketFieldProp("", FieldTypeEnum.eString, length), new PacketFieldProp("", FieldTypeEnum.eInt64, 0) }, records);
+                case GetFile:
+                    string name = new TableDataParser(DataCommonPackParser.Size).GetTableName(packet).Value.Trim();
+                    picture = File.ReadAllBytes(Path.Combine(folder, Path.GetFileName(name)));
+                    picturePart = 0;
+                    break;
+                case Confirm:
+                    picturePart++;
+                    break;
+                default:
+                    throw new Exception("Неизвестный запрос " + dataType);
+            }
+            int offset = picturePart * PicturePartSize;
+            byte[] part = new byte[Math.Min(PicturePartSize, picture.Length - offset)];
+            Array.Copy(picture, offset, part, 0, part.Length);
+            FieldBin bin = new FieldBin(part);
+            return Packet(operationType, FilePart, picturePart, offset + part.Length >= picture.Length, encoding,
+                new PacketFieldProp[] { new PacketFieldProp("", bin.FieldType, bin.DataLength) }, new Field[][] { new Field[] { bin } });
+        }
+
+        private static byte[] Packet(int operationType, int dataType, int number, bool isEof, int encoding, PacketFieldProp[] props, Field[][] records)
+        {
             TableDataParser parser = new TableDataParser(DataCommonPackParser.Size);
-            byte[] packet = new byte[parser.Size(1, encoding, props)];
-            DataCommonPackParser.Fill(packet, new OperationType(operationType), new DataType(ScrSaverTime), new PacketCurNumber(1), new PacketIsEof(true));
-            parser.SetTableDataHeader(packet, new PacketTableName(""), new PacketEncoding(encoding), new PacketRecNumber(1), props);
-            parser.SetRecord(packet, new Field[] { new FieldBool(false), new FieldTimeSpan(TimeSpan.Zero), new FieldTimeSpan(TimeSpan.Zero), new FieldBool(false) },
-                0, encoding, parser.FieldSizeList(props, encoding), parser.RecordSize(props, encoding));
+            byte[] packet = new byte[parser.Size(records.Length, encoding, props)];
+            DataCommonPackParser.Fill(packet, new OperationType(operationType), new DataType(dataType), new PacketCurNumber(number), new PacketIsEof(isEof));
+            parser.SetTableDataHeader(packet, new PacketTableName(""), new PacketEncoding(encoding), new PacketRecNumber(records.Length), props);
+            for (int i = 0; i < records.Length; i++)
+                parser.SetRecord(packet, records[i], i, encoding, parser.FieldSizeList(props, encoding), parser.RecordSize(props, encoding));
             return packet;
         }
     }

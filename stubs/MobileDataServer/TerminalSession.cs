@@ -62,7 +62,7 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
                         }
 
                         int operationType = DataCommonPackParser.GetOperationType(packet).Value;
-                        byte[] reply = operationType == ReceiptService.ReceiptOperation || operationType == ReceiptService.PropertyGetOperation
+                        byte[] reply = operationType == ReceiptService.ReceiptOperation || operationType == ReceiptService.PropertyGetOperation || operationType == ReceiptService.ScrSaverOperation
                             ? receiptService.Process(packet, pdtID.Value) : docService.Process(packet);
                         CommonPacketParser.Fill(reply, pdtID, stationID, contextID, packetID, new PacketType(PacketTypeEnum.Answer));
                         Write(stream, reply);

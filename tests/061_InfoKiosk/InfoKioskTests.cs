@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -31,10 +33,7 @@ namespace QuaneRen.Tests.InfoKiosk
 		static void Scan()
 		{
 			string dir = (string)FreshStart.Argument;
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
+			int port = FreePort();
 			Server.Start(port, Path.Combine(dir, "MobileDataServer.sdf"));
 			File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InfoKioskMK1100.xml"), string.Format(
 				"<SettingsDataset xmlns=\"http://tempuri.org/SettingsDataset.xsd\">" +
@@ -75,6 +74,78 @@ namespace QuaneRen.Tests.InfoKiosk
 			Symbol.Barcode.Reader.Trigger("4600000000099");
 			shown.WaitOne(30000);
 			FreshStart.Result = empty + "|" + line + "|" + error;
+		}
+
+		/// <summary>
+		/// The screen saver on in the MobileDataServer's settings (time 1 minute, the least the kiosk
+		/// counts in; a picture every second): the kiosk takes the server's picture into its ScrSaver
+		/// folder and, a minute after the receipt without a scan, the slide show hands that picture.
+		/// </summary>
+		[Fact]
+		public void SlideShowStartsAfterItsTime()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "quaneren-kiosk-" + Guid.NewGuid().ToString("N"));
+			string pictures = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ScrSaver");
+			Directory.CreateDirectory(dir);
+			Directory.CreateDirectory(pictures);
+			string picture = Path.Combine(pictures, "kiosk-test.png");
+			using (Bitmap bitmap = new Bitmap(40, 30))
+				bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+			int port = FreePort();
+			File.WriteAllText(Path.Combine(dir, "MobileDataServer.xml"), "<SettingsDataset xmlns=\"http://tempuri.org/SettingsDataset.xsd\">" +
+				"<Settings><Parameter>remotingPort</Parameter><Value>" + FreePort() + "</Value><Crypt>false</Crypt></Settings>" +
+				"<Settings><Parameter>scrSaverShow</Parameter><Value>true</Value><Crypt>false</Crypt></Settings>" +
+				"<Settings><Parameter>scrSaverTime</Parameter><Value>1</Value><Crypt>false</Crypt></Settings>" +
+				"<Settings><Parameter>scrSaverInterval</Parameter><Value>1</Value><Crypt>false</Crypt></Settings></SettingsDataset>");
+			ProcessStartInfo psi = new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" \"{3}\"", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MobileDataServer.exe"),
+				port, Path.Combine(dir, "MobileDataServer.sdf"), Path.Combine(dir, "MobileDataServer.xml")));
+			psi.UseShellExecute = false;
+			psi.RedirectStandardOutput = true;
+			using (Process server = Process.Start(psi))
+			{
+				try
+				{
+					string output;
+					while ((output = server.StandardOutput.ReadLine()) != null && !output.StartsWith("online services"))
+						;
+					Assert.Equal("40x30 after 1 min", FreshStart.Run(FreshStart.CopyOfBaseFolder(), SlideShow, port));
+				}
+				finally
+				{
+					server.Kill();
+					File.Delete(picture);
+				}
+			}
+		}
+
+		static void SlideShow()
+		{
+			File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InfoKioskMK1100.xml"), string.Format(
+				"<SettingsDataset xmlns=\"http://tempuri.org/SettingsDataset.xsd\">" +
+				"<Settings><Parameter>ServerPort</Parameter><Value>{0}</Value><Crypt>false</Crypt></Settings></SettingsDataset>", FreshStart.Argument));
+			DateTime shown = DateTime.MaxValue;
+			string slide = "no slide";
+			AutoResetEvent next = new AutoResetEvent(false);
+			ApplicationLogic logic = ApplicationLogic.GetUniqueInstance();
+			logic.ReceiptShowStartedEvent += delegate { shown = DateTime.Now; };
+			logic.ErrStartEvent += delegate(object sender, string message) { slide = message; };
+			logic.SlideShowNextBitmapEvent += delegate(object sender, Bitmap bitmap)
+			{
+				slide = bitmap == null ? "no picture" : bitmap.Width + "x" + bitmap.Height + (DateTime.Now - shown >= TimeSpan.FromMinutes(1) ? " after 1 min" : " too early");
+				next.Set();
+			};
+			logic.SetState(ApplicationLogic.State.eInitSett, null);
+			next.WaitOne(120000);
+			FreshStart.Result = slide;
+		}
+
+		static int FreePort()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
 		}
 	}
 }
