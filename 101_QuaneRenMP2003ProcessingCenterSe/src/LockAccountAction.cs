@@ -45,13 +45,13 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 					throw new ProcessingException(
 						CultureStrings.GlobalAccountOnLocalLockDenied,
 						(int)LogicExceptionCode.GlobalAccountOnLocalLockDenied);
-				// Closed and blocked accounts are refused in both directions, locking and
-				// unlocking alike.
+				// Closed accounts are refused in both directions; a blocked account only when it
+				// is locked, so that unlocking can take effect.
 				if (Convert.ToInt32(accountInfo[SyncConst.Account.IsClosed]) != 0)
 					throw new ProcessingException(
 						CultureStrings.AccountIsClosed,
 						(int)LogicExceptionCode.AccountIsClosed);
-				if (Convert.ToInt32(accountInfo[SyncConst.Account.IsBlocked]) != 0)
+				if (isLocking && Convert.ToInt32(accountInfo[SyncConst.Account.IsBlocked]) != 0)
 					throw new ProcessingException(
 						CultureStrings.AccountIsBlocked,
 						(int)LogicExceptionCode.AccountIsBlocked);

@@ -1,11 +1,12 @@
 /* Accounts of the processing cash desk (job 1), run after ProcessingCashDeskClosedLoop.sql: the firm's loyalty club
-   (currency 1, accumulation and bonus type 3), which the accounts screen (AccountsController) needs for its operations; two
+   (currency 1, accumulation type 7 of its own, bonus type 3), which the accounts screen (AccountsController) needs for its operations; two
    account types of cash kind (5 and 6; the screen's movements refuse cashless accounts, a move needs two of a client's
    accounts); CashPvg 362 (FEA_CAARD: opening and closing
    accounts on the screen) and 403 (IsDepositLifted: a deposit of a client outside the local group may be closed at the
    cash desk); the PC keyboard (device 2) also serves as the card reader (Discount subsystem), so a card code typed or
    entered on the screen keyboard reaches the accounts screen (kept when ProcessingCashDeskClients.sql has set it). */
-INSERT INTO LOYALTYCLUB (LOYALTYCLUBID, LOYALTYCLUBNAME, ASKPINCODE, CURRENCYID, ACCUMACCOUNTTYPEID, BONUSACCOUNTTYPEID) VALUES (1, 'Club', 0, 1, 3, 3);
+INSERT INTO LOYALTYCLUB (LOYALTYCLUBID, LOYALTYCLUBNAME, ASKPINCODE, CURRENCYID, ACCUMACCOUNTTYPEID, BONUSACCOUNTTYPEID) VALUES (1, 'Club', 0, 1, 7, 3);
+INSERT INTO ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) VALUES (7, 'Accumulation', 0, 1, 0);
 INSERT INTO ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) VALUES (5, 'Personal', 0, 0, 0);
 INSERT INTO ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) VALUES (6, 'Savings', 0, 0, 0);
 UPDATE FIRM SET LOYALTYCLUBID = 1 WHERE FIRMID = 1;

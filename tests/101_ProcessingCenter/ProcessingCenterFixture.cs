@@ -33,6 +33,11 @@ namespace QuaneRen.Tests.ProcessingCenter
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (5, 1, 'Client 5', 0);" +
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (6, 1, 'Client 6', 0);" +
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (7, 1, 'Client 7', 0);" +
+            // loyalty club 1 (accumulation type 3, bonus type 4) and client 8 of an ordinary group for the loyalty integration
+            "insert into ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) values (3, 'Accumulation', 0, 1, 0);" +
+            "insert into ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) values (4, 'Bonus', 0, 1, 0);" +
+            "insert into LOYALTYCLUB (LOYALTYCLUBID, LOYALTYCLUBNAME, ASKPINCODE, CURRENCYID, ACCUMACCOUNTTYPEID, BONUSACCOUNTTYPEID) values (1, 'Club', 0, 1, 3, 4);" +
+            "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (8, 1, 'Client 8', 0);" +
             "insert into DCARD (DCARDID, DCARDCODE, CLNTID, ISPAYMENT, LOCKED, DELFLAG) values ('6', 'CARD6', 6, 1, 0, 0);" +
             "insert into FIRM (FIRMID, FIRMNAME, ASKPINCODE) values (1, 'Firm', 0);" +
             "insert into SAREA (SAREAID, SAREANAME, FIRMID) values (1, 'Shop', 1);" +
@@ -51,7 +56,8 @@ namespace QuaneRen.Tests.ProcessingCenter
             Directory.CreateDirectory(dir);
             Fill(rootDb);
             Fill(branchDb);
-            root = Start("root.xml", rootDb, "<Settings><Parameter>RootFlag</Parameter><Value>1</Value></Settings><Settings><Parameter>Port</Parameter><Value>5040</Value></Settings>");
+            root = Start("root.xml", rootDb, "<Settings><Parameter>RootFlag</Parameter><Value>1</Value></Settings><Settings><Parameter>Port</Parameter><Value>5040</Value></Settings>" +
+                "<Settings><Parameter>RequestProcessingFrequency</Parameter><Value>1000</Value></Settings>");
             branch = Start("branch.xml", branchDb, "<Settings><Parameter>RootFlag</Parameter><Value>0</Value></Settings><Settings><Parameter>SystemId</Parameter><Value>2</Value></Settings>" +
                 "<Settings><Parameter>Port</Parameter><Value>5041</Value></Settings><Settings><Parameter>AccountServerAddress</Parameter><Value>" + RootAddress + "</Value></Settings>" +
                 "<Settings><Parameter>AccountServerSynchronizationPeriod</Parameter><Value>1000</Value></Settings>");

@@ -14,7 +14,7 @@ namespace QuaneRen.Tests.ProcessingCenter
     /// </summary>
     public class ProcessingCenterTests : IClassFixture<ProcessingCenterFixture>
     {
-        private const int Deposit = 1, Credit = 2, Uah = 1;
+        private const int Deposit = 1, Credit = 2, Accumulation = 3, Bonus = 4, Uah = 1;
         private readonly ProcessingCenterFixture pc;
 
         public ProcessingCenterTests(ProcessingCenterFixture pc)
@@ -154,6 +154,51 @@ namespace QuaneRen.Tests.ProcessingCenter
             Assert.Equal(147010, ErrorOf(() => pc.Root.ProcessDocument(new CancelDocument(AccountDocSource.CashDesk, Guid.NewGuid(), payment), true)));
             // a deposit type takes no credit limit
             Assert.Equal(147046, ErrorOf(() => pc.Root.SetMaxCredit(pc.Root.OpenAccount(Deposit, Uah, 5, "no credit", false), 10)));
+        }
+
+        // The outside system feeds the root's loyalty integration through its tables (client 8).
+        [Fact]
+        public void BackDocumentIsPostedToItsAccount()
+        {
+            Guid account = pc.Root.OpenAccount(Deposit, Uah, 8, "back document", false);
+            pc.RootScalar("insert into BACKACCOUNTTRANS (BACKACCOUNTTRANSID, CLNTID, CURRENCYID, ACCOUNTTYPEID, TRANSTYPE, TRANSSUM, AUTOCREATEACCOUNT, ACCOUNTDOCSOURCE) " +
+                "select 'a8000000-0000-0000-0000-000000000001', CLNTID, CURRENCYID, ACCOUNTTYPEID, 1, 40, 0, 2 from ACCOUNT where DESCRIPTION=@DESCRIPTION", "back document");
+            Assert.Equal(40m, WaitForSum(pc.Root, account, 40m));
+        }
+
+        [Fact]
+        public void ClientTotalsFollowTheClubsAccumulationAndBonusAccounts()
+        {
+            Guid accum = pc.Root.OpenAccount(Accumulation, Uah, 8, "accumulation", false);
+            Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), accum, 30));
+            Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), pc.Root.OpenAccount(Bonus, Uah, 8, "bonus", false), 5));
+            const string totals = "select CLNTSUM || ' ' || CLNTBONUS from PCCLNTSUM S join ACCOUNT A on A.CLNTID=S.CLNTID where A.DESCRIPTION=@DESCRIPTION";
+            Assert.Equal("30.0000 5.0000", WaitForRoot(totals, "accumulation", "30.0000 5.0000"));
+            Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), accum, 10));
+            Assert.Equal("40.0000 5.0000", WaitForRoot(totals, "accumulation", "40.0000 5.0000"));
+        }
+
+        [Fact]
+        public void UnblockAccountRequestUnblocksABlockedAccount()
+        {
+            Guid account = pc.Root.OpenAccount(Credit, Uah, 8, "to unblock", false);
+            pc.Root.LockAccount(account);
+            // request 4 (UnblockAccount) with its one item, key 11: the account's ID
+            pc.RootScalar("insert into PCREQUESTITEMSSYNC (SAREAID, SYSTEMID, REQUESTID, REQUESTKEY, REQUESTVAL) values (1, 1, 1, 11, @DESCRIPTION)", account.ToString());
+            pc.RootScalar("insert into PCREQUESTSYNC (SAREAID, SYSTEMID, REQUESTID, REQUESTTYPE, REQUESTTIME, ITEMSCOUNT) values (1, 1, 1, 4, '1', 1)", "");
+            Assert.Equal("0", WaitForRoot("select ISBLOCKED from ACCOUNT where DESCRIPTION=@DESCRIPTION", "to unblock", "0"));
+        }
+
+        /// <summary>A value of the root's database as text, once it is the expected one (at most a minute).</summary>
+        private string WaitForRoot(string sql, string description, string expected)
+        {
+            string value = null;
+            for (int i = 0; i < 60 && value != expected; i++)
+            {
+                Thread.Sleep(1000);
+                value = Convert.ToString(pc.RootScalar(sql, description));
+            }
+            return value;
         }
 
         [Fact]

@@ -164,9 +164,13 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 				"UPDATENUM=UpdateNumFromParam", "UPDATENUM=UpdateNumToParam");
 		}
 
+		/// <summary>
+		/// Счета накопительного и бонусного видов клуба, измененные в диапазоне номеров обновления (суммы клиентов).
+		/// </summary>
 		public static PrepQuery GetAccountsForClntSumByUpdateNumQuery()
 		{
-			return GetAccountsByUpdateNumQuery();
+			return Account("select * from ACCOUNT where ACCOUNTTYPEID in (:ACCUMACCOUNTTYPEID, :BONUSACCOUNTTYPEID) and UPDATENUM between :UpdateNumFromParam and :UpdateNumToParam order by UPDATENUM",
+				"ACCOUNTTYPEID=ACCUMACCOUNTTYPEID", "ACCOUNTTYPEID=BONUSACCOUNTTYPEID", "UPDATENUM=UpdateNumFromParam", "UPDATENUM=UpdateNumToParam");
 		}
 
 		public static PrepQuery GetFullLocalAccountBySyncStatusFlagQuery()
