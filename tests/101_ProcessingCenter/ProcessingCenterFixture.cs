@@ -33,6 +33,11 @@ namespace QuaneRen.Tests.ProcessingCenter
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (5, 1, 'Client 5', 0);" +
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (6, 1, 'Client 6', 0);" +
             "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (7, 1, 'Client 7', 0);" +
+            // loyalty club 1 (accumulation type 3, bonus type 4) and client 8 of an ordinary group for the loyalty integration
+            "insert into ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) values (3, 'Accumulation', 0, 1, 0);" +
+            "insert into ACCOUNTTYPE (ACCOUNTTYPEID, ACCOUNTTYPENAME, ACCOUNTTYPEVALUE, ACCOUNTKINDVALUE, MAXCREDIT) values (4, 'Bonus', 0, 1, 0);" +
+            "insert into LOYALTYCLUB (LOYALTYCLUBID, LOYALTYCLUBNAME, ASKPINCODE, CURRENCYID, ACCUMACCOUNTTYPEID, BONUSACCOUNTTYPEID) values (1, 'Club', 0, 1, 3, 4);" +
+            "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (8, 1, 'Client 8', 0);" +
             "insert into DCARD (DCARDID, DCARDCODE, CLNTID, ISPAYMENT, LOCKED, DELFLAG) values ('6', 'CARD6', 6, 1, 0, 0);" +
             "insert into FIRM (FIRMID, FIRMNAME, ASKPINCODE) values (1, 'Firm', 0);" +
             "insert into SAREA (SAREAID, SAREANAME, FIRMID) values (1, 'Shop', 1);" +
@@ -43,7 +48,8 @@ namespace QuaneRen.Tests.ProcessingCenter
         private readonly string rootDb = FirebirdTestDb.Create("pcroot");
         private readonly string branchDb = FirebirdTestDb.Create("pcbranch");
         private readonly string dir = Path.Combine(Path.GetTempPath(), "pc_" + Guid.NewGuid().ToString("N"));
-        private const string RootSettings = "<Settings><Parameter>RootFlag</Parameter><Value>1</Value></Settings><Settings><Parameter>Port</Parameter><Value>5040</Value></Settings>";
+        private const string RootSettings = "<Settings><Parameter>RootFlag</Parameter><Value>1</Value></Settings><Settings><Parameter>Port</Parameter><Value>5040</Value></Settings>" +
+            "<Settings><Parameter>RequestProcessingFrequency</Parameter><Value>1000</Value></Settings>";
         private Process root;
         private readonly Process branch;
 
