@@ -3,13 +3,12 @@ using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using QuaneRen.MP2003.MobileDataServer.InfoKioskMK1100;
 using QuaneRen.MP2003.MobileDataServer.Proxy.ReceiptServiceProxy;
 using QuaneRen.MP2003.MobileDataServer.StandIn;
 using QuaneRen.Tests.Globals;
+using QuaneRen.Tests.WebSites;
 using Xunit;
 
 namespace QuaneRen.Tests.InfoKiosk
@@ -33,7 +32,7 @@ namespace QuaneRen.Tests.InfoKiosk
 		static void Scan()
 		{
 			string dir = (string)FreshStart.Argument;
-			int port = FreePort();
+			int port = WebSite.FreePort();
 			Server.Start(port, Path.Combine(dir, "MobileDataServer.sdf"));
 			File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InfoKioskMK1100.xml"), string.Format(
 				"<SettingsDataset xmlns=\"http://tempuri.org/SettingsDataset.xsd\">" +
@@ -91,9 +90,9 @@ namespace QuaneRen.Tests.InfoKiosk
 			string picture = Path.Combine(pictures, "kiosk-test.png");
 			using (Bitmap bitmap = new Bitmap(40, 30))
 				bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
-			int port = FreePort();
+			int port = WebSite.FreePort();
 			File.WriteAllText(Path.Combine(dir, "MobileDataServer.xml"), "<SettingsDataset xmlns=\"http://tempuri.org/SettingsDataset.xsd\">" +
-				"<Settings><Parameter>remotingPort</Parameter><Value>" + FreePort() + "</Value><Crypt>false</Crypt></Settings>" +
+				"<Settings><Parameter>remotingPort</Parameter><Value>" + WebSite.FreePort() + "</Value><Crypt>false</Crypt></Settings>" +
 				"<Settings><Parameter>scrSaverShow</Parameter><Value>true</Value><Crypt>false</Crypt></Settings>" +
 				"<Settings><Parameter>scrSaverTime</Parameter><Value>1</Value><Crypt>false</Crypt></Settings>" +
 				"<Settings><Parameter>scrSaverInterval</Parameter><Value>1</Value><Crypt>false</Crypt></Settings></SettingsDataset>");
@@ -137,15 +136,6 @@ namespace QuaneRen.Tests.InfoKiosk
 			logic.SetState(ApplicationLogic.State.eInitSett, null);
 			next.WaitOne(120000);
 			FreshStart.Result = slide;
-		}
-
-		static int FreePort()
-		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			return port;
 		}
 	}
 }

@@ -88,7 +88,7 @@ namespace QuaneRen.Tests.ProcessingCenter
         }
 
         /// <summary>A value from the root's database, the sync tables of an account by its description.</summary>
-        public object RootScalar(string sql, string description)
+        public object RootScalar(string sql, string description, object value = null)
         {
             using (FbConnection con = new FbConnection(ConnectionString(rootDb)))
             {
@@ -96,6 +96,8 @@ namespace QuaneRen.Tests.ProcessingCenter
                 using (FbCommand cmd = new FbCommand(sql, con))
                 {
                     cmd.Parameters.AddWithValue("@DESCRIPTION", description);
+                    if (value != null)
+                        cmd.Parameters.AddWithValue("@VALUE", value);
                     return cmd.ExecuteScalar();
                 }
             }

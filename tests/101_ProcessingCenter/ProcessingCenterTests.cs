@@ -137,8 +137,8 @@ namespace QuaneRen.Tests.ProcessingCenter
             Post(pc.Root, new SubDocument(AccountDocSource.CashDesk, Guid.NewGuid(), account, 30));
             const string lines = "select count(*) from ACCOUNTTRANS T join ACCOUNT A on A.ACCOUNTID1=T.ACCOUNTID1 and A.ACCOUNTID2=T.ACCOUNTID2 where A.DESCRIPTION=@DESCRIPTION";
             // the document is sent and three days old; the root restarts with a life limit of one day and its cleaner due now
-            pc.RootScalar("update ACCOUNTDOC D set UPDATENUM=1, ACCOUNTDOCTIME='" + QuaneRen.Globals.DateTimeHelper.ToLogDate(DateTime.Now.AddDays(-3)) +
-                "' where exists (" + lines.Replace("count(*)", "1") + " and T.ACCOUNTDOCID1=D.ACCOUNTDOCID1 and T.ACCOUNTDOCID2=D.ACCOUNTDOCID2)", "cleaned");
+            pc.RootScalar("update ACCOUNTDOC D set UPDATENUM=1, ACCOUNTDOCTIME=@VALUE where exists (" + lines.Replace("count(*)", "1") +
+                " and T.ACCOUNTDOCID1=D.ACCOUNTDOCID1 and T.ACCOUNTDOCID2=D.ACCOUNTDOCID2)", "cleaned", QuaneRen.Globals.DateTimeHelper.ToLogDate(DateTime.Now.AddDays(-3)));
             pc.RestartRoot("<Settings><Parameter>AccountSynchronizationDocumentLifeLimitDays</Parameter><Value>1</Value></Settings>" +
                 "<Settings><Parameter>AccountSynchronizationDocumentCleanerLaunchTime</Parameter><Value>" +
                 DateTime.Now.AddMinutes(DateTime.Now.Hour < 12 ? 30 : -30).ToString("HH:mm:ss") + "</Value></Settings>");
