@@ -65,6 +65,31 @@ namespace QuaneRen.Tests.DocManager
             Assert.Equal("Информация|1::10|2::5|1::1|2::1|-1:2000000000015:1", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, ReceiveFromTheDataTerminalIntoACreatedTask, NewFolder()));
         }
 
+        /// <summary>
+        /// DocManager's scanner is the Casio IT-600 driver beside it: a code read by the scanner
+        /// (appended to the Calib stand-in's scan file) arrives once as an article message.
+        /// </summary>
+        [Fact]
+        public void ScannedCodeArrivesAsOneArticleMessage()
+        {
+            Assert.Equal("4600000000011", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, Scan, null));
+        }
+
+        static void Scan()
+        {
+            List<string> articles = new List<string>();
+            InputDeviceManagerBase manager = EnviromentFactory.GetDeviceManager();
+            manager.ArticleMessage += delegate(object sender, InputDeviceManagerEventArgs args) { lock (articles) articles.Add(args.Message); };
+            manager.Start();
+            File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scanner.txt"), "4600000000011\n");
+            for (int i = 0; i < 100 && articles.Count == 0; i++)
+                Thread.Sleep(100);
+            Thread.Sleep(500);
+            manager.Dispose();
+            lock (articles)
+                FreshStart.Result = string.Join("|", articles.ToArray());
+        }
+
         static void SaveAndLoadSettings()
         {
             Start(false);

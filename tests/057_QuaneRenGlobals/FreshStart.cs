@@ -58,14 +58,24 @@ namespace QuaneRen.Tests.Globals
 
 		/// <summary>
 		/// A base folder of its own (a copy of the test output), so that files read from the
-		/// base folder, such as asmSettings.xml, belong to one test only.
+		/// base folder, such as asmSettings.xml, belong to one test only. The test output holds
+		/// DocManager's terminal driver; with another program's name, the copy takes all its files (programs,
+		/// scripts), and that program's driver, from its own folder, stands beside the library in its place.
 		/// </summary>
-		public static string CopyOfBaseFolder()
+		public static string CopyOfBaseFolder(string program = null)
 		{
+			const string drivers = "QuaneRen.MP2003.MobileDataServer.Devices.Drivers.*.dll";
 			string dir = Path.Combine(Path.GetTempPath(), "quanerentest-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
-			foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+			foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, program == null ? "*.dll" : "*"))
 				File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+			if (program != null)
+			{
+				foreach (string file in Directory.GetFiles(dir, drivers))
+					File.Delete(file);
+				foreach (string file in Directory.GetFiles(Path.Combine(Firebird.FirebirdTestDb.RepoRoot, "programs/" + program + "/bin/Debug"), drivers))
+					File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+			}
 			return dir;
 		}
 

@@ -26,7 +26,7 @@ namespace QuaneRen.Tests.InfoKiosk
 			string dir = Path.Combine(Path.GetTempPath(), "quaneren-kiosk-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			Assert.Equal("0|Молоко 2,5% 1 л 65.90 65.90|Товар не найден: 4600000000099",
-				FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, Scan, dir));
+				FreshStart.Run(FreshStart.CopyOfBaseFolder("InfoKiosk"), Scan, dir));
 		}
 
 		static void Scan()
@@ -107,7 +107,7 @@ namespace QuaneRen.Tests.InfoKiosk
 					string output;
 					while ((output = server.StandardOutput.ReadLine()) != null && !output.StartsWith("online services"))
 						;
-					Assert.Equal("40x30 after 1 min", FreshStart.Run(FreshStart.CopyOfBaseFolder(), SlideShow, port));
+					Assert.Equal("40x30 after 1 min", FreshStart.Run(FreshStart.CopyOfBaseFolder("InfoKiosk"), SlideShow, port));
 				}
 				finally
 				{
