@@ -18,7 +18,7 @@ namespace QuaneRen.Tests.WGWebCashDesk
 {
 	/// <summary>
 	/// The web cash desk (128) as README runs it: WebGate on the cash desk example's database, 128's settings
-	/// row with 1 licence and SessionUsageLifePeriod 1000 ms. The gateway runs in a fresh start (a process of
+	/// row with 1 licence and SessionUsageLifePeriod 5000 ms (room for a slow second log-on). The gateway runs in a fresh start (a process of
 	/// its own) (128 keeps its sessions in a singleton).
 	/// </summary>
 	public class CashierSessionTests
@@ -58,7 +58,7 @@ namespace QuaneRen.Tests.WGWebCashDesk
 				string[] r = new string[4];
 				r[0] = Call("UserAuthentication?SAreaID=1&SlotID=1&UserName=Ivanov&Password=2222", ref ivanov);
 				r[1] = Call("UserAuthentication?SAreaID=1&SlotID=2&UserName=Cashier&Password=1111", ref cashier);
-				Thread.Sleep(3000);
+				Thread.Sleep(8000);
 				r[2] = Call("ReadReceipt", ref ivanov);
 				r[3] = Call("UserAuthentication?SAreaID=1&SlotID=2&UserName=Cashier&Password=1111", ref cashier);
 				FreshStart.Result = r;
@@ -82,10 +82,10 @@ namespace QuaneRen.Tests.WGWebCashDesk
 				MPBaseMediator db = new MPBaseMediator();
 				db.Open(prms);
 				db.ExecuteNonQuery("insert into CASHIER (CASHIERID, CASHIERGRPID, CASHIERNAME, CASHIERDISABLED, CASHIERKEY) values (2, 1, 'Ivanov', 0, '2222')");
-				// 1 licence (key 4) and SessionUsageLifePeriod 1000 ms (key 7)
+				// 1 licence (key 4) and SessionUsageLifePeriod 5000 ms (key 7)
 				QueryParamCollection qp = new QueryParamCollection();
 				qp.Add(new QueryParam(SyncConst.WebGateCfg.TableName, SyncConst.WebGateCfg.CfgValue, "OLD", "<PLUGINPARAMKEY>4</PLUGINPARAMKEY><PLUGINPARAMVALUE>2<"));
-				qp.Add(new QueryParam(SyncConst.WebGateCfg.TableName, SyncConst.WebGateCfg.CfgValue, "NEW", "<PLUGINPARAMKEY>7</PLUGINPARAMKEY><PLUGINPARAMVALUE>1000</PLUGINPARAMVALUE>" +
+				qp.Add(new QueryParam(SyncConst.WebGateCfg.TableName, SyncConst.WebGateCfg.CfgValue, "NEW", "<PLUGINPARAMKEY>7</PLUGINPARAMKEY><PLUGINPARAMVALUE>5000</PLUGINPARAMVALUE>" +
 					"</PLUGINPARAM><PLUGINPARAM><PLUGINPARAMKEY>4</PLUGINPARAMKEY><PLUGINPARAMVALUE>1<"));
 				db.ExecuteNonQuery(new PrepQuery(string.Format("update WGPLUGINSETTINGS set DATA = replace(DATA, {0}OLD, {0}NEW)", QueryParam.ParamsPref), qp));
 				db.Close();
