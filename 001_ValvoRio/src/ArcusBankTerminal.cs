@@ -191,7 +191,7 @@ namespace ValvoRio
 
         public void Close()
         {
-            return;
+            _isOpen = false;
         }
 
         /// <summary>
@@ -688,7 +688,7 @@ namespace ValvoRio
         static readonly Encoding CurrentEncoding = Encoding.GetEncoding(1251);
 
         /// <summary>
-        /// When coins are shown, the value is truncated to whole units: 12.99 becomes 12. Otherwise
+        /// When coins are shown, the value is sent in minor units: 12.99 becomes 1299. Otherwise
         /// it is divided by 100 first, so 1299 becomes 12.
         /// </summary>
         public static int GetAmmount(Money money)
