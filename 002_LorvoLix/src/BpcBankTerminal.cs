@@ -83,11 +83,12 @@ namespace LorvoLix
 
         /// <summary>
         /// _bank is created only in Open, so calling Close before Open throws
-        /// NullReferenceException; _isOpen stays true after Close.
+        /// NullReferenceException.
         /// </summary>
         public void Close()
         {
             _bank.Dispose();
+            _isOpen = false;
         }
 
         public Parameter[] GetParameters(PortType portType)
@@ -709,14 +710,13 @@ namespace LorvoLix
         }
 
         /// <summary>
-        /// Throws only when both the error flag and the error details are present; an error result
-        /// that has no details passes silently.
+        /// Throws whenever the error flag is set, using the error details when they are present.
         /// </summary>
         private static void TestResult(TransactionResult result)
         {
-            if (result.Result == TransactionResultTypeEnum.Error && result.Error != null)
+            if (result.Result == TransactionResultTypeEnum.Error)
             {
-                throw new DeviceException(result.Error.ErrorDescription);
+                throw new DeviceException(result.Error != null ? result.Error.ErrorDescription : "Невозможно выпонить операцию. Обратитесь к администратору.");
             }
         }
 
@@ -726,7 +726,7 @@ namespace LorvoLix
         /// </summary>
         private void TestTransactionResult(TransactionResult transactionResult) {
             if (transactionResult.Result == TransactionResultTypeEnum.Error || transactionResult.Error != null) {
-                throw new DeviceException("Невозможно выпонить операцию. Обратитесь к администратору.\n" + transactionResult.Error.ErrorDescription);
+                throw new DeviceException("Невозможно выпонить операцию. Обратитесь к администратору.\n" + (transactionResult.Error != null ? transactionResult.Error.ErrorDescription : ""));
             }
         }
 
