@@ -978,7 +978,7 @@ namespace CalsaTec.Manager
                 }
                 for (int i = 0; i < l; i++)
                 {
-                    var t = name.Substring(i * MaxWidthPrintingLine, name.Length > MaxWidthPrintingLine ? MaxWidthPrintingLine : name.Length);
+                    var t = name.Substring(i * MaxWidthPrintingLine, Math.Min(MaxWidthPrintingLine, name.Length - i * MaxWidthPrintingLine));
                     PrintTextOnPrinter(t);
                 }
                 name = name.Length > l * MaxWidthPrintingLine ? name.Substring((l * MaxWidthPrintingLine)) : "";
@@ -1242,13 +1242,16 @@ namespace CalsaTec.Manager
 
         public void ZReportPrint()
         {
-            if (!IsAcknowledges(0))
+            lock (_sync)
             {
-                throw new CommandException(CultureString.IsAcknowledgesException);
+                if (!IsAcknowledges(0))
+                {
+                    throw new CommandException(CultureString.IsAcknowledgesException);
+                }
+                WriteArgument writeArgument = new WriteArgument { Command = Commands.FR };
+                WriteCommand(writeArgument);
+                ReadCommand(true);
             }
-            WriteArgument writeArgument = new WriteArgument { Command = Commands.FR };
-            WriteCommand(writeArgument);
-            ReadCommand(true);
         }
 
         public void DetailFiscalRZeport(ushort fromNo, ushort toNo)
@@ -1880,7 +1883,6 @@ namespace CalsaTec.Manager
                     {
                         throw new ReadException(CultureString.EmptyDataException);
                     }
-                    MaxWidthPrintingLine = readArgument.Data[0];
                     return (OperatingParameter)readArgument.Data[0];
                 }
             }
