@@ -1741,8 +1741,7 @@ namespace CalsaTec
                 var name = artName;
                 // With both pack-name options on, the pack name is printed as the item name and
                 // the article name moves to its own line. The original name is kept in `name`
-                // because the void registration at line 1721 must use the same name that was
-                // registered.
+                // so that it can be moved into packName.
                 if (_printPackNameNewLine && _printPackNameAfterArtName && !string.IsNullOrEmpty(packName))
                 {
                     artName = packName;
@@ -1838,7 +1837,7 @@ namespace CalsaTec
                             if (cancelled)
                             {
                                 PrintTextLine("Отмена");
-                                _driver.Registration(name, intCount,
+                                _driver.Registration(artName, intCount,
                                                 MoneyHelp.GetAmmount(unitPrice),
                                                 FoOptions.FiscalReceiptOptions.Void,
                                                 taxOptions, FoOptions.ExtraCounterOptions.NullExtraCounter);

@@ -177,6 +177,30 @@ namespace QuaneRen.Tests.Printers
 						"FO " + PrinterEnd.Hex(Cp866.GetBytes("Хлеб")) + "00" + "000000002000" + "000000001250" + "10",
 						"FF " + PrinterEnd.Hex(Cp866.GetBytes("НАЛИЧНЫЕ")) + "00" + "000000002500" + "00" }, end.Take());
 
+					// a name longer than two lines printed in full: the lines go out as text, the item
+					// is registered; a cancelled item shown under its pack name is voided under that name
+					printer.Init(null, null, null, null, "", "", PrinterOptions.PrintFullGoodName |
+						PrinterOptions.PrintPackageNameForNewLine | PrinterOptions.PrintPackageNameAfterArticleName);
+					end.Take();
+					string longName = new string('Х', 32) + new string('Б', 28);
+					printer.BeginReceipt(ReceiptType.Sale, 1, 42, "", "");
+					printer.PrintReceiptItem(1002, longName, new Money(1250), new Quantity(1), "шт", new Money(1250), "",
+						new Money(0), new Money(0), TaxGrp.Tax1, 8, false, "", "");
+					printer.PrintReceiptItem(1001, "Хлеб", new Money(1250), new Quantity(1), "шт", new Money(1250), "",
+						new Money(0), new Money(0), TaxGrp.Tax1, 7, true, "", "Батон");
+					Assert.Equal(new[] { "IC ", "FS 00",
+						"NT " + PrinterEnd.Hex(Cp866.GetBytes(new string('Х', 32))) + "00",
+						"NT " + PrinterEnd.Hex(Cp866.GetBytes(new string('Б', 28))) + "00",
+						"FO 00" + "000000001000" + "000000001250" + "10",
+						"NT " + PrinterEnd.Hex(Cp866.GetBytes("Хлеб")) + "00",
+						"FO " + PrinterEnd.Hex(Cp866.GetBytes("Батон")) + "00" + "000000001000" + "000000001250" + "10",
+						"NT " + PrinterEnd.Hex(Cp866.GetBytes("Отмена")) + "00",
+						"FO " + PrinterEnd.Hex(Cp866.GetBytes("Батон")) + "00" + "000000001000" + "000000001250" + "90" }, end.Take());
+					payment = new PrinterPayment();
+					payment.SetSum(new Money(1250), PaymentType.Cash);
+					printer.EndReceipt(new Money(1250), payment);
+					end.Take();
+
 					// the block refuses the cash-in: error 7, no paper
 					end.Refused = Commands.NO;
 					end.Error = 7;
