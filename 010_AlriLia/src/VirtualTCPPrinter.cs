@@ -17,6 +17,7 @@ namespace AlriLia
 		private readonly Thread _thread;
 		private const byte EndMessageSymbol = 0x04;
 		private readonly int _port;
+		private TcpListener _listener;
 
 		/// <summary>
 		/// Конструктор VirtualTCPPrinter
@@ -44,14 +45,14 @@ namespace AlriLia
 			try
 			{
 				List<byte> resul = new List<byte>(100);
-				TcpListener listener = new TcpListener(new IPAddress(new byte[] { 0, 0, 0, 0 }), _port);
-				listener.Start();//Старт Сервера
+				_listener = new TcpListener(new IPAddress(new byte[] { 0, 0, 0, 0 }), _port);
+				_listener.Start();//Старт Сервера
 
 				while (true)//Пока выполняется поток
 				{
 					try
 					{
-						Socket clientSocket = listener.AcceptSocket();//Ждём сессии с клиента
+						Socket clientSocket = _listener.AcceptSocket();//Ждём сессии с клиента
 
 						resul.Clear();//Чистим полученное на прошлом шаге
 
@@ -114,6 +115,8 @@ namespace AlriLia
 		private void Abort()
 		{
 			_thread.Abort("Exit");
+			if (_listener != null)
+				_listener.Stop();
 			_thread.Join();
 		}
 
@@ -124,7 +127,7 @@ namespace AlriLia
 		/// </summary>
 		public void Dispose()
 		{
-			if ((_thread != null) && (_thread.ThreadState == System.Threading.ThreadState.Running))
+			if ((_thread != null) && _thread.IsAlive)
 				Abort();
 		}
 
