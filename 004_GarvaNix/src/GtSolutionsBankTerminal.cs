@@ -125,6 +125,7 @@ namespace GarvaNix
 
         public void Close()
         {
+            _isOpen = false;
         }
 
         public Parameter[] GetParameters(PortType portType)

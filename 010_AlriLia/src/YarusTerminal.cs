@@ -196,6 +196,7 @@ namespace AlriLia
             // Close assumes Open ran; both fields are null before it.
             this._bank.Dispose();
             _vpr.Dispose();
+            this._isOpen = false;
         }
 
         //получить все параметры сооветсвенно типу порта

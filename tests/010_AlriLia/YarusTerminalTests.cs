@@ -55,9 +55,10 @@ namespace QuaneRen.Tests.BankTerminals
             IBankTerminal terminal = (IBankTerminal)DeviceInfo.GetDriver(DeviceType.BankTerminal, "YARUS");
             // the slip printer the terminal prints to listens on a port of its own
             Parameter[] prms = terminal.Parameters;
+            int printerPort = FreePort();
             for (int i = 0; i < prms.Length; i++)
                 if (prms[i].Key == 8)
-                    prms[i] = new Parameter(8, FreePort(), 0, 65535, prms[i].Description, false);
+                    prms[i] = new Parameter(8, printerPort, 0, 65535, prms[i].Description, false);
             terminal.Parameters = prms;
             terminal.Open(new Port(PortType.ETHERNET, ((IPEndPoint)udp.Client.LocalEndPoint).Port, "127.0.0.1"));
             try
@@ -87,6 +88,10 @@ namespace QuaneRen.Tests.BankTerminals
                 terminal.Close();
                 udp.Close();
             }
+            // once closed, the slip printer no longer holds its port, so the terminal can open again
+            TcpListener again = new TcpListener(IPAddress.Any, printerPort);
+            again.Start();
+            again.Stop();
         }
     }
 
