@@ -219,7 +219,7 @@ namespace QuaneRen.Devices.CompositeDevice
             IPortMessageNotify portNotify = port as IPortMessageNotify;
             if (portNotify != null)
             {
-                portNotify.UseMessageNotification = useConnectionNotification;
+                portNotify.UseMessageNotification = useMessageNotification;
             }
             else
             {
