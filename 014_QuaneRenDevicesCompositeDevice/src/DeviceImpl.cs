@@ -73,6 +73,7 @@ namespace QuaneRen.Devices.CompositeDevice
             {
                 receivedCardCodeList.Clear();
             }
+            receivedCardCodePart = "";
         }
         public event StringDataInputedEventHandler StringDataInputed;
         #endregion
@@ -375,6 +376,10 @@ namespace QuaneRen.Devices.CompositeDevice
                     string extractedCardID = ExtractCardID(cardCodeList[i].CardCode);
                     if (extractedCardID.Length > 0)
                     {
+                        if (cardCodeList[cardCodeList.Count - 1].IsComplete == false)
+                        {
+                            remainedCardCode = cardCodeList[cardCodeList.Count - 1].CardCode;
+                        }
                         return extractedCardID;
                     }
                 }

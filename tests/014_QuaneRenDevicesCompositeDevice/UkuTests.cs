@@ -36,5 +36,32 @@ namespace QuaneRen.Tests.CompositeDevice
                 }
             }
         }
+
+        [Fact]
+        public void CardCodeSplitAcrossReadsIsJoined()
+        {
+            using (PtyPair pty = new PtyPair())
+            {
+                ICompositeDevice uku = (ICompositeDevice)DeviceInfo.GetDriver(DeviceType.CompositeDevice, "C6E17088-518E-4f8a-9B50-D80170B1BE5E");
+                uku.Open(pty.Port);
+                try
+                {
+                    List<string> cards = new List<string>();
+                    uku.StringDataInputed += (s, e) => cards.Add(e.Message);
+                    // one read holds a whole card and the start of the next one
+                    pty.Write(Encoding.ASCII.GetBytes(";1234?\r;56"));
+                    System.Threading.Thread.Sleep(300);
+                    uku.CheckMessage();
+                    pty.Write(Encoding.ASCII.GetBytes("78?\r"));
+                    System.Threading.Thread.Sleep(300);
+                    uku.CheckMessage();
+                    Assert.Equal(new[] { "1234", "5678" }, cards);
+                }
+                finally
+                {
+                    uku.Close();
+                }
+            }
+        }
     }
 }
