@@ -19,12 +19,11 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 			internal FastKey(FastKeys fastKey, Keys key)
 			{
 				// Stored as given. Key has a public setter, so this value can be replaced after
-				// construction, unlike the action and the three captions.
+				// construction, unlike the action and the two resource captions.
 				this.key					= key;
 				this.fastKeyValue			= fastKey;
-				// ShortDescription is computed once, here, from the key passed in. Setting Key
-				// later does not recompute it, so after a rebind it still shows the caption of the
-				// original key.
+				// ShortDescription is computed here from the key passed in. Setting Key later
+				// recomputes it, so after a rebind it shows the caption of the new key.
 				this.shortDescription		= GetShortDescription(key);
 
 				// There is no default branch. An action with no case below leaves description and
@@ -1265,7 +1264,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 			/// <summary>
 			/// Key is the only member that can change after construction. Reassigning it keeps
 			/// FastKeyValue, Description and ExtDescription, because those follow the action. It
-			/// also keeps the ShortDescription computed from the constructor's key.
+			/// recomputes ShortDescription from the new key.
 			/// </summary>
 			public Keys Key
 			{
@@ -1276,6 +1275,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 set
                 {
                     key = value;
+                    shortDescription = GetShortDescription(value);
                 }
 			}
 
@@ -1292,8 +1292,8 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 			}
 
 			/// <summary>
-			/// Computed once in the constructor from the key passed there. It does not change when
-			/// Key is reassigned.
+			/// Computed in the constructor from the key passed there, and again whenever Key is
+			/// reassigned.
 			/// </summary>
 			public string ShortDescription
 			{
@@ -1327,8 +1327,8 @@ namespace QuaneRen.MP2003.CashDesk.Globals
 			}			
 
 			/// <summary>
-			/// Changed only by the constructor and the Key setter. The other four fields are
-			/// written only in the constructor.
+			/// Changed only by the constructor and the Key setter, as is shortDescription. The
+			/// other three fields are written only in the constructor.
 			/// </summary>
 			private Keys					key;
 			private string					shortDescription;
