@@ -147,7 +147,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 fastKeys[FastKeys.DialogSaleTypeRetail] = new FastKey(FastKeys.DialogSaleTypeRetail, InitKey(keyTable, FastKeys.DialogSaleTypeRetail, Keys.D1));
                 fastKeys[FastKeys.DialogSaleTypeWholesale] = new FastKey(FastKeys.DialogSaleTypeWholesale, InitKey(keyTable, FastKeys.DialogSaleTypeWholesale, Keys.D2));
                 fastKeys[FastKeys.DialogSaleTypeCredit] = new FastKey(FastKeys.DialogSaleTypeCredit, InitKey(keyTable, FastKeys.DialogSaleTypeCredit, Keys.D3));
-                fastKeys[FastKeys.DialogSaleTypeOrder] = new FastKey(FastKeys.DialogSaleTypeOrder, InitKey(keyTable, FastKeys.DialogSaleTypeOrder, Keys.D3));
+                fastKeys[FastKeys.DialogSaleTypeOrder] = new FastKey(FastKeys.DialogSaleTypeOrder, InitKey(keyTable, FastKeys.DialogSaleTypeOrder, Keys.D5));
                 fastKeys[FastKeys.DialogSaleTypeWeb] = new FastKey(FastKeys.DialogSaleTypeWeb, InitKey(keyTable, FastKeys.DialogSaleTypeWeb, Keys.D4));
                 fastKeys[FastKeys.DialogSaleTypeBack] = new FastKey(FastKeys.DialogSaleTypeBack, InitKey(keyTable, FastKeys.DialogSaleTypeBack, Keys.Left));
 
@@ -157,7 +157,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                 fastKeys[FastKeys.DialogReturnOperationBack] = new FastKey(FastKeys.DialogReturnOperationBack, InitKey(keyTable, FastKeys.DialogReturnOperationBack, Keys.Left));
 
                 fastKeys[FastKeys.DialogServiceTypeRepair] = new FastKey(FastKeys.DialogServiceTypeRepair, InitKey(keyTable, FastKeys.DialogServiceTypeRepair, Keys.D1));
-                fastKeys[FastKeys.DialogServiceTypeWarranty] = new FastKey(FastKeys.DialogServiceTypeWarranty, InitKey(keyTable, FastKeys.DialogServiceTypeWarranty, Keys.D1));
+                fastKeys[FastKeys.DialogServiceTypeWarranty] = new FastKey(FastKeys.DialogServiceTypeWarranty, InitKey(keyTable, FastKeys.DialogServiceTypeWarranty, Keys.D5));
                 fastKeys[FastKeys.DialogServiceTypeInstall] = new FastKey(FastKeys.DialogServiceTypeInstall, InitKey(keyTable, FastKeys.DialogServiceTypeInstall, Keys.D3));
                 fastKeys[FastKeys.DialogServiceTypeDelivery] = new FastKey(FastKeys.DialogServiceTypeDelivery, InitKey(keyTable, FastKeys.DialogServiceTypeDelivery, Keys.D2));
                 fastKeys[FastKeys.DialogServiceTypeOther] = new FastKey(FastKeys.DialogServiceTypeOther, InitKey(keyTable, FastKeys.DialogServiceTypeOther, Keys.D4));
