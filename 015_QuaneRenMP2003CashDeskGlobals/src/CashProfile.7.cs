@@ -221,8 +221,8 @@ namespace QuaneRen.MP2003.CashDesk.Globals {
 				// Devices of another profile, missing devices and rows already deleted are ignored
 				// silently, so a repeated call does nothing.
 				if (deviceRow != null &&
-						deviceRow.LOCALCASHPROFILEID == prifileId &&
-						deviceRow.RowState != DataRowState.Deleted) {
+						deviceRow.RowState != DataRowState.Deleted &&
+						deviceRow.LOCALCASHPROFILEID == prifileId) {
 					deviceRow.Delete();
 				}
 			}
