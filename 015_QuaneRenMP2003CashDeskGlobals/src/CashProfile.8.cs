@@ -110,12 +110,14 @@ namespace QuaneRen.MP2003.CashDesk.Globals {
 				//Изображение столика
 				if(!placeRow.IsPLACEPICTURENull()) {
 					// Image.FromStream keeps reading from its stream for the life of the image, so
-					// closing the stream right after loading can make later drawing of Picture
-					// fail.
+					// the loaded image is copied into a separate Bitmap before the stream is
+					// closed.
 					MemoryStream streamMem = new MemoryStream(placeRow.PLACEPICTURE);
 					// With a null picture column this field is never assigned and Picture returns
 					// null.
-					this.picture = Image.FromStream(streamMem);
+					using(Image loadedImage = Image.FromStream(streamMem)) {
+						this.picture = new Bitmap(loadedImage);
+					}
 					streamMem.Close();
 				}
 			}
