@@ -959,9 +959,9 @@ namespace QuaneRen.MP2003.CashDesk.Globals
             {
                 if (symbol == data[num])
                 {
-                    // Zero serves as "not yet set", so a run that starts at index 0 is detected
-                    // correctly but still reports pos 0.
-                    if (pos == 0)
+                    // The position is taken at the first match of the run, so a run that starts
+                    // at index 0 reports pos 0.
+                    if (count == 0)
                         pos = num;
                     count++;
                 }
