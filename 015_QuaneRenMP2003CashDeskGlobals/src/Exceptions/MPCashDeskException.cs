@@ -84,7 +84,14 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Exceptions
         /// <param name="ctx">Контекст сериализации.</param>
         public MPProfileException(SerializationInfo si, StreamingContext ctx)
 			: base(si, ctx) {
+			exceptionType = (ProfileExceptionType)si.GetInt32("exceptionType");
 		}
+
+        public override void GetObjectData(SerializationInfo si, StreamingContext ctx)
+        {
+            base.GetObjectData(si, ctx);
+            si.AddValue("exceptionType", (int)exceptionType);
+        }
 
         /// <summary>
         /// Инициализация класса.
@@ -102,9 +109,6 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Exceptions
         public MPProfileException(string message, ProfileExceptionType exceptionType)
             : base(message)
         {
-            // exceptionType is not written into SerializationInfo, and the serialization
-            // constructor does not restore it, so after deserialization ExceptionType reads as
-            // LoadLocalProfile, the first member.
             this.exceptionType = exceptionType;
         }
         /// <summary>

@@ -12,7 +12,20 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Exceptions {
     private int barcId; // At this barcode.
     private bool useBarcId; // Taking into account the barcode.
 
-    public MPDomainTooMuchPack(SerializationInfo si, StreamingContext ctx) : base(si, ctx) {}
+    public MPDomainTooMuchPack(SerializationInfo si, StreamingContext ctx) : base(si, ctx) {
+      articleCode = si.GetString("articleCode");
+      packagesId  = (int[])si.GetValue("packagesId", typeof(int[]));
+      barcId      = si.GetInt32("barcId");
+      useBarcId   = si.GetBoolean("useBarcId");
+    }
+
+    public override void GetObjectData(SerializationInfo si, StreamingContext ctx) {
+      base.GetObjectData(si, ctx);
+      si.AddValue("articleCode", articleCode);
+      si.AddValue("packagesId", packagesId, typeof(int[]));
+      si.AddValue("barcId", barcId);
+      si.AddValue("useBarcId", useBarcId);
+    }
 
     public MPDomainTooMuchPack(string message, string articleCode, int[] packagesId, int barcId) : base(message) {
       this.articleCode = articleCode;
