@@ -88,7 +88,11 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Forms {
 						return;
 
 					// Two decimals are kept as hundredths: "12.5" gives 1250 and "7" gives 700.
-					percentVal = Convert.ToUInt32(Convert.ToDecimal(value) * 100);
+					try {
+						percentVal = Convert.ToUInt32(Convert.ToDecimal(value) * 100);
+					} catch(OverflowException) {
+						return;
+					}
 					if(Percent.MaxValue < percentVal)
 						return;
 				}
@@ -149,6 +153,8 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Forms {
 			if(Char.IsNumber(symbol)) {
 				// Char.IsNumber also accepts non-ASCII digits, which then go through
 				// Convert.ToDecimal.
+				PercentText += symbol.ToString();
+			} else if(symbol.ToString() == System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator) {
 				PercentText += symbol.ToString();
 			} else {
 				switch((int)symbol) {

@@ -88,7 +88,14 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls
 					// Для дробной части всего 2 разряда
 					if ((indexDecSeparator != -1) && (value.Length - indexDecSeparator > 3))							return;
 					// Percent is stored in hundredths: "12,5" gives 1250.
-					res = (uint)(Convert.ToDecimal(value) * 100);
+					try
+					{
+						res = (uint)(Convert.ToDecimal(value) * 100);
+					}
+					catch (OverflowException)
+					{
+						return;
+					}
 					// Values above Percent.MaxValue are rejected before building the Percent.
 					if (Percent.MaxValue < res)	return;
 				}
@@ -147,9 +154,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls
 		// </summary>
 		public virtual void AddSymbol(char symbol)
 		{
-			// No separator is handled here, so fractions can only come through the text setter,
-			// not typed symbols.
-			if (Char.IsNumber(symbol))
+			if (Char.IsNumber(symbol) || symbol.ToString() == Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator)
 			{
 				PercentText += symbol.ToString();
 				return;
