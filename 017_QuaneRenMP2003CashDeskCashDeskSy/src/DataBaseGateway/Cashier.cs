@@ -139,13 +139,14 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
 		}
 
 		/// <summary>
-		/// This overload skips CheckCashier, so a disabled cashier still loads. The group table is
-		/// never filled here, so reading CASHIERGRP[0] throws; CASHIER[0] also throws when the ID
-		/// matches no row.
+		/// This overload skips CheckCashier, so a disabled cashier still loads. The group and its
+		/// rights are loaded without checks; CASHIER[0] throws when the ID matches no row.
 		/// </summary>
 		private void LoadCashierData(int cashierID)
 		{// загрузка кассира по его реальному идентификатору
 			cashierGateway.LoadByID(cashierID);
+			cashierGrpGateway.LoadByGroupId(dataSet.CASHIER[0].CASHIERGRPID);
+			cashierPvgGateway.LoadByGroupId(dataSet.CASHIER[0].CASHIERGRPID);
 
 			cashierId = dataSet.CASHIER[0].CASHIERID;
 			cashierName = dataSet.CASHIER[0].CASHIERNAME;
