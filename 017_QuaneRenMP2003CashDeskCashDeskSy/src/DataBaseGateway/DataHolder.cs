@@ -476,11 +476,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
         SYNC:   // Блокировка объекта соединения.
                 lock(localDB)
                 {
+                    bool ownTransaction = !localDB.InTransaction();
                     try
                     {
-                        // An outer transaction is joined rather than nested, but it is still
-                        // committed here once all tables are written.
-                        if (!localDB.InTransaction())
+                        // An outer transaction is joined rather than nested and is left for the
+                        // caller to commit or roll back.
+                        if (ownTransaction)
                             localDB.BeginTransaction();
                         // Сохраняем
                         foreach(SaveData sd in saveData)
@@ -489,7 +490,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
                             // saved or none is.
                             localDB.UpdateDir(sd.TableDataSet.Tables[sd.TableName]);
                         }
-                        if (localDB.InTransaction())
+                        if (ownTransaction && localDB.InTransaction())
                         {
                             localDB.EndTransaction(true);
                         }
@@ -497,7 +498,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
                     catch (MPDbException ex)
                     {
                         Log.Write(ex, this);
-                        if (localDB.InTransaction())
+                        if (ownTransaction && localDB.InTransaction())
                         {
                             localDB.EndTransaction(false);
                         }
@@ -507,13 +508,13 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
                     catch (Exception ex)
                     {
                         Log.Write(ex, this);
-                        if (localDB.InTransaction())
+                        if (ownTransaction && localDB.InTransaction())
                         {
                             localDB.EndTransaction(false);
                         }
 
-                        // Any other failure is rolled back too and wrapped, so callers only need
-                        // to catch MPDbException.
+                        // Any other failure is handled the same way and wrapped, so callers only
+                        // need to catch MPDbException.
                         throw new MPDbException(ex.Message, ex);
                     }
                 }
@@ -557,6 +558,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
                 lock(localDB)
                 {
                     localDB.BeginTransaction();
+                    try
+                    {
                     
                     // The counter is increased first, and the new value read back is the end of
                     // the reserved range.
@@ -619,9 +622,16 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway
                     // The range is the count values ending at the counter; for example, counter
                     // 150 and count 50 give 101 to 150.
                     int minvalue = lastValue - (int)count + 1;
-                    // If any step throws, this commit is skipped and the transaction is left open.
+                    // If any step throws, this commit is skipped and the transaction is rolled back.
                     localDB.EndTransaction(true);
                     return minvalue;
+                    }
+                    catch
+                    {
+                        if (localDB.InTransaction())
+                            localDB.EndTransaction(false);
+                        throw;
+                    }
                 }
         }
     }
