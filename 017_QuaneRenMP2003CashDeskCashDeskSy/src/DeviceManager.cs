@@ -154,6 +154,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
             // The profile is read before CloseDevices, and domainCommon must already be set
             // through the DomainCommon property.
             CashProfile cashProfile = domainCommon.CurrentCashProfile;
+            if (InputDevicesThread != null)
+            {
+                InputDevicesThread.Abort();
+                InputDevicesThread.Join();
+                InputDevicesThread = null;
+            }
             // Devices from the earlier profile are closed before the lists are cleared. Otherwise
             // allDevices would lose track of ports that are still open.
             CloseDevices();
@@ -2775,6 +2781,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
                     try
                     {
                         MPBankTerminalManager terminalManager = GetBankTerminalManager(bankTerinal);
+                        try
+                        {
 
                         // Each terminal is locked only while its capability is checked. A terminal
                         // that is already locked throws, and the error is logged and the terminal
@@ -2783,7 +2791,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
                         {
                             list.Add(bankTerinal);
                         }
-                        FreeBankTerminalManager(bankTerinal);
+                        }
+                        finally
+                        {
+                            FreeBankTerminalManager(bankTerinal);
+                        }
                     }
                     catch (MPCashDeskException ex)
                     {
@@ -2955,6 +2967,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
                 thread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
                 thread.IsBackground = true;
                 thread.Name = threadName;
+                _isExecuted = true;
                 thread.Start(new object[] { paymentData, iPayment });
             }
 
@@ -3061,8 +3074,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
                 Domain.IPayment iPayment = (Domain.IPayment)((object[])obj)[1];
                 try
                 {
-                    // The executing flag is set on the worker thread, so Payment's check does not
-                    // block a second call that comes before the thread starts.
+                    // The executing flag is already set by Payment before the thread starts, so
+                    // Payment's check blocks a second call that comes before the thread starts.
                     _isExecuted = true;
                     _iPayment = iPayment;
                     // On a virtual port the manager registers itself while the transaction runs,

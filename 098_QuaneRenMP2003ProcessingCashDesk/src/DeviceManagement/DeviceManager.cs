@@ -72,6 +72,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
             // read again, so calling Init again does not keep old drivers open. The per-subsystem
             // lists must be filled before InitDevices, because InitPrinter checks them to pick the
             // printer role.
+            if (InputDevicesThread != null)
+            {
+                InputDevicesThread.Abort();
+                InputDevicesThread.Join();
+            }
             CloseDevices();
 
             bankTerminalManager.Clear();
@@ -99,8 +104,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
 
             InitDevices(devicesProfile.Devices);
             
-            // Each Init starts a new polling thread. The thread from an earlier Init is not
-            // stopped here.
+            // Each Init starts a new polling thread; the one from an earlier Init was stopped
+            // above, before the lists it polls were cleared.
             InputDevicesThread = new Thread(new ThreadStart(InputDevicesThreadFunction));
             // The UI culture is copied so that device texts and messages built on this thread use
             // the register's language.
