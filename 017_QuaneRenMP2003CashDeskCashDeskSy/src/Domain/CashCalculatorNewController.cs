@@ -234,7 +234,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                 return parsedValue;
 
             //не пишет окончания для десятич-x чисел для операции деления   036
-            val = val.Replace(".", ",");
+            val = val.Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
             bool convertSuccessed = double.TryParse(val,
                                                     System.Globalization.NumberStyles.Number,
                                                     null,
