@@ -156,5 +156,26 @@ namespace QuaneRen.Tests.Wrappers
 			domain.PrintReport(ReportType.XReport);
 			FreshStart.Result = refused + ", then printed";
 		}
+
+		[Fact]
+		public void ArticleSearchInAllGroupsFindsEachArticleOnce()
+		{
+			Assert.Equal("Bread Kefir ", Run(SearchJob,
+				"insert into EXTGRP (EXTGRPID, SAREAID, EXTGRPNAME) values (1, 1, 'Food')",
+				"insert into EXTGRP (EXTGRPID, SAREAID, PARENTEXTGRPID, EXTGRPNAME) values (2, 1, 1, 'Dairy')",
+				"insert into ARTEXTGRP (EXTGRPID, ARTID) values (1, 1)",
+				"insert into ARTEXTGRP (EXTGRPID, ARTID) values (2, 2)"));
+		}
+
+		private static void SearchJob()
+		{
+			CashDeskDomainService domain = Example.Start(DbParam);
+			System.Collections.Generic.List<ArtFullScoInfo> arts = new System.Collections.Generic.List<ArtFullScoInfo>();
+			domain.LoadFindArtsFromExtGroup(null, "e", arts);
+			StringBuilder names = new StringBuilder();
+			foreach (ArtFullScoInfo art in arts)
+				names.Append(art.ArtName).Append(' ');
+			FreshStart.Result = names.ToString();
+		}
 	}
 }

@@ -210,7 +210,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             }
 
             OnRunAction(DomainActions.ShowBankTerminalUserForm);
-            EventCenter.SendEvent(CashDeskEvents.ShowPrinterUserReportTrue, args);
+            EventCenter.SendEvent(CashDeskEvents.ShowBankTerminalUserForm, args);
         }
 
         public bool IsBankTerminalUserFormLoaded
@@ -831,10 +831,12 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                         if (artsInfos != null && artsInfos .Length != 0 )
                         { arts.AddRange(artsInfos); }
 
-                        // Each root group is recursed with its own id. That call reloads and
-                        // appends that group's matching articles before descending into its
-                        // subgroups.
-                        LoadFindArtsFromExtGroup(grp.GrpId, text, arts);
+                        // The subgroups of each root group are recursed with their own ids, so
+                        // each group's matching articles are appended only once.
+                        foreach (GrpInfo child in this.GetExtGroups(grp.GrpId, false))
+                        {
+                            LoadFindArtsFromExtGroup(child.GrpId, text, arts);
+                        }
                     }
                 }
 
