@@ -60,9 +60,10 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			if (!grp.IsGRPPICTURENull())
 			{
 				MemoryStream mem = new MemoryStream(grp.GRPPICTURE);
-				// The stream is closed after Image.FromStream. GDI+ generally requires the stream
-				// to stay open for the image's lifetime, so using this image later can fail.
-				GrpImage = Image.FromStream(mem);
+				// The image is copied into a Bitmap, so it no longer depends on the stream, which is
+				// closed below.
+				using (Image img = Image.FromStream(mem))
+					GrpImage = new Bitmap(img);
 							
 				GrpImageArray = grp.GRPPICTURE;		
 				mem.Close();
@@ -90,7 +91,8 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			    if (isLoadImage)
 			    {
 					MemoryStream mem = new MemoryStream(grp.EXTGRPPICTURE);
-					GrpImage = Image.FromStream(mem);
+					using (Image img = Image.FromStream(mem))
+						GrpImage = new Bitmap(img);
 					mem.Close();
 			    }			   
 							
