@@ -641,10 +641,9 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 						break;
 
 					case ReceiptTag.Positions:
-						// receiptItem is dereferenced without a null check, so a position row of a
-						// usual receipt needs a ReceiptItem here, whatever an offline item would
-						// allow.
-						if (receiptItem.IsCancel && receiptItem.CancelReason != null)
+						// receiptItem may be null when only an offline item is given; then no
+						// cancel reason is taken from it.
+						if (receiptItem != null && receiptItem.IsCancel && receiptItem.CancelReason != null)
 						{
 							sales.TXTBINID = receiptItem.CancelReason.Id;
 						}
