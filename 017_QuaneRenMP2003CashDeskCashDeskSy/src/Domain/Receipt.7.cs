@@ -51,7 +51,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                         // Bonus amount of the original sale still not returned. Zero or less means
                         // nothing more can be refunded by bonuses.
                         Money sum = PaymentBonusSumForRefund - this.BonusPaymentSum;
-                        if (sum > new Money(0))
+                        if (sum > new Money(0) && bonusOfflinePayment != null)
                         {
                             // A single refund payment cannot exceed the unreturned part of that
                             // one original bonus payment. Example: original payments of 300 and
