@@ -158,6 +158,22 @@ namespace QuaneRen.Tests.Wrappers
 		}
 
 		[Fact]
+		public void OpenReceiptIsKeptInItsSlotWhenTheProfileSavesSlots()
+		{
+			Assert.Equal("1", Run(SlotJob,
+				"insert into CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) values (310, 1, 1)"));  // CashPvg.SavingCashSlot
+		}
+
+		private static void SlotJob()
+		{
+			CashDeskDomainService domain = Example.Start(DbParam);
+			SimpleReceipt receipt = Example.NewReceipt(domain, DbParam);
+			receipt.Open();
+			receipt.AddReceiptItem("1001");
+			FreshStart.Result = DataHolder.GetUniqueInstance().LocalDB.GetDir("CASHSLOT").Rows.Count.ToString();
+		}
+
+		[Fact]
 		public void ArticleSearchInAllGroupsFindsEachArticleOnce()
 		{
 			Assert.Equal("Bread Kefir ", Run(SearchJob,

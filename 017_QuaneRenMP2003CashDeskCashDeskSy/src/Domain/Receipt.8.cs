@@ -531,7 +531,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				if(IsOpen)
 				{
 					//Если в настройках не разрешено сохранять слот, игнорируем
-					if(domainCommon.CurrentCashProfile.Parameters[CashPvg.SavingCashSlot])
+					if(!domainCommon.CurrentCashProfile.Parameters[CashPvg.SavingCashSlot])
 						return;
 
 					BinaryFormatter bf = new BinaryFormatter();
