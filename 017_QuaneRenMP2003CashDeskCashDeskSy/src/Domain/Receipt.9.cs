@@ -541,7 +541,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                             discountSum += item.ReceiptDiscountSum;
                     }
                 else
-                    foreach (OfflineReceiptItem item in this.offlineReceiptItems)
+                    foreach (OfflineReceiptItem item in this.RefundReceiptItemsForPrimary)
                         discountSum += item.TotalDiscountSum;
 
                 return discountSum;
