@@ -330,7 +330,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                     // If the last band stops before 24:00, the rest of the day falls back to the
                     // day price.
                     if (j == trfTimeRows.Length - 1  &&
-                        lastTrfTimeEnd != new TimeSpan(1, 0, 0, 0))
+                        lastTrfTimeEnd != new TimeSpan(1, 0, 0, 0) && lastTrfTimeEnd != new TimeSpan())
                     {
                         timeLine.Add(new TimePoint(lastTrfTimeEnd, trfDayPrice));
                     }
