@@ -82,7 +82,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.OnlineArticleServices.MobileCardS
             }
 
             // Подтверждаем выдачу карт
-            TLV506(orderGuid, out errorCode, out errorMessage);
+            if (!TLV506(orderGuid, out errorCode, out errorMessage))
+            {
+                throw new MPDomainException(
+                    string.Format("{0} ({1}){2}", CashDeskSysStrings.GetString(1127), errorCode, errorMessage));
+            }
 
             // Формируем лист информации по транзакции
             List<string> lines = new List<string>();
