@@ -774,6 +774,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Forms
 			// The form's own taskbar setting is saved once here so that it comes back when the
 			// till leaves the tray; while hidden in the tray it is forced to false.
 			var showInTaskbar = ShowInTaskbar;
+			messages.Clear();
 			try
 			{
 				do
