@@ -184,6 +184,7 @@ namespace QuaneRen.CashDesk.WebService.Environment.Domain
             set
             {
                 count = value;
+                xmlFlag = false;
             }
         }
 
