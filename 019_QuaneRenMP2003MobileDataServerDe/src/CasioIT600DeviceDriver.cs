@@ -114,7 +114,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Devices.Drivers.CasioIT600
 				Calib.OBReadLibNet.Api.OBROpen(IntPtr.Zero, 0);
 
 				isTerminated	= false;
-				isScannerStarted = false;
+				isScannerStarted = true;
 
 				Calib.OBReadLibNet.Api.OBRClearBuff();
 				
@@ -126,11 +126,13 @@ namespace QuaneRen.MP2003.MobileDataServer.Devices.Drivers.CasioIT600
 				// The reader may already be open at this point, so it is closed before rethrowing.
 				// This lets a later StartScanner open it again.
 				OBRSafeClose();
+				isScannerStarted = false;
 				throw;
 			}
 			catch
 			{
 				OBRSafeClose();
+				isScannerStarted = false;
 				throw new Exception ( CultureStrings.NativeExceptionText );
 			}
 		}
@@ -202,8 +204,8 @@ namespace QuaneRen.MP2003.MobileDataServer.Devices.Drivers.CasioIT600
 			int		stat	= 0;
 			bool	clear_buf = true;
 
-			// The worker thread sets this flag itself rather than StartScanner, so StopScanner
-			// waits for this thread and not just for the call that started it.
+			// StartScanner also sets this flag before starting the thread, so StopScanner
+			// waits for this thread even if it has not yet run.
 			isScannerStarted = true;
 			
 			try
