@@ -100,7 +100,7 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque.Positions
 		protected String NormalizeString(String str, Int32 maxLength, Boolean alignLeft, FontRatio fontRatio)
 		{
 			// Width is counted in wide characters. With RatioW = 2 and maxLength = 10, the text is
-			// cut to 5 characters, and 3 characters of text get floor((10-3)/2) = 3 spaces of
+			// cut to 5 characters, and 3 characters of text get floor((10-3*2)/2) = 2 spaces of
 			// padding.
 			FontRatioSize size = TemplateHelper.GetFontRatio(FontSizeType, fontRatio);
 			if (str.Length > Math.Floor(maxLength / size.RatioW))
@@ -108,7 +108,7 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque.Positions
 				str = str.Substring(0, (Int32) Math.Floor(maxLength / size.RatioW));
 			}
 
-			Int32 align = (Int32) Math.Floor((maxLength - str.Length) / size.RatioW);
+			Int32 align = (Int32) Math.Floor((maxLength - str.Length * size.RatioW) / size.RatioW);
 
 			if (alignLeft)
 			{
