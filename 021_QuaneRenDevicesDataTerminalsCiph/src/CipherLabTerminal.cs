@@ -113,15 +113,15 @@ namespace QuaneRen.Devices.DataTerminals.CipherLab
 
         internal void OpenReadPort(int portNum, Encoding enc)
         {
+            // Closes any earlier session first, while the field still points to its port.
+            if (port != null)
+                ClosePort();
             // The requested speed is applied only after the port has been opened, when the speed
             // is probed and switched.
             port = new IrComPort(115200);
             this.encoding = enc;
             try
             {
-                // Closes any earlier session first. The field already points to the new port
-                // object, so only the status can still be OpenedForWrite.
-                ClosePort();
                 port.Open(portNum);
 
                 port.Write(StringToBytes("READ"));
@@ -210,8 +210,8 @@ namespace QuaneRen.Devices.DataTerminals.CipherLab
                 ba = new byte[2];
                 // Swaps the computed sum into wire order, high byte first, so that it matches the
                 // little-endian read. For example, 0x1234 is compared as 0x3412.
-                ba[0] = (byte)(checkSum & 0xff);
-                ba[1] = (byte)(checkSum >> 8);
+                ba[0] = (byte)(checkSum >> 8);
+                ba[1] = (byte)(checkSum & 0xff);
                 newCheckSum = BitConverter.ToUInt16(ba, 0);
 
                 if (currentCheckSum != newCheckSum)
@@ -248,12 +248,13 @@ namespace QuaneRen.Devices.DataTerminals.CipherLab
 
         internal void OpenWritePort(int portNum, Encoding enc)
         {
+            if (port != null)
+                ClosePort();
             port = new IrComPort(115200);
             this.encoding = enc;
 
             try
             {
-                ClosePort();
                 port.Open(portNum);
 
                 // Writing uses a separate handshake command from reading. Both expect ACK back,

@@ -1,8 +1,8 @@
 // Stand-in for a CipherLab 8xxx data terminal in its IR cradle (the device of 021 CipherLabDriver), on
 // the far end of a pty pair from socat. The cradle echoes the speed probe (0x0F) and takes the speed
 // command (0x07, speed code, 0x51); the terminal answers READ with ACK and sends its records one frame
-// each (sequence 0..9, the record in code page 1251, checksum low and high byte, CR), the next after the
-// driver's ACK, then OVER.
+// each (sequence 0..9, the record in code page 1251, checksum high and low byte as the driver writes
+// its own, CR), the next after the driver's ACK, then OVER.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,8 +52,8 @@ namespace CipherLabTerminal
                 foreach (byte b in frame)
                     sum += b;
                 // a checksum byte never reads as the CR that ends the frame
-                frame.Add((sum & 0xff) == 13 ? (byte)14 : (byte)(sum & 0xff));
                 frame.Add((sum >> 8) == 13 ? (byte)14 : (byte)(sum >> 8));
+                frame.Add((sum & 0xff) == 13 ? (byte)14 : (byte)(sum & 0xff));
                 frame.Add(13);
                 Send(output, frame.ToArray());
                 ReadLine(input, output);
