@@ -48,10 +48,9 @@ namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping
                 case DataType.Decimal:
                     return Convert.ToDecimal(objectToConvert);
 
-                // For an unhandled target type, the name of the type is returned instead of a
-                // converted value.
+                // For an unhandled target type, the value is returned unconverted.
                 default:
-                    return targetType.ToString();
+                    return objectToConvert;
             }
         }
 
