@@ -183,6 +183,8 @@ namespace QuaneRen.MP2003.CommonUnits.MonitoredPoolSupport
         /// <returns>An open item ready for use.</returns>
         public virtual T LeaseItem()
         {
+            while (true)
+            {
             lock (itemsListsLocker)
             {
                 // Idle items are reused first. A new item is created only while the number in use
@@ -209,8 +211,7 @@ namespace QuaneRen.MP2003.CommonUnits.MonitoredPoolSupport
             // Waits up to the lease timeout for a release signal, outside the lock, then tries
             // again. There is no retry limit, so a full pool with no releases keeps this looping.
             autoEvent.WaitOne(timeoutForLeaseWait, false);
-
-            return LeaseItem();
+            }
         }
 
         /// <summary>
@@ -345,6 +346,7 @@ namespace QuaneRen.MP2003.CommonUnits.MonitoredPoolSupport
                     catch { }
                 });
 
+            disposingThread.IsBackground = true;
             disposingThread.Start();
         }
 
