@@ -64,6 +64,10 @@ namespace QuaneRen.MP2003.CommonUnits.UserInterface
 				bindingSource.Position = index;
 			}
 
+			foreach(DataGridViewColumn other in grid.Columns)
+				if(other != column)
+					other.HeaderCell.SortGlyphDirection = SortOrder.None;
+
 			if(ascending)
 				column.HeaderCell.SortGlyphDirection = SortOrder.Ascending;
 			else
