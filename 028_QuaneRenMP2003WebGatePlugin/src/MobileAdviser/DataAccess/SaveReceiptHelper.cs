@@ -37,10 +37,12 @@ namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.DataAccess
             writer.WriteEndDocument();
             writer.Flush();
             string xmlString;
-            // If the characters at offsets 34 and 35 are "16", they are replaced by the single
+            // If the string begins with an XML declaration and the characters at offsets 34 and 35
+            // are "16", they are replaced by the single
             // character "8", making the string one character shorter. Everything after is shifted,
             // so the writer settings must not change without rechecking these offsets.
-            if (stringBuilder[34] == '1' && stringBuilder[35] == '6')
+            if (stringBuilder.Length > 35 && stringBuilder.ToString().StartsWith("<?xml", System.StringComparison.Ordinal)
+                && stringBuilder[34] == '1' && stringBuilder[35] == '6')
             {
                 xmlString = stringBuilder.Remove(34, 2).Insert(34, "8").ToString();
             }
