@@ -76,7 +76,7 @@ namespace QuaneRen.MP2003.DBManager.Cleaner
 
 			// A Thread object cannot be restarted once it has stopped, so a fresh one is created
 			// for every new run. An Unstarted thread left from before is reused.
-			if(cleanerThread == null || cleanerThread.ThreadState == System.Threading.ThreadState.Stopped)
+			if(cleanerThread == null || (cleanerThread.ThreadState & System.Threading.ThreadState.Stopped) != 0)
 			{
 				cleanerThread = new Thread(new ThreadStart(Execute)); // создаем поток для асинхронного запуска
 			}
