@@ -141,7 +141,7 @@ namespace QuaneRen.MP2003.DBManager.Updater
 					// функция преобразования к строке
 					// может быть встроенная Convert.ToString() нормально справляется
 					// кроме типа DBNull или для переопределения int, float разделителя и количества знаков после запятой
-					line+=Convert.ToString(curRow[j]);
+					line+=Convert.ToString(curRow[j]).Replace("\t", " ").Replace("\r", " ").Replace("\n", " ");
 					if(j<table.Columns.Count-1)
 						line+=Delimiter;
 				}
