@@ -124,10 +124,11 @@ namespace QuaneRen.MP2003.DBManager.Updater
                 throw new IOException(CultureStrings.FileAlreadyOpen);
             if (!File.Exists(name))
                 throw new IOException(string.Format(CultureStrings.FileNotFound, name));
-            this.dbDataset = new ScriptDataset();
-            // ReadXml runs before isReadOnly and fileName are set; if it throws, dbDataset is
-            // already assigned, so IsOpened is true while fileName still holds its previous value.
-            dbDataset.ReadXml(name);
+            ScriptDataset dataset = new ScriptDataset();
+            // ReadXml runs before dbDataset, isReadOnly and fileName are set; if it throws, the
+            // instance stays closed.
+            dataset.ReadXml(name);
+            this.dbDataset = dataset;
             this.isReadOnly = readOnly;
             fileName = name;
         }
