@@ -24,7 +24,7 @@ namespace QuaneRen.MP2003.DbExecutors
         {
             string  sql = "SELECT {0}.* FROM {0} LEFT JOIN {1}"
                         + " ON {0}.{2} = {1}.{3}"
-                        + " WHERE {1}.{4} = 0 AND {0}.{4} = 0"
+                        + " WHERE ({1}.{4} = 0 OR {1}.{3} IS NULL AND {0}.{2} IS NOT NULL) AND {0}.{4} = 0"
                         + " AND {0}.{5} = {6}{5}";
             sql = string.Format (sql, S.Pack.TableName, S.Unit.TableName,
                                  S.Pack.UnitID, S.Unit.UnitID, S.DelFlagField,
@@ -43,7 +43,7 @@ namespace QuaneRen.MP2003.DbExecutors
         {
             string  sql = "SELECT {0}.* FROM {0} LEFT JOIN {1}"
                         + " ON {0}.{2} = {1}.{3}"
-                        + " WHERE {1}.{4} = 0 AND {0}.{4} = 0"
+                        + " WHERE ({1}.{4} = 0 OR {1}.{3} IS NULL AND {0}.{2} IS NOT NULL) AND {0}.{4} = 0"
                         + " AND {0}.{5} = {6}{5}";
             sql = string.Format (sql, S.Pack.TableName, S.Unit.TableName,
                                  S.Pack.UnitID, S.Unit.UnitID, S.DelFlagField,

@@ -181,6 +181,23 @@ namespace QuaneRen.Tests.DbAccess
         }
 
         [Fact]
+        public void PackWhoseUnitRowIsMissingIsStillLoadedForItsArticle()
+        {
+            DataTable packs = new DataTable(SyncConst.Pack.TableName);
+            foreach (string column in new[] { SyncConst.Pack.PackID, SyncConst.Pack.ArtID, SyncConst.Pack.BarcID, SyncConst.Pack.TareID, "OFFERID",
+                SyncConst.Pack.UnitID, SyncConst.Pack.PropertyGrpID, SyncConst.Pack.PackQuant, SyncConst.Pack.QuantMask,
+                SyncConst.Pack.PackDType, SyncConst.Pack.IsDefault, SyncConst.Pack.PackShelfLife, SyncConst.DelFlagField, SyncConst.UpdateNumField })
+                packs.Columns.Add(column, typeof(int));
+            packs.Columns.Add(SyncConst.Pack.PackName, typeof(string));
+            packs.Rows.Add(501, 51, null, null, null, 99, null, 1, 0, 0, 1, 0, 0, 0, "box");  // no unit 99 in UNIT
+            new TableWriter(contextManager).Save(packs);
+
+            Pack[] loaded = new PackGateway(contextManager, noRights).LoadByArtId(51);
+            Assert.Single(loaded);
+            Assert.Equal(99, loaded[0].UnitId);
+        }
+
+        [Fact]
         public void FailureInNestedContextRollsBackTheRootContext()
         {
             using (IDbAccessContext root = contextManager.CreateContext())
