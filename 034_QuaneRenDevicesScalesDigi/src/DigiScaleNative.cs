@@ -96,7 +96,7 @@ namespace QuaneRen.Devices.Scales.Digi
       parameters.Add(new Parameter((int)ParametersKey.TextDataFileName, string.Empty, 0, 256, CultureStrings.TextDataFileName));
       parameters.Add(new Parameter((int)ParametersKey.LabelDataFileName, string.Empty, 0, 256, CultureStrings.LabelDataFileName));
       parameters.Add(new Parameter((int)ParametersKey.ETxtSize, GetETxtSizeDescription(5), GetETxtSizeDescriptions(), CultureStrings.ETxtSize));
-      parameters.Add(new Parameter((int)ParametersKey.IngridientTextLength, 15, 1, 200, CultureStrings.IngridientTextLength));
+      parameters.Add(new Parameter((int)ParametersKey.IngridientTextLength, 34, 1, 200, CultureStrings.IngridientTextLength));
       parameters.Add(new Parameter((int)ParametersKey.IngridientTextTotalLength, 510, 1, 1020, CultureStrings.IngridientTextTotalLength));
 
       switch (portType)
@@ -436,8 +436,8 @@ namespace QuaneRen.Devices.Scales.Digi
       if (artType == Quantity.QuantityTypes.Packaged)
         makeFlags1 |= 1; // Вид номера: PLU (1) или ITEM_NUM (0)
       makeFlags1 |= 0x0; // Тип записи (2 - заяапись, 0 - удаление записи)
-      // The shelf-life bit is set only for a positive value, but the 2-byte shelf life is written
-      // further down in every case.
+      // The shelf-life bit is set only for a positive value, and the 2-byte shelf life is written
+      // further down only in that case.
       if (shelfLife > 0)
         makeFlags1 |= 4; // Наличие данных о сроке хранения
       makeFlags1 |= 16; //	наличие данных о цене
@@ -501,7 +501,8 @@ namespace QuaneRen.Devices.Scales.Digi
         barCode += new string('0', 12 - barCode.Length);
       data.AddRange(Consts.ConvertDECToBCB(barCode));
       data.AddRange(new byte[] { 1 });
-      data.AddRange(Consts.ConvertDECToBCB(shelfLife, 2)); // Срок хранения
+      if (shelfLife > 0)
+        data.AddRange(Consts.ConvertDECToBCB(shelfLife, 2)); // Срок хранения
       data.AddRange(Consts.ConvertDECToBCB(0, 2)); // Процент упаковки
       int tareWeigth = 0;
       if (!(record["TAREWEIGHT"] is DBNull))
