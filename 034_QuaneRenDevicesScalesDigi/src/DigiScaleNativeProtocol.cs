@@ -73,7 +73,7 @@ namespace QuaneRen.Devices.Scales.Digi
         public void DeleteDir(Consts.Tables dir)
         {
             // The loop runs up to three times, but only an E2 reply repeats the command. After
-            // three E2 replies the method returns without throwing, so the caller cannot tell that
+            // three E2 replies the method throws, so the caller can tell that
             // the table was not cleared.
             for (int i = 0; i <= 2; i++)  // таймаут TCP = 2. Пробуем 3 раза
             {
@@ -89,6 +89,8 @@ namespace QuaneRen.Devices.Scales.Digi
                     case Consts.Response.E1:
                         throw new DeviceException(CultureStrings.DeleteError);
                     case Consts.Response.E2:
+                        if (i == 2)
+                            throw new DeviceException(CultureStrings.DeleteError);
                         break;
                     default:
                         throw new DeviceException(CultureStrings.UnknownError);
@@ -175,11 +177,13 @@ namespace QuaneRen.Devices.Scales.Digi
             catch (SocketException sockEx)
             {
                 Log.Write(sockEx, this);
+                Disconnect();
                 throw new DeviceException(String.Format("{0}{1}{2}", CultureStrings.NotConnect, Environment.NewLine, sockEx.Message), sockEx);
             }
             catch (Exception e)
             {
                 Log.Write(e, this);
+                Disconnect();
                 throw new DeviceException(CultureStrings.PortDataCorrupt, e);
             }
         }
