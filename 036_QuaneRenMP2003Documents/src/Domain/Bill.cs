@@ -49,8 +49,7 @@ namespace QuaneRen.MP2003.Documents.Domain
         
         public Expenditure FindExpenditure (bool loadItems)
         {
-            // The loadItems argument is not passed on; the lookup is always made with false.
-            return (Expenditure)DomainDocumentHelper.FindChildDocument(this, DocumentType.Expenditure, false, this.Session);
+            return (Expenditure)DomainDocumentHelper.FindChildDocument(this, DocumentType.Expenditure, loadItems, this.Session);
         }
         
         public override Warehouse PrimaryWarehouse

@@ -63,7 +63,7 @@ namespace QuaneRen.MP2003.Documents.Domain
         public TaxBill FindTaxBill(bool loadItems)
         {
             return (TaxBill)DomainDocumentHelper.FindChildDocument(this,
-                DocumentType.TaxBill, false, Session);
+                DocumentType.TaxBill, loadItems, Session);
         }
 
 

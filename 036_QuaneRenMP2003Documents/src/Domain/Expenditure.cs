@@ -234,7 +234,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 		/// </summary>
 		public BillToPay FindBill(bool loadItems)
 		{
-			return (BillToPay)DomainDocumentHelper.FindChildDocument(this, DocumentType.SC_OUTPUT, false, Session);
+			return (BillToPay)DomainDocumentHelper.FindChildDocument(this, DocumentType.SC_OUTPUT, loadItems, Session);
 		}
 
 		/// <summary>
@@ -242,7 +242,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 		/// </summary>
 		public TaxBill FindTaxBill(bool loadItems)
 		{
-			return (TaxBill)DomainDocumentHelper.FindChildDocument(this, DocumentType.CN, false, Session);
+			return (TaxBill)DomainDocumentHelper.FindChildDocument(this, DocumentType.CN, loadItems, Session);
 		}
 
 		/// <summary>
