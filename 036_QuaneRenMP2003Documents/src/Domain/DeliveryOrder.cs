@@ -241,10 +241,10 @@ namespace QuaneRen.MP2003.Documents.Domain
 		{
 			try
 			{
-				// Closing demands the close permission on the firm for the invoice permission
-				// object, not the delivery order one used by Create and CopyDocument.
+				// Closing demands the close permission on the firm for the delivery order
+				// permission object, the same one used by Create and CopyDocument.
 				Session.DemandPermission(this.Firm,
-					PermissionObject.MPInvoicesProc,
+					PermissionObject.MPDeliveryOrdersProc,
 					Permission.Close_value);
 
 				Save(true);
@@ -265,13 +265,10 @@ namespace QuaneRen.MP2003.Documents.Domain
 			}
 		}
 
-		/// <summary>
-		/// The loadItems argument is not used; the child invoice is always looked up with false.
-		/// </summary>
 		public Invoice FindInvoice(bool loadItems)
 		{
 			return (Invoice)DomainDocumentHelper.FindChildDocument(this, DocumentType.Invoice,
-				false, Session);
+				loadItems, Session);
 		}
 
 		#region Document members
