@@ -87,6 +87,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 				// Read before removal so its events can be switched off once it is out of the
 				// list; a bad index throws before anything changes.
 				T item = list[index];
+				CheckRemove(item);
 				
 				list.RemoveAt(index);
 				item.RaiseDocumentEvents = false;
@@ -233,6 +234,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 				document.DemandModifyPermission();
 				CheckModifiable();
 				document.CheckItemDocument(item);
+				CheckRemove(item);
 
 				document.SetChanged();
 				// A missing item still marks the document changed and recalculates the sum; the
@@ -270,7 +272,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 		#region Private Methods
 
 		/// <summary>
-		/// CheckRemove has no caller in the shown code.
+		/// CheckRemove is called by RemoveAt and Remove.
 		/// </summary>
 		private void CheckInsert(T item)
 		{
