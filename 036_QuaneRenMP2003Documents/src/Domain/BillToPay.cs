@@ -829,7 +829,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 
 				DemandModifyPermission();
 				CheckModifiable();
-				if (Expenditure != null && Expenditure.PrcLevel != PrcLevel && PrcLevel != null)
+				if (Expenditure != null && Expenditure.PrcLevel != newPrcLevel && newPrcLevel != null)
 				{
 					throw new DocumentException(CultureStrings.DocParentPrcLevelMismatch);
 				}

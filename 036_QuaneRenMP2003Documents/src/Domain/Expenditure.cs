@@ -337,9 +337,9 @@ namespace QuaneRen.MP2003.Documents.Domain
 					throw new ArgumentNullException("newPrcLevel");
 				DemandModifyPermission();
 				CheckModifiable();
-				// Once a bill is linked, the check compares the bill's price list with the current
-				// one and refuses to replace a mismatching one.
-				if(Bill	!= null && Bill.PrcLevel != PrcLevel && PrcLevel != null)
+				// Once a bill is linked, the check compares the bill's price list with the new
+				// one and refuses a mismatching one.
+				if(Bill	!= null && Bill.PrcLevel != newPrcLevel && newPrcLevel != null)
 				{
 					throw new DocumentException(CultureStrings.DocParentPrcLevelMismatch);
 				}

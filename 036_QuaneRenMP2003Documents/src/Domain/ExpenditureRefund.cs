@@ -626,7 +626,7 @@ namespace QuaneRen.MP2003.Documents.Domain
                 {
                     throw new DocumentException(string.Format(CultureStrings.DocDataIsNotModifiable, base.DocName, base.DocNumber));
                 }
-                if (((this.Invoice != null) && (this.Invoice.Supplier.PurchPrcLevel != null)) && ((this.Invoice.Supplier.PurchPrcLevel != this.PrcLevel) && (this.PrcLevel != null)))
+                if (((this.Invoice != null) && (this.Invoice.Supplier.PurchPrcLevel != null)) && ((this.Invoice.Supplier.PurchPrcLevel != newPrcLevel) && (newPrcLevel != null)))
                 {
                     throw new DocumentException(CultureStrings.DocParentPrcLevelMismatch);
                 }
