@@ -584,7 +584,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 					//проверка редактируемости
 					CheckModifiable();
 
-					if ((this.DeliveryOrder != null) && (this.DeliveryOrder.Supplier != Supplier) && (Supplier != null))
+					if ((this.DeliveryOrder != null) && (this.DeliveryOrder.Supplier != value) && (Supplier != null))
 					{
 						throw new DocumentException(CultureStrings.InvoiceSupplierMismatch);
 					}
