@@ -198,7 +198,7 @@ namespace QuaneRen.MP2003.Documents.Domain
                 Relocation doc = new Relocation(inputDataSet, true, session);
 
                 // Фирму и тип документа мы не можем изменить, поле не доступно для изменения.
-                doc.DocNumber = Document.CreateDocumentNumber(session, invoice.Firm, invoice.DocType, invoice.DocDate);
+                doc.DocNumber = Document.CreateDocumentNumber(session, invoice.Firm, doc.DocType, doc.DocDate);
                 // SArea must be set before SourceWarehouse. The SArea setter overwrites the source
                 // warehouse, and then it is set again from the invoice's warehouse.
                 doc.SArea = invoice.SArea;
