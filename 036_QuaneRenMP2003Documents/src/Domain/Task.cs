@@ -454,7 +454,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 		{
 			try
 			{
-				taskDocument.Delete();
+				TaskDocument.Delete();
 			}
 			catch (NotFoundException ex)
 			{
@@ -477,9 +477,9 @@ namespace QuaneRen.MP2003.Documents.Domain
 		{
 			try
 			{
-				UserPermission.PermissionObject permissionObject = DocumentHelper.ConvertToPermissionObject(taskDocument.ParentDocument.DocType);
-				Session.DemandPermission(taskDocument.ParentDocument.Firm, permissionObject, UserPermission.Permission.docDelete);
-				taskDocument.MarkDeleted();
+				UserPermission.PermissionObject permissionObject = DocumentHelper.ConvertToPermissionObject(TaskDocument.ParentDocument.DocType);
+				Session.DemandPermission(TaskDocument.ParentDocument.Firm, permissionObject, UserPermission.Permission.docDelete);
+				TaskDocument.MarkDeleted();
 			}
 			catch (NotFoundException ex)
 			{
@@ -592,8 +592,8 @@ namespace QuaneRen.MP2003.Documents.Domain
 			// The task user and the task author may always modify; anyone else needs docModify on
 			// the parent's firm and type.
 			if (Session.CurUser.UserID != TaskUserID && Session.CurUser.UserID != TaskAuthorID)
-				Session.DemandPermission(taskDocument.ParentDocument.Firm,
-					DocumentHelper.ConvertToPermissionObject(taskDocument.ParentDocument.DocType),
+				Session.DemandPermission(TaskDocument.ParentDocument.Firm,
+					DocumentHelper.ConvertToPermissionObject(TaskDocument.ParentDocument.DocType),
 					UserPermission.Permission.docModify);
 		}
 
