@@ -33,6 +33,13 @@ namespace QuaneRen.Tests.Documents
 			Assert.Equal("alive 1|deleted: alive 0, all 1|restored: alive 1", result);
 		}
 
+		[Fact]
+		public void CreatedTransferRecordIsStoredBySave()
+		{
+			string result = (string)FreshStart.Run(FreshStart.CopyOfBaseFolder(), CreateAndSaveTransLog, LocalDatabase.SchemaPath());
+			Assert.Equal("10 Insert", result);
+		}
+
 		static DocumentDataSet NewDocument()
 		{
 			DocumentDataSet ds = new DocumentDataSet();
@@ -101,6 +108,22 @@ namespace QuaneRen.Tests.Documents
 				foreach (GoodItem item in doc.DocumentItems)
 					result += "|" + item.DocItemNum + ":" + item.ArtID + ":" + item.PackQuantity.Amount;
 				FreshStart.Result = result;
+			}
+			finally
+			{
+				ManagementService.GetUniqueInstance().CloseAllSessions();
+			}
+		}
+
+		static void CreateAndSaveTransLog()
+		{
+			LocalDatabase.Prepare((string)FreshStart.Argument);
+			Session session = ManagementService.GetUniqueInstance().OpenSession("111", false);
+			try
+			{
+				TaskTransLog.Create(10, session).Save();
+				TaskTransLog stored = TaskTransLog.Find(10, session);
+				FreshStart.Result = stored == null ? "not stored" : stored.TaskDocID + " " + stored.SyncStatus;
 			}
 			finally
 			{

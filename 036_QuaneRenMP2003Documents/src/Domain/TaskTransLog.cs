@@ -39,10 +39,12 @@ namespace QuaneRen.MP2003.Documents.Domain
                 if (Find(taskDocID, session) != null)
                     throw new DocumentException(string.Format(CultureStrings.TaskTransLogAlreadyExists, taskDocID));
 
-                DocumentDataSet.TASKTRANSLOGRow row = new DocumentDataSet.TASKTRANSLOGDataTable().NewTASKTRANSLOGRow();
+                DocumentDataSet.TASKTRANSLOGDataTable table = new DocumentDataSet.TASKTRANSLOGDataTable();
+                DocumentDataSet.TASKTRANSLOGRow row = table.NewTASKTRANSLOGRow();
                 row.DOCID = taskDocID;
                 row.SYNCSTATUS = (int)PDTSyncStatus.Insert;
                 row.ISMODIFIED = 0;
+                table.Rows.Add(row);
 
                 return new TaskTransLog(row, session);
             }
