@@ -119,7 +119,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 				if (expenditure == null)
 					throw new ArgumentNullException(CultureStrings.ParentExpenditureIsNull);
 
-				session.DemandPermission(PermissionObject.TaxBill, Permission.Select);
+				session.DemandPermission(PermissionObject.TaxBill, Permission.Insert);
 
 				// A tax invoice is made only from a closed shipment, so the goods lines copied
 				// below no longer change.
