@@ -197,12 +197,15 @@ namespace  QuaneRen.MP2003.Documents.Gateways
 
 		public void DirectUpdate(DataTable dirToWrite)
 		{
-			DataTable schema = LoadTableSchema(dirToWrite.TableName);
-			// The primary key column is named after the table's schema name, so "Doc" gives
-			// "Doc_PK".
-			string pkField = schema.TableName + "_PK";
+			lock (this.dataBase)
+			{
+				DataTable schema = LoadTableSchema(dirToWrite.TableName);
+				// The primary key column is named after the table's schema name, so "Doc" gives
+				// "Doc_PK".
+				string pkField = schema.TableName + "_PK";
 
-			((QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider.MSSqlCEDB)dataBase).DirectUpdate(dirToWrite, pkField, schema);
+				((QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider.MSSqlCEDB)dataBase).DirectUpdate(dirToWrite, pkField, schema);
+			}
 		}
 
 		public void DirectInsert(DataTable dataTable)
