@@ -310,7 +310,19 @@ namespace QuaneRen.MP2003.DocManager.Forms
                 return;
             }
 
-            device.Port = GetPort();
+            try
+            {
+                device.Port = GetPort();
+            }
+            catch (FormatException)
+            {
+                // The port number field does not hold a number yet, so the device keeps its port.
+                return;
+            }
+            catch (OverflowException)
+            {
+                return;
+            }
         }
 
         private void UpdateButtons()
