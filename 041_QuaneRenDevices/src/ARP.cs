@@ -52,6 +52,10 @@ namespace QuaneRen.Devices
             Byte[] tableRaw = new byte[bytesNeeded];
 
             int err = GetIpNetTable(tableRaw, ref bytesNeeded, true);
+            if (err == 232) // ERROR_NO_DATA: the table has no entries
+            {
+                return new ARPEntry[0];
+            }
             if (err != 0)
             {
                 throw new Exception("GetIpNetTable failed");
