@@ -35,6 +35,11 @@ namespace QuaneRen.Devices.Forms
             {
                 virtualPortDevices.Clear();
                 virtualPortDevices.AddRange(value);
+                cbVirtualPortId.Items.Clear();
+                foreach (var id in value)
+                {
+                    cbVirtualPortId.Items.Add(id);
+                }
             }
         }
 
@@ -189,7 +194,12 @@ namespace QuaneRen.Devices.Forms
                     break;
 
                 default:
-                    throw new DeviceException(CultureStrings.PortNotInit);
+                    cbVirtualPortId.Visible = false;
+                    lbIpAddress.Visible = false;
+                    tbIpPort.Visible = false;
+                    tbIpAddress.Visible = false;
+                    cbPortNumber.Visible = false;
+                    break;
             }
         }
 
