@@ -54,7 +54,7 @@ namespace QuaneRen.Devices.Printers
             if (obj.taxes == null || taxes == null) return false;
             if (taxes.Length != obj.taxes.Length) return false;
 
-            // Each rate here only has to appear somewhere in the other array, and duplicates are
+            // Each rate on either side only has to appear somewhere in the other array, and duplicates are
             // not counted. So {5, 5, 10} and {5, 10, 10} compare equal, because the lengths match
             // and every element is found.
             bool finded = false;
@@ -62,6 +62,19 @@ namespace QuaneRen.Devices.Printers
             {
                 finded = false;
                 foreach (Percent p2 in obj.taxes)
+                {
+                    if (p1 == p2)
+                    {
+                        finded = true;
+                        break;
+                    }
+                }
+                if (!finded) return false;
+            }
+            foreach (Percent p2 in obj.taxes)
+            {
+                finded = false;
+                foreach (Percent p1 in taxes)
                 {
                     if (p1 == p2)
                     {
