@@ -249,14 +249,14 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.ECCCashControl
 							}
 							
 							// Both the postpone packet and the restore packet can go out for one
-							// event. The restore packet takes its type and number from receipt,
-							// not from oldReceipt, so both packets carry the same document number.
+							// event. The restore packet takes its type and number from oldReceipt,
+							// so each packet carries its own document number.
 							if (oldReceipt.IsOpen)
 							{
 								packet.PacketCommand = CashControlPacket.Command.RestoreDoc;
-								packet.AddInt(receipt.Type == Receipt.ReceiptType.simpleSale ? 1 : 2); // Тип документа 1-прод 2-врзвр
-								packet.AddSymbset(receipt.SystemNumber.ToString()); // № бумажного чека
-								packet.AddSymbset(receipt.SystemNumber.ToString()); // ИД документа бэк-офиса
+								packet.AddInt(oldReceipt.Type == Receipt.ReceiptType.simpleSale ? 1 : 2); // Тип документа 1-прод 2-врзвр
+								packet.AddSymbset(oldReceipt.SystemNumber.ToString()); // № бумажного чека
+								packet.AddSymbset(oldReceipt.SystemNumber.ToString()); // ИД документа бэк-офиса
 								packet.AddSymbset(FiscalDeviceId);	// ИД фискального устройства
 								packet.AddInt(SmenaId);		// ИД смены
 							}
