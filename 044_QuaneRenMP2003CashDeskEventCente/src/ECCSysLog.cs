@@ -81,12 +81,10 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.SysLog
 					info += paramSeparator;
 				}
 
-				if (parameters.Contains(CashDeskEventInfo.Item))
+				if (parameters.Contains(CashDeskEventInfo.Item) && (parameters[CashDeskEventInfo.Item] is Receipt.ReceiptItem))
 				{
-					// Here the Item parameter is cast to a receipt line; the CreateReceipt and
-					// online-order cases below cast the same key to Article. If an event passes an
-					// Article under this key, this cast throws and the whole entry is lost in the
-					// catch.
+					// Here the Item parameter is read only when it is a receipt line; the
+					// CreateReceipt and online-order cases below read the same key as Article.
 					Receipt.ReceiptItem item = (Receipt.ReceiptItem)parameters[CashDeskEventInfo.Item];
 					
 					info += item.ArticleCode;
@@ -146,11 +144,11 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.SysLog
 
 				// Client, card and account are skipped when present but null, so one of them
 				// missing does not break the entry.
-				if (parameters.Contains(CashDeskEventInfo.Client) && (parameters[CashDeskEventInfo.Client] != null))
+				if (parameters.Contains(CashDeskEventInfo.Client) && (parameters[CashDeskEventInfo.Client] is QuaneRen.MP2003.Entities.Client))
 				{
-					// This cast to the Entities client type throws if an event passes the
-					// CashDeskSys client type that the print and online-order cases below expect
-					// under the same key.
+					// Only the Entities client type is written here; the CashDeskSys client type
+					// that the print and online-order cases below expect under the same key is
+					// left to those cases.
 					QuaneRen.MP2003.Entities.Client cashier = (QuaneRen.MP2003.Entities.Client)parameters[CashDeskEventInfo.Client];
 
 					info += cashier.ClientID;
