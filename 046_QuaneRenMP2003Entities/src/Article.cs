@@ -302,7 +302,7 @@ namespace QuaneRen.MP2003.Entities
         }
 
         /// <summary>
-        /// The tax group and the current pack are not copied, so the target falls back to taxGrpId
+        /// The tax group is not copied, so the target falls back to taxGrpId
         /// and reloads the tax group through the loader.
         /// </summary>
         public void CloneTo(Article target)
@@ -320,6 +320,8 @@ namespace QuaneRen.MP2003.Entities
             // The pack collection is cloned, not shared, so editing the copy's packs leaves the
             // source unchanged.
             target.packs = this.packs==null ? null : (PackCollection)this.packs.Clone();
+            int currentIndex = this.packs == null ? -1 : this.packs.IndexOf(this.currentPack);
+            target.currentPack = currentIndex < 0 ? this.currentPack : target.packs[currentIndex];
         }
 
         /// <summary>
