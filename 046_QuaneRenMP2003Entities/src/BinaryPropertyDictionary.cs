@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 using QuaneRen.MP2003.Globals;
 
@@ -12,6 +13,13 @@ namespace QuaneRen.MP2003.Entities {
 	/// </summary>
 	[Serializable]
 	public sealed class BinaryPropertyDictionary : Dictionary<pk, BinaryProperty>, ICloneable {
+		public BinaryPropertyDictionary() {
+		}
+
+		private BinaryPropertyDictionary(SerializationInfo info, StreamingContext context)
+			: base(info, context) {
+		}
+
 		public object Clone() {
 			BinaryPropertyDictionary clone = new BinaryPropertyDictionary();
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using QuaneRen.MP2003.Globals;
 
 namespace QuaneRen.MP2003.Entities
@@ -11,6 +12,11 @@ namespace QuaneRen.MP2003.Entities
 	public sealed class NumberPropertyDictionary : Dictionary<SyncConst.NumProperty.PropertyKey, NumberProperty>, ICloneable
 	{
 		public NumberPropertyDictionary()
+		{
+		}
+
+		private NumberPropertyDictionary(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{
 		}
 

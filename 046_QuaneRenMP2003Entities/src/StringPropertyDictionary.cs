@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 using QuaneRen.MP2003.Globals;
 
@@ -12,6 +13,13 @@ namespace QuaneRen.MP2003.Entities {
 	/// </summary>
 	[Serializable]
 	public sealed class StringPropertyDictionary : Dictionary<pk, StringProperty>, ICloneable {
+		public StringPropertyDictionary() {
+		}
+
+		private StringPropertyDictionary(SerializationInfo info, StreamingContext context)
+			: base(info, context) {
+		}
+
 		public object Clone() {
 			StringPropertyDictionary clone = new StringPropertyDictionary();
 
