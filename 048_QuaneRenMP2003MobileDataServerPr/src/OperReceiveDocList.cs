@@ -38,6 +38,10 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 				// do not mix with the new ones.
 				if(packet == null)
 				{
+					if(tableGateway == null)
+						tableGateway = new TableGateway();
+					if(docGateway == null)
+						docGateway = new DocumentGateway();
 					ClearGarbage();
 					return ProcessDocQuery();
 				}
@@ -459,11 +463,12 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 			//tableGateway & docGateway
 			if(tableGateway != null)
 				tableGateway.Dispose();
+			tableGateway = null;
 
-			// Both gateways are disposed here but never recreated, so an instance cannot run again
-			// after it finishes or fails.
+			// Both gateways are dropped here and recreated when a new run starts.
 			if(docGateway != null)
 				docGateway.Dispose();
+			docGateway = null;
 
 			localDocIDList.Clear();
 			localDocTable.Clear();

@@ -109,6 +109,10 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 
 				if (packet == null)
 				{
+					if (tableGateway == null)
+						tableGateway = new TableGateway();
+					if (docGateway == null)
+						docGateway = new DocumentGateway();
 					ClearGarbage();
 					result = ProcessOpenTasks();
 				}
@@ -631,8 +635,10 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy
 		{
 			if (tableGateway != null)
 				tableGateway.Dispose();
+			tableGateway = null;
 			if (docGateway != null)
 				docGateway.Dispose();
+			docGateway = null;
 			taskTable.Clear();
 			parentDocIDList.Clear();
 		}
