@@ -56,15 +56,15 @@ namespace QuaneRen.MP2003.Web.WebSupport.Common
         }
 
 		/// <summary>
-		/// These members read from the stored HttpApplication, so they follow the request that
-		/// application is serving; outside a request they throw.
+		/// These members read from HttpContext.Current, so they follow the request being served
+		/// on the calling thread; outside a request they throw.
 		/// </summary>
 		public HttpSessionState Session
 		{
 			get
 			{
                 CheckContext();
-				return application.Session;
+				return HttpContext.Current.Session;
 			}
 		}
 
@@ -72,7 +72,7 @@ namespace QuaneRen.MP2003.Web.WebSupport.Common
         {
             get
             {
-                return application.Context;
+                return HttpContext.Current;
             }
         }
 
@@ -89,7 +89,7 @@ namespace QuaneRen.MP2003.Web.WebSupport.Common
 			get
 			{
                 CheckContext();
-				return application.Request;
+				return HttpContext.Current.Request;
 			}
 		}
 
@@ -98,7 +98,7 @@ namespace QuaneRen.MP2003.Web.WebSupport.Common
 			get
 			{
                 CheckContext();
-				return application.Request.AppRelativeCurrentExecutionFilePath;
+				return HttpContext.Current.Request.AppRelativeCurrentExecutionFilePath;
 			}
 		}
 
@@ -113,12 +113,12 @@ namespace QuaneRen.MP2003.Web.WebSupport.Common
         public void Redirect(string url, bool endResponse)
         {
             CheckContext();
-            application.Context.Response.Redirect(url, endResponse);
+            HttpContext.Current.Response.Redirect(url, endResponse);
         }
 
         public void Transfer(string url)
         {
-            application.Server.Transfer(url);
+            HttpContext.Current.Server.Transfer(url);
         }
 
         private void CheckContext()
