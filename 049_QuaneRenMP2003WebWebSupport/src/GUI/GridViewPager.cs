@@ -248,9 +248,9 @@ namespace QuaneRen.MP2003.Web.WebSupport.GUI
 
 		public void BindToLastElement()
 		{
-			// Sets one past the last index; Bind steps back, e.g. 45 rows give PageCount 3, which
-			// falls back to index 2.
-			currentPageIndex = PageCount;
+			// Sets the last page index, e.g. 45 rows give PageCount 3 and index 2; an empty list
+			// gives index 0.
+			currentPageIndex = PageCount > 0 ? PageCount - 1 : 0;
 			Bind();
 		}
 
