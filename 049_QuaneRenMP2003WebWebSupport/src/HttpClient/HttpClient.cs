@@ -57,6 +57,9 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
             //Cookies
             CreateCookieContainer(request, httpRequest);                                    
            
+            // The timeout is set before the body write, so it also covers GetRequestStream.
+            httpRequest.Timeout = timeout;
+
             //Post If body exist
             if (request.IsPostRequest && request.HasBody)
             {
@@ -76,8 +79,6 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
                 httpRequest.ContentLength = 0;
             }
 
-            // The timeout is set after the body write, so it does not cover GetRequestStream.
-            httpRequest.Timeout = timeout;
             // Sends the process's default Windows credentials if the server asks for them.
             httpRequest.Credentials = CredentialCache.DefaultNetworkCredentials;
 
@@ -114,6 +115,7 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
                 
                 Log.Write(opEx, Log.MessageType.Error, this);
 
+                response.Close();
                 throw opEx;
             }
 
@@ -121,6 +123,7 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
             HTTPResponse httpResponse = new HTTPResponse(
                 (int)response.StatusCode, response.Headers, body, 
                 GetCookies(response));
+            response.Close();
                       
             return httpResponse;
         }
@@ -135,12 +138,17 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
             if (request.Parameters.Count > 0)
             {
                 url = url + "?";
-                // Names and values are appended without URL encoding. A key with several values
-                // repeats its pair with no "&" between them, e.g. a=1 and a=2 give "a=1a=2".
+                // Names and values are URL encoded. A key with several values repeats its pair
+                // separated by "&", e.g. a=1 and a=2 give "a=1&a=2".
                 for (int i = 0; i < request.Parameters.Keys.Count; i++)
                 {
                     foreach (string value in request.Parameters.GetValues(i))
-                        url = url + request.Parameters.Keys[i] + "=" + value;
+                    {
+                        if (!url.EndsWith("?") && !url.EndsWith("&"))
+                            url = url + "&";
+                        url = url + Uri.EscapeDataString(request.Parameters.Keys[i] ?? string.Empty)
+                            + "=" + Uri.EscapeDataString(value ?? string.Empty);
+                    }
                     
                     if(i < request.Parameters.Keys.Count - 1)
                         url = url + "&";
@@ -178,8 +186,11 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
             if (cookies == null)
                 return new NameValueCollection();
 
-            // Only the first Set-Cookie header is parsed; later ones are ignored.
-            return Parse(cookies[0]);
+            // Every Set-Cookie header is parsed and merged into one collection.
+            NameValueCollection collection = new NameValueCollection();
+            foreach (string cookie in cookies)
+                collection.Add(Parse(cookie));
+            return collection;
         }
 
         /// <summary>
@@ -234,9 +245,30 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
         private byte[] GetBody(HttpWebResponse response)
         {
             // A zero length gives a null body, which BaseHttpDataAccessor treats as an error. An
-            // unknown length (-1) makes the array allocation throw.
+            // unknown length (-1) is read until the stream ends.
             if (response.ContentLength == 0)
                 return null;
+
+            if (response.ContentLength < 0)
+            {
+                using (Stream stream = response.GetResponseStream())
+                using (MemoryStream memory = new MemoryStream())
+                {
+                    byte[] buffer = new byte[4096];
+                    int read;
+                    try
+                    {
+                        while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
+                            memory.Write(buffer, 0, read);
+                    }
+                    catch (Exception ex)
+                    {
+                        throw new IOException(CultureStrings.ReadBodyStreamError, ex);
+                    }
+
+                    return memory.Length == 0 ? null : memory.ToArray();
+                }
+            }
 
             byte[] body = new byte[response.ContentLength];
             long readSize = 0;
