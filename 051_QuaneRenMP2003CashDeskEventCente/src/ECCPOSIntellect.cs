@@ -670,11 +670,9 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.POSIntellect
                    case CashDeskEvents.ChoicePostponedReceiptЕnterTry:
                    case CashDeskEvents.ChoicePostponedReceiptЕnter:
                    case CashDeskEvents.ChoicePostponedReceiptЕnterDenied:
-                    if (parameters.Contains(CashDeskEventInfo.NulabelNumber))
+                    if (parameters.Contains(CashDeskEventInfo.SummaryOrSystemNumber))
                     {
-                        // The presence check and the value read use different keys. When
-                        // SummaryOrSystemNumber is missing, a null is stored and the packet is not
-                        // sent.
+                        // The summary or system number is sent under the NulabelNumber tag.
                         string nulabelNumber = (string)parameters[CashDeskEventInfo.SummaryOrSystemNumber];
                         packetData.Add(new DictionaryEntry(PacketParams.NulabelNumber, nulabelNumber));
                     }
