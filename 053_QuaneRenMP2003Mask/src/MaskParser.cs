@@ -1740,7 +1740,9 @@ namespace QuaneRen.MP2003.Mask
         /// <param name="targetFileName">файл сравниваемой маски</param>
         public static bool IsMaskEquals(MaskDataset source, string targetFileName)
         {
-            return ((UpdateMask(source, targetFileName).Length == 0));
+            MaskDataset targ = new MaskDataset();
+            targ.ReadXml(targetFileName);
+            return (UpdateMask(source, targ).Length == 0);
             
         }
         /// <summary>

@@ -107,6 +107,26 @@ namespace QuaneRen.Tests.Mask
         }
 
         [Fact]
+        public void CheckingAnOlderMaskFileForEqualityLeavesTheFileAsItWas()
+        {
+            Front("ARTID", Int);
+            string path = Path.GetTempFileName();
+            try
+            {
+                mask.WriteXml(path);
+                Front("NAME", Str);
+                byte[] before = File.ReadAllBytes(path);
+
+                Assert.False(MaskParser.IsMaskEquals(mask, path));
+                Assert.Equal(before, File.ReadAllBytes(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void MaskKeptInTheScriptFileComesBackEqualAndUpdatesAnOlderMask()
         {
             Front("ARTID", Int);
