@@ -529,10 +529,10 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
 
 							try
 							{
-								// String columns skip conversion so that any value type is passed
-								// through unchanged, while other columns are converted to the
+								// String columns convert only values that are not already strings,
+								// while other columns are converted to the
 								// database column type unless the value is DBNull.
-								if (dbColType != typeof(String))
+								if (dbColType != typeof(String) || !(paramValue is String))
 								{
 									if(dbColType != paramValue.GetType() && paramValue.GetType() != typeof(DBNull))
 									{
@@ -611,7 +611,7 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
 									
 									try
 									{
-										if (dbColType != typeof(String))
+										if (dbColType != typeof(String) || !(paramValue is String))
 										{
 											if (dbColType != paramValue.GetType() && paramValue.GetType() != typeof(DBNull))
 											{

@@ -432,11 +432,10 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider
 	   							newColVal = valueToIgnore;
 	   						}
 							try {
-								// Strings are never converted, and DBNull passes through
+								// Strings pass as they are, and DBNull passes through
 								// unchanged. Any other mismatched type is converted with the sync
 								// culture, and a failed conversion aborts the whole write.
-								if(colType != typeof(string) && 
-	 								colType != newColVal.GetType() &&
+								if(colType != newColVal.GetType() &&
 	 								newColVal.GetType() != typeof(DBNull)) {
 									newColVal = Convert.ChangeType(newColVal, colType, CultureStrings.Culture);
 								}
@@ -499,8 +498,7 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider
 	   								object oldColVal = drc[0][i];
 	   								Type colType = dbTableSchema.Columns[i].DataType;
 	   								try {
-										if(colType != typeof(string) && 
-	 										colType != newColVal.GetType() &&
+										if(colType != newColVal.GetType() &&
 	 										newColVal.GetType() != typeof(DBNull)) {
 											newColVal = Convert.ChangeType(newColVal, colType, CultureStrings.Culture);
 										}

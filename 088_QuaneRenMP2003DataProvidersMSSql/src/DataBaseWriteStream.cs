@@ -509,11 +509,10 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlDataProvider
 								}
 								try
 								{
-									// Strings are never converted, and DBNull is passed on as is.
+									// Strings pass as they are, and DBNull is passed on as is.
 									// Other values are converted to the column's CLR type, and a
 									// failed conversion aborts the whole write.
-									if ((misType != typeof(string)) &&
-										(misType != currObj.GetType()) && 
+									if ((misType != currObj.GetType()) && 
 										(currObj.GetType() != typeof(DBNull)))
 									{
 										currObj = System.Convert.ChangeType(currObj, misType);
@@ -580,8 +579,7 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlDataProvider
 										Type misType = dbTableSchema.Columns[i].DataType;
 										try
 										{
-											if ((misType != typeof(string)) &&
-												(misType != drObject.GetType()) && 
+											if ((misType != drObject.GetType()) && 
 												(drObject.GetType() != typeof(DBNull)))
 											{
 												drObject = System.Convert.ChangeType(drObject, misType);

@@ -135,6 +135,21 @@ namespace QuaneRen.Tests.Firebird
         }
 
         [Fact]
+        public void UpdateDirStoresNumbersGivenForTextColumns()
+        {
+            db.ExecuteNonQuery("create table CODES (ID integer not null primary key, CODE varchar(20))");
+            DataTable t = new DataTable("CODES");
+            t.Columns.Add("ID", typeof(int));
+            t.Columns.Add("CODE", typeof(int));
+            t.Rows.Add(1, 4600);
+
+            Assert.Equal(1, db.UpdateDir(t));
+            t.Rows[0]["CODE"] = 4601;
+            Assert.Equal(1, db.UpdateDir(t));
+            Assert.Equal("4601", db.GetDir("CODES").Rows[0]["CODE"]);
+        }
+
+        [Fact]
         public void ReadStreamReturnsBatchesUntilEof()
         {
             for (int i = 0; i < 5; i++)
