@@ -27,7 +27,7 @@ namespace QuaneRen.Globals
 		{
 			string decryptValue = ReadString( ident, string.Empty );
 
-			if( string.Compare( decryptValue, string.Empty, false, CultureInfo.CurrentCulture ) != 0 )
+			if( string.Compare( decryptValue, string.Empty, false, CultureInfo.CurrentCulture ) == 0 )
 			{
                 throw new XmlIniFileException(string.Format(CultureInfo.CurrentCulture, CultureStrings.CryptedValueDoesntExists, ident));
 			}
