@@ -15,6 +15,8 @@ namespace QuaneRen.Globals
         /// </summary>
         public static string LogDateToReadable(string sourceVal)
         {
+            sourceVal = sourceVal.Trim();
+
             if(!IsFormatCorrect(sourceVal))
             {
                 throw new ArgumentException(CultureStrings.InvalidDateFormat);
