@@ -11,6 +11,7 @@ namespace QuaneRen.Globals
     {
         private static readonly int defaultLogMaxSize = 10 * 1024 * 1024; //10 Mb
         StreamWriter fileStream;
+        readonly object syncRoot = new object();
         string logFileName;
         int? logSavePeriodDays;
 
@@ -89,7 +90,7 @@ namespace QuaneRen.Globals
                 {
                     return;
                 }
-                lock (fileStream)
+                lock (syncRoot)
                 {
                     int currentProcessID = -1;
                     currentProcessID = System.Threading.Thread.CurrentThread.ManagedThreadId;
@@ -119,7 +120,7 @@ namespace QuaneRen.Globals
         {
             if (fileStream != null)
             {
-                lock (fileStream)
+                lock (syncRoot)
                 {
                     fileStream.Flush();
                     fileStream.Close();
@@ -133,17 +134,26 @@ namespace QuaneRen.Globals
         /// </summary>
         public void SplitLog()
         {
-            RemoveOldLog();
-
-            if (LogSize == 0)
+            lock (syncRoot)
             {
-                return;
-            }
+                RemoveOldLog();
 
-            Close();
-            File.Move(logFileName, GetSplittedFileName());
-            System.Threading.Thread.Sleep(1500);
-            Open();
+                if (LogSize == 0)
+                {
+                    return;
+                }
+
+                Close();
+                try
+                {
+                    File.Move(logFileName, GetSplittedFileName());
+                    System.Threading.Thread.Sleep(1500);
+                }
+                finally
+                {
+                    Open();
+                }
+            }
         }
 
         /// <summary>
@@ -253,7 +263,7 @@ namespace QuaneRen.Globals
             string ext = Path.GetExtension(logFileName);
             string additionalExt = Path.GetExtension(logFileName.Substring(0, logFileName.Length - ext.Length));
 
-            if (directoryName[directoryName.Length - 1] != Path.DirectorySeparatorChar)
+            if (!string.IsNullOrEmpty(directoryName) && directoryName[directoryName.Length - 1] != Path.DirectorySeparatorChar)
             {
                 directoryName += Path.DirectorySeparatorChar.ToString();
             }

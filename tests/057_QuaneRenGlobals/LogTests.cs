@@ -33,6 +33,26 @@ namespace QuaneRen.Tests.Globals
 			}
 		}
 
+		[Fact]
+		public void LogNamedWithoutAFolderGoesOnAfterItsSplit()
+		{
+			string name = "splitlog" + Guid.NewGuid().ToString("N");
+			try
+			{
+				FileLog log = new FileLog(name, 1000);
+				log.Write(Log.MessageType.Error, "M", "f.cs", 1, new string('x', 1200), typeof(LogTests).Assembly, null);
+				log.Write(Log.MessageType.Error, "M", "f.cs", 2, "after the split", typeof(LogTests).Assembly, null);
+				log.Close();
+				Assert.Contains("after the split", File.ReadAllText(name + ".log"));
+				Assert.Single(Directory.GetFiles(".", name + "_*.log"));
+			}
+			finally
+			{
+				foreach (string file in Directory.GetFiles(".", name + "*.log"))
+					File.Delete(file);
+			}
+		}
+
 		static void WriteMessages()
 		{
 			MemoryLog memory = new MemoryLog(10);
