@@ -187,25 +187,28 @@ namespace QuaneRen.Globals
         /// <returns>значение</returns>
         public static string GetString(string parameter, string defaultValue)
         {
-            if (parameter == null || parameter == "")
+            lock (guard)
             {
-                throw new ArgumentException("parameter");
-            }
+                if (parameter == null || parameter == "")
+                {
+                    throw new ArgumentException("parameter");
+                }
 
-            DataRow row = settings.Tables[tableName].Rows.Find(parameter);
+                DataRow row = settings.Tables[tableName].Rows.Find(parameter);
 
-            if (row == null)
-            {
-                return defaultValue;
-            }
+                if (row == null)
+                {
+                    return defaultValue;
+                }
 
-            if (!IsRowCrypted(row))
-            {
-                return Convert.ToString(row[Columns.Value.ToString()]);
-            }
-            else
-            {
-                return crypter.UncryptValue(Convert.ToString(row[Columns.Value.ToString()]));
+                if (!IsRowCrypted(row))
+                {
+                    return Convert.ToString(row[Columns.Value.ToString()]);
+                }
+                else
+                {
+                    return crypter.UncryptValue(Convert.ToString(row[Columns.Value.ToString()]));
+                }
             }
         }
 
