@@ -69,6 +69,9 @@ namespace QuaneRen.Globals.Forms
 
 			if (borderStyle != BorderStyle.None)
 				ControlPaint.DrawBorder(graphics, ClientRectangle, Color.Black, ButtonBorderStyle.Solid);
+
+			pen.Dispose();
+			graphics.Dispose();
 		}
 
 		/// <summary>
