@@ -89,7 +89,7 @@ namespace QuaneRen.Globals.Forms
 		public Parameter Parameter
 		{
 			// Only the editor matching the parameter type is left visible. The drop-down's items
-			// are not cleared here, so assigning a second enum parameter appends to the earlier
+			// are cleared first, so assigning a second enum parameter replaces the earlier
 			// list.
 			set
 			{
@@ -97,6 +97,7 @@ namespace QuaneRen.Globals.Forms
 				intTextBox.Visible = false;
 				stringTextBox.Visible = false;
 				comboBox.Visible = false;
+				comboBox.Items.Clear();
 					
 				descriptionLabel.Text = parameter.Description;
 				
