@@ -87,11 +87,12 @@ namespace QuaneRen.Globals
 				string settPath = EnvironmentFactory.Instance.SysEnvironment.BaseDirectory + settFileName;
 				if(File.Exists(settPath))
 				{
-					settingsSet = new DataSet();
-					lock(settingsSet)
+					DataSet loadedSet = new DataSet();
+					lock(loadedSet)
                     {
-						settingsSet.ReadXml(settPath, XmlReadMode.ReadSchema);
+						loadedSet.ReadXml(settPath, XmlReadMode.ReadSchema);
 					}
+					settingsSet = loadedSet;
 				}
 				else
 				{
