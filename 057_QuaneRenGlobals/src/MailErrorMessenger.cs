@@ -16,8 +16,8 @@ namespace QuaneRen.Globals
     {
         public MailErrorMessenger()
         {
-            // Any settings error is swallowed, leaving mailMessage null; a later Error write then
-            // fails on the null message.
+            // Any settings error is swallowed, leaving mailMessage null; Error writes then send
+            // nothing.
             try
             {
                 this.smtpServer = FileSettings.GetString(SMTPServer, "");
@@ -55,7 +55,7 @@ namespace QuaneRen.Globals
 
         public void Write(Log.MessageType inputLogLevel, string methodName, string fileName, int lineNumber, string message, System.Reflection.Assembly asmCalledFrom, object extInfo)
         {
-            if (inputLogLevel != Log.MessageType.Error)
+            if (inputLogLevel != Log.MessageType.Error || this.mailMessage == null)
             {
                 return;
             }
