@@ -406,7 +406,7 @@ namespace QuaneRen.Globals
         public Parameter Copy()
         {
             Parameter param = new Parameter();
-            // boolValue is not copied, so a Boolean copy always holds false.
+            param.boolValue = this.boolValue;
             param.parametrType = this.parametrType;
             param.maxValue = this.maxValue;
             param.minValue = this.minValue;
