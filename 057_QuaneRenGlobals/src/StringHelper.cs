@@ -174,15 +174,16 @@ namespace QuaneRen.Globals
 
       public static bool ValidateMAC(string macVal, char delim)
       {
-         // Needs exactly six hex groups; a group that is not valid hex makes Byte.Parse throw
-         // instead of returning false.
+         // Needs exactly six hex groups; a group that is empty or not valid hex returns false.
          string[] sa = macVal.Split(delim);
          if (sa.Length != 6)
             return false;
 
          foreach (string s in sa)
          {
-            Byte val = Byte.Parse(s, System.Globalization.NumberStyles.AllowHexSpecifier);
+            Byte val;
+            if (!Byte.TryParse(s, System.Globalization.NumberStyles.AllowHexSpecifier, null, out val))
+               return false;
          }
 
          return true;
