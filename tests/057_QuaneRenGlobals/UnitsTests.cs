@@ -18,6 +18,16 @@ namespace QuaneRen.Tests.Globals
 		}
 
 		[Fact]
+		public void WeightsMultiplyAndDivideAsKilograms()
+		{
+			Quantity kg15 = new Quantity(1.5m, Quantity.QuantityTypes.Weight);
+			Quantity kg2 = new Quantity(2m, Quantity.QuantityTypes.Weight);
+			// 1.5 kg x 2 = 3 kg and 3 kg / 2 = 1.5 kg, stored in thousandths
+			Assert.Equal(3000, (kg15 * kg2).Amount);
+			Assert.Equal(1500, (new Quantity(3m, Quantity.QuantityTypes.Weight) / kg2).Amount);
+		}
+
+		[Fact]
 		public void PartialQuantityKeepsToItsStep()
 		{
 			Quantity halves = new Quantity(1.5m, Quantity.QuantityTypes.Partial, Quantity.PartialTypes.Half);

@@ -192,14 +192,18 @@ namespace QuaneRen.Globals.Units
 		{
 			QuantityValidation(q1, q2);
 
-			return q1 * q2.quantity;
+			if (q1.quantityType == QuantityTypes.NoWeight)
+				return q1 * q2.quantity;
+			return new Quantity((decimal)q1.quantity * q2.quantity / 1000000, q1.quantityType, q1.partialType);
 		}
 
 		public static Quantity operator /(Quantity q1, Quantity q2)
 		{
 			QuantityValidation(q1, q2);
 
-			return q1 / q2.quantity;
+			if (q1.quantityType == QuantityTypes.NoWeight)
+				return q1 / q2.quantity;
+			return new Quantity((decimal)q1.quantity / q2.quantity, q1.quantityType, q1.partialType);
 		}
 
 		public override bool Equals(object obj)
@@ -278,7 +282,7 @@ namespace QuaneRen.Globals.Units
 
 		public static bool operator < (Quantity q1, Quantity q2)
 		{
-			return !(q1 > q2) && !(q1 == q2);
+			return q2 > q1;
 		}
 
 		/// <summary>
