@@ -20,7 +20,7 @@ namespace QuaneRen.Globals.VersionChecker
 
 		private string GetFileHash(string assemblyFullPath)
 		{
-			using(Stream asmFile = (Stream) File.Open(assemblyFullPath, FileMode.Open))
+			using(Stream asmFile = (Stream) File.Open(assemblyFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
 				try
 				{
