@@ -395,7 +395,7 @@ namespace QuaneRen.Globals
         {
             IXPathNavigable ret = defaultValue;
             XPathNavigator navigator = ret == null ? null : ret.CreateNavigator();
-            string tmp = ReadKeyInternal(name, ret == null ? string.Empty : navigator.OuterXml);
+            string tmp = ReadKeyInternal(name, ret == null ? string.Empty : "\"" + navigator.OuterXml + "\"");
             if (!string.IsNullOrEmpty(tmp))
             {
                 XmlDocument doc = new XmlDocument();
@@ -723,7 +723,11 @@ namespace QuaneRen.Globals
                 throw new ArgumentException("value");
             if (ElementExists(ident))
             {
-                GetElementTextKey(FindNode(ident)).Value = value;
+                XmlNode nodeElement = FindNode(ident);
+                XmlNode textNode = GetElementTextKey(nodeElement);
+                if (textNode.ParentNode == null)
+                    nodeElement.AppendChild(textNode);
+                textNode.Value = value;
             }
             else
             {

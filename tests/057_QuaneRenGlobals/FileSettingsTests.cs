@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Text;
+using System.Xml;
 using QuaneRen.Globals;
 using Xunit;
 
@@ -26,6 +28,21 @@ namespace QuaneRen.Tests.Globals
 			{
 				File.Delete(path);
 			}
+		}
+
+		[Fact]
+		public void IniFileKeepsAWriteToAnEmptyKeyAndGivesBackAnXmlDefault()
+		{
+			XmlIniFile ini = new XmlIniFile(new MemoryStream(Encoding.UTF8.GetBytes("<root><Folder /></root>")));
+			ini.WriteString("Folder", "/opt/shop");
+			MemoryStream saved = new MemoryStream();
+			ini.UpdateFile(saved);
+			saved.Position = 0;
+			Assert.Equal("/opt/shop", new XmlIniFile(saved).ReadString("Folder", ""));
+
+			XmlDocument layout = new XmlDocument();
+			layout.LoadXml("<grid width=\"3\" />");
+			Assert.Equal("<grid width=\"3\" />", ((XmlDocument)ini.ReadXml("Layout", layout)).OuterXml);
 		}
 
 		static void WriteSettings()
