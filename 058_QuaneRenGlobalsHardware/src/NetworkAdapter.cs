@@ -169,8 +169,8 @@ namespace QuaneRen.Globals.Hardware
                     return null;
                 }
                 byte[] buff1 = new byte[16];
-                IntPtr ptr2 = new IntPtr(ptr1.ToInt32() + 4);
-                Marshal.Copy(ptr2, buff1, 0, 16);
+                int offset2 = (int)((UInt32)ptr1.ToInt32() - ourBase) + 4;
+                Array.Copy(allData, offset2, buff1, 0, 16);
                 string address = System.Text.Encoding.ASCII.GetString(buff1, 0, 16);
                 int end = address.IndexOf('\0');
                 if (end != -1)
