@@ -144,6 +144,29 @@ namespace QuaneRen.Tests.Printers
 				}
 			}
 		}
+		[Fact]
+		public void InitLeavesADisplayModeThatAlreadyMatches()
+		{
+			using (PtyPair pty = new PtyPair())
+			{
+				IFiscalPrinter printer = (IFiscalPrinter)DeviceInfo.GetDriver(DeviceType.FiscalPrinter, "A8C521FB-5FC1-4ca0-B412-E0FEC21EF19E");
+				PrinterEnd end = new PrinterEnd(pty);
+				// Open and Init read the status; the printer shows the receipt sum as asked, so no switch
+				Thread serve = new Thread(() => end.Serve(2));
+				serve.Start();
+				printer.Open(pty.Port);
+				try
+				{
+					printer.Init(new string[0], new string[0], new string[0], new string[0], "", "", PrinterOptions.None);
+					Assert.True(serve.Join(5000));
+					Assert.Equal(new byte[] { 0x20, 0x20 }, end.Frames.ConvertAll(f => f[1]).ToArray());
+				}
+				finally
+				{
+					printer.Close();
+				}
+			}
+		}
 	}
 
 	static class FrameExtensions

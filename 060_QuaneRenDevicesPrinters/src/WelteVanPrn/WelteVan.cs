@@ -958,7 +958,7 @@ namespace QuaneRen.Devices.Printers.WelteVanPrn
 			// only after comparing the status flag with the option bit. Sending one
 			// unconditionally would flip a mode that was already correct.
 			PrinterStatus status = printer.SendStatus();
-			if (status.DontDisplayRecSum == ((options & PrinterOptions.DontDisplayRecSum) != 0))
+			if (status.DontDisplayRecSum != ((options & PrinterOptions.DontDisplayRecSum) != 0))
 				printer.CplInd();
 
 			printArtCode = ((options & PrinterOptions.PrintArtCode) != 0);
