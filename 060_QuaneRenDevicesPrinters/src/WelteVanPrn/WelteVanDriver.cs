@@ -162,12 +162,9 @@ namespace QuaneRen.Devices.Printers.WelteVanPrn
                         {
                             throw new CorruptPacketException(CultureStrings.ReciveNo);
                         }
-                        // The block's ACK is stored only when indexEnq equals Count - 1. The
-                        // reply's own leading ACK is stored separately.
-                        if (indexEnq == enqData.Count - 1)
-                        {
-                            receivedPacket.Add(dat);
-                        }
+                        // The block's ACK is not stored. The reply's own leading ACK is stored
+                        // separately.
+                        continue;
                     }
                     else if (dat == Byte.Parse("10", NumberStyles.HexNumber) && flagStart != false)
                     {
