@@ -807,6 +807,8 @@ public class ApplicationLogic
 	}
 	protected void LeaveStateSlideShow()
 	{
+		if ( ScanerStarted )
+			StopScaner();
 		StopSlideShowTimer();
 		OnSlideShowStoped();
 	}
@@ -1143,8 +1145,8 @@ public class ApplicationLogic
 		{
 			bitmapCreator = new BitmapCreator ( scrSaverPath );
 			bitmapCreator.Load();
-			// Interval.Seconds is only the seconds part, so an interval of 1 min 15 s gives 15.
-			slideShowTimer = new SlideShowTimer ( scrSaverParam.Interval.Seconds );
+			// The whole interval is taken in seconds, so an interval of 1 min 15 s gives 75.
+			slideShowTimer = new SlideShowTimer ( ( int ) scrSaverParam.Interval.TotalSeconds );
 			slideShowTimer.ShowTimeEvent += new EventHandler ( this.OnSlideShowTimerEvent );
 		}
 		// И запустить, если есть рисунки для показа
