@@ -281,7 +281,7 @@ namespace QuaneRen.Devices.InputDevices.BarcodeScaners {
 				PList.Add(new Parameter((int)SettingsParameter.Baudrate, (Int32)baudrate, new Int32[]{1200,2400,4800,9600,14400,19200}, InputDevicesStrings.GetString(Message.BaudrateDescription)));
 				PList.Add(new Parameter((int)SettingsParameter.Databits, (Int32)databits, 5,8, InputDevicesStrings.GetString(Message.DatabitsDescription)));
 				PList.Add(new Parameter((int)SettingsParameter.FlowControl, flowControl.ToString(), new String[]{FlowControl.NoOne.ToString(), FlowControl.RequestToSend.ToString(), FlowControl.RequestToSendXOnXOff.ToString()}, InputDevicesStrings.GetString(Message.FlowControlDescription)));
-				PList.Add(new Parameter((int)SettingsParameter.StopBits, stopbits.ToString(), new String[]{StopBits.None.ToString(), StopBits.One.ToString(), StopBits.OnePointFive.ToString(), StopBits.Two.ToString()}, InputDevicesStrings.GetString(Message.StopBitsDescription)));
+				PList.Add(new Parameter((int)SettingsParameter.StopBits, stopbits.ToString(), new String[]{StopBits.One.ToString(), StopBits.OnePointFive.ToString(), StopBits.Two.ToString()}, InputDevicesStrings.GetString(Message.StopBitsDescription)));
 				PList.Add(new Parameter((int)SettingsParameter.Parity, parity.ToString(), new String[]{Parity.Even.ToString(), Parity.Mark.ToString(), Parity.None.ToString(), Parity.Odd.ToString(), Parity.Space.ToString()}, InputDevicesStrings.GetString(Message.ParityDescription)));
 			};
 

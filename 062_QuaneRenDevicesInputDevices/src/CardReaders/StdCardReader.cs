@@ -242,7 +242,7 @@ namespace QuaneRen.Devices.InputDevices.CardReaders
                 prms.Add(new Globals.Parameter((int)SettingsParameter.FlowControl, this.flowControl.ToString(),
                     new string[] { FlowControl.None.ToString(), FlowControl.Hardware.ToString(), FlowControl.Software.ToString() }, InputDevicesStrings.GetString(7)));
                 prms.Add(new Globals.Parameter((int)SettingsParameter.StopBits, this.stopbits.ToString(),
-                    new string[] { StopBits.None.ToString(), StopBits.One.ToString(), StopBits.OnePointFive.ToString(), StopBits.Two.ToString() }, InputDevicesStrings.GetString(8)));
+                    new string[] { StopBits.One.ToString(), StopBits.OnePointFive.ToString(), StopBits.Two.ToString() }, InputDevicesStrings.GetString(8)));
                 prms.Add(new Globals.Parameter((int)SettingsParameter.Parity, this.parity.ToString(), new string[] { Parity.Even.ToString(), Parity.Mark.ToString(), Parity.None.ToString(),
                     Parity.Odd.ToString(), Parity.Space.ToString() }, InputDevicesStrings.GetString(9)));
                 prms.Add(new Globals.Parameter((int)SettingsParameter.UseTrack1, this.useTrack1 ? YesNo.Yes.ToString() : YesNo.No.ToString(), new string[] { YesNo.Yes.ToString(), YesNo.No.ToString() }, InputDevicesStrings.GetString(15)));
@@ -532,7 +532,7 @@ namespace QuaneRen.Devices.InputDevices.CardReaders
                 prms.Add(new Globals.Parameter((int)SettingsParameter.FlowControl, this.flowControl.ToString(),
                     new string[] { FlowControl.None.ToString(), FlowControl.Hardware.ToString(), FlowControl.Software.ToString() }, InputDevicesStrings.GetString(7)));
                 prms.Add(new Globals.Parameter((int)SettingsParameter.StopBits, this.stopbits.ToString(),
-                    new string[] { StopBits.None.ToString(), StopBits.One.ToString(), StopBits.OnePointFive.ToString(), StopBits.Two.ToString() }, InputDevicesStrings.GetString(8)));
+                    new string[] { StopBits.One.ToString(), StopBits.OnePointFive.ToString(), StopBits.Two.ToString() }, InputDevicesStrings.GetString(8)));
                 prms.Add(new Globals.Parameter((int)SettingsParameter.Parity, this.parity.ToString(), new string[] { Parity.Even.ToString(), Parity.Mark.ToString(), Parity.None.ToString(),
                     Parity.Odd.ToString(), Parity.Space.ToString() }, InputDevicesStrings.GetString(9)));
             }
