@@ -17,6 +17,7 @@ namespace QuaneRen.Devices.InputDevices
         string deviceName;
 
         int deviceContext = 0;
+        int cardProtocol = 0;
 
         /// <summary>
         /// Captions are read once per instance; the ISO 14443A flag is stored by comparing against
@@ -189,6 +190,7 @@ namespace QuaneRen.Devices.InputDevices
                 if (returnValue == ModWinsCard.SCARD_S_SUCCESS)
                 {
                     string number;
+                    cardProtocol = activeProtocol;
                     try
                     {
                         byte[] request;
@@ -236,7 +238,7 @@ namespace QuaneRen.Devices.InputDevices
             // number of bytes actually received.
             int ReceiveBuffSize = 255;
             ModWinsCard.SCARD_IO_REQUEST pioSendRequest;
-            pioSendRequest.dwProtocol = 0;
+            pioSendRequest.dwProtocol = cardProtocol;
             pioSendRequest.cbPciLength = 8;
 
             int returnValue = ModWinsCard.SCardTransmit(hCard, ref pioSendRequest,
