@@ -34,7 +34,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.InvoiceEditor.InvoiceWebEditor
 				// content type.
 				string file = System.Web.HttpContext.Current.Server.MapPath(@"~/Images/SymbolQuestion72x72.bmp");
 
-				using (FileStream fileStream = new FileStream(file, FileMode.Open))
+				using (FileStream fileStream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
 					data = new byte[fileStream.Length];
 
