@@ -178,6 +178,7 @@ namespace QuaneRen.Devices.Kiosks {
                     Log.Write(ex);
                     socketServer.Accept -= OnSocketServerAccept;
                     socketServer.ErrorShutdown -= OnSocketServerShutdown;
+                    throw;
                 }
             }
 		}

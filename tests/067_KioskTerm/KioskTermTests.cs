@@ -52,6 +52,24 @@ namespace QuaneRen.Tests.KioskTerm
             }
         }
 
+        [Fact]
+        public void ServerOpenOnAPortInUseFails()
+        {
+            IKioskServer server = (IKioskServer)DeviceInfo.GetDriver(DeviceType.KioskServer, "A5EBD77C-9829-4c88-8737-C61BF63A6E36");
+            TcpListener busy = new TcpListener(IPAddress.Loopback, 0);
+            busy.Start();
+            try
+            {
+                int port = ((IPEndPoint)busy.LocalEndpoint).Port;
+                Assert.ThrowsAny<Exception>(() => ((IDevice)server).Open(new Port(PortType.Tcp, port, "127.0.0.1")));
+                Assert.False(server.IsOpened);
+            }
+            finally
+            {
+                busy.Stop();
+            }
+        }
+
         static bool Shown(List<string> shown, string text)
         {
             lock (shown)
