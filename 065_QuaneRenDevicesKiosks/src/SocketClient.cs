@@ -43,8 +43,11 @@ namespace QuaneRen.Devices.Kiosks {
         public void Close() {
             
             if (socket != null) {
-                socket.Shutdown(SocketShutdown.Both);
-                socket.Close();
+                try {
+                    socket.Shutdown(SocketShutdown.Both);
+                } finally {
+                    socket.Close();
+                }
             }
 
         }
@@ -62,10 +65,10 @@ namespace QuaneRen.Devices.Kiosks {
             
             while (readLength > 0) {
                 
-                // Zero bytes after Select reported readable means the peer closed; the loop then
-                // stops and the buffer is left partly filled.
+                // Zero bytes after Select reported readable means the peer closed; the read
+                // then fails rather than returning a partly filled buffer.
                 if (bytesRead <= 0) {
-                    break;
+                    throw new SocketException((int)SocketError.ConnectionReset);
                 }
                 
                 checkList.Clear();
