@@ -865,7 +865,7 @@ namespace QuaneRen.Devices.Kiosks.KioskTerm
 			// Six bytes: the header plus four timeout bytes.
 			byte[] data = new byte[6];
 			data[0] = (byte)(data.Length - 1);
-			data[1] = (byte)CommandCode.WriteTimeout;
+			data[1] = (byte)CommandCode.SendTimeout;
 			data[2] = kioskTimeout.ServerWaitTimeout;
 			data[3] = kioskTimeout.ReconnectTimeout;
 			data[4] = kioskTimeout.PromoStartShowTimeout;
@@ -994,8 +994,8 @@ namespace QuaneRen.Devices.Kiosks.KioskTerm
 
 		/// <summary>
 		/// Layout is [len, PrintSetup, template..., 0]. An empty template throws. The 1024-byte
-		/// limit is larger than the length byte can express, so templates over 253 bytes wrap the
-		/// length.
+		/// limit is larger than the length byte can express, so templates over 253 bytes are
+		/// rejected as well.
 		/// </summary>
 		public static byte[] CreatePrintSetup(string setupData)
 		{
@@ -1007,7 +1007,7 @@ namespace QuaneRen.Devices.Kiosks.KioskTerm
 			bytes.Add(0);  // длина пакета
 			bytes.Add((byte)CommandCode.PrintSetup);
 			AddToList(bytes, CreateASCIIBytes866(setupData));
-			if (bytes.Count - 2 > PrintSetupTextMaxLength)
+			if (bytes.Count - 2 > PrintSetupTextMaxLength || bytes.Count > byte.MaxValue)
 			{
 				throw new ArgumentOutOfRangeException(CultureStrings.InvalidPrintSetupDataLength);
 			}
