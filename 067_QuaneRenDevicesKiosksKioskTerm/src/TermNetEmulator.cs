@@ -153,8 +153,9 @@ namespace QuaneRen.Devices.Kiosks.KioskTerm
         /// </summary>
         private int SocketTimeout
         {
-            // Value is in milliseconds and applies to every read and write: 200000 ms is 200
-            // seconds.
+            // Value is in microseconds, as SocketClient passes it to Socket.Select, and applies
+            // to every read and write: 200000 is 0.2 seconds, so an idle read returns in time for
+            // the keep-alive check.
             get { return 200000; /* для отладки 200 секунд */}
         }        
         #endregion // Connection
@@ -294,11 +295,11 @@ namespace QuaneRen.Devices.Kiosks.KioskTerm
                         SendPacket(Packet.CreateACK());
                         // переподключемся с необходимым временем ожидания
                         socketClient.Close();
-                        // Reconnect waits the ReconnectTimeout in milliseconds as Thread.Sleep
-                        // takes it, so the default of 3 gives a 3 ms pause. Connect and Init run
-                        // on this thread, and if either throws, the thread ends through its
+                        // Reconnect waits the ReconnectTimeout in seconds, converted to the
+                        // milliseconds Thread.Sleep takes, so the default of 3 gives a 3 s pause.
+                        // Connect and Init run on this thread, and if either throws, the thread ends through its
                         // finally block.
-                        Thread.Sleep((int)this.kioskTimeout.ReconnectTimeout);
+                        Thread.Sleep((int)this.kioskTimeout.ReconnectTimeout * 1000);
                         Connect();
                         // Init expects an ACK for the NOP; if anything else arrives,
                         // KioskPacketException ends the thread.
