@@ -175,7 +175,9 @@ namespace QuaneRen.Devices.Scales.MassaK {
                         if (weight != 0) {
                             OnWeightInputed(new Quantity(weight, Quantity.QuantityTypes.Gramm));
                         }
-                    } catch (DeviceException) { }
+                    } catch (DeviceException) {
+                    } catch (FormatException) {
+                    } catch (System.IO.IOException) { }
                     // Waits 100 ms between polls, whatever the outcome.
                     Thread.Sleep(100);
                 }
@@ -311,13 +313,14 @@ namespace QuaneRen.Devices.Scales.MassaK {
             // The reply is six bytes, each holding one decimal digit from 0 to 9.
             ulong counter = 6;
 
-            // Reads only bytes that have already arrived; it does not wait for the rest of the
-            // reply.
-            while ((counter > 0) && (ComPort.BytesToRead > 0) && (ComPort.Read(buff, 0, 1) == 1)) {
-                // Adding 48 turns digit values 0 to 9 into the characters '0' to '9'.
-                data += System.Text.Encoding.ASCII.GetString(new byte[] { (byte)(buff[0] + 48) });
-                counter--;
-            }
+            // Waits for each byte up to ReadTimeout; a timeout leaves the reply incomplete.
+            try {
+                while ((counter > 0) && (ComPort.Read(buff, 0, 1) == 1)) {
+                    // Adding 48 turns digit values 0 to 9 into the characters '0' to '9'.
+                    data += System.Text.Encoding.ASCII.GetString(new byte[] { (byte)(buff[0] + 48) });
+                    counter--;
+                }
+            } catch (TimeoutException) { }
             
             // Fewer than six digits means an incomplete reply, and the whole reading is rejected.
             if (counter > 0) {
