@@ -71,6 +71,7 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd
             {
                 Dictionary<string, string> result = new Dictionary<string, string>();
                 result.Add("BottomLine", CultureStrings.MCCBonusIdBottomComment);
+                result.Add("PaymentWindow", CultureStrings.MCCBonusIdBottomComment);
                 result.Add("ReceiptPrint", CultureStrings.MCCBonusIdBottomComment);
                 result.Add("ReceiptSecondaryPrint", CultureStrings.MCCBonusIdSecondaryPrintBottomComment);
                 return result;

@@ -70,6 +70,7 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd
             {
                 Dictionary<string, string> result = new Dictionary<string, string>();
                 result.Add("BottomLine", CultureStrings.MCCBonusOfferIdBottomComment);
+                result.Add("PaymentWindow", CultureStrings.MCCBonusOfferIdBottomComment);
                 result.Add("ReceiptPrint", CultureStrings.MCCBonusOfferIdBottomComment);
                 result.Add("ReceiptSecondaryPrint", CultureStrings.MCCBonusOfferIdSecondaryPrintBottomComment);
                 return result;
