@@ -265,7 +265,7 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd{
                  && msgInfo.Products.Count > 0 && msgInfo.ProductGroups.Count == 0) {
                 addSum = 0;
             }
-            else if (!art_product && !art_group && msgInfo.Products.Count == 0
+            else if (!art_product && !art_group && (msgInfo.Products.Count == 0 || !msgInfo.IsInProduct)
                  && msgInfo.IsInGroup && msgInfo.ProductGroups.Count > 0) {
                 addSum = 0;
             }

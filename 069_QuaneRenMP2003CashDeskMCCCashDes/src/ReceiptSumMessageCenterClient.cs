@@ -621,9 +621,9 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd
             {//если только входящие и среди них нет позиции - 0
                 itemCost = 0;
             }
-            else if (!inArt && !inGroup && msgInfo.Arts.Count == 0 && msgInfo.IsInArtGroup &&
+            else if (!inArt && !inGroup && (msgInfo.Arts.Count == 0 || !msgInfo.IsInArt) && msgInfo.IsInArtGroup &&
                 msgInfo.ArtGroups.Count > 0)
-            {//если только входящие по группам - и среди них нет позиции - 0
+            {//если входящие только по группам - и среди них нет позиции - 0
                 itemCost = 0;
             }
             else

@@ -29,6 +29,14 @@ namespace QuaneRen.Tests.MessageCenterClients
 			Assert.Equal(new string[] { "Found: Kefir" }, Shown("58eb7ad7-a21b-41b2-a6f6-98dfd5edbfe4", "1002", "Found: {Article}"));
 		}
 
+		[Fact]
+		public void LineOutsideTheIncludedGroupsIsLeftOutOfTheSum()
+		{
+			// bread (article 1) is excluded by T!=, kefir (80.00) is in no group of C=2:
+			// nothing counts toward the 40.00 threshold
+			Assert.Empty(Shown("bfc1aa53-2820-4e44-a185-d8834093db7f", "4000;T!=1;C=2", "Receipt {Sum}"));
+		}
+
 		/// <summary>The bottom line messages of the example's sale with one client's message (condition, text) active.</summary>
 		private static string[] Shown(string clientId, string condition, string text)
 		{
