@@ -176,9 +176,16 @@ namespace QuaneRen.MP2003.MobileDataServer.Devices.IO.IrDADevice
 		{
 			if (socket!=null)
 			{
-				socket.Shutdown (SocketShutdown.Both);
-				socket.Close ();
-				IsConnected = false;
+				try
+				{
+					if (IsConnected)
+						socket.Shutdown (SocketShutdown.Both);
+				}
+				finally
+				{
+					socket.Close ();
+					IsConnected = false;
+				}
 			}
 		}
 
