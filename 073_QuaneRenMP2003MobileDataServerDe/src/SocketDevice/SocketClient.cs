@@ -127,9 +127,15 @@ namespace QuaneRen.MP2003.MobileDataServer.Devices.IO.SocketDevice
 			{
 				// Shutdown comes before Close so both directions are ended before the handle is
 				// released.
-				socket.Shutdown (SocketShutdown.Both);
-				socket.Close ();
-				IsConnected = false;
+				try
+				{
+					socket.Shutdown (SocketShutdown.Both);
+				}
+				finally
+				{
+					socket.Close ();
+					IsConnected = false;
+				}
 			}			
 		}
 
