@@ -247,7 +247,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
                 string val = curEnc.GetString(arr, pos, byteLength);
                 // If no terminator is found, IndexOf returns -1 and Substring throws, so a block
                 // without a NUL inside its reserved size cannot be read.
-                int terminatorPos = val.IndexOf(stringTerminator);
+                int terminatorPos = val.IndexOf(stringTerminator, StringComparison.Ordinal);
                 return val.Substring(0,terminatorPos);
             }
 
@@ -292,7 +292,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
                 // buffer at zero, and those zeros decode as a terminator.
                 fileStream.Read(arr, 0, byteLength);
                 string val = curEnc.GetString(arr, 0, byteLength);
-                int terminatorPos = val.IndexOf(stringTerminator);
+                int terminatorPos = val.IndexOf(stringTerminator, StringComparison.Ordinal);
                 return val.Substring(0,terminatorPos); 
             }
 
