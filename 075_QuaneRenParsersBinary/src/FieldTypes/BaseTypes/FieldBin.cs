@@ -24,11 +24,11 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
         /// <param name="maxLength">Максимальная длина поля, которое можно задать.</param>
         public FieldBin(int maxLength)
         {
-            // The buffer is sized for loading, but maxLength is left at 0, so any non-empty value
-            // set later through Value or ObjectValue is rejected.
+            // The buffer is sized for loading, and maxLength keeps the limit for values set later
+            // through Value or ObjectValue.
             val = new byte[maxLength];
-            //установка длины поля в 0
-            this.maxLength = 0;
+            //установка максимальной длины поля
+            this.maxLength = maxLength;
         }
 
         /// <summary>
@@ -109,13 +109,14 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
             public override void LoadVal(byte[] arr, int pos)
             {
 
-                // The length from the data is checked against the buffer and the bytes left in arr
+                // The length from the data is checked against the maximum and the bytes left in arr
                 // before copying, so a damaged prefix cannot read or write out of bounds.
                 int length = BitConverter.ToInt32(arr, pos);
-                if (length < 0 || length > val.Length || length > arr.Length - pos - dWordSize)
-                    throw new ParserException(String.Format(CultureStrings.BinValueTooLong, val.Length));
-                // Only the first length bytes of val are overwritten; val keeps its full size, so
-                // DataLength reports the buffer size, not the loaded length.
+                if (length < 0 || length > maxLength || length > arr.Length - pos - dWordSize)
+                    throw new ParserException(String.Format(CultureStrings.BinValueTooLong, maxLength));
+                // val is replaced by a buffer of exactly length bytes, so DataLength reports the
+                // loaded length.
+                val = new byte[length];
                 Array.Copy(arr, pos + dWordSize, val, 0, length);
             }
 
@@ -170,10 +171,11 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
                 int length = BitConverter.ToInt32(tmpArr, 0);
                 // Unlike the array form there is no check against the file's remaining size; a
                 // short file gives a partial read.
-                if (length < 0 || length > val.Length)
-                    throw new ParserException(String.Format(CultureStrings.BinValueTooLong, val.Length));
-                // The return value of Read is not checked, and as with the array load, val keeps
-                // its full size.
+                if (length < 0 || length > maxLength)
+                    throw new ParserException(String.Format(CultureStrings.BinValueTooLong, maxLength));
+                // The return value of Read is not checked; as with the array load, val is replaced
+                // by a buffer of exactly length bytes.
+                val = new byte[length];
                 fileStream.Read(val, 0 , length);
             }
 
