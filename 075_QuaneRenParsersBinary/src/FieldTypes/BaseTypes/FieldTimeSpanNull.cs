@@ -73,11 +73,11 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
         /// </summary>
         public override bool SupportNull
         {
-            // This returns false even though the field stores nulls, so callers that check
-            // SupportNull treat this type as non-nullable.
+            // The field stores nulls, so callers that check SupportNull treat this type as
+            // nullable.
             get
             {
-                return false;
+                return true;
             }
         }
 
