@@ -118,6 +118,6 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		///  Размер поля типа UInt32 в записи байтового представления
 		/// </summary>
 		public static int GetByteSize()
-		{ return sizeof(uint); }
+		{ return sizeof(uint) + 1; }
 	}
 }
