@@ -153,8 +153,8 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		
 		public static new int GetByteSize()
 		{
-			// Reports 8 bytes, which does not include the leading null flag byte.
-			return 8;
+			// Reports 9 bytes: the leading null flag byte plus the 8-byte value.
+			return 9;
 		}
 	}
 }
