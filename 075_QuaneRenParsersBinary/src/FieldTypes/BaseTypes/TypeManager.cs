@@ -165,11 +165,13 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
                 case FieldTypeEnum.eUInt32:
                 case FieldTypeEnum.eUInt32Null:
                     return typeof(uint);
-                // eInt64 and eInt64Null have no case here and fall through to default, although
-                // GetByteSize and CreateField accept them.
                 case FieldTypeEnum.eUInt64:
                 case FieldTypeEnum.eUInt64Null:
                     return typeof(ulong);
+                // eInt64 and eInt64Null map to long, matching GetByteSize and CreateField.
+                case FieldTypeEnum.eInt64:
+                case FieldTypeEnum.eInt64Null:
+                    return typeof(long);
                 case FieldTypeEnum.eInt8:
                 case FieldTypeEnum.eInt8Null:
                     return typeof(sbyte);
@@ -239,6 +241,10 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
             else if (fieldType == typeof(ulong))
             {
                 return (allowNull) ? FieldTypeEnum.eUInt64Null : FieldTypeEnum.eUInt64;
+            }
+            else if (fieldType == typeof(long))
+            {
+                return (allowNull) ? FieldTypeEnum.eInt64Null : FieldTypeEnum.eInt64;
             }
             else if (fieldType == typeof(sbyte))
             {
