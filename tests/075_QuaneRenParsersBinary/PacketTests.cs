@@ -77,5 +77,30 @@ namespace QuaneRen.Tests.ParsersBinary
 			Assert.Equal("Молоко", table.Rows[1]["NAME"]);
 			Assert.Equal(System.DBNull.Value, table.Rows[1]["QTY"]);
 		}
+
+		/// <summary>
+		/// A table sent in parts: the second packet holds only its own rows, and a nullable
+		/// UInt32 column leaves the name after it intact.
+		/// </summary>
+		[Fact]
+		public void TableSentInPartsReadsBackEachPart()
+		{
+			DataTable table = new DataTable("STOCK");
+			table.Columns.Add("QTY", typeof(uint));
+			table.Columns.Add("NAME", typeof(string)).MaxLength = 10;
+			table.Rows.Add(7u, "Хлеб");
+			table.Rows.Add(12u, "Молоко");
+			table.Rows.Add(3u, "Сыр");
+
+			byte[] packet = new TableParser(new PacketEncoding(1251)).CreatePacket(new OperationType(1), new DataType(1),
+				new PacketCurNumber(1), new PacketIsEof(true), table, 1, 2);
+			DataTable part = TableParser.GetTable(packet);
+
+			Assert.Equal(2, part.Rows.Count);
+			Assert.Equal(12u, part.Rows[0]["QTY"]);
+			Assert.Equal("Молоко", part.Rows[0]["NAME"]);
+			Assert.Equal(3u, part.Rows[1]["QTY"]);
+			Assert.Equal("Сыр", part.Rows[1]["NAME"]);
+		}
 	}
 }

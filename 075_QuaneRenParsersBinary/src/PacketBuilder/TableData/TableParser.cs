@@ -116,21 +116,20 @@ namespace QuaneRen.Parsers.Binary.PacketBuilder.TableData
             byte[] packet = new byte[tableDataParser.Size(count, packetEncoding.Value, propList)];
             DataCommonPackParser.Fill(packet,
                 operType, dataType, packetCurNumber, packetIsEof);
-			// The header records the table's full row count, not count, so a receiver of a partial
-			// packet sees the total.
+			// The header records count, the number of records held in this packet.
 			tableDataParser.SetTableDataHeader(packet, 
                 new PacketTableName(table.TableName),
                 packetEncoding, 
-                new PacketRecNumber(table.Rows.Count), 
+                new PacketRecNumber(count), 
                 propList);
 			//records
 			for (int recordN=startIndex; recordN<startIndex+count; recordN++)
 			{
 				DataRow row = table.Rows[recordN];
 				Field[] record = CreateRecord(row, propList);
-				// Records are placed by their row index in the table, so with a nonzero startIndex
-				// the buffer sizing must allow for that position.
-				tableDataParser.SetRecord(packet, record, recordN, packetEncoding.Value, fieldSizeList, recordSize);
+				// Records are placed by their position relative to startIndex, so they fit the buffer
+				// sized for count records.
+				tableDataParser.SetRecord(packet, record, recordN - startIndex, packetEncoding.Value, fieldSizeList, recordSize);
 			}
 
 			return packet;
