@@ -201,12 +201,13 @@ namespace QuaneRen.Devices.Scales.Mira
 			scale.DeleteDir(Const.Command.ArticleExt);
 			ClearReports();
 
-			// Writing a record that holds only the id and zeros empties that hot key. Every key
-			// from 1 to 109 is sent, one command each.
-			byte[] fixedKeyId = new byte[14];
+			// Writing a record laid out as in WriteFixedKey with article 0 empties that hot key.
+			// Every key from 1 to 109 is sent, one command each.
+			byte[] fixedKeyId = new byte[13];
+			fixedKeyId[1] = 0x01;
 			for (short id = 1; id <= Const.FieldLength.FixedKeyId; id++)
 			{
-				Array.Copy(MiraScaleProtocol.Int16ToByteArray(id), fixedKeyId, 2);
+				fixedKeyId[0] = (byte)id;
 				scale.WriteData(Const.Command.FixedKey, fixedKeyId);
 			}
 
@@ -420,7 +421,7 @@ namespace QuaneRen.Devices.Scales.Mira
 				// Text longer than 300 characters is cut to 300.
 				if (text.Length > maxTextLength) text = text.Substring(0, maxTextLength);
 				textId.AddRange(MiraScaleProtocol.StringToByteArray(text));
-				ar.AddRange(new byte[maxTextLength - text.Length]);
+				textId.AddRange(new byte[maxTextLength - text.Length]);
 				scale.WriteData(Const.Command.ExtText, (byte[])textId.ToArray(typeof(byte)));
 			}
 			else
