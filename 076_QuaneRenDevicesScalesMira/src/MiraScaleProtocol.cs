@@ -161,6 +161,7 @@ namespace QuaneRen.Devices.Scales.Mira
 			header.Command = command;
 			header.PageLength = (Int16)data.Length;
 			header.AccessMode = accessMode;
+			header.ScaleNumber = (byte)this.scaleNumber;
 			dw.AddRange(header.HeaderData);
 			dw.AddRange(data);
 			this.dataIO.WriteData((byte[])dw.ToArray(typeof(byte)));
