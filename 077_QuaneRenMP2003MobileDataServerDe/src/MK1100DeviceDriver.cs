@@ -126,6 +126,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Devices.Drivers.MK1100
                 reader.ReadNotify -= new EventHandler(OnReadNotifyEvent);
                 reader.Actions.Disable();
                 reader.Dispose();
+                scanStarted = false;
             }
         }
 
