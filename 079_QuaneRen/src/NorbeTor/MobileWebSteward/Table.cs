@@ -38,6 +38,7 @@ namespace QuaneRen.NorbeTor.MobileWebSteward
             this.state = state;
             this.tarifArtId = tarifArtId;
             this.updateNumber = updateNumber;
+            this.IsDeleted = delflag;
 
             // The key is built from the table and hall codes, in that order.
             primaryKey = new TablePrimaryKey(tableId, hallId); 
