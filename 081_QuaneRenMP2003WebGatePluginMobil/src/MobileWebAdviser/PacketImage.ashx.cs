@@ -40,7 +40,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.MobileWebAdviser
             {
                 // The fallback file is read from disk again on every request that misses.
                 var path = HttpContext.Current.Server.MapPath("~/Images/SymbolQuestion72x72.bmp");
-                using (var fileStream = new FileStream(path, FileMode.Open))
+                using (var fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     imageBytes = new byte[fileStream.Length];
                     fileStream.Read(imageBytes, 0, (int)fileStream.Length);
