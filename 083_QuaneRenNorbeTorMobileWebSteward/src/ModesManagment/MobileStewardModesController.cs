@@ -103,8 +103,8 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.ModesManagment
             if (modesHistory.Count > 1)
             {
                 modesHistory.Pop();
-                SetMode(modesHistory.Pop());
-                modesHistory.Pop();
+                IMobileStewardController previousMode = modesHistory.Pop();
+                SetMode(previousMode);
             }
         }
 
