@@ -168,9 +168,10 @@ namespace QuaneRen.NorbeTor.MobileWebSteward.TableViewMode
             if (orders.Count == 0)
             {
                 ((ITableViewModeController)this).CraeteOrder(true);
+                return;
             }
-            // SetMode still runs after CraeteOrder has set the invoice selection mode, so the
-            // table view mode is set last in that case.
+            // SetMode runs only when the table has orders, so the invoice selection mode set by
+            // CraeteOrder stays in place for an empty table.
             MobileStewardModesController.Instance.SetMode(this);
         }
         Guid IBaseModeController.Guid
