@@ -621,12 +621,11 @@ namespace QuaneRen.MP2003.Globals.CashDesk
             {
                 // Text between paired "{!tag}" markers is dropped when the value is null.
                 // Otherwise only the markers are removed. With x null, "A{!x}B{!x}C" becomes "AC".
-                bool start = mask.StartsWith(remove);
-                string[] splitData = mask.Split(new string[] { remove }, StringSplitOptions.RemoveEmptyEntries);
+                string[] splitData = mask.Split(new string[] { remove }, StringSplitOptions.None);
                 mask = String.Empty;
                 for (int i = 0; i < splitData.Length; i++)
                 {
-                    if ((start && i % 2 == 1) || (!start && i % 2 == 0))
+                    if (i % 2 == 0)
                         mask += splitData[i];
                 }
             }
