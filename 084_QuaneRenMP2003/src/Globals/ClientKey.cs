@@ -36,10 +36,9 @@ namespace QuaneRen.MP2003.Globals
 		public string SAreaID
 		{
 			get{ return sareaID.Trim(); }
-			// The setter stores the value untrimmed; the getter and Equals trim, but Key and
-			// GetHashCode use the stored text, so keys with trailing spaces can be equal yet hash
-			// differently.
-			set {sareaID = value; }
+			// The setter stores the value trimmed, so Key, GetHashCode and Equals all use the
+			// same text.
+			set {sareaID = value.Trim(); }
 		}
 
 		public string Key
