@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace QuaneRen.MP2003.Globals.Forms
 {
     /// <summary>
-    /// Grid cell whose value type and formatted value type are both Int32. A null value is shown
+    /// Grid cell whose value type is Int32 and whose formatted value type is String. A null value is shown
     /// and edited as 0, the DefaultNewRowValue.
     /// </summary>
     public class DataGridViewIntCell : DataGridViewTextBoxCell
@@ -57,8 +57,8 @@ namespace QuaneRen.MP2003.Globals.Forms
 
         public override Type FormattedValueType
         {
-            // Use the formatted value type of the hosted control.
-            get { return typeof(Int32); }
+            // The formatted value is the display text returned by GetFormattedValue.
+            get { return typeof(String); }
         }
 
 
@@ -90,6 +90,13 @@ namespace QuaneRen.MP2003.Globals.Forms
             return value.ToString();
         }
         
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
+                                                   TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            // The editing control hands over an Int32, not the display text, so it is the value.
+            return formattedValue;
+        }
+
         protected override bool KeyPressUnsharesRow(KeyPressEventArgs e, int rowIndex)
         {
             // The row is always unshared on a key press.
