@@ -60,7 +60,7 @@ namespace QuaneRen.MP2003.Globals.Forms
         {
             get
             {
-                return typeof(Money);
+                return typeof(string);
             }
         }
 
@@ -83,6 +83,14 @@ namespace QuaneRen.MP2003.Globals.Forms
                 return "0";
 
             return value.ToString();
+        }
+
+        /// <summary>
+        /// The editing control hands over a Money, not the display text, so it is the value.
+        /// </summary>
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            return formattedValue;
         }
 
         /// <summary>

@@ -58,8 +58,8 @@ namespace QuaneRen.MP2003.Globals.Forms
         {
             get
             {
-                // The formatted value is a Money object, not text, so the cell's
-                // FormattedValueType must accept Money.
+                // The value is handed over as a Money object, not text, and
+                // DataGridViewMoneyCell.ParseFormattedValue takes it as it is.
                 return this.Money;
             }
             set
