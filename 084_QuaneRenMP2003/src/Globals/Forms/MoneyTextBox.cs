@@ -26,7 +26,7 @@ namespace QuaneRen.MP2003.Globals.Forms
         private int lastCaretPos = 0;
 
         /// <summary>
-        /// Restored by OnTextChanged when an edit makes the text invalid or out of range.
+        /// Restored by OnTextChanged when an edit makes the text invalid or above MaxValue.
         /// </summary>
         private string lastValidValue = "";
 		
@@ -202,7 +202,10 @@ namespace QuaneRen.MP2003.Globals.Forms
             if (Text.Length == 0)
                 return;
             
-            if (!ValidateValue(Text))
+            // Values below MinValue are kept while typing; OnLeave clamps them.
+            decimal typedValue;
+            if (!decimal.TryParse(Text, out typedValue) ||
+                typedValue * 100 > this.MaxValue.DecimalAmount)
             {
                 Text = lastValidValue;
 
