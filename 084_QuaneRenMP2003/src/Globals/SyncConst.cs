@@ -3884,15 +3884,15 @@ namespace QuaneRen.MP2003.Globals
 		public class CurrentUsers
 		{
             /// <summary>
-            /// The TABLENAME string here is identical to SAUserPvg.TableName, so both classes
-            /// resolve to the same table.
+            /// The TABLENAME string here names the current users table, which is separate from
+            /// SAUserPvg.TableName.
             /// </summary>
             public CurrentUsers() { }
 
             /// <summary>
 			/// Имя таблицы
 			/// </summary>
-			public static readonly string TableName = "SAUSERPVG";
+			public static readonly string TableName = "CURRENTUSERS";
 			/// <summary>
 			/// ID пользователя
 			/// </summary>
