@@ -894,7 +894,7 @@ namespace QuaneRen.MP2003.Globals
         private static PermissionGroup CreateDocManagerBackRequestPermissionGroup(Group<PermissionGroup> parentGroup)
         {
             List<KeyValuePair<Permission, string>> permissions = new List<KeyValuePair<Permission, string>>();
-            PermissionGroup result = new PermissionGroup(parentGroup, PermissionObject.BackRequest, CultureStrings.PermissionObjectDocManagerCommonSettings);
+            PermissionGroup result = new PermissionGroup(parentGroup, PermissionObject.BackRequest, CultureStrings.DocManagerBackRequestGroup);
 
             permissions.Add(GetPermissionPair(Permission.Create));
             permissions.Add(GetPermissionPair(Permission.Browse));
