@@ -1505,7 +1505,7 @@ namespace QuaneRen.MP2003.OnlineServices
         if (recDate == new DateTime(0))
         {
           v_startDate = rangeDate1.Date;
-          v_endDate = rangeDate2.AddDays(1).Date;
+          v_endDate = rangeDate2 == new DateTime(0) ? rangeDate2 : rangeDate2.AddDays(1).Date;
         }
         else
         {
@@ -1623,8 +1623,8 @@ namespace QuaneRen.MP2003.OnlineServices
                                     );
           v_params.Add(new QueryParam(SyncConst.Sales.TableName, SyncConst.Sales.SalesTime, SyncConst.Sales.SalesTime + "_FROM", DateTimeHelper.ToLogDate(v_startDate)));
         }
-        // v_endDate is always one day after a date, so it is never new DateTime(0). The upper
-        // bound is therefore always applied.
+        // v_endDate stays new DateTime(0) only when recDate and rangeDate2 are both that value.
+        // The upper bound is then left out.
         if (v_endDate != new DateTime(0))
         {
           v_strQuery = string.Format("{0} and s.{2}<{1}{3}",
@@ -2386,8 +2386,7 @@ namespace QuaneRen.MP2003.OnlineServices
     }
 
     /// <summary>
-    /// Only the first row is used at each step. A card row with a null ClntID makes Convert.ToInt32
-    /// return 0.
+    /// Only the first row is used at each step. A card row with a null ClntID looks up client 0.
     /// </summary>
     private void GetClient(string dcardId, out int? clientId, out string clientName)
     {
@@ -2413,7 +2412,7 @@ namespace QuaneRen.MP2003.OnlineServices
                         );
 
         queryParam = new QueryParamCollection();
-        queryParam.Add(new QueryParam(SyncConst.Clnt.TableName, SyncConst.Clnt.ClntID, SyncConst.Clnt.ClntID, Convert.ToInt32(dt.Rows[0][SyncConst.DCard.ClntID])));
+        queryParam.Add(new QueryParam(SyncConst.Clnt.TableName, SyncConst.Clnt.ClntID, SyncConst.Clnt.ClntID, dt.Rows[0][SyncConst.DCard.ClntID] is DBNull ? 0 : Convert.ToInt32(dt.Rows[0][SyncConst.DCard.ClntID])));
         query = new PrepQuery(queryStr, queryParam);
         DataTable cardTable = dataBase.GetDir(query, false);
         if (cardTable.Rows.Count > 0)
