@@ -89,7 +89,7 @@ namespace QuaneRen.MP2003.Update
             int flagA = 8;
             int flagV = 1;
 
-            int result = 0;
+            int result = val;
             switch (key)
             {
                 case UserPermission.PermissionObject.RetailEdit:
