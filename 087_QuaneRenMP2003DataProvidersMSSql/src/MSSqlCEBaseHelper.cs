@@ -75,7 +75,7 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider
 					
 					BaseColTypeInfo colTypeInfo = dbColTypes[pkColumns[i].Ordinal];
 					
-					int size = pkColumns[i].MaxLength;
+					int size = colTypeInfo.MaxLength;
 					if(size < 0){
 						size = 0;
 					}
