@@ -62,7 +62,7 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlDataProvider
                 cmd.CommandText = cmdSelect.CommandText;
                 foreach (System.Data.SqlClient.SqlParameter p in cmdSelect.Parameters)
                 {
-                    cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter(p.ParameterName, p.SqlDbType));
+                    cmd.Parameters.Add((System.Data.SqlClient.SqlParameter)((ICloneable)p).Clone());
                 }
                 SqlDataAdapter dbDataAdapter = new SqlDataAdapter(cmd);
                 dbDataAdapter.FillSchema(this.tableSchema, SchemaType.Source);
