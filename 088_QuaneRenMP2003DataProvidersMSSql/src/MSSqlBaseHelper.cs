@@ -88,7 +88,7 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlDataProvider
 
 					BaseColTypeInfo engineColType = cols[primKeys[i].Ordinal];
 
-					int maxLength = primKeys[i].MaxLength;
+					int maxLength = engineColType.MaxLength;
 					if(maxLength < 0)
 					{
 						maxLength = 0;
@@ -401,7 +401,7 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlDataProvider
 				case SqlDbType.TinyInt:
 					return typeof(Byte);
 				case SqlDbType.Timestamp:
-					return typeof(DateTime);
+					return typeof(Byte[]);
 				case SqlDbType.Bit:
 					return typeof(Boolean);
 				case SqlDbType.DateTime:
@@ -443,6 +443,7 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlDataProvider
 			if (typeName.ToLower() == "binary") {return SqlDbType.Binary;}
 			if (typeName.ToLower() == "bit") {return SqlDbType.Bit;}
 			if (typeName.ToLower() == "char") {return SqlDbType.Char;}
+			if (typeName.ToLower() == "date") {return SqlDbType.Date;}
 			if (typeName.ToLower() == "datetime") {return SqlDbType.DateTime;}
 			if (typeName.ToLower() == "decimal") {return SqlDbType.Decimal;}
 			if (typeName.ToLower() == "float") {return SqlDbType.Float;}
@@ -451,6 +452,7 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlDataProvider
 			if (typeName.ToLower() == "money") {return SqlDbType.Money;}
 			if (typeName.ToLower() == "nchar") {return SqlDbType.NChar;}
 			if (typeName.ToLower() == "ntext") {return SqlDbType.NText;}
+			if (typeName.ToLower() == "numeric") {return SqlDbType.Decimal;}
 			if (typeName.ToLower() == "nvarchar") {return SqlDbType.NVarChar;}
 			if (typeName.ToLower() == "real") {return SqlDbType.Real;}
 			if (typeName.ToLower() == "smalldatetime") {return SqlDbType.SmallDateTime;}
@@ -462,7 +464,8 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlDataProvider
 			if (typeName.ToLower() == "uniqueidentifier") {return SqlDbType.UniqueIdentifier;}
 			if (typeName.ToLower() == "varbinary") {return SqlDbType.VarBinary;}
 			if (typeName.ToLower() == "varchar") {return SqlDbType.VarChar;}
-			if (typeName.ToLower() == "variant") {return SqlDbType.Variant;} 
+			if (typeName.ToLower() == "xml") {return SqlDbType.Xml;}
+			if (typeName.ToLower() == "variant" || typeName.ToLower() == "sql_variant") {return SqlDbType.Variant;} 
 			string summary = CultureStrings.UnknownFldType + typeName;
     		QuaneRen.Globals.Log.Write(summary, QuaneRen.Globals.Log.MessageType.Error);		
 			throw new MPDbException(summary);
