@@ -105,10 +105,10 @@ namespace QuaneRen.OnlineArticleServices
                         phoneNumber= item.Value;
                         break;
                     case 2:
-                        // Dots become commas before Convert.ToDecimal reads the text with the
-                        // current culture. The value is used as entered and is not divided by 100,
+                        // Commas become dots and the text is read with the invariant culture, as
+                        // in checkPaymentSum. The value is used as entered and is not divided by 100,
                         // unlike the amounts in the totals methods.
-                        paymentSum = Convert.ToDecimal( item.Value.Replace(".", ","));
+                        paymentSum = Convert.ToDecimal( item.Value.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     default:
                         break;

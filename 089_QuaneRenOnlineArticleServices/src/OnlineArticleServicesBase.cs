@@ -267,14 +267,14 @@ namespace QuaneRen.OnlineArticleServices
             string strPaySum = paymentSum.Trim();
             if (strPaySum == string.Empty)
                 throw new MPCashDeskException(CultureStrings.CanNotSetPaymentSum);
-            // Dots become commas so parsing succeeds under a culture with a comma decimal
-            // separator; under a dot culture "1.50" would instead become "1,50".
-            strPaySum = strPaySum.Replace(".", ",");
+            // Commas become dots and the sum is parsed with the invariant culture, so either
+            // separator is read as the decimal point whatever the current culture.
+            strPaySum = strPaySum.Replace(",", ".");
             decimal pSum;
 
             try
             {
-                pSum = Convert.ToDecimal(strPaySum);
+                pSum = Convert.ToDecimal(strPaySum, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {

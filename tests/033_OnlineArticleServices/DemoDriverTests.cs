@@ -60,6 +60,7 @@ namespace QuaneRen.Tests.OnlineArticleServices
 				Assert.Equal("refused: Некорректно задан номер телефона", result[1]);
 				Assert.Equal("added 50.00", result[2]);
 				Assert.Equal("closed", result[3]);
+				Assert.Equal("refused: Сумма платежа должна быть кратна 50 грн", result[4]);
 				Assert.Equal("1004 5000 ", EventCenterSale.Query(path, "SELECT SALESCODE || ' ' || CAST(SALESSUM AS INTEGER) FROM SALES WHERE SALESTAG = 0"));
 			}
 			finally
@@ -82,12 +83,17 @@ namespace QuaneRen.Tests.OnlineArticleServices
 			asked.Parameters[1].Value = "50";
 			result += (receipt.TryAddOnlineReceiptItem(4, 1, asked.Parameters).IsAddItemError ? "refused: " : "added: ") + receipt.LastMessage + "\n";
 			asked.Parameters[0].Value = "+38050-1234567";
+			// a fractional sum typed with a dot, in a culture whose decimal separator is the dot: 75.00 is no multiple of 50.00
+			System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+			asked.Parameters[1].Value = "75.00";
+			string fractional = (receipt.TryAddOnlineReceiptItem(4, 1, asked.Parameters).IsAddItemError ? "refused: " : "added: ") + receipt.LastMessage;
+			asked.Parameters[1].Value = "50";
 			result += (receipt.TryAddOnlineReceiptItem(4, 1, asked.Parameters).IsAddItemError ? "refused: " : "added ") + receipt.ReceiptSum + "\n";
 			// paid: the service's transaction runs, its slip is printed after the receipt
 			receipt.Payment(receipt.ReceiptSum);
 			for (int i = 0; i < 300 && receipt.IsOpen; i++)
 				System.Threading.Thread.Sleep(100);
-			result += receipt.IsOpen ? "open: " + receipt.LastMessage : "closed";
+			result += (receipt.IsOpen ? "open: " + receipt.LastMessage : "closed") + "\n" + fractional;
 			File.Delete("demoMPSettings.xml");
 			DeviceManager.GetUniqueInstance().Exit();
 			FreshStart.Result = result;
