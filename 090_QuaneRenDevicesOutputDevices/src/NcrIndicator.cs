@@ -256,7 +256,6 @@ namespace QuaneRen.Devices.OutputDevices
                         }, CultureStrings.FlowControlDescription));
                 dev_params.Add(new Parameter((int)SettingsParameter.StopBits, _stopbits.ToString(),
                         new string[] { 
-                            StopBits.None.ToString(),
                             StopBits.One.ToString(),
                             StopBits.OnePointFive.ToString(),
                             StopBits.Two.ToString()
@@ -364,6 +363,19 @@ namespace QuaneRen.Devices.OutputDevices
             }
         }
 
+        Handshake ToHandshake(FlowControl flowControl)
+        {
+            switch (flowControl)
+            {
+                case FlowControl.RtsCts:
+                    return Handshake.RequestToSend;
+                case FlowControl.XonXoff:
+                    return Handshake.XOnXOff;
+                default:
+                    return Handshake.None;
+            }
+        }
+
         void Reopen()
         {
             Close();
@@ -383,6 +395,7 @@ namespace QuaneRen.Devices.OutputDevices
             _comPort.DataBits = _databits;
             _comPort.Parity = _parity;
             _comPort.StopBits = _stopbits;
+            _comPort.Handshake = ToHandshake(_flowControl);
             _comPort.ReadTimeout = 60;
             _comPort.Open();
 
