@@ -42,7 +42,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 				+ " | credit True 0.00 local True charge False list 3 Credit Кредит/Наличные 0.00 lent 3 Credit Кредит/Наличные 3000.00"
 				+ " close True debt 3000.00 Too small payment sum paid True printed True -"
 				+ " | Card not found 0000000000000|Warning caption;Is account open Client|Question caption;"
-				+ "Incorrect operation sum|Warning caption;Is account charge 0.20 Rouble Personal Client|Question caption;"
+				+ "Incorrect operation sum|Warning caption;Incorrect operation sum|Warning caption;Is account charge 0.20 Rouble Personal Client|Question caption;"
 				+ "Is account withdraw 1200.00 Rouble Credit Credit client|Question caption;Max credit exceeded|Warning caption;"
 				+ "Is account withdraw 30.00 Rouble Credit Credit client|Question caption;Not load data from server question|Предупреждение",
 				Array.Find(Results.Value, s => s.StartsWith("accounts:")));
@@ -194,6 +194,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			accounts.ShowChargeAccountForm();
 			MovementAccountView movement = OpenView<MovementAccountView>();
 			movement.Controller.ExecuteOperation(new Money(0), null);
+			movement.Controller.ExecuteOperation(new Money(-20m), null);
 			movement.Controller.ExecuteOperation(new Money(20m), null);
 			accounts.SearchCard("7770000000001");
 			result += " movement " + ChooseAccount(accounts, 5);

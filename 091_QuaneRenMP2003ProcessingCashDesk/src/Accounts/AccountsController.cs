@@ -373,16 +373,16 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Accounts
                 return;
             }
 
-            // Проверить равенство нулю балансовых сумм на всех суммарных счетах
-            bool isZeroSum = CheckIsZeroSum(account);
-            if (!isZeroSum)
-            {
-                MessageService.ShowWarning(CultureStrings.AccountSumIsZero, CultureStrings.WarningCaption);
-                return;
-            }
-
             try
             {
+                // Проверить равенство нулю балансовых сумм на всех суммарных счетах
+                bool isZeroSum = CheckIsZeroSum(account);
+                if (!isZeroSum)
+                {
+                    MessageService.ShowWarning(CultureStrings.AccountSumIsZero, CultureStrings.WarningCaption);
+                    return;
+                }
+
                 bool isRootServer = false;
                 Presenter.ShowWait(CultureStrings.ProcessingServerWait,
                     delegate
@@ -558,8 +558,6 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Accounts
             //          3. Поддержка сервером валюты счета при возможности проведения операции закрытия счетов
             bool isAvailable = !HaveAccountAccumType && !HaveAccountBonusType && IsOCOperationAccessible;
 
-            // GetPrivilegeAvailability reads CurrentClient, so a non-null account is assumed to
-            // come with a non-null client.
             return GetPrivilegeAvailability(isAvailable);
         }
 
@@ -756,10 +754,15 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Accounts
         /// <summary>
         /// Narrows an already positive result by the client group: local clients need the
         /// local-account flag and global clients the global-account flag. For other groups, or a
-        /// false input, the input is returned unchanged.
+        /// false input, the input is returned unchanged. Without a client the result is false.
         /// </summary>
         private bool GetPrivilegeAvailability(bool currentAvailability)
         {
+            if (CurrentClient == null)
+            {
+                return false;
+            }
+
             if (currentAvailability)
             {
                 if (CurrentClient.ClientTypeValue == ClientGrpType.LocalGroup)
