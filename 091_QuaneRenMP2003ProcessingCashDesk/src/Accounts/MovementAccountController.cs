@@ -171,9 +171,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Accounts
             // check failed, or no source account was chosen.
             bool isExecuted = true;
 
-            // Only an exact zero is rejected here; a negative sum passes this check, but the
-            // private operation methods send no document for it.
-            if (operationSum == new QuaneRen.Globals.Units.Money(0))
+            // Only a positive sum is accepted here; a zero or negative sum is rejected with a
+            // warning and the form stays open.
+            if (!(operationSum > new QuaneRen.Globals.Units.Money(0)))
             {
                 this.MessageService.ShowWarning(CultureStrings.IncorrectOperationSum, CultureStrings.WarningCaption);
                 return;
