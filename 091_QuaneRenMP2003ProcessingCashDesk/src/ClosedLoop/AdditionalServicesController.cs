@@ -269,6 +269,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
                     continue;
                 }
 
+                img = null;
                 if (currPack.PropertyGrp != null)
                 {
                     if (currPack.PropertyGrp.BinaryProperties.ContainsKey(QuaneRen.MP2003.Globals.SyncConst.BinaryProperty.PropertyKey.Image))
