@@ -140,6 +140,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
                         if (MessageService.ShowWarningConfirm(CultureStrings.ActionDocumentNotClosed))
                         {
                             Presenter.ShowWait(string.Empty, delegate() { CloseCard(); });
+                            DeleteActionDocument();
+                            Hide(FormResult.Ok);
                             break;
                         }
                         if (MessageService.ShowWarningConfirm(CultureStrings.ClearActionDocumenQuestion))
