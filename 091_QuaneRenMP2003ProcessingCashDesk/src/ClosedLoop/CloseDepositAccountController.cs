@@ -671,10 +671,6 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
                     throw new MPControllerException(
                         CultureStrings.NoSaleDataForDocPrint, e);
                 }
-
-                // The early return skips the receipt type, the bonus spread and the cash-in total
-                // for a receipt built without server data.
-                return;
             }
             
             Receipt.Type = PrintDocType.Sales;
