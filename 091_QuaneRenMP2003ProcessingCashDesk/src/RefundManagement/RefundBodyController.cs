@@ -33,6 +33,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.RefundManagement
 
         public void RestoreActionDocument(Receipt refundReceipt)
         {
+            this.refundReceipt = refundReceipt;
             // A restored document that already has payments goes straight to payment instead of
             // showing the item list again.
             if (refundReceipt.Payments.Length > 0)
