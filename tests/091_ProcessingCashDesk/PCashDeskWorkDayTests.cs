@@ -16,7 +16,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		[Fact]
 		public void ReceiptCopyPrintedThenWorkDayClosedWithZReportAndASecondCloseRefused()
 		{
-			Assert.Equal("workday: copy printed; 1 1 False; refused: Work day not opened",
+			Assert.Equal("workday: copy printed; 1 1 False; refused: Work day not opened; calculator 3",
 				Array.Find(Results.Value, s => s.StartsWith("workday:")));
 		}
 
@@ -44,6 +44,14 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			{
 				result += "; refused: " + ex.Message;
 			}
+			// the cash calculator: 1.5 typed on its keys times 2
+			CashCalculatorController calculator = new CashCalculatorController(session);
+			foreach (string key in new string[] { "1", ".", "5" })
+				calculator.ProcessInput(key);
+			calculator.ProcessOperation(CalcOperationType.Multiply);
+			calculator.ProcessInput("2");
+			calculator.Calculate(true);
+			result += "; calculator " + calculator.ResultValue;
 			return result;
 		}
 	}

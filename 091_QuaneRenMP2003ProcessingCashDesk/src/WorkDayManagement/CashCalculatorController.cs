@@ -256,9 +256,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.WorkDayManagement
                 return parsedValue;
             }
             // The display uses a dot, but parsing uses the current culture, so the dot is swapped
-            // for a comma; in a culture whose decimal separator is a dot this may not parse as
-            // intended.
-            val = val.Replace(".", ",");
+            // for the culture's decimal separator.
+            val = val.Replace(".", NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
             var rs = Double.TryParse(val, NumberStyles.Number, null, out parsedValue);
             if (!rs)
             {
