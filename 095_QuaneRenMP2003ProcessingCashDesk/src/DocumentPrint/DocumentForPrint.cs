@@ -523,7 +523,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint
         /// <param name="message">Сообщение.</param>
         public void ShowPaymentError(string message)
         {
-            showPaymentMessage.ShowPaymentQuestion(message);
+            showPaymentMessage.ShowPaymentError(message);
         }
 
         /// <summary>
