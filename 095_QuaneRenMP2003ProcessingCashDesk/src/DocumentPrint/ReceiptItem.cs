@@ -335,6 +335,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint
 			clone.bonusSum = this.bonusSum;
 			clone.offerId = this.offerId;
 			clone.packId = this.packId;
+			clone.packName = this.packName;
 			clone.bonusPaymentSum = this.bonusPaymentSum;
 			clone.printedPrimary = this.printedPrimary;
 			clone.printedSecondary = this.printedSecondary;
