@@ -66,7 +66,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
                     resultDevices.AddRange(GetDevicesByType(DeviceType.BCRFISCALREGISTRATOR));
                     break;
                 case DeviceSubsystems.BARCODEREADER:
-                    resultDevices.AddRange(GetDevicesByType(DeviceType.DEFAULTFISKALREGISTRATOR));
+                    resultDevices.AddRange(GetDevicesByType(DeviceType.BarCodeScaner));
                     break;
                 case DeviceSubsystems.CBR:
                     resultDevices.AddRange(GetDevicesFromBase(subsystem));
