@@ -303,6 +303,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Accounts
                 else
                 {
                     (CurrentPanel as MoneyParamPanel).MoneyValue = new Money(0);
+                    (CurrentPanel as MoneyParamPanel).AddString(e.Message);
                 }
             }
         }
