@@ -727,11 +727,12 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.CashProfileManagement {
 
         /// <summary>
         /// Shared by sareaId, cashDeskId and cashDeskExId. Any text that is empty or has a
-        /// non-digit is reset to "0". This catches text that did not arrive through KeyPress.
+        /// non-digit is reset to "0", except that cashDeskExId may stay empty. This catches text
+        /// that did not arrive through KeyPress.
         /// </summary>
         private void sareaId_TextChanged(object sender, EventArgs e) {
             TextBox textbox = sender as TextBox;
-            if (textbox != null && !IsNumber(textbox.Text)) {
+            if (textbox != null && !IsNumber(textbox.Text) && !(textbox == cashDeskExId && textbox.Text.Length == 0)) {
                 textbox.Text = "0";
             }
         }
