@@ -127,18 +127,21 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Client
 
         private void cashDeskDataGrid_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            // The cast requires every bound item's IsFilled to be a non-null bool.
-            var isFilled = (bool)this.cashDeskDataGrid.Rows[e.RowIndex].Cells[this.colIsFilled.Name].Value;
+            for (var rowIndex = e.RowIndex; rowIndex < e.RowIndex + e.RowCount; rowIndex++)
+            {
+                // The cast requires every bound item's IsFilled to be a non-null bool.
+                var isFilled = (bool)this.cashDeskDataGrid.Rows[rowIndex].Cells[this.colIsFilled.Name].Value;
 
-            if (isFilled)
-            {
-                this.cashDeskDataGrid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.Controller.FilledFormColor;
-            }
-            else
-            {
-                // Unfilled rows get the plain window colour explicitly, so only filled forms show
-                // FilledFormColor.
-                this.cashDeskDataGrid.Rows[e.RowIndex].DefaultCellStyle.BackColor = System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.Window);
+                if (isFilled)
+                {
+                    this.cashDeskDataGrid.Rows[rowIndex].DefaultCellStyle.BackColor = this.Controller.FilledFormColor;
+                }
+                else
+                {
+                    // Unfilled rows get the plain window colour explicitly, so only filled forms show
+                    // FilledFormColor.
+                    this.cashDeskDataGrid.Rows[rowIndex].DefaultCellStyle.BackColor = System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.Window);
+                }
             }
         }
     }
