@@ -598,6 +598,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms
             // The key is unregistered from the profile at once, even if RegisterFastKeys has not
             // run since it was added.
             this.Profile.FastKeys.RemoveCurrentFastKey(fk.FastKeyValue);
+            this.currentFastKeys.Remove(fk);
             if (this.permanentFastKeys.Contains(fk))
                 this.permanentFastKeys.Remove(fk);
             if (this.temporaryFastKeys.Contains(fk))
