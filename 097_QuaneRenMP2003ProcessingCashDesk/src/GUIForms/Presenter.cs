@@ -72,6 +72,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms
         {
             // A fresh event per call; it is only signalled by the Load handler of the form created
             // on the worker thread.
+            // Close the previous message here, while this thread holds the lock.
+            if (waitForm != null) HideWait();
             waitFormLoadEvent = new AutoResetEvent(false);
             MethodInvoker method = () => { ShowWait(message); };
             // ShowWait runs on a thread-pool thread because the wait form's Execute is expected to
