@@ -115,7 +115,10 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Keyboards
 			{
 				summaLabel.Text = e.Message;
 			}
-			summaLabel.AddString(e.Message);
+			else
+			{
+				summaLabel.AddString(e.Message);
+			}
 		}
 
 		/// <summary>
