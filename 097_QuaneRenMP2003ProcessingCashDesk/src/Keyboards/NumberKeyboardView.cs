@@ -33,6 +33,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Keyboards
             if (Controller.MaxLen != null) MaxLenght = (int)Controller.MaxLen;
             IsSendMessage = Controller.IsSendMessage;
             isOk = false;
+            isFirstEnter = true;
         }
 
         #region Код запроса
@@ -195,7 +196,10 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.Keyboards
             {
                 numberLabel.Text = e.Message;
             }
-            numberLabel.AddString(e.Message);
+            else
+            {
+                numberLabel.AddString(e.Message);
+            }
         }
     }
 
