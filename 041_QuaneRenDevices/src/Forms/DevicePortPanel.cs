@@ -170,6 +170,7 @@ namespace QuaneRen.Devices.Forms
                     break;
 
                 case PortType.KEYBOARD: 
+                default:
                     cbVirtualPortId.Visible = false;
                     lbIpAddress.Visible = false;
                     tbIpPort.Visible = false;
@@ -187,14 +188,6 @@ namespace QuaneRen.Devices.Forms
 
                 case PortType.VIRTUAL:
                     cbVirtualPortId.Visible = true;
-                    lbIpAddress.Visible = false;
-                    tbIpPort.Visible = false;
-                    tbIpAddress.Visible = false;
-                    cbPortNumber.Visible = false;
-                    break;
-
-                default:
-                    cbVirtualPortId.Visible = false;
                     lbIpAddress.Visible = false;
                     tbIpPort.Visible = false;
                     tbIpAddress.Visible = false;

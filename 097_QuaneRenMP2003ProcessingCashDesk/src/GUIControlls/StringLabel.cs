@@ -103,8 +103,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls
             if (Text == null)
                 Text = "";
 
-            // At the limit only backspace and Escape are let through, so a full field can still be shortened
-            // or cleared.
+            // At the limit only backspace and Escape are let through, so a full field can still be
+            // shortened or cleared.
             if (MaxLenght > 0 && Text.Length >= MaxLenght && symbol != '\b' && symbol != (char)Keys.Escape)
                 return;
 

@@ -38,8 +38,8 @@ namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.DataAccess
             writer.Flush();
             string xmlString;
             // If the string begins with an XML declaration and the characters at offsets 34 and 35
-            // are "16", they are replaced by the single
-            // character "8", making the string one character shorter. Everything after is shifted,
+            // are "16", they are replaced by the single character "8", making the string one
+            // character shorter. Everything after is shifted,
             // so the writer settings must not change without rechecking these offsets.
             if (stringBuilder.Length > 35 && stringBuilder.ToString().StartsWith("<?xml", System.StringComparison.Ordinal)
                 && stringBuilder[34] == '1' && stringBuilder[35] == '6')
