@@ -118,9 +118,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
             {
                 stringParamPanelBarCode.Visible = true;
 
-                // With barcode search on, Controller.ReceiptDate must hold a value, since reading
-                // Value of an empty nullable throws InvalidOperationException.
-                dateParamPanelReceiptDate.DateValue= Controller.ReceiptDate.Value;
+                // With barcode search on, the date follows Controller.ReceiptDate when it holds a
+                // value and otherwise stays at now.
+                dateParamPanelReceiptDate.DateValue= Controller.ReceiptDate ?? DateTime.Now;
                 CurrentPanel = stringParamPanelBarCode;
             }
         }
