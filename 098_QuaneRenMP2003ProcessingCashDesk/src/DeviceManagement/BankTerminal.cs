@@ -153,8 +153,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
 				this.terminal = terminal;
 
 				// The status handler is attached before Open and Init, so status messages raised
-				// during connection also reach the handler. It uses the payment view, which is
-				// null outside a transaction.
+				// during connection also reach the handler. Outside a transaction there is no
+				// payment view, and the handler drops the message.
 				terminal.StatusMessage += new StatusMessageEventHandler( Terminal_StatusMessage );
 
 				// Parameters from the device profile are merged into the driver's own before Open,
@@ -234,7 +234,12 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
 
 		private void Terminal_StatusMessage( object sender, MessageEventArgs e )
 		{
-			showBankTerminalPayment.ShowPaymentStatus( e.Message );
+			IShowBankTerminalPayment view = showBankTerminalPayment;
+
+			if( view != null )
+			{
+				view.ShowPaymentStatus( e.Message );
+			}
 		}
 
 		#region IBankTerminalPaymentActions Members
