@@ -133,6 +133,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Services
 
 			while (true)
 			{
+				try
+				{
 				// An empty timestamp from the client maps to DateTime.MinValue instead of failing
 				// to parse.
 				DateTime lastSucceededTransTime =
@@ -146,6 +148,15 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Services
 					dataSyncInfo.LastTransInfo,
 					dataSyncInfo.IsWaiting);
 				OnDataSyncInfoChanged(info);
+				}
+				catch (ThreadAbortException)
+				{
+					throw;
+				}
+				catch (Exception exp)
+				{
+					Log.Write(exp, this);
+				}
 				// Subscribers get one event per second from this background thread, so UI handlers
 				// must marshal to the UI thread.
 				Thread.Sleep(1000);
