@@ -117,6 +117,7 @@ namespace PrinterUserReports
                         // A value that passes the per-digit checks can still be an impossible
                         // date, such as 31.02; ParseExact throws then and the digit is dropped.
                         DateValue = DateTime.ParseExact(value, "ddMMyyyyHHmm", null);
+                        return;
                     }
                     catch (FormatException)
                     {
