@@ -342,7 +342,8 @@ namespace PrinterUserReports
                 domainService.VirtualNumberKeyboard(1);
                 return;
             }
-            domainService.VirtualNumberKeyboard(Int32.Parse(_departmentLabel.Text));
+            int department;
+            domainService.VirtualNumberKeyboard(Int32.TryParse(_departmentLabel.Text, out department) ? department : 1);
         }
     }
 }
