@@ -83,6 +83,22 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
         {
           using (TransactionContext transContext = new TransactionContext(dataBase))
           {
+            // Re-read the account under this lock so the closed and balance checks use current values.
+            DataTable currentDir = dataBase.GetDir(BuildGetAccountByIDQuery(), false);
+            if (currentDir.Rows.Count == 0)
+            {
+              throw new ProcessingException(String.Format(CultureStrings.CloseAccountNotFound, accountID),
+                147002);
+            }
+            account = currentDir.Rows[0];
+            if (Convert.ToInt32(account[SyncConst.Account.IsClosed]) != 0)
+            {
+              return;
+            }
+            if (checkIsZeroSum && Convert.ToDecimal(account[SyncConst.Account.AccountSum]) != 0m)
+            {
+              throw new ProcessingException(String.Format(CultureStrings.ErrCloseAccountHasSum, accountID), 147012);
+            }
             // A non-local account on the root reserves a fresh update number inside the same
             // transaction as the close. A local account keeps 0.
             if (!isLocal)
