@@ -100,7 +100,19 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 					{
 						ConnectionPair pair = new ConnectionPair();
 						pair.DataBaseLocal = dbLocal;
-						pair.DataBaseRoot = CreateRootConnection();
+						try
+						{
+							pair.DataBaseRoot = CreateRootConnection();
+						}
+						catch (Exception)
+						{
+							// No pair holds the local connection yet, so close it here.
+							if (i == 0)
+							{
+								dbLocal.Close();
+							}
+							throw;
+						}
 
 						_connectionList.Add(pair);
 					}
