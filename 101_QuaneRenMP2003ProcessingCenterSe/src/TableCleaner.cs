@@ -158,11 +158,11 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
                 Log.Write(str, Log.MessageType.Debug, MPLogInfoHolder.GetLogInfo(MsgCommon));
                 
                 // The next query uses "<=" on the time, so kept rows at the boundary time come
-                // back again. If a packet ends on the same kept document as the previous packet,
-                // no progress is possible, and the method stops instead of looping forever.
+                // back again. If a packet deletes nothing and ends on the same kept document as the
+                // previous packet, no progress is possible, and the method stops instead of looping forever.
                 // Example: if a whole packet of 20000 rows is kept and the next selection returns
                 // the same rows, the last kept ID repeats and the method returns.
-                if (currentDocIDOne.HasValue && currentDocIDTwo.HasValue 
+                if (currentDocIDOne.HasValue && currentDocIDTwo.HasValue && (deletedRecordCount == 0)
                     && (currentDocIDOne == lastDocIDOne) && (currentDocIDTwo == lastDocIDTwo))
                 {
                     return;                    
