@@ -17,7 +17,7 @@ namespace Brilalor
         /// <summary>
         /// The _port
         /// </summary>
-        private static SerialPort _port;
+        private SerialPort _port;
 
         /// <summary>
         /// Кодировка для работы с принтером
@@ -82,8 +82,7 @@ namespace Brilalor
                 _dataBits = 8;
                 _stopBits = StopBits.One;
                 _baudRate = baudRate;
-                // The port is static and shared by every instance, so creating a second manager
-                // replaces the port of the first. The lock only guards this instance's own _sync
+                // Each instance owns its own port. The lock only guards this instance's own _sync
                 // object.
                 _port = new SerialPort(_portName, _baudRate, _parity, _dataBits, _stopBits);
             }
@@ -328,16 +327,19 @@ namespace Brilalor
         /// <param name="options"></param>
         public void WriteData(WriteDataOptions options)
         {
-            var options1 = PrinterHelper.Bytetobyte3((byte)options);
-            var argument = new WriteArgument
+            lock (_sync)
             {
-                Command = Commands.Wr,
-                Data = new byte[options1.Length + 1]
-            };
-            Buffer.BlockCopy(options1, 0, argument.Data, 0, options1.Length);
-            argument.Data[options1.Length] = 28;
-            WriteCommand(argument);
-            ReadCommand();
+                var options1 = PrinterHelper.Bytetobyte3((byte)options);
+                var argument = new WriteArgument
+                {
+                    Command = Commands.Wr,
+                    Data = new byte[options1.Length + 1]
+                };
+                Buffer.BlockCopy(options1, 0, argument.Data, 0, options1.Length);
+                argument.Data[options1.Length] = 28;
+                WriteCommand(argument);
+                ReadCommand();
+            }
         }
 
         /// <summary>
@@ -1033,12 +1035,12 @@ namespace Brilalor
         /// <param name="charPrintPosition">Положение символов выводимого У1160 штрих-кода</param>
         public void SetSettingPrintBarcode(int horizontalSize, int height, int printingPosition, int charPrintPosition)
         {
-            // Each setting is formatted as two decimal digits after the command prefix. A value of
-            // 100 or more produces three digits.
-            SendEscPos(string.Format("1D77{0:00}", horizontalSize));
-            SendEscPos(string.Format("1D68{0:00}", height));
-            SendEscPos(string.Format("1B61{0:00}", printingPosition));
-            SendEscPos(string.Format("1D48{0:00}", charPrintPosition));
+            // Each setting is formatted as two hex digits after the command prefix, matching the
+            // hex-character form of the command.
+            SendEscPos(string.Format("1D77{0:X2}", horizontalSize));
+            SendEscPos(string.Format("1D68{0:X2}", height));
+            SendEscPos(string.Format("1B61{0:X2}", printingPosition));
+            SendEscPos(string.Format("1D48{0:X2}", charPrintPosition));
         }
 
         /// <summary>
@@ -1172,8 +1174,9 @@ namespace Brilalor
                 argument.Data[recStr.Length] = 28;
                 WriteCommand(argument);
                 var sourceList = new List<byte>();
-                // This loop has no timeout of its own. It ends only when the device sends a status
-                // frame, either success or an error that is thrown.
+                // The loop ends when the device sends a status frame, either success or an error
+                // that is thrown, or when no byte has come for the read timeout.
+                var lastByteTime = DateTime.Now;
                 while (true)
                 {
                     Thread.Sleep(1);
@@ -1191,13 +1194,18 @@ namespace Brilalor
                             {
                                 _port.Read(bytes, 0, 1);
                                 answer.Add(bytes[0]);
+                                lastByteTime = DateTime.Now;
                             }
                             else
+                            {
+                                if ((DateTime.Now - lastByteTime).TotalMilliseconds > _timeOutReadToByte * 1000)
+                                    throw new PriviviaPrinterDoesNotRespond(CultureString.NotReadCountBytes);
                                 Thread.Sleep(1);
+                            }
                         }
                         // A chunk framed by STX and ETX is the device's final status frame rather
-                        // than a journal chunk. Its error code is at characters 4 to 5, and 0 ends
-                        // the read.
+                        // than a journal chunk. Its error code starts at character 4 and is one or
+                        // two characters long, and 0 ends the read.
                         if ((answer[0] == 2) && (answer[answer.Count - 1] == 3))
                         {
                             var err = new byte();
@@ -1205,7 +1213,7 @@ namespace Brilalor
                             {
                                 // If the status code cannot be parsed, the code sends NAK (21) and
                                 // asks again instead of failing the whole read.
-                                err = byte.Parse(EncodingAscii.GetString(answer.ToArray()).Substring(4, 2));
+                                err = byte.Parse(EncodingAscii.GetString(answer.ToArray()).Substring(4, answer[5] == 28 ? 1 : 2));
                             }
                             catch (Exception)
                             {
@@ -1240,6 +1248,8 @@ namespace Brilalor
                             _port.Write(new[] { (byte)21 }, 0, 1);
                         }
                     }
+                    else if ((DateTime.Now - lastByteTime).TotalMilliseconds > _timeOutReadToByte * 1000)
+                        throw new PriviviaPrinterDoesNotRespond(CultureString.NotReadCountBytes);
                 }
                 return EncodingAscii.GetString(sourceList.ToArray());
             }
