@@ -125,6 +125,7 @@ namespace FenvaVio
                         }
                         catch (Exception exception)
                         {
+                            _port.Close();
                             throw new PriviviaPrinterException(exception.Message, exception);
                         }
                     }
@@ -381,20 +382,23 @@ namespace FenvaVio
         /// <param name="options">Опции записи в электронный журнал</param>
         public void WriteData(WriteDataOptions options)
         {
-            // Builds the same single-option frame as the other option commands.
-            byte[] optSend = PrinterHelper.Bytetobyte3((byte)options);
-
-            WriteArgument argument = new WriteArgument
+            lock (_sync)
             {
-                Command = Commands.Wr,
-                Data = new byte[optSend.Length + 1]
-            };
+                // Builds the same single-option frame as the other option commands.
+                byte[] optSend = PrinterHelper.Bytetobyte3((byte)options);
 
-            Buffer.BlockCopy(optSend, 0, argument.Data, 0, optSend.Length);
-            argument.Data[optSend.Length] = 28;
+                WriteArgument argument = new WriteArgument
+                {
+                    Command = Commands.Wr,
+                    Data = new byte[optSend.Length + 1]
+                };
 
-            WriteCommand(argument);
-            ReadCommand();
+                Buffer.BlockCopy(optSend, 0, argument.Data, 0, optSend.Length);
+                argument.Data[optSend.Length] = 28;
+
+                WriteCommand(argument);
+                ReadCommand();
+            }
         }
 
         /// <summary>
@@ -1600,12 +1604,12 @@ namespace FenvaVio
         /// <param name="charPrintPosition">Позиция символов: 0 – скрыть, 1 – выше, 2 – ниже, 3 – сверху и снизу</param>
         public void SetSettingPrintBarcode(int horizontalSize, int height, int printingPosition, int charPrintPosition)
         {
-            // Each value is sent as two decimal digits after its ESC/POS prefix in hex text. For
-            // example, a height of 80 gives "1D6880".
-            SendEscPos(string.Format("1D77{0:00}", horizontalSize));
-            SendEscPos(string.Format("1D68{0:00}", height));
-            SendEscPos(string.Format("1B61{0:00}", printingPosition));
-            SendEscPos(string.Format("1D48{0:00}", charPrintPosition));
+            // Each value is sent as two hex digits after its ESC/POS prefix in hex text. For
+            // example, a height of 80 gives "1D6850".
+            SendEscPos(string.Format("1D77{0:X2}", horizontalSize));
+            SendEscPos(string.Format("1D68{0:X2}", height));
+            SendEscPos(string.Format("1B61{0:X2}", printingPosition));
+            SendEscPos(string.Format("1D48{0:X2}", charPrintPosition));
         }
 
         /// <summary>
@@ -1744,6 +1748,7 @@ namespace FenvaVio
                 // size, each acknowledged separately. The loop ends only on a final status frame
                 // with error 0, or on an exception.
                 List<byte> receive = new List<byte>();
+                DateTime lastByteTime = DateTime.Now;
 
                 do
                 {
@@ -1761,22 +1766,27 @@ namespace FenvaVio
                             {
                                 _port.Read(readByte, 0, 1);
                                 returnData.Add(readByte[0]);
+                                lastByteTime = DateTime.Now;
                             }
                             else
                             {
+                                if ((DateTime.Now - lastByteTime).TotalMilliseconds > _timeOutReadToByte * 1000)
+                                {
+                                    throw new PriviviaPrinterDoesNotRespond(CultureString.NotReadCountBytes);
+                                }
                                 Thread.Sleep(1);
                             }
                         }
 
                         // A chunk that is a full STX...ETX frame is the closing status frame; its
-                        // error code is the two characters at offset 4.
+                        // error code starts at offset 4 and is one or two characters long.
                         if (returnData[0] == 0x02 && returnData[returnData.Count - 1] == 0x03)
                         {
                             byte readByteError;
 
                             try
                             {
-                                readByteError = byte.Parse(EncodingAscii.GetString(returnData.ToArray()).Substring(4, 2));
+                                readByteError = byte.Parse(EncodingAscii.GetString(returnData.ToArray()).Substring(4, returnData[5] == 28 ? 1 : 2));
                             }
                             catch (Exception)
                             {
@@ -1818,6 +1828,10 @@ namespace FenvaVio
                             ClearPort();
                             _port.Write(new byte[] { 0x15 }, 0, 1); //NAK
                         }
+                    }
+                    else if ((DateTime.Now - lastByteTime).TotalMilliseconds > _timeOutReadToByte * 1000)
+                    {
+                        throw new PriviviaPrinterDoesNotRespond(CultureString.NotReadCountBytes);
                     }
                 }
                 while (true);
