@@ -530,8 +530,9 @@ namespace QuaneRen.MP2003.Wrappers
 			if (quantity.Amount == 0) {
 				throw new ArgumentOutOfRangeException("quantity can't be 0");
 			}
-			// Unlike the other actions, this one does not clear domainMessageFlag before it sets
-			// Count. A flag still raised from an earlier action makes this method return false.
+			// Like the other actions, this one clears domainMessageFlag before it sets Count, so
+			// a flag raised by an earlier action does not affect the result.
+			domainMessageFlag = false;
 			GetCashDeskReceiptItem(itemID).Count = quantity;
 			if (domainMessageFlag) {
 				return false;
@@ -653,13 +654,13 @@ namespace QuaneRen.MP2003.Wrappers
 		public virtual byte[] SerializeReceipt()
 		{
 			CheckCreated();
+			bool wasWebRestaurant = Receipt.IsWebRestaurant;
 			Receipt.IsWebRestaurant = false;
 			byte[] result;
 			try
 			{
 				// SerializeReceipt clears IsWebRestaurant only while the receipt is being
-				// serialized, and the finally block then always sets it to true. That happens even
-				// if the flag was false before the call, so the value it had on entry is not kept.
+				// serialized, and the finally block then restores the value it had on entry.
 				BinaryFormatter formatter = new BinaryFormatter();
 				MemoryStream stream = new MemoryStream();
 				formatter.Serialize(stream, Receipt);
@@ -671,7 +672,7 @@ namespace QuaneRen.MP2003.Wrappers
 			}
 			finally
 			{
-				Receipt.IsWebRestaurant = true;
+				Receipt.IsWebRestaurant = wasWebRestaurant;
 			}
 			return result;
 		}
@@ -798,8 +799,8 @@ namespace QuaneRen.MP2003.Wrappers
 		internal virtual bool CancelReceiptItem(int itemID, TxtBinInfo txtBinInfo) {
 			CheckCreated();
 			// Returns true when no item has the given ID, unlike GetCashDeskReceiptItem, which
-			// throws in that case. Unlike the by-code overload, it also does not clear
-			// domainMessageFlag first.
+			// throws in that case. Like the by-code overload, it clears domainMessageFlag first.
+			domainMessageFlag = false;
 			for (int i = 0; i < Receipt.ReceiptItems.Length; i++) {
 				Receipt.ReceiptItem item = Receipt.ReceiptItems[i];
 				if (item.ItemId == itemID) {
