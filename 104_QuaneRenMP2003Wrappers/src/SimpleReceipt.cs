@@ -114,7 +114,7 @@ namespace QuaneRen.MP2003.Wrappers
 					return false;
 			}
 
-			this.DomainCommon = new DomainCommon(this.SessID, this.SAreaID, this.SystemID, this.CashierID, cashierName, this.WorkdayID, this.PrintManager, this.ReceiptDataHolder, this.CashProfileID, false);
+			this.DomainCommon = new DomainCommon(this.SessID, this.SAreaID, this.SystemID, cashierID, cashierName, this.WorkdayID, this.PrintManager, this.ReceiptDataHolder, this.CashProfileID, false);
 			this.DomainCommon.MessageEvent += new DomainCommon.MessageEventHandler(this.OnDomainMessageEvent);
 			this.receipt = new Receipt(this.DomainCommon, Receipt.ReceiptType.Fiscal, 0, useExternalBankTerminal, SystemType);
 			this.DomainMessageFlag = false;

@@ -158,6 +158,20 @@ namespace QuaneRen.Tests.Wrappers
 		}
 
 		[Fact]
+		public void ReceiptOpenedForAnotherCashierIsThatCashiers()
+		{
+			Assert.Equal("2 Senior", Run(OtherCashierJob));
+		}
+
+		private static void OtherCashierJob()
+		{
+			CashDeskDomainService domain = Example.Start(DbParam);
+			SimpleReceipt receipt = Example.NewReceipt(domain, DbParam);
+			receipt.Open(2, "Senior");
+			FreshStart.Result = receipt.OpenCashierID + " " + receipt.OpenCashierName;
+		}
+
+		[Fact]
 		public void OpenReceiptIsKeptInItsSlotWhenTheProfileSavesSlots()
 		{
 			Assert.Equal("1", Run(SlotJob,
