@@ -115,7 +115,7 @@ namespace QuaneRen.MP2003.Wrappers
 					return false;
 			}
 
-			this.DomainCommon = new DomainCommon(this.SessID, this.SAreaID, this.SystemID, this.CashierID, cashierName, this.WorkdayID, this.PrintManager, this.ReceiptDataHolder, this.CashProfileID, true);
+			this.DomainCommon = new DomainCommon(this.SessID, this.SAreaID, this.SystemID, cashierID, cashierName, this.WorkdayID, this.PrintManager, this.ReceiptDataHolder, this.CashProfileID, true);
 			this.DomainCommon.MessageEvent += new DomainCommon.MessageEventHandler(this.OnDomainMessageEvent);
 			this.receipt = new RestaurantReceipt(this.DomainCommon, new EmptyRestaurantReceiptService(), Receipt.ReceiptType.Fiscal, 0);
 			this.DomainMessageFlag = false;
