@@ -206,11 +206,11 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
             // Client IDs are upper-cased before the lookup, so the comparison with the stored ID
             // ignores letter case on this side.
             clientID = clientID.ToUpper();
-            // The shared prepared query gets its parameter before the lock is taken, so two
-            // concurrent callers can overwrite each other's client ID.
-            getSAreaByClientIDQuery.Parameters.SetValue(SyncConst.MDSClient.MDSClientID, clientID);
+            // The shared prepared query gets its parameter under the lock, so two
+            // concurrent callers cannot overwrite each other's client ID.
             lock (baseAccessor)
             {
+                getSAreaByClientIDQuery.Parameters.SetValue(SyncConst.MDSClient.MDSClientID, clientID);
                 IMPDbCommandExecuter baseCommandExecuter = (IMPDbCommandExecuter)baseAccessor;
                 object objRes = baseCommandExecuter.GetScalar(getSAreaByClientIDQuery);
                 // A missing client row and a client with no sales area both give null.
@@ -316,25 +316,24 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
             {
                 val = foundRow[SyncConst.MDSKioskTermNetCfg.Value];
             }
-            if (val is DBNull)
+            if (val is DBNull || (val as string) == "")
             {
                 this.cashProfileID = null;
             }
             else
             {
-                // An empty value written by SetParameters for a null profile would fail to convert
-                // here; only DBNull is mapped back to null.
+                // An empty value written by SetParameters for a null profile is mapped back to
+                // null above, just like DBNull.
                 this.cashProfileID = Convert.ToInt32(val);
             }
 
-            // Driver parameters are read in driver order and reading stops at the first key with
-            // no stored row, so every later parameter keeps its driver default even if a row
-            // exists for it.
+            // Driver parameters are read in driver order; a key with no stored row is skipped
+            // and keeps its driver default, while later parameters are still read.
             foreach(QuaneRen.Globals.Parameter parameter in deviceInfo.DeviceDriver.Parameters)
             {
                 foundRow = dirSystemSettings.Rows.Find(parameter.Key);
                 if(foundRow == null)
-                    break;
+                    continue;
                 val = DBNull.Value;
                 // Unlike the fixed settings above, a DBNull value here is not replaced by a
                 // default, so the conversion or the cast below throws on it.
