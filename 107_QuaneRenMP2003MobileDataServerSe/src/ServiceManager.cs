@@ -72,12 +72,12 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.iCheck
 			{
 				//--- чтение настроек из БД
 				Documents.Services.Session guestSession = null;
+				// A second Start while the kiosk server is open throws instead of opening a
+				// second listener, and before the try, so the database stays open under it.
+				if (IsRunning)
+					throw new DeviceException(CultureStrings.ServiceAlreadyRunning);
 				try
 				{
-					// A second Start while the kiosk server is open throws instead of opening a
-					// second listener.
-					if (IsRunning)
-						throw new DeviceException(CultureStrings.ServiceAlreadyRunning);
 					//открываем сессию
 					guestSession = ManagementService.GetUniqueInstance().OpenGuestSession(true);
 					hostStationId = guestSession.EnviromentSettings.SystemID;

@@ -178,12 +178,14 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
             lock (startStopGuard)
             {
                 Session sess = null;
+                // Checked before the try, so a second Start does not close the database under the
+                // running server.
+                if (IsRunning)
+                {
+                    throw new DeviceException(CultureStrings.ServiceAlreadyRunning);
+                }
                 try
                 {
-                    if (IsRunning)
-                    {
-                        throw new DeviceException(CultureStrings.ServiceAlreadyRunning);
-                    }
                     // The guest session is needed only to read the host station id and is closed
                     // in the finally block whether startup succeeds or not.
                     sess = ManagementService.GetUniqueInstance().OpenGuestSession(true);

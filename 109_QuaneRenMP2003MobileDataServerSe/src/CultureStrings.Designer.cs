@@ -146,6 +146,15 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Не удалось открыть ни одно соединение. Запуск прерван..
+        /// </summary>
+        internal static string NoDeviceOpened {
+            get {
+                return ResourceManager.GetString("NoDeviceOpened", resourceCulture);
+            }
+        }
+        
         internal static string ProfileIsNotSelected {
             get {
                 return ResourceManager.GetString("ProfileIsNotSelected", resourceCulture);

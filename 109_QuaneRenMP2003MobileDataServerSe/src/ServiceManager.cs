@@ -65,14 +65,13 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
 			lock (startStopGuard)
 			{
 				Session session = null;
+				// A second Start while any kiosk server is open throws DeviceException.
+				if (IsRunning)
+				{
+					throw new DeviceException(CultureStrings.ServiceAlreadyRunning);
+				}
 				try
 				{
-					// A second Start while any kiosk server is open throws DeviceException.
-					if (IsRunning)
-					{
-						throw new DeviceException(CultureStrings.ServiceAlreadyRunning);
-					}
-
 					session = ManagementService.GetUniqueInstance().OpenGuestSession(true);
 					hostStationId = session.EnviromentSettings.SystemID;	
 
@@ -94,6 +93,11 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
 					foreach (Kiosk kiosk in settingsMain.Devices)
 					{
 						StartDevice(kiosk);
+					}
+
+					if (!IsRunning)
+					{
+						throw new MPException(CultureStrings.NoDeviceOpened);
 					}
 
 					Log.Write(CultureStrings.ServerStarted, Log.MessageType.Information, MPLogInfoHolder.GetLogInfo(LogEventCodes.PDTService.ServerStart)); 
