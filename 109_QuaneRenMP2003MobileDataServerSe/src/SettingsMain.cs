@@ -109,6 +109,9 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
                     // Saving replaces every device row: all rows are deleted, then one row is
                     // inserted per kiosk in the list. A kiosk removed from the list therefore
                     // disappears from the table.
+                    executer.ExecuteNonQuery(new PrepQuery(
+                        String.Format("delete from {0}", SyncConst.MDSKioskTermCfg.TableName),
+                        new QueryParamCollection()));
                     executer.ExecuteNonQuery(deleteDevicesQuery);
                     foreach (Kiosk ticketScale in kioskList)
                     {
@@ -175,10 +178,10 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
         {
             // The lookup uses the upper-cased client ID; a null clientID throws here.
             clientID = clientID.ToUpper();
-            getSAreaByClientIDQuery.Parameters.SetValue(SyncConst.MDSClient.MDSClientID, clientID);
 
             lock (baseAccessor)
             {
+                getSAreaByClientIDQuery.Parameters.SetValue(SyncConst.MDSClient.MDSClientID, clientID);
                 IMPDbCommandExecuter queryExecuter = baseAccessor;
                 object scalarValue = queryExecuter.GetScalar(getSAreaByClientIDQuery);
                 // GetScalar gives null when no client row matches and DBNull when the row has no
