@@ -272,16 +272,19 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.Restaurant
 
         public int GetNextOrderNum()
         {
-            // No lock and no running check are taken here; the number comes from the database's
+            // No running check is taken here; the number comes from the database's
             // key reservation.
-            try
+            lock (dataBase)
             {
-                OpenDataBase();
-                return NextOrderNum;
-            } 
-            finally
-            {
-                dataBase.Close();
+                try
+                {
+                    OpenDataBase();
+                    return NextOrderNum;
+                } 
+                finally
+                {
+                    dataBase.Close();
+                }
             }
         }
 
