@@ -1219,8 +1219,8 @@ namespace QuaneRen.MP2003.CashDesk.Discount
             ClientGroupCondition condition = expressionObject as ClientGroupCondition;
             if (condition == null)
                 throw new MPDomainException(DiscountStrings.GetString(1073));
-            // A client with no birthday or no group never matches a group condition here.
-            if (this.closedLoopBonusData.Client == null || this.closedLoopBonusData.Client.ClientBirthday == null || this.closedLoopBonusData.Client.ClientGroup == null)
+            // A client with no group never matches a group condition here.
+            if (this.closedLoopBonusData.Client == null || this.closedLoopBonusData.Client.ClientGroup == null)
                 return false;
             return condition.Groups.Count == 0 || condition.Groups.Contains(this.closedLoopBonusData.Client.ClientGroup.ClientGroupID);
         }
