@@ -199,7 +199,7 @@ namespace QuaneRen.MP2003.CashDesk.Discount
 			// discount is capped at the sum of that room so no line is pushed below its minimum.
 			Money resDiscSum = 0.0m;
 			Money disc = discValuesForAbsDiscout.MoneyValue;
-			foreach (ReceiptItem receiItem in receipt.ReceiptItems)
+			foreach (ReceiptItem receiItem in itemsForAbsDiscount)
 				posDiscSum += receiItem.TotalCost - (receiItem.MinPrice * receiItem.Count);
 			if (disc > posDiscSum)
 				disc = posDiscSum;
@@ -208,7 +208,7 @@ namespace QuaneRen.MP2003.CashDesk.Discount
 			if (posDiscSum > 0.0m)
 			{
 				//Расчитаем и поделим скидку по позициям
-				foreach (ReceiptItem receiItem in receipt.ReceiptItems)
+				foreach (ReceiptItem receiItem in itemsForAbsDiscount)
 				{
 					Money discShare = receiItem.TotalCost - (receiItem.MinPrice * receiItem.Count);
 					// The discount is shared in proportion to each line's room. For example, with
@@ -221,7 +221,7 @@ namespace QuaneRen.MP2003.CashDesk.Discount
 				}
 				//Попробуем поставить недостающую сумму
 				if (resDiscSum != disc)
-					foreach (ReceiptItem receiItem in receipt.ReceiptItems)
+					foreach (ReceiptItem receiItem in itemsForAbsDiscount)
 					{
 						Money discShare = receiItem.TotalCost - (receiItem.MinPrice * receiItem.Count);
 						if (discShare < disc - resDiscSum)
