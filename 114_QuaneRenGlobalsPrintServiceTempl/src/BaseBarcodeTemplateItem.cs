@@ -30,7 +30,8 @@ namespace QuaneRen.Globals.PrintService.Templates
 		protected override void DrawItem(Graphics g)
 		{
 			// The barcode image is drawn first and the base drawing on top of it.
-			g.DrawImage(Picture, new Point(0, 0));
+			using (Bitmap picture = Picture)
+				g.DrawImage(picture, new Point(0, 0));
 			base.DrawItem(g);
 		}
 
@@ -97,7 +98,8 @@ namespace QuaneRen.Globals.PrintService.Templates
 			Size actualSize = this.PixelSize;
 
 			Bitmap data = new Bitmap(actualSize.Width, this.CharSize.Height);
-			if (this.Picture != null)
+			Bitmap picture = this.Picture;
+			if (picture != null)
 			{
 				Graphics gr = Graphics.FromImage(data);
 				try
@@ -105,11 +107,12 @@ namespace QuaneRen.Globals.PrintService.Templates
 					gr.FillRegion(new SolidBrush(Color.White), new Region(new Rectangle(new Point(0, 0), data.Size)));
 					Rectangle srcRect = new Rectangle(new Point(0, 0), data.Size);
 					Rectangle destRect = new Rectangle(new Point(0, CharSize.Height * (textHeightPosition - this.TextLocation.Y)), data.Size);
-					gr.DrawImage(this.Picture, srcRect, destRect, GraphicsUnit.Pixel);
+					gr.DrawImage(picture, srcRect, destRect, GraphicsUnit.Pixel);
 				}
 				finally
 				{
 					gr.Dispose();
+					picture.Dispose();
 				}
 			}
 			return data;
