@@ -119,9 +119,12 @@ namespace QuaneRen.Globals.PrintService.Templates
 
                 try
                 {
-                    // The stream is disposed when the using block ends, while the Bitmap was built
-                    // from it.
-                    picture = new Bitmap(input);
+                    // The stream is disposed when the using block ends, so the Bitmap is copied
+                    // into one that does not depend on it.
+                    using (Bitmap loaded = new Bitmap(input))
+                    {
+                        picture = new Bitmap(loaded);
+                    }
                 }
                 catch (ArgumentException exc)
                 {
