@@ -179,7 +179,8 @@ namespace QuaneRen.Globals.PrintService.Templates
         {
             // The result is one printer line high and as wide as the element.
             Bitmap bitmap = new Bitmap(PixelSize.Width, CharSize.Height);
-            if(Picture == null)
+            Bitmap picture = Picture;
+            if(picture == null)
                 return bitmap;
             Graphics g = Graphics.FromImage(bitmap);
             try
@@ -192,12 +193,13 @@ namespace QuaneRen.Globals.PrintService.Templates
                 // CharSize.Height 24, textHeightPosition 5 and TextLocation.Y 3, the strip starts
                 // at pixel row 24 * (5 - 3) = 48 and is one line high.
                 Rectangle source = new Rectangle(new Point(0, CharSize.Height * (textHeightPosition - TextLocation.Y)), bitmap.Size);
-                g.DrawImage(Picture, dest, source, GraphicsUnit.Pixel);
+                g.DrawImage(picture, dest, source, GraphicsUnit.Pixel);
                 return bitmap;
             }
             finally
             {
                 g.Dispose();
+                picture.Dispose();
             }
         }
 
@@ -211,8 +213,10 @@ namespace QuaneRen.Globals.PrintService.Templates
         {
             Bitmap bitmap = new Bitmap(PixelSize.Width, CharSize.Height);
             bitmap.SetResolution(dpiX, dpiY);
-            if(Picture == null)
+            Bitmap picture = Picture;
+            if(picture == null)
                 return bitmap;
+            picture.Dispose();
             Graphics g = Graphics.FromImage(bitmap);
             try
             {
@@ -224,7 +228,8 @@ namespace QuaneRen.Globals.PrintService.Templates
                 Rectangle source = new Rectangle(new Point(0, textHeightPosition * CharSize.Height - PixelLocation.Y), bitmap.Size);
                 // Picture is drawn again at the requested resolution, so text is measured and laid
                 // out for that dpi, not the screen's.
-                g.DrawImage(CreatePicture(dpiX, dpiY), dest, source, GraphicsUnit.Pixel);
+                using (Bitmap linePicture = CreatePicture(dpiX, dpiY))
+                    g.DrawImage(linePicture, dest, source, GraphicsUnit.Pixel);
                 return bitmap;
             }
             finally
@@ -350,6 +355,7 @@ namespace QuaneRen.Globals.PrintService.Templates
             bitmap.SetResolution(dpiX, dpiY);
             Graphics g = Graphics.FromImage(bitmap);
             FillPicture(bitmap, g);
+            g.Dispose();
             return bitmap;
         }
         #endregion
@@ -357,7 +363,8 @@ namespace QuaneRen.Globals.PrintService.Templates
         #region Overriden methods
         protected override void DrawItem(Graphics g)
         {
-            g.DrawImage(CreatePicture(g), new Point(0, 0));
+            using (Bitmap picture = CreatePicture(g))
+                g.DrawImage(picture, new Point(0, 0));
             base.DrawItem(g);
         }
 

@@ -91,10 +91,10 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque.Components
                 //Наносим на лист компоненты 
                 foreach (TemplateItem item in itemsForPrint)
                 {
-                    Bitmap itemImage = ((item as ISupportGraphicMode).GetImageInTextPosition(textHeightPosition, dpiX, dpiY));
                     // Items keep their horizontal pixel offset and are drawn at the top of the
-                    // row.
-                    resultGraphic.DrawImage(itemImage, item.PixelLocation.X, 0);
+                    // row; each row's item image is new and is disposed once drawn.
+                    using (Bitmap itemImage = (item as ISupportGraphicMode).GetImageInTextPosition(textHeightPosition, dpiX, dpiY))
+                        resultGraphic.DrawImage(itemImage, item.PixelLocation.X, 0);
                 }
             }
             finally { resultGraphic.Dispose(); }
