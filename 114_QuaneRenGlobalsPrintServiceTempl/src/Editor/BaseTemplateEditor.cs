@@ -348,10 +348,9 @@ namespace QuaneRen.Globals.PrintService.Templates.Editor
         {
             get
             {
-                // Inverse of the setter's width formula, example: width 17 gives (17 - 5) / 1.2 =
-                // 10, which equals MaxZoom and so is returned without the increment; width 6 gives
-                // 0, returned as 1.
-                int index = (int)((BodyTemplate.CharSize.Width - 5)/1.2);
+                // Inverse of the setter's width formula, example: width 17 gives (int)((17 - 4) /
+                // 1.2) - 1 = 9, returned as 10; width 6 gives 0, returned as 1.
+                int index = (int)((BodyTemplate.CharSize.Width - 4)/1.2) - 1;
                 if (index != MaxZoom)
                 {
                     index++;
