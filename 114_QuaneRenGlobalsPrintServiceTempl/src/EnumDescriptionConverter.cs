@@ -46,9 +46,12 @@ namespace QuaneRen.Globals.PrintService.Templates
         public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
         {
             // Only a value that is a defined member of the enum has a name; a value that is not
-            // defined, including a combination of flags, gets no name, so GetField fails before
-            // any description is looked up.
-            System.Reflection.FieldInfo item = enumType.GetField(Enum.GetName(enumType, value));
+            // defined, including a combination of flags, gets no name, so its plain text is
+            // returned without a description being looked up.
+            string name = value == null ? null : Enum.GetName(enumType, value);
+            if (name == null)
+                return value == null ? string.Empty : value.ToString();
+            System.Reflection.FieldInfo item = enumType.GetField(name);
             DescriptionAttribute descriptionAttribute = (DescriptionAttribute)Attribute.GetCustomAttribute(item, typeof(DescriptionAttribute));
             // A member without a DescriptionAttribute falls back to its identifier, so the grid
             // shows either the description or the plain enum name.
