@@ -513,6 +513,7 @@ namespace QuaneRen.Globals.PrintService.Templates
                         if (!itemRect.IntersectsWith(new Rectangle(child.PixelLocation, child.PixelSize)))
                             break;                            
 
+                        SubsribeToMovedEvents(child);
                         throw new TemplateException(CultureStrings.AlwaysIntersectNotAllowed);
                     }
                 }
