@@ -85,8 +85,7 @@ namespace QuaneRen.Globals.PrintService.Templates
                     return;
                 case TemplateResizeMark.None:
                 default:
-                    // None or a combined mask has no single handle position, so any combination
-                    // that DrawItem does not list explicitly ends here and throws.
+                    // None or a combined mask has no single handle position, so it throws.
                     throw new NotImplementedException();
             }
         }
@@ -124,8 +123,10 @@ namespace QuaneRen.Globals.PrintService.Templates
             Rectangle outerRect = new Rectangle(new Point(0, PixelLocation.Y), new Size(Parent.PixelSize.Width, PixelSize.Height));
             foreach (TemplateItem item in parentBand.Childs)
             {
-                // The loop also visits this item itself when it is among the band's children, and
+                // The loop skips this item itself when it is among the band's children, because
                 // its own strip always intersects outerRect.
+                if (item == this)
+                    continue;
                 Rectangle innerRect = new Rectangle(new Point(0, item.PixelLocation.Y), new Size(Parent.PixelSize.Width, item.PixelSize.Height));
                 if (innerRect.IntersectsWith(outerRect) && parentBand.AllowIntersect)
                     return false;
@@ -152,7 +153,7 @@ namespace QuaneRen.Globals.PrintService.Templates
             switch (ResizeMarks)
             {
                 // Only these exact flag combinations are drawn as groups; any other mask goes to
-                // the default branch, which accepts only a single edge.
+                // the default branch, which draws each included edge separately.
                 case TemplateResizeMark.Left | TemplateResizeMark.Right:
                     {
                         DrawMark(TemplateResizeMark.Left, g);
@@ -187,7 +188,9 @@ namespace QuaneRen.Globals.PrintService.Templates
                     }
                 default:
                     {
-                        DrawMark(this.ResizeMarks, g);
+                        foreach (TemplateResizeMark mark in new TemplateResizeMark[] { TemplateResizeMark.Left, TemplateResizeMark.Top, TemplateResizeMark.Right, TemplateResizeMark.Bottom })
+                            if (IsResizeMarkIncluded(this.ResizeMarks, mark))
+                                DrawMark(mark, g);
                         break;
                     }
             }
@@ -328,8 +331,8 @@ namespace QuaneRen.Globals.PrintService.Templates
             get { return resizeMarks; }
             protected set
             {
-                // Because None is treated as included in every mask, this test is true for any
-                // value, so the stored mask always ends up as None.
+                // None has a bit of its own (1), so a mask that holds it is stored as None alone;
+                // an edge mask such as the constructor's four edges is stored as given.
                 if (IsResizeMarkIncluded(value, TemplateResizeMark.None))
                     this.resizeMarks = TemplateResizeMark.None;
                 else
@@ -604,8 +607,8 @@ namespace QuaneRen.Globals.PrintService.Templates
         }
         internal static bool IsResizeMarkIncluded(TemplateResizeMark resizeMark, TemplateResizeMark valueToCheck)
         {
-            // True when every bit of valueToCheck is set; for None, which is zero, this is always
-            // true.
+            // True when every bit of valueToCheck is set; None is bit 1, so it is true only for a
+            // mask that holds None.
             return (resizeMark & valueToCheck) == valueToCheck;
         }
         internal void SaveStateInternal(XmlIniFile file)
