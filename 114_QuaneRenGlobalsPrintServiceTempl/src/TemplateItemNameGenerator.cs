@@ -53,8 +53,8 @@ namespace QuaneRen.Globals.PrintService.Templates
             //проверка
             if (stb.Length == 0)
             {
-                // A name with no digits stops the whole parse with this exception.
-                throw new FormatException("invalid item name format");
+                // A name with no digits counts as no number used.
+                return -1;
             }
 
 
@@ -64,8 +64,7 @@ namespace QuaneRen.Globals.PrintService.Templates
 
         private void ParseItem(TemplateItem item)
         {
-            // The item itself is parsed after its band's children, so every name in the tree must
-            // hold a digit.
+            // The item itself is parsed after its band's children; a name without a digit gives -1.
             int num = GetItemNameNumber(item.Name);
 
 

@@ -11,7 +11,7 @@ namespace QuaneRen.Tests.ChequeTemplates
 	/// <summary>
 	/// The receipt item's ticket as 017 prints it (Receipt.ReceiptItem.CreateTicket): the profile's
 	/// template (020 on 114) read back from its stored bytes, filled with the item's service data,
-	/// laid out by GetTemplatePrinter for a text printer.
+	/// laid out by GetTemplatePrinter for a text printer. One item was renamed, as the editor allows.
 	/// </summary>
 	public class TicketTemplateTests
 	{
@@ -27,6 +27,7 @@ namespace QuaneRen.Tests.ChequeTemplates
 				labels[i].TextLocation = new Point(0, i);
 				labels[i].TextSize = new Size(20, 1);
 			}
+			labels[0].Name = "Good";   // renamed in the editor to a name without a number
 			MemoryStream stored = new MemoryStream();
 			design.SaveState(stored);
 			stored.Position = 0;
