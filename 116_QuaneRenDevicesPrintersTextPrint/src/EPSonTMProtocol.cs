@@ -1047,7 +1047,7 @@ namespace QuaneRen.Devices.Printers.TextPrinters
         }
 
         /// <summary>
-        /// Prints only the top 24 rows as one raster block centered on the page, then puts
+        /// Prints all rows of the image as one raster block centered on the page, then puts
         /// justification back to left. The width is capped at 512 dots and rounded down to a
         /// multiple of 8, since each data byte holds 8 horizontal dots: a 300-pixel image is sent
         /// as 37 bytes per row, 296 dots. The bitmap is always disposed.
@@ -1083,9 +1083,9 @@ namespace QuaneRen.Devices.Printers.TextPrinters
                 command.Add(xL); //xL                                
                 command.Add(0x00); //xH
 
-                const int height = 24;
-                command.Add(height); //yL
-                command.Add(0x00); //yH
+                int height = bmp.Height;
+                command.Add((byte)(height % 256)); //yL
+                command.Add((byte)(height / 256)); //yH
 
                 int b = 0;
                 int k = 0;
@@ -1096,8 +1096,7 @@ namespace QuaneRen.Devices.Printers.TextPrinters
                 {
                     for (int x = 0; x < bmpW; ++x)
                     {
-                        // Never false, because bmpW is never greater than bmp.Width. An image
-                        // shorter than 24 rows makes GetPixel throw.
+                        // Never false, because bmpW is never greater than bmp.Width.
                         if (x < bmp.Width)
                         {
                             System.Drawing.Color c = bmp.GetPixel(x, y);
