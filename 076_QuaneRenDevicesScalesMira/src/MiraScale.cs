@@ -714,13 +714,14 @@ namespace QuaneRen.Devices.Scales.Mira
                     if (resetted)
                     {
                         Log.Write(ex, this);
+                        Disconnect();
                         throw new DeviceException(string.Format("{0}{1}{2}", MiraStrings.GetString(MiraStrings.KeysOfStrings.ConnectionNotEstablished), System.Environment.NewLine, ex.Message), ex);
                     }
                     Reset();
                     resetted = true;
                     continue;
                 }
-                catch (Exception ex) { Log.Write(ex, this); throw new DeviceException(MiraStrings.GetString(MiraStrings.KeysOfStrings.ConnectionError), ex); }
+                catch (Exception ex) { Log.Write(ex, this); Disconnect(); throw new DeviceException(MiraStrings.GetString(MiraStrings.KeysOfStrings.ConnectionError), ex); }
                 break;
             }
         }

@@ -40,6 +40,7 @@ namespace QuaneRen.Devices.Scales.Tiger
 			catch(SocketException ex)
 			{
 				Log.Write(ex,this);
+				Disconnect();
 				// The socket error text is appended after the localized message on a new line. The
 				// original exception is kept as the inner exception.
 				throw new DeviceException(
@@ -48,6 +49,7 @@ namespace QuaneRen.Devices.Scales.Tiger
 			catch(Exception ex)
 			{
 				Log.Write(ex,this);
+				Disconnect();
 				throw new DeviceException(TigerStrings.GetString(3),ex);
 			}
 
