@@ -158,7 +158,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.GUISupport
 			// 
 			// outOfUseLimitTextBox
 			// 
-			this.outOfUseLimitTextBox.DataBindings.Add(new System.Windows.Forms.Binding("ReadOnly", this.readOnlyBindingSource, "SessionLimitTextBoxAccessible", true));
+			this.outOfUseLimitTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Enabled", this.readOnlyBindingSource, "SessionLimitTextBoxAccessible", true));
 			this.outOfUseLimitTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.readOnlyBindingSource, "OutOfUseLimitBeforeSessionClosingSeconds", true));
 			this.outOfUseLimitTextBox.Location = new System.Drawing.Point(211, 203);
 			this.outOfUseLimitTextBox.Name = "outOfUseLimitTextBox";
@@ -247,7 +247,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.GUISupport
 		{
 			get
 			{
-				return !isReadOnly && !vkSettings.AllowSessionClosing;
+				return !isReadOnly && vkSettings.AllowSessionClosing;
 			}
 		}
 
