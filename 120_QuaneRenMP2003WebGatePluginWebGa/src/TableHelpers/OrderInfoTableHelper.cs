@@ -126,10 +126,12 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.TableHelpers
             // than 0 or 1.
             row[GetOrderInfoConstants.WasPrintedField] =
                 orderRow[SyncConst.RSOrder.RSOrderStatus];
-            // The open time is copied unformatted here, unlike the other overloads, which use
-            // ToLogDate.
+            // A date-time open time is formatted with ToLogDate, as in the other overloads; other
+            // values are copied as they stand.
             row[GetOrderInfoConstants.OpenTimeField] =
-                orderRow[SyncConst.RSOrder.RSOrderOpenTime];
+                orderRow[SyncConst.RSOrder.RSOrderOpenTime] is DateTime
+                    ? DateTimeHelper.ToLogDate((DateTime)orderRow[SyncConst.RSOrder.RSOrderOpenTime])
+                    : orderRow[SyncConst.RSOrder.RSOrderOpenTime];
             // The source row has no item count, so this overload always reports 0 items.
             row[GetOrderInfoConstants.ItemsCountField] =
                 0;  // no this information from orderRow
