@@ -39,6 +39,8 @@ namespace QuaneRen.MP2003.WebGate.Settings
 		// были ли уже загружены настройки из базы.
 		// единственная цель - не создавать каждый раз разные Insert-и (Update-в)
 		private bool wasLoaded = false;
+		// идентификатор плагина, для которого настройки были загружены
+		private string loadedPluginId = null;
 		
 		// подготовленные запросы: выбор, обновление, вставка
 		private PrepQuery selectSettingsQuery = CreateSelectQuery();
@@ -111,7 +113,8 @@ namespace QuaneRen.MP2003.WebGate.Settings
 			
 			// как уже говорилось, настройки прочитались... больше подробностей см. в CommonSettingsController.LoadSettings
 			wasLoaded = true;
-			// Once a row has been read, later saves go straight to UPDATE without another lookup.
+			loadedPluginId = pluginId;
+			// Once a row has been read, later saves of that plugin go straight to UPDATE without another lookup.
 			return true;
 		}
 		
@@ -130,10 +133,10 @@ namespace QuaneRen.MP2003.WebGate.Settings
             // сохраняем, используя Update или Insert, в зависимости от того, загружали ли мы уже настройки из БД
             string dummySettingsData;
             Version dummyVersion;
-            // INSERT runs only when no earlier load found a row and a fresh lookup finds none.
+            // INSERT runs only when no earlier load found a row for this plugin and a fresh lookup finds none.
             // After an insert the flag stays false, so the next save looks up the row again, finds
             // it and updates.
-            if (!wasLoaded && !LoadSettings(pluginId, out dummyVersion, out dummySettingsData))
+            if (!(wasLoaded && pluginId == loadedPluginId) && !LoadSettings(pluginId, out dummyVersion, out dummySettingsData))
             {
                 // операция вставки
                 insertSettingsQuery.Parameters.SetValue(pluginIdFieldName, pluginId);
