@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 namespace QuaneRen.MP2003.WebGate
 {
     /// <summary>Ошибка при вызове какого-то метода плагина.</summary>
+    [Serializable]
     public class WebGatePluginException: WebGateException, ISerializable
     {
         /// <summary>Конструктор.</summary>
