@@ -286,17 +286,21 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateSqlCore.Execution
         // удаляет сессию из пула, если таймер активнен
         private void DeleteSessionFromPool(object state)
         {
-            // The callback runs on a thread-pool thread without sessionLocker; errors are
+            // The callback runs on a thread-pool thread under sessionLocker; errors are
             // swallowed because nothing can observe them there.
-            if (needToRemoveFromPool)
+            lock (sessionLocker)
             {
                 try
                 {
-                    StopTimer();
                     lock (poolLocker)
                     {
-                        sessionsPool.Remove(pluginConncetion); //из пула удаляется данная сессия 
+                        if (!needToRemoveFromPool)
+                            return;
+                        ExecutableSession pooled;
+                        if (sessionsPool.TryGetValue(pluginConncetion, out pooled) && pooled == this)
+                            sessionsPool.Remove(pluginConncetion); //из пула удаляется данная сессия 
                     }
+                    StopTimer();
                     dataProvider.Disconnect();
                 }
                 catch 
