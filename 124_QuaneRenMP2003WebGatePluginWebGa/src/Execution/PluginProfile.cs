@@ -71,13 +71,14 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateSqlCore.Execution
             lock (guard)
             {
                 ExecutableFunction[] functionArray = GetFunctions();
-                executableFunctions = new Dictionary<string, ExecutableFunction>(functionArray.Length);
+                Dictionary<string, ExecutableFunction> functions = new Dictionary<string, ExecutableFunction>(functionArray.Length);
                 foreach (ExecutableFunction function in functionArray)
                 {
                     // Add throws on a duplicate function name, leaving the previous cache in
                     // place.
-                    executableFunctions.Add(function.Name, function);
+                    functions.Add(function.Name, function);
                 }
+                executableFunctions = functions;
             }
 		}
 
