@@ -54,6 +54,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateSqlCore.Execution
 			{
 				throw;
 			}
+			catch(WebGateServiceUnavailableException)
+			{
+				throw;
+			}
 			catch(Exception ex)
 			{
                 throw GetPluginException(CultureStrings.PluginUnknownError, ex);
