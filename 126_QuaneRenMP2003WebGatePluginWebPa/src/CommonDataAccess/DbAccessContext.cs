@@ -110,11 +110,18 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.CommonDataAccess {
 						param.Value = ((IDbDataParameter)dbCommand.Parameters[paramName]).Value;
 					}
 
+					if(this.dbAccessor.InTransaction) {
+						SetTransaction(result);
+					}
+					else {
+						result.Transaction = null;
+					}
+
 					return result;
 				}
 
 				// The transaction is set on the source before copying so the copy inherits it;
-				// cached commands keep whatever transaction they had when cached.
+				// cached commands are given the current transaction on each reuse.
 				if(this.dbAccessor.InTransaction) {
 					SetTransaction(dbCommand);
 				}
