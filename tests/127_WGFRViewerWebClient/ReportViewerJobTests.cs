@@ -69,6 +69,8 @@ namespace QuaneRen.Tests.WGFRViewerWebClient
 				// a value the report cannot take: the server's answer on the form
 				Assert.Contains("(400) Bad Request", pages[3]);
 				Assert.Contains("<td>Kefir</td><td>Kefir</td><td>80</td>", pages[4]);
+				// the report alone, without the content page's own form after it
+				Assert.DoesNotContain("<form", pages[4]);
 			}
 			finally
 			{

@@ -31,6 +31,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGFRViewerWebClient.Forms
 			Response.Flush();
 
 			SettingsProvider.Instance.ReportHtmlContent = null;
+			Response.End();
 		}
 
 		#endregion
