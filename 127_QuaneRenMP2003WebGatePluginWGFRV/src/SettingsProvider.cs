@@ -518,6 +518,22 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGFRViewerWebClient
 				return null;
 			}
 
+			if (response.ContentLength < 0)
+			{
+				using (Stream chunkedStream = response.GetResponseStream())
+				using (MemoryStream memoryStream = new MemoryStream())
+				{
+					byte[] buffer = new byte[8192];
+					int count;
+					while ((count = chunkedStream.Read(buffer, 0, buffer.Length)) > 0)
+					{
+						memoryStream.Write(buffer, 0, count);
+					}
+
+					return memoryStream.ToArray();
+				}
+			}
+
 			byte[] resultContent = new byte[response.ContentLength];
 			int totalReaden = 0;
 			int readen = 1;
