@@ -77,26 +77,32 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
 			}
 
 			// The list is shared by the instance and is reset for every request, so a request
-			// without a body sends no parameters.
-			exPropertyList.Clear();
-			if (body != null)
+			// without a body sends no parameters. Receipt queries of several sessions run at
+			// once, so the list and the validation are taken by one request at a time.
+			SimpleOnlineArticleTransactionParameter[] packParameters;
+			lock (exPropertyList)
 			{
-				XmlDocument xmlDocument = CreateXmlDocument(StringConstants.AIRXmlSchema);
-				string msg = LoadAndValidateData(xmlDocument, body, null, encoding);
-				// LoadAndValidateData returns an empty string on success, and any other text is
-				// the validation message.
-				if (msg != string.Empty)
+				exPropertyList.Clear();
+				if (body != null)
 				{
-					string errMsg = string.Format("{0}: {1}", CultureStrings.IncorrectParamSet, msg);
-					Log.Write(errMsg, Log.MessageType.Error);
-					return GetResultDataSet((ResultCode.ArgumentError), errMsg);
+					XmlDocument xmlDocument = CreateXmlDocument(StringConstants.AIRXmlSchema);
+					string msg = LoadAndValidateData(xmlDocument, body, null, encoding);
+					// LoadAndValidateData returns an empty string on success, and any other text is
+					// the validation message.
+					if (msg != string.Empty)
+					{
+						string errMsg = string.Format("{0}: {1}", CultureStrings.IncorrectParamSet, msg);
+						Log.Write(errMsg, Log.MessageType.Error);
+						return GetResultDataSet((ResultCode.ArgumentError), errMsg);
+					}
+					SetExProperties(xmlDocument);
 				}
-				SetExProperties(xmlDocument);
+				packParameters = GetPackParameters();
 			}
 
 			try
 			{
-				if (uSession.Receipt.TryAddOnlineReceiptItem(packID.Value, quantity.Value, GetPackParameters()).IsAddItemError)
+				if (uSession.Receipt.TryAddOnlineReceiptItem(packID.Value, quantity.Value, packParameters).IsAddItemError)
 				{
 					// A failure to add the item is reported to the client as NeedPayment, together
 					// with the receipt's message.

@@ -68,6 +68,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
 				return retVal;
 			}
 
+			DataTable resultTable = null;
 			try
 			{
                 if (!String.IsNullOrEmpty(cardCode))
@@ -95,9 +96,8 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
 				// The payment amount is always the full receipt sum, so there is no partial
 				// payment.
 				uSession.Receipt.Payment(uSession.Receipt.ReceiptSum);
-				// The field is replaced with a filled clone; later calls clone this table, and the
-				// clone keeps only the schema.
-				receiptDataTable = GetReceiptTable(sysNumber, uSession.Receipt);
+				// A filled clone is built for this reply; the field keeps only the schema.
+				resultTable = GetReceiptTable(sysNumber, uSession.Receipt);
 				// The receipt is closed only after its numbers have been copied into the result
 				// table.
 				CloseReceipt(uSession.Receipt);
@@ -108,7 +108,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
 				return GetResultDataSet(ResultCode.InternalError, ex.Message);
 			}
 			DataSet retVal2 = GetResultDataSet(ResultCode.Success);
-			retVal2.Tables.Add(receiptDataTable);
+			retVal2.Tables.Add(resultTable);
 			return retVal2;
 		}
 
