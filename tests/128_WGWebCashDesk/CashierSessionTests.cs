@@ -54,10 +54,11 @@ namespace QuaneRen.Tests.WGWebCashDesk
 				foreach (IWebGatePlugin plugin in host.Plugins)
 					if (plugin.LicConsumer != null)
 						plugin.LicConsumer.AllowAll();
-				string ivanov = null, cashier = null;
-				string[] r = new string[4];
+				string ivanov = null, cashier = null, petrov = null;
+				string[] r = new string[6];
 				r[0] = Call("UserAuthentication?SAreaID=1&SlotID=1&UserName=Ivanov&Password=2222", ref ivanov);
 				r[1] = Call("UserAuthentication?SAreaID=1&SlotID=2&UserName=Cashier&Password=1111", ref cashier);
+				r[5] = Call("GroupInfo?GroupID=1", ref petrov);
 				Thread.Sleep(8000);
 				r[2] = Call("ReadReceipt", ref ivanov);
 				r[3] = Call("UserAuthentication?SAreaID=1&SlotID=2&UserName=Cashier&Password=1111", ref cashier);
@@ -99,6 +100,7 @@ namespace QuaneRen.Tests.WGWebCashDesk
 			Assert.Contains("<ResultCode>0</ResultCode>", r[0]);
 			// the one licence is Ivanov's
 			Assert.Contains("<ResultCode>18</ResultCode>", r[1]);
+			Assert.Contains("<GROUPNAME>Food</GROUPNAME>", r[5]);
 			// idle past the period: his session is closed (WrongSession) and the next cashier takes the licence
 			Assert.Contains("<ResultCode>6</ResultCode>", r[2]);
 			Assert.Contains("<ResultCode>0</ResultCode>", r[3]);

@@ -91,13 +91,14 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
 			// unknown id gives an empty result.
 			BaseQueryText =  string.Format(
 				"SELECT {2} as GROUPID, {3} as GROUPNAME, {4} as PICTURE " + 
-				" FROM {1} WHERE {0} = 0 AND {2} = {5}{2} ",
+				" FROM {1} WHERE {0} = 0 AND {2} = {5}{6} ",
 				SyncConst.DelFlagField,
 				SyncConst.Grp.TableName,
 				SyncConst.Grp.GrpID,
 				SyncConst.Grp.GrpName,
 				SyncConst.Grp.GrpPicture,
-				QueryParam.ParamsPref
+				QueryParam.ParamsPref,
+				GroupInfoQueryConst.GroupID
 				);
 			
 		}
