@@ -71,6 +71,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
                 return result;
             }
 
+            DataTable asideReceiptTable;
             try
             {
                 SettingsManager manager = SettingsManager.GetInstance(PluginConst.PluginID);
@@ -106,9 +107,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
                 // The receipt is closed only after it has been stored and its barcode computed.
                 this.CloseReceipt(currentSession.Receipt);
 
-                // The field is replaced by a clone holding one row, and that table is attached to
+                // A clone of the field holding one row is built, and that table is attached to
                 // the response.
-                this.asideReceiptDataTable = this.GetAsideReceiptTable(barcode);
+                asideReceiptTable = this.GetAsideReceiptTable(barcode);
             }
             catch (Exception excp)
             {
@@ -117,7 +118,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
             }
            
             DataSet resultDataSet = this.GetResultDataSet(ResultCode.Ok);
-            resultDataSet.Tables.Add(this.asideReceiptDataTable);
+            resultDataSet.Tables.Add(asideReceiptTable);
 
             return resultDataSet;
         }
