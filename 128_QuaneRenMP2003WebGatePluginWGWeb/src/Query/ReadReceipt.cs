@@ -90,6 +90,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
             DataTable receiptTable = this.receiptItemDataTable.Clone();
 
             DataSet resultDataSet;
+            DataTable receiptTotalTable;
             try
             {
                 foreach (SimpleReceiptItem receiptItem in currentSession.Receipt.GetReceiptItems())
@@ -115,7 +116,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
                 }
 
                 // Totals come from the receipt itself, not from summing the rows above.
-                this.receiptTotalDataTable = this.GetReceiptTotalTable(currentSession.Receipt);
+                receiptTotalTable = this.GetReceiptTotalTable(currentSession.Receipt);
             }
             catch (Exception excp)
             {
@@ -125,7 +126,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
 
             resultDataSet = this.GetResultDataSet(ResultCode.Ok);
             // The totals table is always returned, even for a receipt with no lines.
-            resultDataSet.Tables.Add(this.receiptTotalDataTable);
+            resultDataSet.Tables.Add(receiptTotalTable);
             // When the receipt has no lines, the item table is left out instead of being sent
             // empty.
             if (receiptTable.Rows.Count > 0)
