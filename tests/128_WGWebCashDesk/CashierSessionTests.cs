@@ -58,6 +58,7 @@ namespace QuaneRen.Tests.WGWebCashDesk
 				string[] r = new string[6];
 				r[0] = Call("UserAuthentication?SAreaID=1&SlotID=1&UserName=Ivanov&Password=2222", ref ivanov);
 				r[1] = Call("UserAuthentication?SAreaID=1&SlotID=2&UserName=Cashier&Password=1111", ref cashier);
+				r[4] = Call("UserAuthentication?SAreaID=1&SlotID=3&UserName=Petrov&Password=2222", ref petrov);
 				r[5] = Call("GroupInfo?GroupID=1", ref petrov);
 				Thread.Sleep(8000);
 				r[2] = Call("ReadReceipt", ref ivanov);
@@ -83,6 +84,7 @@ namespace QuaneRen.Tests.WGWebCashDesk
 				MPBaseMediator db = new MPBaseMediator();
 				db.Open(prms);
 				db.ExecuteNonQuery("insert into CASHIER (CASHIERID, CASHIERGRPID, CASHIERNAME, CASHIERDISABLED, CASHIERKEY) values (2, 1, 'Ivanov', 0, '2222')");
+				db.ExecuteNonQuery("insert into CASHIER (CASHIERID, CASHIERGRPID, CASHIERNAME, CASHIERDISABLED, CASHIERKEY) values (3, 1, 'Petrov', 0, '2222')");
 				// 1 licence (key 4) and SessionUsageLifePeriod 5000 ms (key 7)
 				QueryParamCollection qp = new QueryParamCollection();
 				qp.Add(new QueryParam(SyncConst.WebGateCfg.TableName, SyncConst.WebGateCfg.CfgValue, "OLD", "<PLUGINPARAMKEY>4</PLUGINPARAMKEY><PLUGINPARAMVALUE>2<"));
@@ -100,6 +102,8 @@ namespace QuaneRen.Tests.WGWebCashDesk
 			Assert.Contains("<ResultCode>0</ResultCode>", r[0]);
 			// the one licence is Ivanov's
 			Assert.Contains("<ResultCode>18</ResultCode>", r[1]);
+			// Petrov shares Ivanov's password: known by his name, he too meets the licence limit
+			Assert.Contains("<ResultCode>18</ResultCode>", r[4]);
 			Assert.Contains("<GROUPNAME>Food</GROUPNAME>", r[5]);
 			// idle past the period: his session is closed (WrongSession) and the next cashier takes the licence
 			Assert.Contains("<ResultCode>6</ResultCode>", r[2]);

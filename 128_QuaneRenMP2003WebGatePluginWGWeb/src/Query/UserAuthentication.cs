@@ -204,38 +204,45 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
                 return ResultCode.CashierNotFound;
             }
 
-            // Only the first returned row is used.
-            cashierID = Convert.ToInt32(cashier.Rows[0][SyncConst.Cashier.CashierID]);
-            cashierName = cashier.Rows[0][SyncConst.Cashier.CashierName].ToString();
-            // The name is compared case-insensitively against the request's user name.
-            if (string.Compare(cashierName, userName, true) != 0)
+            // Every returned row is checked until one matches.
+            foreach (DataRow row in cashier.Rows)
             {
-                return ResultCode.CashierNotFound;
-            }
-
-            int disabled = Convert.ToInt32(cashier.Rows[0][SyncConst.Cashier.CashierDisabled]);
-            int? areaID = null;
-            // The left join leaves the area column as DBNull when no area is linked.
-            if (!Convert.IsDBNull(cashier.Rows[0][SyncConst.SAreaCashier.SAreaID]))
-            {
-                areaID = Convert.ToInt32(cashier.Rows[0][SyncConst.SAreaCashier.SAreaID]);
-            }
-            // A cashier whose disabled flag is 1 is accepted only when linked to the requested
-            // area.
-            if (disabled == 1)
-            {
-                if (!areaID.HasValue)
+                cashierID = Convert.ToInt32(row[SyncConst.Cashier.CashierID]);
+                cashierName = row[SyncConst.Cashier.CashierName].ToString();
+                // The name is compared case-insensitively against the request's user name.
+                if (string.Compare(cashierName, userName, true) != 0)
                 {
-                    return ResultCode.CashierNotFound;
+                    continue;
                 }
 
-                if (areaID.Value != sareaID)
+                int disabled = Convert.ToInt32(row[SyncConst.Cashier.CashierDisabled]);
+                int? areaID = null;
+                // The left join leaves the area column as DBNull when no area is linked.
+                if (!Convert.IsDBNull(row[SyncConst.SAreaCashier.SAreaID]))
                 {
-                    return ResultCode.CashierNotFound;
+                    areaID = Convert.ToInt32(row[SyncConst.SAreaCashier.SAreaID]);
                 }
+                // A cashier whose disabled flag is 1 is accepted only when linked to the requested
+                // area.
+                if (disabled == 1)
+                {
+                    if (!areaID.HasValue)
+                    {
+                        continue;
+                    }
+
+                    if (areaID.Value != sareaID)
+                    {
+                        continue;
+                    }
+                }
+
+                return ResultCode.Ok;
             }
 
-            return ResultCode.Ok;
+            cashierID = 0;
+            cashierName = string.Empty;
+            return ResultCode.CashierNotFound;
         }
     }
 }
