@@ -312,10 +312,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
 						foreach(XmlNode node in xmlDocument.GetElementsByTagName(tag))
 							if (node.NodeType == XmlNodeType.Element)
 							{
-								// Decimal tags are rewritten to the current separator before
+								// Decimal tags are rewritten to a point before
 								// validation, so the schema sees a single form of decimal point.
-								node.InnerText = node.InnerText.Replace(",", systemDecimalSeparator); 
-								node.InnerText = node.InnerText.Replace(".", systemDecimalSeparator); 
+								node.InnerText = node.InnerText.Replace(",", "."); 
+								node.InnerText = node.InnerText.Replace(systemDecimalSeparator, "."); 
 							}
 					}
 				}
