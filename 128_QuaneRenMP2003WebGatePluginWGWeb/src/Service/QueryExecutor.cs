@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text;
 using System.Xml;
 using System.Collections.Specialized;
@@ -285,7 +286,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
                 settings.Encoding = Encoding.UTF8;
                 settings.Indent = true;
 
-                XmlWriter xmlWriter = XmlWriter.Create (strBuilder, settings);
+                XmlWriter xmlWriter = XmlWriter.Create (new Utf8StringWriter (strBuilder), settings);
                 xmlWriter.WriteStartDocument ();
                 xmlWriter.WriteStartElement (sourceDataset.DataSetName);
 
@@ -324,8 +325,8 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
                 xmlWriter.WriteEndElement ();
                 xmlWriter.WriteEndDocument ();
                 // Flush is needed because the writer is never disposed, and without it
-                // StringBuilder can miss buffered output. The XML declaration reads UTF-16 because
-                // a StringBuilder target is used.
+                // StringBuilder can miss buffered output. The XML declaration reads UTF-8 because
+                // the target writer reports UTF-8.
                 xmlWriter.Flush();
 
                 return strBuilder.ToString();
@@ -343,6 +344,21 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
                 templateRow[PluginConst.ServiceMessage] = PluginConst.GetResultCodeDescription (resultCode);
                 errorTable.Rows.Add (templateRow);
                 return errorTable;
+            }
+
+            /// <summary>
+            /// StringWriter that reports UTF-8 as its encoding
+            /// </summary>
+            private class Utf8StringWriter : StringWriter
+            {
+                public Utf8StringWriter(StringBuilder sb) : base (sb)
+                {
+                }
+
+                public override Encoding Encoding
+                {
+                    get { return System.Text.Encoding.UTF8; }
+                }
             }
             #endregion
         }
