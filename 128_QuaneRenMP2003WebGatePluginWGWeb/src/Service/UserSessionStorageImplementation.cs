@@ -83,7 +83,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
 
         /// <summary>
         /// The duplicate check, Register and Initialize all run under one lock. If Initialize
-        /// throws, the session is still registered with the base storage.
+        /// throws, the session is unregistered from the base storage.
         /// </summary>
         public UserSessionImplementation RegisterSession(Int32 cashierID, Int32 slotID, Int32 sareaID, string cashierName)
         {
@@ -96,7 +96,15 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
                         ResultCode.CashierOpened);
                 }
                 UserSessionImplementation result = (UserSessionImplementation)base.Register (cashierID);
-                result.Initialize (slotID, sareaID, cashierName);
+                try
+                {
+                    result.Initialize (slotID, sareaID, cashierName);
+                }
+                catch
+                {
+                    this.Unregister (result);
+                    throw;
+                }
                 return result;
             }
         }
