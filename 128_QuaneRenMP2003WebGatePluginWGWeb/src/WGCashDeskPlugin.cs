@@ -143,7 +143,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk
 
                 if (methodName == String.Empty)
                 {
-                    new WebGateBadRequestException(CultureStrings.QueryNotObtain);
+                    throw new WebGateBadRequestException(CultureStrings.QueryNotObtain);
                 }
 
                 // A copy, so adding body parameters leaves the request's own collection unchanged.
@@ -300,9 +300,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk
                 return null;
             }
 
-            // The body is URL-decoded with the executor's entry encoding and then trimmed, so
+            // The body is read as text in the executor's entry encoding and then trimmed, so
             // trailing whitespace stays out of the last value: "a=1&b=2\r\n" gives a=1, b=2.
-            return HttpUtility.ParseQueryString(HttpUtility.UrlDecode(body, queryExecutor.EntryEncoding).Trim());
+            return HttpUtility.ParseQueryString(queryExecutor.EntryEncoding.GetString(body).Trim(), queryExecutor.EntryEncoding);
         }
 
         /// <summary>
