@@ -62,8 +62,8 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support
             if (si == null)
                 throw new ArgumentNullException(@"si");
 
-            // Only the result code is added here; the message and inner exception are not written
-            // by this override.
+            // The base writes the message and inner exception; the result code is added here.
+            base.GetObjectData(si, context);
             si.AddValue(reyResultCode, resultCode);
         }
     }
