@@ -94,6 +94,8 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor
             this.resetEvent.Reset();
             this.sleepingResetEvent.Reset();
 
+            this.isRunning = true;
+
             this.mainThread = new Thread(this.RunMonitor);
             this.mainThread.IsBackground = false;
             this.mainThread.Start();
@@ -104,8 +106,6 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor
             this.checkLifetimeThread = new Thread(this.CheckActivity);
             this.checkLifetimeThread.IsBackground = false;
             this.checkLifetimeThread.Start();
-
-            this.isRunning = true;
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor
         /// <summary>
         /// Resource names are read once per run, so file edits apply from the next Start. Each
         /// result overwrites the previous one, so only the last resource polled is shown. A missing
-        /// or malformed settings file ends the thread and the exception is rethrown.
+        /// or malformed settings file ends the thread, the exception is logged and monitoring stops.
         /// </summary>
         private void RunMonitor()
         {
@@ -224,7 +224,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor
             catch (Exception exc)
             {
                 Log.Write(exc, Log.MessageType.Error);
-                throw;
+                this.isRunning = false;
             }
 
         }
@@ -384,6 +384,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebReportMonitor
         {
             if (response.ContentLength == 0)
             {
+                response.Close();
                 return null;
             }
 
