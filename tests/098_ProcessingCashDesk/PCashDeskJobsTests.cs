@@ -120,6 +120,8 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			LocalProfile[] profiles = session.GetGateway<ILocalProfileGateway>().LoadProfiles();
 			PCashProfile profile = session.GetGateway<IPCashProfileGateway>().Load(1, profiles, 1);
 			DeviceManager.GetUniqueInstance().Init(profile);
+			// the on-screen keyboard's entry on a profile without a keyboard goes to no device
+			DeviceManager.GetUniqueInstance().VirtualKeyboardInput("5");
 			DocumentForPrint receipt = Receipt(7);
 			DeviceManager.GetUniqueInstance().PrintManager.PrintDocument(receipt);
 			FreshStart.Result = receipt.FiscalPrintInfo.FiscalNumber;

@@ -189,8 +189,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
         {
             this.IndicatorManager.StopAndClear();
 
-            // A driver can implement several interfaces, and each matching Close is called. Remote
-            // devices are added to allDevices but have no branch here.
+            // A driver can implement several interfaces, and each matching Close is called.
             foreach (Object device in allDevices)
             {
                 if (device is IBarcodeScaner)
@@ -228,6 +227,10 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
                 if (device is IIndicator)
                 {
                     ((IIndicator)device).Close();
+                }
+                if (device is IRemoteDevice)
+                {
+                    ((IRemoteDevice)device).Close();
                 }
             }
 
@@ -554,24 +557,22 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
 
                 InputDeviceInfo deviceInfo = null;
 
-                // Finds the registered entry for the sending driver. If nothing matches,
-                // deviceInfo is left as the last entry in the list, not null, so an unknown sender
-                // is treated as the last device (normally the keyboard). It stays null only when
-                // the list is empty.
+                // Finds the registered entry for the sending driver. An unknown sender (the
+                // virtual keyboard when the profile has no keyboard) has none, and its input is
+                // dropped rather than handed to another device's subsystems.
                 for (int i = 0; i < inputDevices.Count; i++)
                 {
-                    deviceInfo = (InputDeviceInfo)inputDevices[i];
-                    if (deviceInfo.Driver == sender)
+                    if (((InputDeviceInfo)inputDevices[i]).Driver == sender)
                     {
+                        deviceInfo = (InputDeviceInfo)inputDevices[i];
                         break;
                     }
                 }
 
-                Device device = null;
-                if (deviceInfo != null)
-                {
-                    device = deviceInfo.Device;
-                }
+                if (deviceInfo == null)
+                    return;
+
+                Device device = deviceInfo.Device;
 
                 if (VirtualPortManager.GetUniqueInstance().VirtualPortEnter(e.Message, e.PieceOfMessage, device))
                     return;
@@ -684,7 +685,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement
         private void OnKeyBoardMessage(string message, bool pieceOfMessage, Device device)
         {
             // Unlike the other subsystems, this one is chosen by device type rather than by
-            // profile membership. A null device here throws NullReferenceException.
+            // profile membership.
             if (device.DeviceType == DeviceType.Keyboard && KeyBoardMessage != null)
             {
                 StringMessageEventArgs args = new StringMessageEventArgs(message, pieceOfMessage, device);
