@@ -37,14 +37,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
       lock (dataBase)
       {
-        DataTable accountDir = dataBase.GetDir(BuildGetAccountByIDQuery(), false);
-        if (accountDir.Rows.Count == 0)
-        {
-          throw new ProcessingException(String.Format(CultureStrings.CloseAccountNotFound, accountID),
-            147002);
-        }
-
-        account = accountDir.Rows[0];
+        account = ReadAccount(dataBase);
 
         //счет уже закрыт
 
@@ -54,8 +47,8 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
         }
       }
 
-      // The account row read under the first lock is used after that lock is released; the balance
-      // and IsLocal values below come from that read.
+      // The account row read under the first lock is used after that lock is released; the client,
+      // the first balance check and IsLocal come from that read.
       int clientID = Convert.ToInt32(account[SyncConst.Account.ClntID]);
 
       using (ClientAccountsAccessContext clientAccessContext = new ClientAccountsAccessContext(clientID))
@@ -84,13 +77,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
           using (TransactionContext transContext = new TransactionContext(dataBase))
           {
             // Re-read the account under this lock so the closed and balance checks use current values.
-            DataTable currentDir = dataBase.GetDir(BuildGetAccountByIDQuery(), false);
-            if (currentDir.Rows.Count == 0)
-            {
-              throw new ProcessingException(String.Format(CultureStrings.CloseAccountNotFound, accountID),
-                147002);
-            }
-            account = currentDir.Rows[0];
+            account = ReadAccount(dataBase);
             if (Convert.ToInt32(account[SyncConst.Account.IsClosed]) != 0)
             {
               return;
@@ -114,6 +101,21 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
           }
         }
       }
+    }
+
+    /// <summary>
+    /// Reads the account row; a missing account throws.
+    /// </summary>
+    private DataRow ReadAccount(IMPDataBase dataBase)
+    {
+      DataTable accountDir = dataBase.GetDir(BuildGetAccountByIDQuery(), false);
+      if (accountDir.Rows.Count == 0)
+      {
+        throw new ProcessingException(String.Format(CultureStrings.CloseAccountNotFound, accountID),
+          147002);
+      }
+
+      return accountDir.Rows[0];
     }
 
     #region Building Queries

@@ -16,30 +16,16 @@ namespace QuaneRen.Tests.Scales
         [Fact]
         public void ClearingArticlesDeletesThePluTableAndReportsTheScaleRefusal()
         {
-            // the driver connects to port 2000 + the last byte of the scale's address
-            TcpListener scaleSide = new TcpListener(IPAddress.Parse("127.0.0.77"), 2077);
-            scaleSide.Start();
-            try
+            WithScale(delegate(ILabelPrintScale scale, NetworkStream s)
             {
-                ILabelPrintScale scale = (ILabelPrintScale)DeviceInfo.GetDriver(DeviceType.LabelPrintScale, "C19C86FC-30F1-4c7d-9406-17F662997C36");
-                Task<TcpClient> accepted = scaleSide.AcceptTcpClientAsync();
-                scale.Open(new Port(PortType.ETHERNET, 1, "127.0.0.77"));
-                using (NetworkStream s = accepted.Result.GetStream())
-                {
-                    Task clear = Task.Run(() => scale.ClearAllDirs());
-                    byte[] command = new byte[2];
-                    Assert.Equal(2, s.Read(command, 0, 2));
-                    Assert.Equal(new byte[] { 242, 37 }, command);  // delete table, PLU table
-                    s.WriteByte(0xE1);
-                    ScaleException e = Assert.Throws<ScaleException>(() => { try { clear.Wait(5000); } catch (System.AggregateException a) { throw a.InnerException; } });
-                    Assert.Equal("Ошибка удаления записи в весах", e.Message);
-                }
-                scale.Close();
-            }
-            finally
-            {
-                scaleSide.Stop();
-            }
+                Task clear = Task.Run(() => scale.ClearAllDirs());
+                byte[] command = new byte[2];
+                Assert.Equal(2, s.Read(command, 0, 2));
+                Assert.Equal(new byte[] { 242, 37 }, command);  // delete table, PLU table
+                s.WriteByte(0xE1);
+                ScaleException e = Assert.Throws<ScaleException>(() => { try { clear.Wait(5000); } catch (System.AggregateException a) { throw a.InnerException; } });
+                Assert.Equal("Ошибка удаления записи в весах", e.Message);
+            });
         }
 
         [Fact]
@@ -92,6 +78,7 @@ namespace QuaneRen.Tests.Scales
         /// <summary>The driver opened on a scale at 127.0.0.77 whose side of the connection the test plays.</summary>
         static void WithScale(Action<ILabelPrintScale, NetworkStream> talk)
         {
+            // the driver connects to port 2000 + the last byte of the scale's address
             TcpListener scaleSide = new TcpListener(IPAddress.Parse("127.0.0.77"), 2077);
             scaleSide.Start();
             try

@@ -144,6 +144,7 @@ namespace QuaneRen.Tests.Printers
 				}
 			}
 		}
+
 		[Fact]
 		public void InitLeavesADisplayModeThatAlreadyMatches()
 		{

@@ -57,24 +57,19 @@ namespace QuaneRen.Devices.Printers
             // Each rate on either side only has to appear somewhere in the other array, and duplicates are
             // not counted. So {5, 5, 10} and {5, 10, 10} compare equal, because the lengths match
             // and every element is found.
+            return ContainsAll(obj.taxes, taxes) && ContainsAll(taxes, obj.taxes);
+        }
+
+        /// <summary>
+        /// True when every rate of <paramref name="rates"/> appears somewhere in <paramref name="where"/>.
+        /// </summary>
+        private static bool ContainsAll(Percent[] where, Percent[] rates)
+        {
             bool finded = false;
-            foreach (Percent p1 in taxes)
+            foreach (Percent p1 in rates)
             {
                 finded = false;
-                foreach (Percent p2 in obj.taxes)
-                {
-                    if (p1 == p2)
-                    {
-                        finded = true;
-                        break;
-                    }
-                }
-                if (!finded) return false;
-            }
-            foreach (Percent p2 in obj.taxes)
-            {
-                finded = false;
-                foreach (Percent p1 in taxes)
+                foreach (Percent p2 in where)
                 {
                     if (p1 == p2)
                     {
