@@ -533,7 +533,7 @@ namespace QuaneRen.Devices.Printers.WelteVanPrn
 			if (!printer.IsOpen)
 				throw new FiscalPrinterException(CultureStrings.PrinterNotOpen);
 			// Bottom comments are wrapped to 27 characters per printed line.
-			string[] bottomCommentTrimmed = TrimComment(comments, 27);
+			string[] bottomCommentTrimmed = TrimComment(comments, Const.CommentLineLength);
 			foreach (string comment in bottomCommentTrimmed)
 				printer.Comment(comment, ReceiptType.SALE);
 		}

@@ -1044,9 +1044,9 @@ namespace QuaneRen.Devices.Printers.WelteVanPrn
 
 			// At most 27 characters, so the length fits under bit 128, which marks a comment on a
 			// non-sale receipt.
-			if(comment.Length > 27)
+			if(comment.Length > Const.CommentLineLength)
 			{
-				comment = comment.Substring(0, 27);
+				comment = comment.Substring(0, Const.CommentLineLength);
 			}
 
 			switch (version)
@@ -2149,8 +2149,8 @@ namespace QuaneRen.Devices.Printers.WelteVanPrn
             Log.Write("Печать строки служебного отчета" + line, Log.MessageType.Service, this);
 
 			// A line is cut to 37 characters. An empty line is sent as one space.
-			if (line.Length > 37)
-				line = line.Substring(0, 37);
+			if (line.Length > Const.TextLineLength)
+				line = line.Substring(0, Const.TextLineLength);
 			if (line.Length == 0)
 				line = " ";
 
@@ -2197,12 +2197,12 @@ namespace QuaneRen.Devices.Printers.WelteVanPrn
             // A narrower image is padded to the next multiple of 8 pixels, so every row fills
             // whole bytes. Example: width 300 gives 304. 448 and 1050 are the size limits passed
             // to the converter.
-            if (bmp.Width < 448)
+            if (bmp.Width < Const.maxLogoWidth)
             {
                 rightX = (bmp.Width / 8 + (bmp.Width % 8 == 0 ? 0 : 1)) * 8;
             }
 
-            bool[,] logo = FiscalPrinterHelper.ConvertBmp(bmp, 448, 1050, rightX, null);
+            bool[,] logo = FiscalPrinterHelper.ConvertBmp(bmp, Const.maxLogoWidth, Const.maxLogoHeight, rightX, null);
 
 			data.AddRange(ConvertIntToByteArray(logo.GetLength(0), 2));
 			data.AddRange(ConvertIntToByteArray(logo.GetLength(1), 2));
