@@ -169,8 +169,8 @@ namespace QuaneRen.Devices.Scales.Mira
 			byte[] cnt = this.dataIO.ReadData(1);
 			// The reply is acknowledged with 0x06 before it is checked, so the scale is answered
 			// even when the reply is then rejected.
-			this.dataIO.WriteData(new byte[] {0x06});
-			if ((cnt.Length<15) ||(cnt[0]!=this.ipLowbyte))
+			this.dataIO.WriteData(new byte[] {Const.Flags.ACK});
+			if ((cnt.Length<Const.HeaderLength) ||(cnt[0]!=this.ipLowbyte))
 				throw new ScaleException(MiraStrings.GetString((int)Message.CorruptResponse));
 			header = new Header(cnt);
 			// A missing record reads as an empty result, not as an error.
@@ -179,8 +179,8 @@ namespace QuaneRen.Devices.Scales.Mira
 			if ((byte)header.Status != 0)
 				throw new ScaleException(header.StatusDescription);
 			// Everything after the 15-byte reply header is payload.
-			byte[] result = new byte[cnt.Length-15];
-			Array.Copy(cnt, 15, result, 0, cnt.Length-15);
+			byte[] result = new byte[cnt.Length-Const.HeaderLength];
+			Array.Copy(cnt, Const.HeaderLength, result, 0, cnt.Length-Const.HeaderLength);
 			// A short pause after each successful read, so the next request does not reach the
 			// scale straight away.
 			System.Threading.Thread.Sleep(50);
@@ -231,7 +231,7 @@ namespace QuaneRen.Devices.Scales.Mira
 			/// </summary>
 			public Header(byte[] header)
 			{
-				if (header.Length < 15)
+				if (header.Length < Const.HeaderLength)
 					throw new Devices.DeviceException(MiraStrings.GetString((int)Message.PacketNotCorrect));
 				this.PageLength = ByteArrayToInt16(new byte[] {header[5], header[6]});
 				this.Command = (Const.Command)ByteArrayToInt16(new byte[]{header[8], header[9]});
@@ -271,15 +271,15 @@ namespace QuaneRen.Devices.Scales.Mira
 			{
 				get 
 				{
-					this.headerData[0] = 0xFF;
+					this.headerData[0] = Const.Flags.ST1;
 					this.headerData[1] = this.ScaleNumber;
 					// The length field counts the page plus 10 header bytes; for example, a
 					// 45-byte page gives 55.
 					byte[] len=Int16ToByteArray((short)(10+PageLength));
 					this.headerData[2] = len[0];
 					this.headerData[3] = len[1];
-					this.headerData[4] = 0x20;
-					this.headerData[5] = 0x12;
+					this.headerData[4] = Const.Flags.ST2;
+					this.headerData[5] = Const.Flags.ST3;
 					this.headerData[6] = 0x00;
 					len=Int16ToByteArray((short)this.Command);
 					this.headerData[7] = len[0];
