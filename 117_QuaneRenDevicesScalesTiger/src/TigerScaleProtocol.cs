@@ -142,11 +142,11 @@ namespace QuaneRen.Devices.Scales.Tiger {
 
             var packet = _dataIo.ReadData(1);
             // Each response is acknowledged with 0x06 before it is checked.
-            _dataIo.WriteData(new byte[] {0x06});
+            _dataIo.WriteData(new byte[] {Const.Flags.Ack});
 
             // The smallest valid response is 18 bytes: a leading byte, a 15-byte header and a
             // 2-byte CRC.
-            if ((packet.Length < 18) || (packet[0] != 102))
+            if ((packet.Length < 18) || (packet[0] != Const.Flags.OkAndHasRsp))
                 throw new ScaleException(TigerStrings.GetString((int) Message.CorruptResponse));
 
             // The response CRC starts at offset 2 and covers length - 4 bytes; the last two bytes
@@ -186,7 +186,7 @@ namespace QuaneRen.Devices.Scales.Tiger {
             _dataIo.WriteData((byte[]) packetData.ToArray(typeof (byte)));
             // The scale must answer a write or delete with a 0x06 byte; anything else counts as a
             // corrupt response.
-            if ((_dataIo.ReadData(1))[0] != 0x06)
+            if ((_dataIo.ReadData(1))[0] != Const.Flags.Ack)
                 throw new ScaleException(TigerStrings.GetString((int) Message.CorruptResponse));
         }
 
@@ -224,7 +224,7 @@ namespace QuaneRen.Devices.Scales.Tiger {
 
             public byte[] HeaderData {
                 get {
-                    _headerData[0] = 0x02;
+                    _headerData[0] = Const.Flags.Stx;
                     // The length field is 8 plus the page bytes; one 45-byte page gives 53.
                     var l = Int16ToByteArray((short) (8 + PageConut*PageLength));
                     _headerData[1] = l[0];
