@@ -1128,7 +1128,7 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
                     isEndData = true;
                 }
 
-                if (buffer == 254)
+                if (buffer == Packet.Symbols.End)
                 {
                     isBeginData = true;
                 }

@@ -155,7 +155,7 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
         {
             get
             {
-                return 0x55;
+                return Symbols.SetBaudrate;
             }
         }
 
@@ -188,8 +188,8 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
             }
             // The length byte must equal the total length minus 2, i.e. everything after the
             // leading 0xFD and before the trailing 0xFE.
-            if (receivedData[0] != 0xFD
-                || receivedData[receivedData.Length - 1] != 0xFE
+            if (receivedData[0] != Symbols.Begin
+                || receivedData[receivedData.Length - 1] != Symbols.End
                 || receivedData[receivedData.Length - 2] != receivedData.Length - 2)
             {
                 throw new DeviceException(CultureStrings.CorruptPacket);
