@@ -293,8 +293,7 @@ namespace QuaneRen.Devices.Kiosks.KioskTerm
 			}
 			if (artSymbol.Equals(Packet.DiscInfoSymbol))
 			{
-                string s = Packet.CreateString866(packet, 3, packet.Length - 3);
-                return s;
+                return Packet.CreateString866(packet, 3, packet.Length - 3);
 			}
 			int ArtPrice = 0;
 

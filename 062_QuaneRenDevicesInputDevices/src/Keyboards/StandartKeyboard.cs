@@ -78,8 +78,7 @@ namespace QuaneRen.Devices.InputDevices.Keyboards
         {
             get
             {
-                Parameter[] res =                     new Parameter[] { };
-                return res;
+                return new Parameter[] { };
             }
             set 
             { }

@@ -1029,8 +1029,7 @@ namespace QuaneRen.Devices.Printers.Mibenia.M301T7
         {
             get
             {
-                PortType[] pt = { PortType.Com };
-                return pt;
+                return new PortType[] { PortType.Com };
             }
         }
 
