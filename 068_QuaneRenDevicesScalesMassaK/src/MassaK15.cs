@@ -168,15 +168,15 @@ namespace QuaneRen.Devices.Scales.MassaK {
                                 _serialPort.Read(bts, 0, newBytes);
                                 // The bits are assembled high byte first: bts[1] followed by
                                 // bts[0].
-                                string ss = Convert.ToString(bts[1], 2).PadLeft(8, '0') +
+                                string bits = Convert.ToString(bts[1], 2).PadLeft(8, '0') +
                                             Convert.ToString(bts[0], 2).PadLeft(8, '0');
 
                                 // The top bit is dropped, leaving a 15-bit weight. For bts[0]=0xE8
                                 // and bts[1]=0x83, 0x83E8 loses bit 15 and becomes 0x03E8, which
                                 // is 1000 g.
-                                ss = ss.Remove(0, 1);
+                                bits = bits.Remove(0, 1);
 
-                                var weight = (uint) (Convert.ToInt32(ss, 2));
+                                var weight = (uint) (Convert.ToInt32(bits, 2));
                                 // A zero weight is not reported.
                                 if (weight != 0) {
                                     OnWeightInputed(new Quantity(weight, Quantity.QuantityTypes.Gramm));

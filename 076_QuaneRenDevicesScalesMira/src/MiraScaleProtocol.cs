@@ -119,8 +119,8 @@ namespace QuaneRen.Devices.Scales.Mira
                 Log.Write(ex, this);
                 throw new ScaleException(MiraStrings.GetString((int)Message.PortDataCorrupt));
             }
-            string ip2 = String.Format("{0}.{1}.{2}.{3}", ips[0], ips[1], ips[2], ips[3]);
-            this.port = new Port(port.Type, port.Number, ip2);
+            string scaleIp = String.Format("{0}.{1}.{2}.{3}", ips[0], ips[1], ips[2], ips[3]);
+            this.port = new Port(port.Type, port.Number, scaleIp);
             dataIO.Open(this.port);
         }
 		
