@@ -70,11 +70,11 @@ namespace QuaneRen.Devices
             {
                 // Rows follow the four-byte count, each ARP_ENTRY_SIZE (24) bytes long; row 2
                 // starts at 4 + 2 * 24 = 52.
-                int baseOffset = 4 + i * ARP_ENTRY_SIZE;
+                int baseOffset = FIRST_ARP_ENTRY_OFFSET + i * ARP_ENTRY_SIZE;
 
                 // The physical address length is read from the row itself, so MACAddress can be
                 // shorter than MAXLEN_PHYSADDR.
-                int MACAddrLen = BitConverter.ToInt32(tableRaw, baseOffset + 4);
+                int MACAddrLen = BitConverter.ToInt32(tableRaw, baseOffset + MACADDR_LEN_OFFSET);
 
                 ARPEntry entry = new ARPEntry();
                 
@@ -82,7 +82,7 @@ namespace QuaneRen.Devices
 
                 for (int j = 0; j < MACAddrLen; j++)
                 {
-                    entry.MACAddress[j] = tableRaw[baseOffset + 8 + j];
+                    entry.MACAddress[j] = tableRaw[baseOffset + MACADDR_OFFSET + j];
                 }
 
                 // IPAddress holds the four address bytes as read in the machine's byte order, not
