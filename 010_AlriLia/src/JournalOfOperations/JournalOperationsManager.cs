@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Xml;
+using AlriLia.BaseTypes;
 
 namespace AlriLia.JournalOfOperations
 {
@@ -72,7 +73,7 @@ namespace AlriLia.JournalOfOperations
                                 };
                                 // Only entries of type 0 (sale) are returned; a matching RRN of
                                 // another type makes the loop go on to the next node.
-                                if (iTem.Type == 0)
+                                if (iTem.Type == (byte)BankOperationTypeEnum.Sale)
                                     return iTem;
                             }
                         }
@@ -131,7 +132,7 @@ namespace AlriLia.JournalOfOperations
                                 };
                                 // Only entries of type 4 (cancellation) are returned; the first
                                 // one in file order wins.
-                                if (iTem.Type == 4)
+                                if (iTem.Type == (byte)BankOperationTypeEnum.Reversal)
                                     return iTem;
                             }
                         }
