@@ -11,13 +11,13 @@ namespace QuaneRen.Devices.IO
         public int ReadTotalTimeoutConstant;
         public int WriteTotalTimeoutMultiplier;
         public int WriteTotalTimeoutConstant;
-        public SerialTimeouts(int r1, int r2, int r3, int w1, int w2)
+        public SerialTimeouts(int readInterval, int readMultiplier, int readConstant, int writeMultiplier, int writeConstant)
         {
-            ReadIntervalTimeout = r1;
-            ReadTotalTimeoutMultiplier = r2;
-            ReadTotalTimeoutConstant = r3;
-            WriteTotalTimeoutMultiplier = w1;
-            WriteTotalTimeoutConstant = w2;
+            ReadIntervalTimeout = readInterval;
+            ReadTotalTimeoutMultiplier = readMultiplier;
+            ReadTotalTimeoutConstant = readConstant;
+            WriteTotalTimeoutMultiplier = writeMultiplier;
+            WriteTotalTimeoutConstant = writeConstant;
         }
 
         /// <summary>
