@@ -215,8 +215,8 @@ namespace QuaneRen.Devices.Scales.Elzab
         /// </summary>
         private Quantity? ParseData(List<byte> recivedData)
         {
-            List<byte> val = new List<byte>();
-            bool r = false;
+            List<byte> payload = new List<byte>();
+            bool frameComplete = false;
             if (recivedData.Count == 0)
                 return null;
 
@@ -248,21 +248,21 @@ namespace QuaneRen.Devices.Scales.Elzab
                         // The whole frame is consumed even if its payload is rejected below, so a
                         // bad frame is never parsed twice.
                         recivedData.RemoveRange(0, i + 2);
-                        r = true;
+                        frameComplete = true;
                         break;
                     }
                 }
                 else
-                    val.Add(recivedData[i]);
+                    payload.Add(recivedData[i]);
 
-            if (r == true)
+            if (frameComplete == true)
             {
                 // The payload is a leading 'S' plus a seven-character number; for example "S
                 // 1.250" gives 1.250 kg.
-                if (val.Count != 8)
+                if (payload.Count != 8)
                     return null;
 
-                string value = Encoding.ASCII.GetString(val.ToArray());
+                string value = Encoding.ASCII.GetString(payload.ToArray());
 
                 if (value[0] != 'S')
                     return null;
