@@ -290,8 +290,8 @@ namespace CalsaTec.Manager
 
         public void SetMinMoney(decimal minMoney)
         {
-            var m = GetMinMoney();
-            if ((m == 0 && minMoney == 0.01M) || m == minMoney)
+            var currentMinMoney = GetMinMoney();
+            if ((currentMinMoney == 0 && minMoney == 0.01M) || currentMinMoney == minMoney)
             {
                 return;
             }
@@ -1910,8 +1910,8 @@ namespace CalsaTec.Manager
             lock (_sync)
             {
                 var result = new List<string>();
-                var tmp = GetStatusByte();
-                foreach (var t in tmp)
+                var statuses = GetStatusByte();
+                foreach (var t in statuses)
                 {
                     result.Add(GetStatus((byte) (t - 1)));
                 }
@@ -2054,19 +2054,19 @@ namespace CalsaTec.Manager
         private ReadArgument ReadCommand(bool isZreport = false)
         {
             var all = BytesToRead(isZreport);
-            var temp = new byte[all.Length];
+            var hexChars = new byte[all.Length];
             var i = 0;
             foreach (var b in all)
             {
                 if (b == 0x23) continue;
                 if (b == 0x0D) break;
-                temp[i] = b;
+                hexChars[i] = b;
                 i++;
             }
             var together = new byte[i / 2];
             for (var j = 0; j < (i / 2); j++)
             {
-                var b = new[] { temp[j * 2], temp[j * 2 + 1] };
+                var b = new[] { hexChars[j * 2], hexChars[j * 2 + 1] };
                 together[j] = PrinterHelper.Byte2Tobyte(b);
             }
 
@@ -2084,16 +2084,16 @@ namespace CalsaTec.Manager
                 throw new ControlSumException(CultureString.CorruptedPacketData);
             }
 
-            var sForm = new ReadArgument();
+            var readArgument = new ReadArgument();
             if (together.Length > 3)
             {
-                sForm.Data = new byte[together.Length - 3];
-                Buffer.BlockCopy(together, 2, sForm.Data, 0, together.Length - 3);
+                readArgument.Data = new byte[together.Length - 3];
+                Buffer.BlockCopy(together, 2, readArgument.Data, 0, together.Length - 3);
             }
-            sForm.Error = together[0];
-            sForm.Statuse = together[1];
+            readArgument.Error = together[0];
+            readArgument.Statuse = together[1];
 
-            return sForm;
+            return readArgument;
         }
 
         private byte[] BytesToRead(bool isZreport)
