@@ -1677,8 +1677,7 @@ namespace CalsaTec.Manager
                 {
                     throw new ReadException(CultureString.EmptyDataException);
                 }
-                var rst = GetSumDecPlace(PrinterHelper.BcdToInt64(readArgument.Data));
-                return rst;
+                return GetSumDecPlace(PrinterHelper.BcdToInt64(readArgument.Data));
             }
         }
 
