@@ -106,14 +106,14 @@ namespace AlriLia.ProcessingResponse
 
         private static string BytesToString(byte[] bytes, int offset, int length)
         {
-            string temp = "";
+            string text = "";
             for (int i = 0; i < length; i++)
             {
                 // Each byte maps directly to one char, so only single-byte ASCII-range text comes
                 // out as expected.
-                temp += ((Char)bytes[offset + i]).ToString();
+                text += ((Char)bytes[offset + i]).ToString();
             }
-            return temp;
+            return text;
         }
         #endregion
     }
