@@ -48,11 +48,11 @@ namespace QuaneRen.Devices.CompositeDevice
         public static byte[] IndicatorPacket(string line1, string line2, int rowLength, byte timeToShow)
         {
             string message = Normalize(line1, line2, rowLength);
-            byte[] tmp = Encoding.GetEncoding(1251).GetBytes(message);
+            byte[] messageBytes = Encoding.GetEncoding(1251).GetBytes(message);
             // The display time goes in as one trailing payload byte, so it is escaped the same way
             // if it equals 0x10.
-            byte[] data = new byte[tmp.Length + 1];
-            tmp.CopyTo(data, 0);
+            byte[] data = new byte[messageBytes.Length + 1];
+            messageBytes.CopyTo(data, 0);
             data[data.Length - 1] = timeToShow;
 
             int numDLE = NumDLE(data, data.Length);
