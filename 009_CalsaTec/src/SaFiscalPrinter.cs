@@ -2025,10 +2025,10 @@ namespace CalsaTec
                     // This joins the text before the first marker with the text after the second
                     // marker, so the barcode value and both markers are dropped from the printed
                     // line.
-                    string str1 = str.Substring(0, str.IndexOf("{bc}", StringComparison.Ordinal));
+                    string textBeforeBarcode = str.Substring(0, str.IndexOf("{bc}", StringComparison.Ordinal));
                     str = str.Substring(str.IndexOf("{bc}", StringComparison.Ordinal) + "{bc}".Length);
                     str = str.Substring(str.IndexOf("{bc}", StringComparison.Ordinal) + "{bc}".Length);
-                    line = str1 + str;
+                    line = textBeforeBarcode + str;
                     // This runs before taking the lock and before the IsOpened check. PrintBarcode
                     // performs its own check, and for a non-fiscal document it only stores the
                     // value, which is printed later at EndReceipt.
