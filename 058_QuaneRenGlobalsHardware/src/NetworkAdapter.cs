@@ -163,15 +163,15 @@ namespace QuaneRen.Globals.Hardware
                 // This reads a 4-byte pointer to the native address entry. The +4 below skips that
                 // entry's own Next field to reach its 16-character text, which is cut at the first
                 // NUL.
-                IntPtr ptr1 = new IntPtr(BitConverter.ToInt32(data, CurrentIpAddressOffset));
-                if (ptr1 == IntPtr.Zero)
+                IntPtr addressEntry = new IntPtr(BitConverter.ToInt32(data, CurrentIpAddressOffset));
+                if (addressEntry == IntPtr.Zero)
                 {
                     return null;
                 }
-                byte[] buff1 = new byte[16];
-                int offset2 = (int)((UInt32)ptr1.ToInt32() - ourBase) + 4;
-                Array.Copy(allData, offset2, buff1, 0, 16);
-                string address = System.Text.Encoding.ASCII.GetString(buff1, 0, 16);
+                byte[] addressText = new byte[16];
+                int addressOffset = (int)((UInt32)addressEntry.ToInt32() - ourBase) + 4;
+                Array.Copy(allData, addressOffset, addressText, 0, 16);
+                string address = System.Text.Encoding.ASCII.GetString(addressText, 0, 16);
                 int end = address.IndexOf('\0');
                 if (end != -1)
                 {
