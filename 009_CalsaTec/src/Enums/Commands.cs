@@ -1,7 +1,7 @@
 namespace CalsaTec.Enums
 {
     /// <summary>
-    /// Команды протокола SA-97 (код команды - один байт кадра, пишется заново по вызовам Sa97Manager).
+    /// Команды протокола SA-97 (код команды - один байт кадра).
     /// </summary>
     public enum Commands : byte
     {

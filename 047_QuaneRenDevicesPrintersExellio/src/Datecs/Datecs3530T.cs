@@ -9,7 +9,7 @@ using QuaneRen.Globals.Units;
 namespace QuaneRen.Devices.Printers.Datecs
 {
     /// <summary>
-    /// Драйвер фискального принтера Datecs FP-3530T (пишется заново по вызовам 047 Exellio):
+    /// Драйвер фискального принтера Datecs FP-3530T:
     /// чеки с продажей по PLU, отчёты, внесение/выплата, дисплей покупателя.
     /// </summary>
     public class Datecs3530T : IFiscalPrinter, IDevice

@@ -11,7 +11,7 @@ using QuaneRen.Globals.Units;
 namespace QuaneRen.Devices.Printers.Datecs
 {
     /// <summary>
-    /// Протокол фискальных принтеров Datecs (пишется заново по вызовам 047 Exellio).
+    /// Протокол фискальных принтеров Datecs.
     /// Запрос:  01 LEN SEQ CMD DATA 05 BCC 03;
     /// ответ:   01 LEN SEQ CMD DATA 04 STATUS(6) 05 BCC 03.
     /// LEN = 0x20 + число байт от LEN до 05 включительно, BCC - сумма тех же байт, 4 полубайта + 0x30.
