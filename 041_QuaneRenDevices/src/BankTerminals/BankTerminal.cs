@@ -121,7 +121,7 @@ namespace QuaneRen.Devices.BankTerminals
 		BankClientPaymentEx = 117,
 		BankClientRefund = 118,
 		BankClientRefundEx = 119,
-		// 115's name of the sale's payment
+		// the gift-certificate terminal's name of the sale's payment
 		Buy = Payment,
 		// the processing cash desk's names (PaymentController) of the terminal's sale and bonus transactions
 		CancelBonus = BonusCancel,
