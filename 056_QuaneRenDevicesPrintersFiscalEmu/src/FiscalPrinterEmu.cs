@@ -598,10 +598,6 @@ namespace QuaneRen.Devices.Printers.FiscalEmu
 			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));
 		}
 
-		/// <summary>
-		/// The emulator keeps no printed receipts, so no receipt is ever found: the fiscal number
-		/// comes back empty.
-		/// </summary>
 		public void BeginReceipt(ReceiptType type, int cashNum, int systemRecNum, string comment, string recNum, string unc)
 		{
 			BeginReceipt(type, cashNum, systemRecNum, comment, recNum);
@@ -625,6 +621,10 @@ namespace QuaneRen.Devices.Printers.FiscalEmu
 			return true;
 		}
 
+		/// <summary>
+		/// The emulator keeps no printed receipts, so no receipt is ever found: the fiscal number
+		/// comes back empty.
+		/// </summary>
 		public string FindReceipt(ReceiptType type, string receiptBarcode, out string fiscalNumber)
 		{
 			if (!IsOpened) throw new FiscalPrinterException(FiscalEmuStrings.GetString((int)Message.DeveceNotOpen));
