@@ -201,16 +201,16 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint
 		public void SetSystemArticleCode(int systemArticleCode, string systemArticleCodeKey)
 		{
 			// The short name is cut out of the key by subtracting the lengths of this item's own
-			// code, tax, quantity type and rounded price. Example: with key "123Milk1246", a = 3
-			// and b = 11 - 3 - 1 - 1 - 2 = 4, so the name is "Milk". The key must have been built
+			// code, tax, quantity type and rounded price. Example: with key "123Milk1246", nameStart = 3
+			// and nameLength = 11 - 3 - 1 - 1 - 2 = 4, so the name is "Milk". The key must have been built
 			// from an item with the same code, tax, type and rounded price. Otherwise the name is
-			// cut wrongly, or Substring throws ArgumentOutOfRangeException when b is negative or
+			// cut wrongly, or Substring throws ArgumentOutOfRangeException when nameLength is negative or
 			// runs past the end.
 			this.systemArticleCode = systemArticleCode;
-			int a = articleCode.ToString().Length;
-			int b = systemArticleCodeKey.Length - a - ((int)tax).ToString().Length - 
+			int nameStart = articleCode.ToString().Length;
+			int nameLength = systemArticleCodeKey.Length - nameStart - ((int)tax).ToString().Length - 
 				((int)Count.Type).ToString().Length - price.DecimalAmount.ToString("0").Length;
-			shortArticleName = systemArticleCodeKey.Substring(a, b);			
+			shortArticleName = systemArticleCodeKey.Substring(nameStart, nameLength);			
 		}
 		/// <summary>
 		/// Существующую гарнитуру переделываем в новую позицию
