@@ -138,26 +138,26 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint
                 PrinterPayment printerPayment = new PrinterPayment();
                 foreach (PaymentInfo item in Payments)
                 {
-                    QuaneRen.Devices.Printers.PaymentType tmp;
+                    QuaneRen.Devices.Printers.PaymentType printerPaymentType;
                     switch (item.PaymentType)
                     {
                         // Bonus is mapped here but dropped below. The mapping still matters
                         // because an unknown type must throw before the skip.
                         case PaymentType.Bonus:
-                            tmp = QuaneRen.Devices.Printers.PaymentType.Credit;
+                            printerPaymentType = QuaneRen.Devices.Printers.PaymentType.Credit;
                             break;
                         case PaymentType.Card:
-                            tmp = QuaneRen.Devices.Printers.PaymentType.Card;
+                            printerPaymentType = QuaneRen.Devices.Printers.PaymentType.Card;
                             break;
                         case PaymentType.Cash:
-                            tmp = QuaneRen.Devices.Printers.PaymentType.Cash;
+                            printerPaymentType = QuaneRen.Devices.Printers.PaymentType.Cash;
                             break;
                         case PaymentType.Credit:
-                            tmp = QuaneRen.Devices.Printers.PaymentType.Credit;
+                            printerPaymentType = QuaneRen.Devices.Printers.PaymentType.Credit;
                             break;
                         // Non-fiscal payments are sent to the printer as cash.
                         case PaymentType.NoFiscal:
-                            tmp = QuaneRen.Devices.Printers.PaymentType.Cash;
+                            printerPaymentType = QuaneRen.Devices.Printers.PaymentType.Cash;
                             break;
                         default:
                             throw new Globals.MPException(CultureStrings.UnknownPaymentType);
@@ -170,7 +170,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint
                     }
                     // Payments of the same printer type add up. For example, Credit 30 and Credit
                     // 20 give Credit 50.
-                    printerPayment.SetSum(printerPayment.GetSum(tmp) + item.Summa, tmp, decimal.Zero, -1);
+                    printerPayment.SetSum(printerPayment.GetSum(printerPaymentType) + item.Summa, printerPaymentType, decimal.Zero, -1);
                 }
                 return printerPayment;
             }
