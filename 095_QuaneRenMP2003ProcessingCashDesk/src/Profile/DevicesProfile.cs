@@ -103,8 +103,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
             foreach (String printerName in PrinterSettings.InstalledPrinters)
             {
                 Dictionary<int, string> parameters = new Dictionary<int, string>();
-                DeviceSubsystems[] tmp = new DeviceSubsystems[0];
-                result.Add(new Device(-1, printerName, DeviceType.PRINTER, new Port(PortType.WINDOWS), parameters, tmp));
+                DeviceSubsystems[] subsystems = new DeviceSubsystems[0];
+                result.Add(new Device(-1, printerName, DeviceType.PRINTER, new Port(PortType.WINDOWS), parameters, subsystems));
             }
             return result.ToArray();
         }
