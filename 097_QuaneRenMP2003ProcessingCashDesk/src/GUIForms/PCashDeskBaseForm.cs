@@ -97,9 +97,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIForms
                 // Input events are reset and the activated/deactivated events raised only on a
                 // real change. RegisterFastKeys still runs on every set, because the set of
                 // temporary keys depends on IsTopForm.
-                bool b = (this.isTopForm != value);
+                bool changed = (this.isTopForm != value);
                 this.isTopForm = value;
-                if (b)
+                if (changed)
                 {
                     this.deviceManager.ResetInputEvents();
                     if (this.isTopForm)
