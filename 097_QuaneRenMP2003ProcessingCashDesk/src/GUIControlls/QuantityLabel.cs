@@ -115,14 +115,14 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls
 
          
                     number = Convert.ToDecimal(value);
-                    Quantity tmp;
+                    Quantity newQuantity;
 
                     if (Quantity.IsCorrect(number, this.QuantityValue.Type, this.QuantityValue.PartialType))
                     {
-                        tmp = new Quantity(number, QuantityValue.Type,QuantityValue.PartialType);
+                        newQuantity = new Quantity(number, QuantityValue.Type,QuantityValue.PartialType);
                         // Over the maximum, the typed text is dropped but IsCommitQuantity turns
                         // false so the caller can react.
-                        if (maxQuantity.Amount != 0 && tmp > maxQuantity)
+                        if (maxQuantity.Amount != 0 && newQuantity > maxQuantity)
                         {
                             isCommitQuantity = false;
                             return;
@@ -131,7 +131,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.GUIControlls
                         { 
                             quantityText = value;
                             Text = value;
-                            quantityValue = tmp;
+                            quantityValue = newQuantity;
                             isCommitQuantity = true;
                         }
                     }
