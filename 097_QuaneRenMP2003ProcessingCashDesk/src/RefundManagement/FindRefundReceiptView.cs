@@ -273,7 +273,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
         {
             bool result = false;
 
-            SelectingPanel temp = CurrentPanel;
+            SelectingPanel startPanel = CurrentPanel;
 
             // Walks the UpPanel chain from date up to barcode, skipping hidden panels. Each step
             // moves the selection, so when no visible panel is found the original one is selected
@@ -291,7 +291,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
 
             if (!result)
             {
-                CurrentPanel = temp;
+                CurrentPanel = startPanel;
             }
         }
 
@@ -299,7 +299,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
         {
             bool result = false;
 
-            SelectingPanel temp = CurrentPanel;
+            SelectingPanel startPanel = CurrentPanel;
 
             // Same walk over DownPanel, from barcode down to date.
             while ((CurrentPanel != null) && (CurrentPanel.DownPanel != null))
@@ -315,7 +315,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.RefundManagement
 
             if (!result)
             {
-                CurrentPanel = temp;
+                CurrentPanel = startPanel;
             }
         }
 
