@@ -118,15 +118,15 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.RefundManagement
                 return;
             }
 
-            Quantity count1;
+            Quantity newCount;
             // Proposes the already selected count, or the full sold count when none is selected,
             // with the sold count as upper limit.
-            if (KeyboardService.GetQuantity(out count1, offlineReceiptItem.SelectedCount.IsEmpty ? offlineReceiptItem.Count : offlineReceiptItem.SelectedCount, offlineReceiptItem.Count))
+            if (KeyboardService.GetQuantity(out newCount, offlineReceiptItem.SelectedCount.IsEmpty ? offlineReceiptItem.Count : offlineReceiptItem.SelectedCount, offlineReceiptItem.Count))
             {
                 // The After event is sent only when the count actually changed.
-                if (offlineReceiptItem.SelectedCount !=  count1)
+                if (offlineReceiptItem.SelectedCount !=  newCount)
                 {
-                    offlineReceiptItem.SelectedCount = count1;
+                    offlineReceiptItem.SelectedCount = newCount;
                     EventCenter.SendEvent(CashDeskEvents.AfterSetRefundReceiptItemCount, args);
                 }
             }
