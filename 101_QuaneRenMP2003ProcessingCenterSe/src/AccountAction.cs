@@ -66,11 +66,11 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		/// </summary>
 		protected PrepQuery BuildIsDocExistsQuery(Guid docID)
 		{
-			long int64_1, int64_2;
-			GuidHelper.ToInt64(docID, out int64_1, out int64_2);
+			long docID1, docID2;
+			GuidHelper.ToInt64(docID, out docID1, out docID2);
 			PrepQuery query = AccountDocQueryBuilder.GetExistsAccountDocByIDQuery();
-			query.Parameters[SyncConst.AccountDoc.AccountDocID1].ParamValue = int64_1;
-			query.Parameters[SyncConst.AccountDoc.AccountDocID2].ParamValue = int64_2;
+			query.Parameters[SyncConst.AccountDoc.AccountDocID1].ParamValue = docID1;
+			query.Parameters[SyncConst.AccountDoc.AccountDocID2].ParamValue = docID2;
 			return query;
 		}
 	}

@@ -44,12 +44,12 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
 		private PrepQuery BuildGetAccountByIDQuery()
 		{
-			long int64_1, int64_2;
+			long accountID1, accountID2;
 			// The Guid is split into the two 64-bit key columns the account table uses.
-			GuidHelper.ToInt64(accountID, out int64_1, out int64_2);
+			GuidHelper.ToInt64(accountID, out accountID1, out accountID2);
 			PrepQuery query = AccountQueryBuilder.GetAccountByIDQuery();
-			query.Parameters[SyncConst.Account.AccountID1].ParamValue = int64_1;
-			query.Parameters[SyncConst.Account.AccountID2].ParamValue = int64_2;
+			query.Parameters[SyncConst.Account.AccountID1].ParamValue = accountID1;
+			query.Parameters[SyncConst.Account.AccountID2].ParamValue = accountID2;
 			return query;
 		}
 	}

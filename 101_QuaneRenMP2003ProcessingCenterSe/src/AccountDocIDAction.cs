@@ -57,9 +57,9 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 				for (int i = 0; i < tbl.Rows.Count; i++)
 				{
 					// Each document id is stored as two 64-bit columns and rebuilt into one Guid.
-					long int64_1 = Convert.ToInt64(tbl.Rows[i][SyncConst.AccountDoc.AccountDocID1]);
-					long int64_2 = Convert.ToInt64(tbl.Rows[i][SyncConst.AccountDoc.AccountDocID2]);
-					guids[i] = GuidHelper.ToGuid(int64_1, int64_2);
+					long docID1 = Convert.ToInt64(tbl.Rows[i][SyncConst.AccountDoc.AccountDocID1]);
+					long docID2 = Convert.ToInt64(tbl.Rows[i][SyncConst.AccountDoc.AccountDocID2]);
+					guids[i] = GuidHelper.ToGuid(docID1, docID2);
 				}
 				// Result is replaced only after every row converts, so a bad row leaves the
 				// previous value.

@@ -26,9 +26,9 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 		{
 			IMPDbCommandExecuter executor = (IMPDbCommandExecuter)dataBase;
 
-			long int64_1 = Convert.ToInt64(accountRow[SyncConst.Account.AccountID1]);
-			long int64_2 = Convert.ToInt64(accountRow[SyncConst.Account.AccountID2]);
-			Guid accountID = GuidHelper.ToGuid(int64_1, int64_2);
+			long accountID1 = Convert.ToInt64(accountRow[SyncConst.Account.AccountID1]);
+			long accountID2 = Convert.ToInt64(accountRow[SyncConst.Account.AccountID2]);
+			Guid accountID = GuidHelper.ToGuid(accountID1, accountID2);
 			// The database column types are assumed here. A DBNull in any column read with Convert
 			// or a direct cast throws and is not turned into null.
 			decimal sum = Convert.ToDecimal(accountRow[SyncConst.Account.AccountSum]);
