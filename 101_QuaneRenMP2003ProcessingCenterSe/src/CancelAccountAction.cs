@@ -76,8 +76,8 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
           if (!CheckedDocument)
           {
             //проверка, что такого документа еще не существует
-            object tmpObj = dbCmdExecutor.GetScalar(BuildIsDocExistsQuery(((AccountDocument)document).DocID));
-            if (tmpObj != null && tmpObj != DBNull.Value) 
+            object existingDoc = dbCmdExecutor.GetScalar(BuildIsDocExistsQuery(((AccountDocument)document).DocID));
+            if (existingDoc != null && existingDoc != DBNull.Value) 
             {
               return; // документ уже обработан.
             }
@@ -249,8 +249,8 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
           // добавить резерв.
           dbCmdExecutor.ExecuteNonQuery(BuildReserveUpdateNumQuery(SyncConst.Account.TableName));
           // получить последнее сгенерированное значение, служащее резервным номером.
-          object tmpObj = dbCmdExecutor.GetScalar(BuildSelectUpdateNumQuery(SyncConst.Account.TableName));
-          updateNum = Convert.ToInt64(tmpObj);
+          object updateNumObj = dbCmdExecutor.GetScalar(BuildSelectUpdateNumQuery(SyncConst.Account.TableName));
+          updateNum = Convert.ToInt64(updateNumObj);
           isReserveCreate = true;
         }
 

@@ -93,8 +93,8 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
               // надо создать резерв счета.
               dbCmdExecutor.ExecuteNonQuery(BuildReserveUpdateNumQuery(SyncConst.Account.TableName));
               // получить сгенерированное последнее значение, служащее резервом.
-              object tmpObj = dbCmdExecutor.GetScalar(BuildSelectUpdateNumQuery(SyncConst.Account.TableName));
-              reserveUpdateNum = Convert.ToInt64(tmpObj);
+              object updateNumObj = dbCmdExecutor.GetScalar(BuildSelectUpdateNumQuery(SyncConst.Account.TableName));
+              reserveUpdateNum = Convert.ToInt64(updateNumObj);
             }
             dbCmdExecutor.ExecuteNonQuery(BuildCloseAccountQuery(reserveUpdateNum));
             transContext.Commit();
