@@ -120,8 +120,8 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 							DataRow row = dirAccount.Rows[i];
 							if (Convert.ToInt32(row[SyncConst.Account.IsLocal]) == 0)
 							{
-								long accountID1 = Convert.ToInt64(Convert.ToInt64(row[SyncConst.Account.AccountID1]));
-								long accountID2 = Convert.ToInt64(Convert.ToInt64(row[SyncConst.Account.AccountID2]));
+								long accountID1 = Convert.ToInt64(row[SyncConst.Account.AccountID1]);
+								long accountID2 = Convert.ToInt64(row[SyncConst.Account.AccountID2]);
 								accountID = GuidHelper.ToGuid(accountID1, accountID2);
 								globalCount++;
 								accountIndex = i;
