@@ -83,8 +83,7 @@ internal sealed class RequestProcessor : IntegrationServiceBase {
 
 			DateTime finished = DateTime.Now;
 			TimeSpan duration = finished - started;
-			string msg = CultureStrings.RequestProcessingFinished;
-			string infoMsg = string.Format (msg, countRequestsProcessed, 
+			string infoMsg = string.Format (CultureStrings.RequestProcessingFinished, countRequestsProcessed, 
 				duration.Hours, duration.Minutes, duration.Seconds);
 
 			if(countRequestsProcessed > 0)
@@ -146,8 +145,7 @@ internal sealed class RequestProcessor : IntegrationServiceBase {
 					ProcessUnblockAccount(rowRequest, drsPCRequestItemSyncDir);
 					break;
 				default:
-					string s1 = CultureStrings.UnknownLocalRequestType;
-					string errMsg = string.Format (s1, requestType);
+					string errMsg = string.Format (CultureStrings.UnknownLocalRequestType, requestType);
 					// An unknown type throws before the delete, so the row is kept and logged with
 					// code 147049.
 					throw new ProcessingException(errMsg, 147049);
@@ -465,8 +463,7 @@ internal sealed class RequestProcessor : IntegrationServiceBase {
 			}//if(k == (int) key)
 		}//foreach DataRow r in requestItemsDir.Rows
 
-		string s = CultureStrings.RequestKeyNotFound;
-		string errMsg = string.Format (s, key);
+		string errMsg = string.Format (CultureStrings.RequestKeyNotFound, key);
 		throw new ProcessingException(errMsg);
 	}//GetAccountRequestValue()
 	#endregion
