@@ -507,8 +507,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             qParams.Add(new QueryParam(SyncConst.AccountTrans.TableName, SyncConst.AccountTrans.AccountDocID1, SyncConst.AccountTrans.AccountDocID1));
             qParams.Add(new QueryParam(SyncConst.AccountTrans.TableName, SyncConst.AccountTrans.AccountDocID2, SyncConst.AccountTrans.AccountDocID2));
           
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery DeleteDocByPK()
@@ -524,8 +523,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             qParams.Add(new QueryParam(SyncConst.AccountDoc.TableName, SyncConst.AccountDoc.AccountDocID1, SyncConst.AccountDoc.AccountDocID1));
             qParams.Add(new QueryParam(SyncConst.AccountDoc.TableName, SyncConst.AccountDoc.AccountDocID2, SyncConst.AccountDoc.AccountDocID2));
 
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery GetSentAccountDocByDate()
@@ -544,8 +542,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
             qParams.Add(new QueryParam(SyncConst.AccountDoc.TableName, SyncConst.AccountDoc.AccountDocTime, SyncConst.AccountDoc.AccountDocTime));
             
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery DeleteByBoundsQuery(string tableName, string timeColumnName)
@@ -565,8 +562,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             qParams.Add(new QueryParam(tableName, timeColumnName, PRM_TIME_LOW));
             qParams.Add(new QueryParam(tableName, SyncConst.UpdateNumField, SyncConst.UpdateNumField));
 
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery GetHighBoundQuery(string tableName, string timeColumnName)
@@ -582,8 +578,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             qParams.Add(new QueryParam(tableName, SyncConst.UpdateNumField, SyncConst.UpdateNumField));
             qParams.Add(new QueryParam(tableName, timeColumnName, PRM_TIME_HIGH));
 
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery GetRecordsCountQuery(string tableName, string timeColumnName)
@@ -599,8 +594,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             qParams.Add(new QueryParam(tableName, SyncConst.UpdateNumField, SyncConst.UpdateNumField));
             qParams.Add(new QueryParam(tableName, timeColumnName, PRM_TIME_HIGH));
 
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery FastDeleteQuery(string tableName, string timeColumnName)
@@ -616,8 +610,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             qParams.Add(new QueryParam(tableName, SyncConst.UpdateNumField, SyncConst.UpdateNumField));
             qParams.Add(new QueryParam(tableName, timeColumnName, PRM_TIME_HIGH));
 
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery ResetUpdateNumForClosedLocalAccountQuery()
@@ -631,8 +624,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
                         SyncConst.UpdateNumField, SyncConst.Account.IsLocal,
                         SuspendDeleteCode);
 
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery GetOldLocalAccountQuery()
@@ -652,8 +644,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
             qParams.Add(new QueryParam(SyncConst.Account.TableName, SyncConst.Account.CloseTime, SyncConst.Account.CloseTime));
 
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery GetAccountDocUNToCheckQuery()
@@ -671,8 +662,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             qParams.Add(new QueryParam(SyncConst.AccountTrans.TableName, SyncConst.AccountTrans.AccountID1, SyncConst.AccountTrans.AccountID1));
             qParams.Add(new QueryParam(SyncConst.AccountTrans.TableName, SyncConst.AccountTrans.AccountID2, SyncConst.AccountTrans.AccountID2));
 
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery DeleteAccountByIDQuery()
@@ -686,8 +676,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             qParams.Add(new QueryParam(SyncConst.Account.TableName, SyncConst.Account.AccountID1, SyncConst.Account.AccountID1));
             qParams.Add(new QueryParam(SyncConst.Account.TableName, SyncConst.Account.AccountID2, SyncConst.Account.AccountID2));
 
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //------------------------------------------------------------------
         private static PrepQuery SetAccountSuspendDeleteCodeQuery()
@@ -703,8 +692,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             qParams.Add(new QueryParam(SyncConst.Account.TableName, SyncConst.Account.AccountID1, SyncConst.Account.AccountID1));
             qParams.Add(new QueryParam(SyncConst.Account.TableName, SyncConst.Account.AccountID2, SyncConst.Account.AccountID2));
             
-            PrepQuery query = new PrepQuery(sql, qParams);
-            return query;
+            return new PrepQuery(sql, qParams);
         }
         //----------------------------------------------------------------
         //  Код ошибки
