@@ -48,8 +48,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.DBAccess
 		/// </summary>
 		public int ReserveLocalKeys(int sareaId, int systemId, CashDesk.CashReqKey keyType, uint count)
 		{
-			int result = cashReqDbExecutor.ReserveLocalKeys(sareaId, systemId, keyType, count);
-			return result;
+			return cashReqDbExecutor.ReserveLocalKeys(sareaId, systemId, keyType, count);
 		}
 		#endregion
 	}

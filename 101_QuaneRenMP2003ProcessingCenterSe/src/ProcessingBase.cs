@@ -50,8 +50,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
         public virtual List<ProcessingSyncInfo> CreateProcessingSyncClientsList()
         {
-            List<ProcessingSyncInfo> clientsList = new List<ProcessingSyncInfo>();
-            return clientsList;
+            return new List<ProcessingSyncInfo>();
         }
 		#endregion
         #region protected members

@@ -659,8 +659,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 				client.ReceivedPackets++;
 				client.SyncStatus = AccountSyncStatus.Waiting;
 
-				DataTable result = action.Result;
-				return result;
+				return action.Result;
 			}
 			catch (Exception exc)
 			{

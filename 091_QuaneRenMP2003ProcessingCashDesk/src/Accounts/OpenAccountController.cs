@@ -284,8 +284,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Accounts
         private AccountType[] LoadAllAccountTypes()
         {
             IAccountTypeGateway atGateway = this.Session.GetGateway<IAccountTypeGateway>();
-            AccountType[] accountTypes = atGateway.LoadAll();
-            return accountTypes;
+            return atGateway.LoadAll();
         }
 
         private AccountType FindAccountType(int accountTypeID)
@@ -316,8 +315,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.Accounts
         private Currency[] LoadAllCurrencies()
         {
             ICurrencyGateway currencyGateway = this.Session.GetGateway<ICurrencyGateway>();
-            Currency[] curr = currencyGateway.LoadAll();
-            return curr;
+            return currencyGateway.LoadAll();
         }
 
         private Currency FindCurrency(int currencyID)
