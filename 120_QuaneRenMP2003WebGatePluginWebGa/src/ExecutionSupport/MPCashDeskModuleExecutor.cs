@@ -125,12 +125,12 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ExecutionSupport
 
         public override int HandleMandatoryParameterAbsence( RequestParameter parameter )
         {
-            return (int)ResultCodesConstants.MandatoryParameterAbsence;
+            return ResultCodesConstants.MandatoryParameterAbsence;
         }
 
         public override int HandleParameterParsing( RequestParameter parameter )
         {
-            return (int)ResultCodesConstants.ParameterParsingError;
+            return ResultCodesConstants.ParameterParsingError;
         }
 
         #endregion

@@ -161,10 +161,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
 			decimal o;
 			// Both comma and point are turned into the current separator first, so "12,5" and
 			// "12.5" both parse; input with thousands separators then fails and returns null.
-			if (!Decimal.TryParse(val.ToString().Replace(",", this.systemDecimalSeparator).Replace(".", this.systemDecimalSeparator).ToString(), out o))
+			if (!Decimal.TryParse(val.ToString().Replace(",", this.systemDecimalSeparator).Replace(".", this.systemDecimalSeparator), out o))
 				return null; 
 
-			return (decimal)o;
+			return o;
 
 		}
 
