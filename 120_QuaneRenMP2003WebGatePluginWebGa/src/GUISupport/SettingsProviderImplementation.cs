@@ -23,9 +23,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.GUISupport
             ServicesLauncher.Instance.LoadSettings();
             // The cast assumes the launcher's settings are always MPCashDeskPluginSettings; any
             // other type throws InvalidCastException here.
-            MPCashDeskPluginSettings settings = (MPCashDeskPluginSettings)ServicesLauncher.Instance.Settings.Clone();
-
-            return settings;
+            return (MPCashDeskPluginSettings)ServicesLauncher.Instance.Settings.Clone();
         }
 
         protected override void SaveSettings(BasicSettings settings)

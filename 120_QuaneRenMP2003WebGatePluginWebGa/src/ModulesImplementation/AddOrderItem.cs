@@ -46,9 +46,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ModulesImplementa
         return PrepareDataSet(ResultCodesConstants.ParameterParsingError);
 
       DataTable table = MSUserSession.OrderEditState.AddOrderItem(addedPackes[0]);
-      DataSet dataSet = PrepareDataSet(ResultCodesConstants.SuccessCode, table);
-
-      return dataSet;
+      return PrepareDataSet(ResultCodesConstants.SuccessCode, table);
 
 
     }

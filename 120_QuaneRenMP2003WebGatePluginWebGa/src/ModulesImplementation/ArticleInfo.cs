@@ -64,9 +64,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ModulesImplementa
       var query = new PrepQuery(sqlText, queryPars);
       var table = context.ExecSql(query);
 
-      DataSet dataSet = PrepareDataSet(ResultCodesConstants.SuccessCode, table);
-
-      return dataSet;
+      return PrepareDataSet(ResultCodesConstants.SuccessCode, table);
     }
 
     #endregion LoginRequiredModuleExecutor Members

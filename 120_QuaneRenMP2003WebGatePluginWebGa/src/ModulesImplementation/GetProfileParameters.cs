@@ -37,9 +37,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ModulesImplementa
       DataTable table = helper.CreateProfileParametersTable(useAlternativeGroups,
         editQuantityForPartialTypes);
 
-      DataSet dataSet = PrepareDataSet(ResultCodesConstants.SuccessCode, table);
-
-      return dataSet;
+      return PrepareDataSet(ResultCodesConstants.SuccessCode, table);
     }
 
     #endregion LoginRequiredModuleExecutor Members

@@ -38,9 +38,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ModulesImplementa
       // The service area is taken from the session, not the request, so a cashier only sees halls
       // of their own area.
       DataTable table = MSUserSession.CommonState.LoadHalls(context);
-      DataSet dataSet = PrepareDataSet(ResultCodesConstants.SuccessCode, table);
-
-      return dataSet;
+      return PrepareDataSet(ResultCodesConstants.SuccessCode, table);
     }
 
     #endregion LoginRequiredModuleExecutor Members

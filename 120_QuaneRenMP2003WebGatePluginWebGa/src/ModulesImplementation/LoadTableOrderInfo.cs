@@ -29,18 +29,14 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ModulesImplementa
     public override ParameterSet GetParameterSet()
     {
       List<RequestParameter> parameters = new List<RequestParameter>();
-      ParameterSet parameterSet = new ParameterSet(parameters);
-
-      return parameterSet;
+      return new ParameterSet(parameters);
     }
 
     protected override DataSet ProceedModuleExecution(ParameterSet parameterSet, IDbAccessContext context)
     {
       // The table comes from the session state, so the request carries no hall or table id.
       DataTable table = MSUserSession.TableViewState.LoadTableOrders();
-      DataSet dataSet = PrepareDataSet(ResultCodesConstants.SuccessCode, table);
-
-      return dataSet;
+      return PrepareDataSet(ResultCodesConstants.SuccessCode, table);
     }
 
     #endregion LoginRequiredModuleExecutor Members

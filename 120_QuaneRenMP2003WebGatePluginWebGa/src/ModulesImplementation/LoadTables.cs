@@ -43,9 +43,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.ModulesImplementa
 
       // Relies on CommonState being present, which holds from session initialisation onward.
       DataTable table = MSUserSession.CommonState.LoadTables(hallId, context);
-      DataSet dataSet = PrepareDataSet(ResultCodesConstants.SuccessCode, table);
-
-      return dataSet;
+      return PrepareDataSet(ResultCodesConstants.SuccessCode, table);
     }
 
     #endregion LoginRequiredModuleExecutor Members

@@ -33,9 +33,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.Settings
         DbDataSetSettingsController controller = new DbDataSetSettingsController(settingsConsumer, dataBase);
         DataSet settingsDataSet = controller.LoadSettings();
 
-        MPCashDeskPluginSettings settings = mapper.GetSettings(settingsDataSet);
-
-        return settings;
+        return mapper.GetSettings(settingsDataSet);
       }
       catch (Exception e)
       {

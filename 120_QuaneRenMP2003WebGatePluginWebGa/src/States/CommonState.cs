@@ -51,9 +51,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.States
       queryPars.Add(new QueryParam(SyncConst.Hall.TableName, SyncConst.Hall.SAreaId, SyncConst.Hall.SAreaId, saId));
 
       PrepQuery query = new PrepQuery(sqlText, queryPars);
-      DataTable dataTable = context.ExecSql(query);
-
-      return dataTable;
+      return context.ExecSql(query);
     }
 
     public DataTable LoadTables(int hallId, IDbAccessContext context)

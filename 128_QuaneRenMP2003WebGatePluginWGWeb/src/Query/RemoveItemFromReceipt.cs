@@ -133,9 +133,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
                 return this.GetResultDataSet(ResultCode.InternalError, excp.Message);
             }
 
-            DataSet resultDataSet = this.GetResultDataSet(ResultCode.Ok);
-
-            return resultDataSet;
+            return this.GetResultDataSet(ResultCode.Ok);
         }
 
         #endregion AbstractSimpleQuery
