@@ -17,7 +17,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support
         /// Key under which the result code is stored in serialization data; reading and writing
         /// must use the same key.
         /// </summary>
-        private readonly string reyResultCode = @"KeyResultCode";
+        private readonly string keyResultCode = @"KeyResultCode";
 
         protected WCDPluginException(string message)
             : base(message)
@@ -49,7 +49,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support
 
             // Reads back the value written by GetObjectData; data serialized without this key
             // makes GetValue throw.
-            resultCode = (int)si.GetValue(reyResultCode, typeof(int));
+            resultCode = (int)si.GetValue(keyResultCode, typeof(int));
         }
 
         public int ResultCode
@@ -64,7 +64,7 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Support
 
             // The base writes the message and inner exception; the result code is added here.
             base.GetObjectData(si, context);
-            si.AddValue(reyResultCode, resultCode);
+            si.AddValue(keyResultCode, resultCode);
         }
     }
 }
