@@ -297,7 +297,7 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
 		/// </summary>
 		private static NameValueCollection Parse(string inputString)
 		{
-			NameValueCollection outputString = new NameValueCollection();
+			NameValueCollection cookies = new NameValueCollection();
 
 			char splitter1 = ';';
 			char splitter2 = '=';
@@ -309,31 +309,31 @@ namespace QuaneRen.MP2003.Web.WebSupport.HttpClient
 
 			while (pos >= 0)
 			{
-				string temp = inputString.Substring(0, pos);
+				string pair = inputString.Substring(0, pos);
 				inputString = inputString.Substring(pos + 1, inputString.Length - (pos + 1));
-				keyValueList.Add(temp);
+				keyValueList.Add(pair);
 				pos = inputString.IndexOf(splitter1);
 			}
 			keyValueList.Add(inputString);
 
-			foreach (string i in keyValueList)
+			foreach (string pair in keyValueList)
 			{
-				int pos2 = i.IndexOf(splitter2);
+				int pos2 = pair.IndexOf(splitter2);
 
 				// Keeps only pairs with a non-empty name and value and exactly one '='; attributes
 				// without a value, such as secure, are dropped.
-				if (pos2 >= 1 && pos2 != i.Length - 1)
+				if (pos2 >= 1 && pos2 != pair.Length - 1)
 				{
-					string key = i.Substring(0, pos2);
-					string value = i.Substring(pos2 + 1, i.Length - (pos2 + 1));
+					string key = pair.Substring(0, pos2);
+					string value = pair.Substring(pos2 + 1, pair.Length - (pos2 + 1));
 
 					if (value.IndexOf(splitter2) == -1)
 					{
-						outputString.Add(key.Trim(), value.Trim());
+						cookies.Add(key.Trim(), value.Trim());
 					}
 				}
 			}
-			return outputString;
+			return cookies;
 		}
 
 		private enum ParamType
