@@ -90,10 +90,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.Execution {
 		/// The first URL value wins; an absent optional parameter keeps its prior value.
 		/// </summary>
 		protected void ParseUrlParameter(RequestParameter parameter) {
-			string n = GetUrlParameterValue(parameter.Name);
+			string parameterValue = GetUrlParameterValue(parameter.Name);
 
-			if(n != null) {
-				parameter.Value = n;
+			if(parameterValue != null) {
+				parameter.Value = parameterValue;
 				return;
 			}
 
@@ -138,10 +138,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.Execution {
 		private void ParseBodyParameter(RequestParameter parameter) {
 			string[] parameters = this.bodyParameters.GetValues(parameter.Name);
 			// Only the first value is used when a name is repeated.
-			string n = parameters != null ? parameters[0] : null;
+			string parameterValue = parameters != null ? parameters[0] : null;
 
-			if(n != null) {
-				parameter.Value = n;
+			if(parameterValue != null) {
+				parameter.Value = parameterValue;
 				return;
 			}
 
