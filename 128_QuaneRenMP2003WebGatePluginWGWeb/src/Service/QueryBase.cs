@@ -147,24 +147,24 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
 		{
 			if (val == null) return null; 
 
-			int o;
-			if (!Int32.TryParse(val.ToString(), out o))
+			int result;
+			if (!Int32.TryParse(val.ToString(), out result))
 				return null; 
 		
-			return o; 
+			return result; 
 		}
 
 		protected decimal? ConvertToDecimal(object val)
 		{
 			if (val == null) return null; 
 
-			decimal o;
+			decimal result;
 			// Both comma and point are turned into the current separator first, so "12,5" and
 			// "12.5" both parse; input with thousands separators then fails and returns null.
-			if (!Decimal.TryParse(val.ToString().Replace(",", this.systemDecimalSeparator).Replace(".", this.systemDecimalSeparator), out o))
+			if (!Decimal.TryParse(val.ToString().Replace(",", this.systemDecimalSeparator).Replace(".", this.systemDecimalSeparator), out result))
 				return null; 
 
-			return o;
+			return result;
 
 		}
 
@@ -223,9 +223,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
 		{
 			// Keeps at most 8 digits and pads with zeros to 14, e.g. 20051014 becomes
 			// 20051014000000.
-			string tmp = val.ToString(); 
-			if (tmp.Length > 8) tmp = tmp.Substring(0, 8); 
-			return tmp + new string('0', 14 - tmp.Length); 
+			string digits = val.ToString(); 
+			if (digits.Length > 8) digits = digits.Substring(0, 8); 
+			return digits + new string('0', 14 - digits.Length); 
 		}
 
 		/// <summary>
@@ -236,10 +236,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
 		/// <returns>дата и время</returns>
 		protected string ConvertToLogDateTime(int val)
 		{
-			string tmp = val.ToString(); 
+			string digits = val.ToString(); 
 			// No truncation here: a value longer than 14 digits makes the pad count negative and
 			// throws.
-			return tmp + new string('0', 14 - tmp.Length);
+			return digits + new string('0', 14 - digits.Length);
 		}
 
 		/// <summary>
