@@ -45,10 +45,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.DbSupport
             {
                 // Position follows the dictionary's enumeration order, and the values are copied
                 // into a new array on every call. An index outside 0..Count-1 throws.
-                string[] tmp = new string[keyFields.Values.Count];
-                keyFields.Values.CopyTo(tmp, 0);
+                string[] values = new string[keyFields.Values.Count];
+                keyFields.Values.CopyTo(values, 0);
 
-                return tmp[index];
+                return values[index];
             }
         }
 
