@@ -24,9 +24,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.ClientFormsPlugin.ModulesImplementation
 
             var sales = new SalesDbExecutor(dbContextManager, false);
 
-            DataTable s = sales.DoWork(UserIdentifier);
+            DataTable salesTable = sales.DoWork(UserIdentifier);
 
-            return PrepareDataSet(0, s);
+            return PrepareDataSet(0, salesTable);
         }
     }
 }
