@@ -107,9 +107,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
 				Log.Write(ex.Message, Log.MessageType.Error);
 				return GetResultDataSet(ResultCode.InternalError, ex.Message);
 			}
-			DataSet retVal2 = GetResultDataSet(ResultCode.Success);
-			retVal2.Tables.Add(resultTable);
-			return retVal2;
+			DataSet resultDataSet = GetResultDataSet(ResultCode.Success);
+			resultDataSet.Tables.Add(resultTable);
+			return resultDataSet;
 		}
 
 		private DataTable GetReceiptTable(int receiptNumber, SimpleReceipt receipt)
