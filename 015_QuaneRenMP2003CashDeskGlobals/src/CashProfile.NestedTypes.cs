@@ -56,7 +56,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals {
 							if (r.CASHPROFILECOLORKEY == (int)userColor) {
 								// The stored value is a packed 32-bit ARGB value, so the alpha
 								// byte is kept.
-								return Color.FromArgb((int)r.CASHPROFILECOLORVALUE);
+								return Color.FromArgb(r.CASHPROFILECOLORVALUE);
 							}
 						}
 					}

@@ -404,11 +404,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
             try
             {
                 CashProfile cashProfile = domainCommon.CurrentCashProfile;
-                (reader as IDevice).Parameters = cashProfile.Devices.GetDeviceParameters(device.IdDevice, (reader as IDevice).Parameters);
+                reader.Parameters = cashProfile.Devices.GetDeviceParameters(device.IdDevice, reader.Parameters);
                 // The device is added to allDevices before Open. A device whose Open fails is
                 // still closed later by CloseDevices.
                 allDevices.Add(reader);
-                (reader as IDevice).Open(device.DevicePort);
+                reader.Open(device.DevicePort);
             }
             catch (DeviceException ex)
             {
@@ -692,11 +692,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys
         {
             if (device.DeviceType == DeviceType.Keyboard)
             {
-                inputDevices.Add(new InputDeviceInfo((IDeviceMessage)driver, device));
+                inputDevices.Add(new InputDeviceInfo(driver, device));
             }
             else
             {
-                inputDevices.Insert(0, new InputDeviceInfo((IDeviceMessage)driver, device));
+                inputDevices.Insert(0, new InputDeviceInfo(driver, device));
             }
             // Every input driver sends its data to StringDataInputed, which finds the owning
             // device by matching the driver reference.

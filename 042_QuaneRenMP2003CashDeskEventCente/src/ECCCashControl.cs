@@ -509,7 +509,7 @@ namespace QuaneRen.MP2003.CashDesk.EventCenterClients.ECCCashControl
 							bool cashIn = (bool)parameters[CashDeskEventInfo.cashDeskEventInfoCASHINCOUTTYPE];
 							// Cash in maps to MoneyPut with document type 9, and cash out maps to
 							// MoneyRemove with type 8.
-							packet.PacketCommand = (CashControlPacket.Command)(cashIn ? CashControlPacket.Command.MoneyPut : CashControlPacket.Command.MoneyRemove);
+							packet.PacketCommand = cashIn ? CashControlPacket.Command.MoneyPut : CashControlPacket.Command.MoneyRemove;
 							packet.AddInt(cashIn ? 9 : 8);	// Тип документа 
 							packet.AddSymbset("-1");	// № документа клиента
 							if (protocolVer21)

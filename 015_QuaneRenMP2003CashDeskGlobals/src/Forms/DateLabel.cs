@@ -85,19 +85,19 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Forms
 				switch (value.Length)
 				{
 					case 1:
-						if (int.Parse(value) > (int)3)
+						if (int.Parse(value) > 3)
 							return;
 						break;
 					case 2:
-						if (int.Parse(value)>(int)31)
+						if (int.Parse(value)>31)
 							return;
 						break;
 					case 3:
-						if (int.Parse(value.Substring(2,1)) > (int)1)
+						if (int.Parse(value.Substring(2,1)) > 1)
 							return;
 						break;
 					case 4:
-						if (int.Parse(value.Substring(2,2)) > (int)12)
+						if (int.Parse(value.Substring(2,2)) > 12)
 							return;
 						break;
 					// If the fifth digit, the first year digit, is 0, then "20" is inserted in
@@ -105,7 +105,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Forms
 					// digits and is committed. With this rule, only years 2000 to 2099 can be
 					// entered from a leading 0.
 					case 5:
-						if (int.Parse(value.Substring(4,1)) == (int)0)
+						if (int.Parse(value.Substring(4,1)) == 0)
 							value= value.Insert(4, "20");
 						break;
 				}

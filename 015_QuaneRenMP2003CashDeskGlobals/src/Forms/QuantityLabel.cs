@@ -206,7 +206,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Forms
 			char symbol;
 			foreach(char tmpSymbol in message)
 			{
-				symbol = (char)tmpSymbol;
+				symbol = tmpSymbol;
 				AddSymbol(symbol);
 			}
 			// Cleared again so the next keystroke starts fresh while the label still shows the

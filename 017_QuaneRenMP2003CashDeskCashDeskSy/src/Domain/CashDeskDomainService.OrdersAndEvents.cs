@@ -70,7 +70,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 
                     // UpdatePlaceStatusTime is in seconds, e.g. 5 gives a 5000 ms pause. A value
                     // of zero makes the loop poll with no pause.
-                    System.Threading.Thread.Sleep((int)domainCommon.CurrentCashProfile.Parameters.UpdatePlaceStatusTime * 1000);
+                    System.Threading.Thread.Sleep(domainCommon.CurrentCashProfile.Parameters.UpdatePlaceStatusTime * 1000);
                 }
             }
 

@@ -194,7 +194,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             int shift, len;
             // Finds the run of 'D' characters after the prefix; shift and len are positions in the
             // full code, not in the remainder.
-            if (!Const.GetContinues(mask, (char)MaskDelimiters.DCardId, shiftLen, out shift, out len))
+            if (!Const.GetContinues(mask, MaskDelimiters.DCardId, shiftLen, out shift, out len))
                 return false;
             dCardCode = discountCardCode.Substring(shift, len);
             return true;

@@ -56,7 +56,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                 // Single-currency payments get one entry for Money.CurrencyId with the amount
                 // divided by 100, e.g. DecimalAmount 12345 becomes 123.45. After this, the
                 // currency-sum lookups never see an empty dictionary for a plain payment.
-                currencySumms = new Dictionary<int, decimal> { { Money.CurrencyId, ((decimal)summa.DecimalAmount) / 100 } };
+                currencySumms = new Dictionary<int, decimal> { { Money.CurrencyId, summa.DecimalAmount / 100 } };
             }
 
             // A null argument keeps the empty dictionary built by the field initializer, so the

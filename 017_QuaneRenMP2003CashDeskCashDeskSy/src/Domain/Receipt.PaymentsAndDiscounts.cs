@@ -265,7 +265,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                 if (isIgnoreArticleFound)
                     articleWasFound = false;
 
-                CashProfile cashProfile = this.domainCommon.CurrentCashProfile as CashProfile;
+                CashProfile cashProfile = this.domainCommon.CurrentCashProfile;
                 CashProfile.Device[] inputDevices = cashProfile.Subsystems.GetDevices(Subsystems.Input);
                 // A code coming from a configured input device is treated as a scan. If that same
                 // scan has just matched an article, it is not also taken as a card; the flag is
