@@ -135,8 +135,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
                     if (null == cashProfileBpvgRow || cashProfileBpvgRow.IsCASHPROFILEBPVGVALUENull()) return result;
                     MemoryStream stream = new MemoryStream(cashProfileBpvgRow.CASHPROFILEBPVGVALUE);
                     BinaryFormatter formatter = new BinaryFormatter();
-                    CashCalculatorData data = (CashCalculatorData)formatter.Deserialize(stream);
-                    return data;
+                    return (CashCalculatorData)formatter.Deserialize(stream);
                 }
             }
 

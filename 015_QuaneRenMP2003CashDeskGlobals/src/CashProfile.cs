@@ -363,8 +363,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals {
                 // The stream is not disposed, because System.Drawing needs the stream of an image
                 // made by FromStream to stay open for the life of that image.
                 System.IO.MemoryStream str = new System.IO.MemoryStream(row.CASHPROFILEBPVGVALUE);
-                System.Drawing.Image img = System.Drawing.Image.FromStream(str);
-                return img;
+                return System.Drawing.Image.FromStream(str);
             }
 
 

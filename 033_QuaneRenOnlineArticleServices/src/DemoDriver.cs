@@ -197,8 +197,7 @@ namespace QuaneRen.OnlineArticleServices
                 linesForCheck.Add($"{CultureStrings.ServiceComission}");
                 linesForCheck.Add($"{billSuumm:0.00}{CultureStrings.UAH}");
             }
-            OnlineArticleTransactionResult transactionResult = new OnlineArticleTransactionResult(transactionInfo.ServiceId, paymentCode,linesForCheck);
-            return transactionResult;
+            return new OnlineArticleTransactionResult(transactionInfo.ServiceId, paymentCode,linesForCheck);
         }
 
         protected override OnlineArticleTransactionResult printReFill(OnlineArticleTransactionInfo transactionInfo)
@@ -231,8 +230,7 @@ namespace QuaneRen.OnlineArticleServices
                 linesForCheck.Add($"{billSuumm:0.00}{CultureStrings.UAH}");
             }
 
-            OnlineArticleTransactionResult transactionResult = new OnlineArticleTransactionResult(transactionInfo.ServiceId, paymentCode, linesForCheck);
-            return transactionResult;
+            return new OnlineArticleTransactionResult(transactionInfo.ServiceId, paymentCode, linesForCheck);
 
         }
     }

@@ -445,16 +445,14 @@ namespace QuaneRen.OnlineArticleServices
 				new OnlineArticleTransactionParameter((int)RequestParametersIds.IdPhoneNumber, phoneMask, true),
 				new OnlineArticleTransactionParameter((int)RequestParametersIds.IdPaymentSym, CultureStrings.AmountOfRep, false)
 			};
-            var trInfo = new OnlineArticleTransactionInfo(serviceId, trPars);
-            return trInfo;
+            return new OnlineArticleTransactionInfo(serviceId, trPars);
         }
 
         protected virtual OnlineArticleTransactionInfo getPrintReFillTransactionInfo(string serviceId)
         {
             // Printing keys needs no user input, so the parameter list is empty.
             var trPars = new OnlineArticleTransactionParameter[0];
-            var trInfo = new OnlineArticleTransactionInfo(serviceId, trPars);
-            return trInfo;
+            return new OnlineArticleTransactionInfo(serviceId, trPars);
         }
 
         /// <summary>

@@ -226,8 +226,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 
         CashDeskRemoteState ICashDeskRemoteControl.GetState()
         {
-            CashDeskRemoteState remoteState = OnGetRemoteState();
-            return remoteState;
+            return OnGetRemoteState();
         }
 
         /// <summary>
