@@ -731,20 +731,20 @@ namespace QuaneRen.MP2003.CashDesk.Globals {
             }
             string profileName = CashDeskGlobalsStings.GetString(1);
             int j = 1;
-            bool flag = false;
+            bool nameIsFree = false;
             // Names are tried in turn: the base name, then the base name followed by 1, 2 and so
             // on. Each time a name is found taken, the scan starts over with the next candidate,
             // so the result never repeats the name of a profile that is not deleted.
-            while (!flag)
+            while (!nameIsFree)
             {
-                flag = true;
+                nameIsFree = true;
                 foreach (CashProfileDataSet.LOCALCASHPROFILERow row in this.profileData.LOCALCASHPROFILE)
                 {
                     if (row.RowState != DataRowState.Deleted)
                     {
                         if (row.LOCALCASHPROFILENAME == profileName)
                         {
-                            flag = false;
+                            nameIsFree = false;
                             profileName = CashDeskGlobalsStings.GetString(1) + j.ToString();
                             j++;
                             break;
