@@ -17,10 +17,10 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 		public bool FindReceiptItem(string artCode, CashProfile.Device device)
 		{
 			
-			// The flag records whether a caught domain error should still be shown here. It is set
+			// showError records whether a caught domain error should still be shown here. It is set
 			// to false just before CheckAddReceipt, so an error thrown inside it is not shown a
 			// second time, since that method shows its own message first.
-			bool flag = true;
+			bool showError = true;
 
             if (OperationsBlocked)
             {
@@ -54,11 +54,11 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				try
 				{
 					article = new Article(artCode, PriceLevelId, domainCommon, null, null);
-					// If the Article constructor throws a domain error, the flag is still true and
+					// If the Article constructor throws a domain error, showError is still true and
 					// the error is reported below together with the scanned code. If the error
-					// comes from CheckAddReceipt, the flag stays false.
-					flag = false;
-					flag = CheckAddReceipt(article);
+					// comes from CheckAddReceipt, showError stays false.
+					showError = false;
+					showError = CheckAddReceipt(article);
 				}
 				catch (MPDomainTooMuchArtException tooMuchArtException)
 				{
@@ -214,7 +214,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 			{
 				// The message appears only for errors raised outside CheckAddReceipt, or after it
 				// returned true.
-				if (flag)
+				if (showError)
 				{
 					domainCommon.ShowDomainMessage(MessageType.Error, true,
 						string.Format("{0} {1} {2}", articleError.Message, CashDeskSysStrings.GetString(1189),
@@ -222,7 +222,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
 				}
 				// An error already shown by CheckAddReceipt is cleared, so callers see no pending
 				// articleError for it.
-				if (!flag)
+				if (!showError)
 					articleError = null;
 
 				return false;
