@@ -712,13 +712,13 @@ namespace QuaneRen.MP2003.CashDesk.Globals.Forms
 
 					textLabel.Text = newMsg;
 
-					MessageFormInfo info1 = GuiEnviromentService.MessageFormInfo;
+					MessageFormInfo formInfo = GuiEnviromentService.MessageFormInfo;
 					// If no message info is registered, a new one is made with the Error type; its
 					// text is replaced by the whole stacked text just after.
-					if (info1 == null)
-						info1 = new MessageFormInfo(CashDeskSys.Domain.MessageType.Error, msg);
-					info1.Message = newMsg;
-					GuiEnviromentService.MessageFormInfo = info1;
+					if (formInfo == null)
+						formInfo = new MessageFormInfo(CashDeskSys.Domain.MessageType.Error, msg);
+					formInfo.Message = newMsg;
+					GuiEnviromentService.MessageFormInfo = formInfo;
 
 					// The count goes up before the call, so it is always above zero here and
 					// ResizeForm keeps the grown form centred on its old position.
