@@ -341,8 +341,7 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque
 				}
 				if (i < (chequeItemPositions.Count - 1))
 				{
-					ChequeStringPosition ffd = new ChequeStringPosition("");
-					AddPositionInternalBase(ffd);
+					AddPositionInternalBase(new ChequeStringPosition(""));
 				}
 			}
 			TextSize = new Size(TextSize.Width, Childs.Count + 1);

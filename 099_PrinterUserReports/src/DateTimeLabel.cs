@@ -181,8 +181,7 @@ namespace PrinterUserReports
         /// <param name="message"></param>
         public void AddString(string message)
         {
-            string messageString = message;
-            foreach (char symbol in messageString)
+            foreach (char symbol in message)
             {
                 AddSymbol(symbol);
             }

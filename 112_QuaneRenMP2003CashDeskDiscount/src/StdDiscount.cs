@@ -261,8 +261,7 @@ namespace QuaneRen.MP2003.CashDesk.Discount
 			{
 				if (!receiptItem.Count.IsEmpty && sum != 0.0m)
 				{
-					Money tmp = receiptItem.Cost - sum;
-					Money price = tmp / receiptItem.Count;
+					Money price = (receiptItem.Cost - sum) / receiptItem.Count;
 					sum = receiptItem.Cost - (price * receiptItem.Count);
 				}
 			}
