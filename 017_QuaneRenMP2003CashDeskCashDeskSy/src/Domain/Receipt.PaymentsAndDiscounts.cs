@@ -772,18 +772,18 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
             {
                 foreach (ReceiptItem ri in receiptItems)
                 {
-                    int sin = 0;
+                    int matchCount = 0;
                     foreach (var str in values)
                     {
                         if(ri.ExtValuesOfLoyalty.Contains(str.Trim()))
                         {
-                            sin++;
+                            matchCount++;
                         }
                     }
 
                     // A line counts only if it holds every requested value. An empty list matches
                     // nothing. Counts are turned into whole units before they are added up.
-                    if (values.Count != 0 && sin == values.Count && ri.IsCancel == false)
+                    if (values.Count != 0 && matchCount == values.Count && ri.IsCancel == false)
                     {
                         Quantity ct = ri.Count;
                         if(ct.Type != Quantity.QuantityTypes.Whole)
