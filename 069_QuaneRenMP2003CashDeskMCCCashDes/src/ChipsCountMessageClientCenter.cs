@@ -473,14 +473,14 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd{
                         // character is stripped next, without checking what it is.
                         string[] groups = item.Split(EndArtGroup.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                         foreach (string group in groups) {
-                            var condition1 = new ArtCondition();
+                            var groupCondition = new ArtCondition();
                             var c = group.Substring(StartArtGroup.Length, group.Length - StartArtGroup.Length);
                             // Each group must start with "&" (AND, repeated) or "|" (OR, once).
                             // Anything else throws.
                             if (c.Substring(0, ArtAnd.Length) == ArtAnd ||
                                 c.Substring(0, ArtOr.Length) == ArtOr) {
-                                condition1.IsAdd = c.Substring(0, ArtAnd.Length) == ArtAnd;
-                                c = c.Substring(condition1.IsAdd ? ArtAnd.Length : ArtOr.Length, c.Length - (condition1.IsAdd ? ArtAnd.Length : ArtOr.Length));
+                                groupCondition.IsAdd = c.Substring(0, ArtAnd.Length) == ArtAnd;
+                                c = c.Substring(groupCondition.IsAdd ? ArtAnd.Length : ArtOr.Length, c.Length - (groupCondition.IsAdd ? ArtAnd.Length : ArtOr.Length));
                                 string[] subItemArts = c.Split(ItemSeparator.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                                 foreach (string arts in subItemArts)
                                 {
@@ -503,17 +503,17 @@ namespace QuaneRen.MP2003.CashDesk.MCCCashDeskStd{
                                     }
                                     // Within one group, an article may appear only once, and both
                                     // its id and its count must be at least 1.
-                                    if (condition1.Arts.ContainsKey(artId) || artId < 1 || countArt < 1)
+                                    if (groupCondition.Arts.ContainsKey(artId) || artId < 1 || countArt < 1)
                                     {
                                         throw new MPException(String.Format("{0} {1}", CultureStrings.MessageCenterClientCondParsError, condition));
                                     }
-                                    condition1.Arts.Add(artId, countArt);
+                                    groupCondition.Arts.Add(artId, countArt);
                                 }
                             }
                             else {
                                 throw new MPException(String.Format("{0} {1}", CultureStrings.MessageCenterClientCondParsError, condition));
                             }
-                            artCondition.ArtConditions.Add(condition1);
+                            artCondition.ArtConditions.Add(groupCondition);
                         }
                         this._artConditions.Add(artCondition);
                     }
