@@ -362,8 +362,8 @@ namespace QuaneRen.MP2003.CashDesk.Globals {
                 if (row == null || row.IsCASHPROFILEBPVGVALUENull()) return value;
                 // The stream is not disposed, because System.Drawing needs the stream of an image
                 // made by FromStream to stay open for the life of that image.
-                System.IO.MemoryStream str = new System.IO.MemoryStream(row.CASHPROFILEBPVGVALUE);
-                return System.Drawing.Image.FromStream(str);
+                System.IO.MemoryStream stream = new System.IO.MemoryStream(row.CASHPROFILEBPVGVALUE);
+                return System.Drawing.Image.FromStream(stream);
             }
 
 
