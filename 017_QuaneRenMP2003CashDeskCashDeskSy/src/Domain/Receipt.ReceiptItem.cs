@@ -1,6 +1,6 @@
 // The core of the receipt item (Receipt.ReceiptItem): the sold article, its price, quantity,
 // discounts and bonuses, cancelling, and the item flags read from the package properties. The
-// online-article and tariffication part is in Receipt.11.cs. Also the refund item
+// online-article and tariffication part is in Receipt.TicketsAndOnline.cs. Also the refund item
 // (Receipt.OfflineReceiptItem) that a refund or null-label receipt carries.
 using System;
 using System.Collections;
