@@ -2,7 +2,6 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
-using QuaneRen.Parsers.Binary.FieldTypes.BaseTypes;
 using QuaneRen.Parsers.Binary.FieldTypes.CommonTypes;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonPacket;
@@ -87,7 +86,7 @@ namespace QuaneRen.MP2003.MobileDataServer.StandIn
             byte[] lengthBytes = new byte[CommonPacketParser.PacketLenSize()];
             if (!ReadExactly(stream, lengthBytes, 0, lengthBytes.Length))
                 return null;
-            int length = ((Field32)CommonPacketParser.GetPacketLength(lengthBytes)).Value;
+            int length = CommonPacketParser.GetPacketLength(lengthBytes).Value;
             byte[] packet = new byte[length];
             lengthBytes.CopyTo(packet, 0);
             if (!ReadExactly(stream, packet, lengthBytes.Length, length - lengthBytes.Length))

@@ -10,7 +10,6 @@ using QuaneRen.MP2003.MobileDataServer.Devices.IO.SocketDevice;
 using QuaneRen.MP2003.MobileDataServer.Proxy;
 using QuaneRen.MP2003.MobileDataServer.Proxy.DocServiceProxy;
 using QuaneRen.MP2003.MobileDataServer.ProxyManager;
-using QuaneRen.Parsers.Binary.FieldTypes.BaseTypes;
 using QuaneRen.Parsers.Binary.FieldTypes.CommonTypes;
 using QuaneRen.Parsers.Binary.FieldTypes.DataPacketTypes;
 using QuaneRen.Parsers.Binary.PacketBuilder.CommonDataPacket;
@@ -116,18 +115,18 @@ namespace QuaneRen.Tests.MobileTransport
 						if (type == PacketTypeEnum.Service)
 						{
 							Received += (Received.Length > 0 ? "," : "") + "service";
-							answer = SrvPackParser.CreatePacket(CommonPacketParser.GetPacketPDTID(packet) as PDTID,
-								CommonPacketParser.GetPacketStationID(packet) as StationID, CommonPacketParser.GetPacketContextID(packet) as ContextID,
-								CommonPacketParser.GetPacketID(packet) as PacketID, new ServiceCode(ServiceCodeEnum.CliReadyStatus));
+							answer = SrvPackParser.CreatePacket(CommonPacketParser.GetPacketPDTID(packet),
+								CommonPacketParser.GetPacketStationID(packet), CommonPacketParser.GetPacketContextID(packet),
+								CommonPacketParser.GetPacketID(packet), new ServiceCode(ServiceCodeEnum.CliReadyStatus));
 							stream.Write(answer, 0, answer.Length);
 							return;
 						}
 						int dataType = DataCommonPackParser.GetDataType(packet).Value;
 						Received += (Received.Length > 0 ? "," : "") + dataType;
 						answer = Answer(DataCommonPackParser.GetOperationType(packet).Value, dataType, TableParser.GetTable(packet));
-						CommonPacketParser.Fill(answer, CommonPacketParser.GetPacketPDTID(packet) as PDTID,
-							CommonPacketParser.GetPacketStationID(packet) as StationID, CommonPacketParser.GetPacketContextID(packet) as ContextID,
-							CommonPacketParser.GetPacketID(packet) as PacketID, new PacketType(PacketTypeEnum.Answer));
+						CommonPacketParser.Fill(answer, CommonPacketParser.GetPacketPDTID(packet),
+							CommonPacketParser.GetPacketStationID(packet), CommonPacketParser.GetPacketContextID(packet),
+							CommonPacketParser.GetPacketID(packet), new PacketType(PacketTypeEnum.Answer));
 						stream.Write(answer, 0, answer.Length);
 					}
 				}
@@ -169,7 +168,7 @@ namespace QuaneRen.Tests.MobileTransport
 			{
 				byte[] head = new byte[CommonPacketParser.PacketLenSize()];
 				ReadAll(stream, head, 0, head.Length);
-				int length = ((Field32)CommonPacketParser.GetPacketLength(head)).Value;
+				int length = CommonPacketParser.GetPacketLength(head).Value;
 				byte[] packet = new byte[length];
 				head.CopyTo(packet, 0);
 				ReadAll(stream, packet, head.Length, length - head.Length);

@@ -19,13 +19,13 @@ namespace QuaneRen.Tests.ParsersBinary
 				new ContextID(42), new PacketID(3), new ServiceCode(ServiceCodeEnum.CliRepeatDataReq));
 
 			Assert.True(CommonPacketParser.CheckCrc16(packet));
-			Assert.Equal(packet.Length, ((Field32)CommonPacketParser.GetPacketLength(packet)).Value);
+			Assert.Equal(packet.Length, CommonPacketParser.GetPacketLength(packet).Value);
 			Assert.Equal(PacketTypeEnum.Service, CommonPacketParser.GetPacketType(packet).Value);
 			Assert.Equal(ServiceCodeEnum.CliRepeatDataReq, SrvPackParser.GetServiceCode(packet).Value);
-			Assert.Equal("PDT-7", ((FieldString)CommonPacketParser.GetPacketPDTID(packet)).Value);
-			Assert.Equal("ST1", ((FieldString)CommonPacketParser.GetPacketStationID(packet)).Value);
-			Assert.Equal(42, ((Field32)CommonPacketParser.GetPacketContextID(packet)).Value);
-			Assert.Equal(3, ((Field32)CommonPacketParser.GetPacketID(packet)).Value);
+			Assert.Equal("PDT-7", CommonPacketParser.GetPacketPDTID(packet).Value);
+			Assert.Equal("ST1", CommonPacketParser.GetPacketStationID(packet).Value);
+			Assert.Equal(42, CommonPacketParser.GetPacketContextID(packet).Value);
+			Assert.Equal(3, CommonPacketParser.GetPacketID(packet).Value);
 
 			packet[packet.Length - 1] ^= 0x10;
 			Assert.False(CommonPacketParser.CheckCrc16(packet));
@@ -38,7 +38,7 @@ namespace QuaneRen.Tests.ParsersBinary
 				new ContextID(1), new PacketID(9), new ErrMessage("Нет связи с сервером"));
 
 			Assert.Equal(PacketTypeEnum.Error, CommonPacketParser.GetPacketType(packet).Value);
-			Assert.Equal("Нет связи с сервером", ((FieldString)ErrPackParser.GetErrMessage(packet)).Value);
+			Assert.Equal("Нет связи с сервером", ErrPackParser.GetErrMessage(packet).Value);
 		}
 
 		[Fact]
