@@ -25,7 +25,7 @@ namespace QuaneRen.Tests.KioskTerm
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            ((IDevice)server).Open(new Port(PortType.Tcp, port, "127.0.0.1"));
+            server.Open(new Port(PortType.Tcp, port, "127.0.0.1"));
 
             TermNetEmulator kiosk = new TermNetEmulator();
             List<string> shown = new List<string>();
@@ -48,7 +48,7 @@ namespace QuaneRen.Tests.KioskTerm
             finally
             {
                 kiosk.Stop();
-                ((IDevice)server).Close();
+                server.Close();
             }
         }
 
@@ -61,7 +61,7 @@ namespace QuaneRen.Tests.KioskTerm
             try
             {
                 int port = ((IPEndPoint)busy.LocalEndpoint).Port;
-                Assert.ThrowsAny<Exception>(() => ((IDevice)server).Open(new Port(PortType.Tcp, port, "127.0.0.1")));
+                Assert.ThrowsAny<Exception>(() => server.Open(new Port(PortType.Tcp, port, "127.0.0.1")));
                 Assert.False(server.IsOpened);
             }
             finally
