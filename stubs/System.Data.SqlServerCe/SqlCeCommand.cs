@@ -233,9 +233,9 @@ namespace System.Data.SqlServerCe
         public override object this[string name] { get { return r[name]; } }
         public override bool GetBoolean(int i) { return r.GetBoolean(i); }
         public override byte GetByte(int i) { return r.GetByte(i); }
-        public override long GetBytes(int i, long o, byte[] b, int bo, int l) { return r.GetBytes(i, o, b, bo, l); }
+        public override long GetBytes(int i, long dataOffset, byte[] buffer, int bufferOffset, int length) { return r.GetBytes(i, dataOffset, buffer, bufferOffset, length); }
         public override char GetChar(int i) { return r.GetChar(i); }
-        public override long GetChars(int i, long o, char[] b, int bo, int l) { return r.GetChars(i, o, b, bo, l); }
+        public override long GetChars(int i, long dataOffset, char[] buffer, int bufferOffset, int length) { return r.GetChars(i, dataOffset, buffer, bufferOffset, length); }
         public override string GetDataTypeName(int i) { return r.GetDataTypeName(i); }
         public override DateTime GetDateTime(int i) { return r.GetDateTime(i); }
         public override decimal GetDecimal(int i) { return r.GetDecimal(i); }
