@@ -67,7 +67,6 @@ namespace WebHost
 		private readonly HttpListenerContext context;
 		private readonly byte[] body;
 		private readonly string path;
-		private readonly System.Threading.ManualResetEvent done = new System.Threading.ManualResetEvent(false);
 
 		public ListenerWorkerRequest(HttpListenerContext context)
 			: base(PagePath(context).TrimStart('/'), context.Request.Url.Query.TrimStart('?'), null)
