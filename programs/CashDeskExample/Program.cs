@@ -109,11 +109,11 @@ namespace QuaneRen.MP2003.Wrappers.Example
 			return dbParam;
 		}
 
+		public static ICashDeskRemoteControlService[] RemoteControls = new ICashDeskRemoteControlService[0];
+
 		/// <summary>
 		/// Старт хоста: файл настроек программы (CashDeskExample.xml, если есть), база, профиль кассы, устройства профиля, вход кассира, открытие дня и смены.
 		/// </summary>
-		public static ICashDeskRemoteControlService[] RemoteControls = new ICashDeskRemoteControlService[0];
-
 		public static CashDeskDomainService Start(Hashtable dbParam)
 		{
 			if (!FileSettings.IsInitialized)
