@@ -151,7 +151,7 @@ namespace QuaneRen.Tests.Documents
 		static void BlockTwice()
 		{
 			LocalDatabase.Prepare((string)FreshStart.Argument);
-			Session session = ManagementService.GetUniqueInstance().OpenSession("111", false);
+			ManagementService.GetUniqueInstance().OpenSession("111", false);
 			try
 			{
 				DocumentGateway gateway = new DocumentGateway(Connected());
