@@ -113,19 +113,19 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
                         String.Format("delete from {0}", SyncConst.MDSKioskTermCfg.TableName),
                         new QueryParamCollection()));
                     executer.ExecuteNonQuery(deleteDevicesQuery);
-                    foreach (Kiosk ticketScale in kioskList)
+                    foreach (Kiosk kiosk in kioskList)
                     {
                         insertDeviceQuery.Parameters.SetValue(
-                            SyncConst.MDSKioskTerm.DeviceID, ticketScale.Id);
+                            SyncConst.MDSKioskTerm.DeviceID, kiosk.Id);
                         insertDeviceQuery.Parameters.SetValue(
-                            SyncConst.MDSKioskTerm.PortNumber, ticketScale.Port.Number);
+                            SyncConst.MDSKioskTerm.PortNumber, kiosk.Port.Number);
 
                         executer.ExecuteNonQuery(insertDeviceQuery);
 
-                        foreach (Parameter parameter in ticketScale.KioskServer.Parameters)
+                        foreach (Parameter parameter in kiosk.KioskServer.Parameters)
                         {
                             insertDeviceParamQuery.Parameters.SetValue(
-                                SyncConst.MDSKioskTermCfg.DeviceID, ticketScale.Id);
+                                SyncConst.MDSKioskTermCfg.DeviceID, kiosk.Id);
                             insertDeviceParamQuery.Parameters.SetValue(
                                 SyncConst.MDSKioskTermCfg.Key, parameter.Key);
                             // LoadSettings reads Int and Char values back with Convert.ToInt32, so

@@ -226,13 +226,13 @@ namespace QuaneRen.MP2003.Documents.Domain
                         row.FIELDVALUE = "";
                     }
                 }
-                DocumentDataSet.LOCALDOCRow row2 = (DocumentDataSet.LOCALDOCRow) ((DataTable) dset.LOCALDOC).Rows[0];
+                DocumentDataSet.LOCALDOCRow docRow = (DocumentDataSet.LOCALDOCRow) ((DataTable) dset.LOCALDOC).Rows[0];
                 // When the sales area is no longer alive, the firm, primary warehouse and price
                 // level headers are cleared together with it, so the copy carries no header from
                 // that area.
-                if (!QuaneRen.MP2003.Documents.Domain.SArea.IsAlive(row2.SAREAID, this.Session))
+                if (!QuaneRen.MP2003.Documents.Domain.SArea.IsAlive(docRow.SAREAID, this.Session))
                 {
-                    row2.SetSAREAIDNull();
+                    docRow.SetSAREAIDNull();
                     DomainDocumentHelper.ClearFirmHeader(dset.LOCALDOCHEADER);
                     DomainDocumentHelper.ClearPrimaryWarehouseHeader(dset.LOCALDOCHEADER);
                     DomainDocumentHelper.ClearPrcLevelHeader(dset.LOCALDOCHEADER);
@@ -241,16 +241,16 @@ namespace QuaneRen.MP2003.Documents.Domain
                 // copied dataset.
                 if (!base.IsHeaderValueEmpty(DocumentHeaderKey.IDSklad))
                 {
-                    int num = Convert.ToInt32(base.GetHeaderValue(DocumentHeaderKey.IDSklad));
-                    if (!QuaneRen.MP2003.Documents.Domain.Warehouse.IsAlive(num, this.Session))
+                    int warehouseID = Convert.ToInt32(base.GetHeaderValue(DocumentHeaderKey.IDSklad));
+                    if (!QuaneRen.MP2003.Documents.Domain.Warehouse.IsAlive(warehouseID, this.Session))
                     {
                         DomainDocumentHelper.ClearPrimaryWarehouseHeader(dset.LOCALDOCHEADER);
                     }
                 }
                 if (!base.IsHeaderValueEmpty(DocumentHeaderKey.IDPrcLevel))
                 {
-                    int num2 = Convert.ToInt32(base.GetHeaderValue(DocumentHeaderKey.IDPrcLevel));
-                    if (!QuaneRen.MP2003.Documents.Domain.PrcLevel.IsAlive(num2, this.Session))
+                    int prcLevelID = Convert.ToInt32(base.GetHeaderValue(DocumentHeaderKey.IDPrcLevel));
+                    if (!QuaneRen.MP2003.Documents.Domain.PrcLevel.IsAlive(prcLevelID, this.Session))
                     {
                         DomainDocumentHelper.ClearPrcLevelHeader(dset.LOCALDOCHEADER);
                     }
