@@ -350,12 +350,12 @@ namespace QuaneRen.MP2003.Documents.Domain
 				// скидываем реквизиты
 				foreach (DocumentDataSet.LOCALDOCHEADERRow headerRow in dataSet.LOCALDOCHEADER.Rows)
 				{
-					if (headerRow.FIELDKEY == 6)
+					if (headerRow.FIELDKEY == (int)DocumentHeaderKey.ParentDocID)
 					{
 						headerRow.SetFIELDVALUENull();
 					}
 
-					if (headerRow.FIELDKEY == 7)
+					if (headerRow.FIELDKEY == (int)DocumentHeaderKey.ParentDocNumber)
 					{
 						headerRow.FIELDVALUE = "";
 					}

@@ -23,11 +23,10 @@ namespace QuaneRen.MP2003.Documents.Domain
         {
             // Only the two document types below are accepted; any other type makes construction
             // fail.
-            int num = (int) DocType;
-            switch (num)
+            switch (DocType)
             {
-                case 20:
-                case 0x17:
+                case DocumentType.ExpenditureRefund:
+                case DocumentType.ExpenditureRefundRequest:
                     this.AddDefaultRequiredFields();
                     if (!base.IsHeaderValueEmpty(DocumentHeaderKey.IDKlient))
                     {
@@ -214,14 +213,14 @@ namespace QuaneRen.MP2003.Documents.Domain
                 // warehouse, company and price level must be present.
                 this.CheckRequiredFieldsValue();
                 DocumentDataSet dset = base.CreateDocumentCopy();
-                ((DataTable) dset.LOCALDOC).Rows[0][SyncConst.LocalDoc.DocStatus] = 3;
+                ((DataTable) dset.LOCALDOC).Rows[0][SyncConst.LocalDoc.DocStatus] = (int) DocumentStatus.Created;
                 foreach (DocumentDataSet.LOCALDOCHEADERRow row in ((DataTable) dset.LOCALDOCHEADER).Rows)
                 {
-                    if (row.FIELDKEY == 6)
+                    if (row.FIELDKEY == (int) DocumentHeaderKey.BaseDocID)
                     {
                         row.SetFIELDVALUENull();
                     }
-                    if (row.FIELDKEY == 7)
+                    if (row.FIELDKEY == (int) DocumentHeaderKey.BaseDocNum)
                     {
                         row.FIELDVALUE = "";
                     }
