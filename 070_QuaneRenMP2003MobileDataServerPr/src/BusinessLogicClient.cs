@@ -157,7 +157,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Proxy {
         public object GetResult() {
             // No state check here: the handler decides what to return or throw when the operation
             // did not end normally.
-            return (object)businessLogicOperation.GetResult();
+            return businessLogicOperation.GetResult();
         }
 
         public object GetParams() {

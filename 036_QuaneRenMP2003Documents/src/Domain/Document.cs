@@ -20,7 +20,7 @@ namespace QuaneRen.MP2003.Documents.Domain
         /// The row is created from its own table but never added to it, so it lives detached and
         /// holds the values copied in the constructor.
         /// </summary>
-        protected DocumentDataSet.LOCALDOCRow localDoc = ((DocumentDataSet.LOCALDOCDataTable)new DocumentDataSet.LOCALDOCDataTable()).NewLOCALDOCRow();
+        protected DocumentDataSet.LOCALDOCRow localDoc = new DocumentDataSet.LOCALDOCDataTable().NewLOCALDOCRow();
         protected DocumentDataSet.LOCALDOCHEADERDataTable localDocHeader = new DocumentDataSet.LOCALDOCHEADERDataTable();
         protected Firm docFirm;
         protected SArea docSArea;

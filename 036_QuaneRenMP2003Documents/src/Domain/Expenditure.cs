@@ -860,11 +860,11 @@ namespace QuaneRen.MP2003.Documents.Domain
 				CheckRequiredFieldsValue();			 
 				DocumentDataSet dataSet = CreateDocumentCopy();
 
-				((DataTable) dataSet.LOCALDOC).Rows[0][SyncConst.LocalDoc.DocStatus]= (int) DocumentStatus.Draft;
+				dataSet.LOCALDOC.Rows[0][SyncConst.LocalDoc.DocStatus]= (int) DocumentStatus.Draft;
 
 				// The link to the source bill is dropped, so the copy is not tied to a bill and
 				// stays fully editable.
-				foreach (DocumentDataSet.LOCALDOCHEADERRow hr in ((DataTable) dataSet.LOCALDOCHEADER).Rows)
+				foreach (DocumentDataSet.LOCALDOCHEADERRow hr in dataSet.LOCALDOCHEADER.Rows)
 				{
 					if (hr.FIELDKEY  == (int)DocumentHeaderKey.BillID)
 						hr.SetFIELDVALUENull();
@@ -872,7 +872,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 						hr.FIELDVALUE = "";
 				}
 
-				DocumentDataSet.LOCALDOCRow dr = (DocumentDataSet.LOCALDOCRow) ((DataTable) dataSet.LOCALDOC).Rows[0];
+				DocumentDataSet.LOCALDOCRow dr = (DocumentDataSet.LOCALDOCRow) dataSet.LOCALDOC.Rows[0];
 
 				// If the division is no longer active, the firm, warehouse and price list derived
 				// from it are cleared along with it.

@@ -213,8 +213,8 @@ namespace QuaneRen.MP2003.Documents.Domain
                 // warehouse, company and price level must be present.
                 this.CheckRequiredFieldsValue();
                 DocumentDataSet dset = base.CreateDocumentCopy();
-                ((DataTable) dset.LOCALDOC).Rows[0][SyncConst.LocalDoc.DocStatus] = (int) DocumentStatus.Created;
-                foreach (DocumentDataSet.LOCALDOCHEADERRow row in ((DataTable) dset.LOCALDOCHEADER).Rows)
+                dset.LOCALDOC.Rows[0][SyncConst.LocalDoc.DocStatus] = (int) DocumentStatus.Created;
+                foreach (DocumentDataSet.LOCALDOCHEADERRow row in dset.LOCALDOCHEADER.Rows)
                 {
                     if (row.FIELDKEY == (int) DocumentHeaderKey.BaseDocID)
                     {
@@ -225,7 +225,7 @@ namespace QuaneRen.MP2003.Documents.Domain
                         row.FIELDVALUE = "";
                     }
                 }
-                DocumentDataSet.LOCALDOCRow docRow = (DocumentDataSet.LOCALDOCRow) ((DataTable) dset.LOCALDOC).Rows[0];
+                DocumentDataSet.LOCALDOCRow docRow = (DocumentDataSet.LOCALDOCRow) dset.LOCALDOC.Rows[0];
                 // When the sales area is no longer alive, the firm, primary warehouse and price
                 // level headers are cleared together with it, so the copy carries no header from
                 // that area.

@@ -286,8 +286,8 @@ namespace QuaneRen.MP2003.Documents.Domain
 				//получаю копию
 				DocumentDataSet copyDataSet = CreateDocumentCopy();
 
-				((DocumentDataSet.LOCALDOCDataTable)copyDataSet.LOCALDOC).Rows[0][SyncConst.LocalDoc.DocType] = (int)DocumentType.Invoice;
-				((DocumentDataSet.LOCALDOCDataTable)copyDataSet.LOCALDOC).Rows[0][SyncConst.LocalDoc.DocStatus] = (int)DocumentStatus.Opened;
+				copyDataSet.LOCALDOC.Rows[0][SyncConst.LocalDoc.DocType] = (int)DocumentType.Invoice;
+				copyDataSet.LOCALDOC.Rows[0][SyncConst.LocalDoc.DocStatus] = (int)DocumentStatus.Opened;
 
 				//убираем из доп полей
 				foreach (DocumentDataSet.LOCALDOCHEADERRow row in copyDataSet.LOCALDOCHEADER.Rows)

@@ -99,16 +99,16 @@ namespace QuaneRen.MP2003.Documents.Domain
                     session);
 
                 //Заполняем основные поля
-                ((DataTable)dataSet.LOCALDOC).Rows[0][SyncConst.SArea.SAreaID] =
+                dataSet.LOCALDOC.Rows[0][SyncConst.SArea.SAreaID] =
                     taskProvider.Document.SArea.SAreaID;
-                ((DataTable)dataSet.LOCALDOC).Rows[0][SyncConst.LocalDoc.ParentDocID] =
+                dataSet.LOCALDOC.Rows[0][SyncConst.LocalDoc.ParentDocID] =
                     taskProvider.Document.DocID;
 
                 // DocID is read from the row the new data set already holds, so the firm header
                 // item is keyed to the same document.
                 int taskDocID =
                     Convert.ToInt32(
-                        ((DataTable)dataSet.LOCALDOC).Rows[0][SyncConst.LocalDoc.DocID]);
+                        dataSet.LOCALDOC.Rows[0][SyncConst.LocalDoc.DocID]);
 
                 //Заполняем поле фирма
                 DomainDocumentHelper.CreateHeaderItem(

@@ -213,7 +213,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.ReportMailer.Settings
 				connection.ConnectionString = this.DBConnectionString;
 				// PromptEdit takes the connection as an object by reference. It edits the same
 				// ADODB connection, whose string is read back afterwards.
-				object obj = (object) connection;
+				object obj = connection;
 				
 				MSDASC.DataLinks datalink = new MSDASC.DataLinks();
 				datalink.PromptEdit(ref obj);
