@@ -425,8 +425,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
 
 				// Card reply form is ";0;discount name;000;balance;". It uses the goods layout
 				// with fixed values in the barcode and quantity slots.
-				string resp = String.Format(";0;{0};000;{1};", discName, sum);
-				return resp;
+				return String.Format(";0;{0};000;{1};", discName, sum);
 			}
 			catch (Exception exc)
 			{

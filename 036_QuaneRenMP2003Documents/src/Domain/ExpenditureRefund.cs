@@ -1213,7 +1213,6 @@ namespace QuaneRen.MP2003.Documents.Domain
                 {
                     return false;
                 }
-                bool flag = false;
                 foreach (Domain.GoodItem item in this.DocumentItems)
                 {
                     if (item.HasQuantityDifference)
@@ -1221,7 +1220,7 @@ namespace QuaneRen.MP2003.Documents.Domain
                         return true;
                     }
                 }
-                return flag;
+                return false;
             }
         }
 

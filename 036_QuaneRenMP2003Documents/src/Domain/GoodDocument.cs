@@ -58,8 +58,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 				// The line number comes from the next ID in the local items table, so numbers stay
 				// unique across documents as well as within one.
 				int docItemNum = DomainDocumentHelper.GetNextID(SyncConst.LocalDocItems.TableName, SyncConst.LocalDocItems.DocItemNum, Session);
-				GoodItem documentItem = new GoodItem(this, pack, docItemNum);
-				return documentItem;
+				return new GoodItem(this, pack, docItemNum);
 			}
 			catch (Exception ex)
 			{

@@ -975,8 +975,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 					// The bound is kept in the header as an integer string and parsed on every
 					// read. A non-numeric value makes Convert throw, and the exception is logged
 					// and rethrown.
-					int temp = System.Convert.ToInt32(GetHeaderStringValue(DocumentHeaderKey.LowDifferenceSumTotalVATBound));
-					return new Money(temp);
+					return new Money(System.Convert.ToInt32(GetHeaderStringValue(DocumentHeaderKey.LowDifferenceSumTotalVATBound)));
 				}
 				catch (Exception ex)
 				{
@@ -1021,8 +1020,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 				{
 					if (IsHeaderValueEmpty(DocumentHeaderKey.HiDifferenceSumTotalVATBound))
 						return new Money();
-					int temp = System.Convert.ToInt32(GetHeaderStringValue(DocumentHeaderKey.HiDifferenceSumTotalVATBound));
-					return new Money(temp);
+					return new Money(System.Convert.ToInt32(GetHeaderStringValue(DocumentHeaderKey.HiDifferenceSumTotalVATBound)));
 				}
 				catch (Exception ex)
 				{

@@ -402,8 +402,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.ReportMailer.Settings
 
                 using (StringReader reader = new StringReader(pluginData))
                 {
-                    DataSet ds = (DataSet)this.serializer.Deserialize(reader);
-                    return ds;
+                    return (DataSet)this.serializer.Deserialize(reader);
                 }
 
             }
