@@ -248,7 +248,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Devices.IO.IrDADevice
 		private static int DeviceListSize(int maxDevices)
 		{
 			// The 4 extra bytes hold the count; for 10 devices the buffer is 32*10+4 = 324 bytes.
-			return deviceInfoSize * maxDevices + 4;
+			return deviceInfoSize * maxDevices + deviceNumSize;
 		}
 
 		private static int IntFromHostBytes (byte[] bytes, int offset)
