@@ -36,26 +36,26 @@ namespace QuaneRen.MP2003.DocManager.Enviroment
         /// </summary>
         public QuaneRen.MP2003.MobileDataServer.ProxyManager.SessionClient CreateInvoiceByDeliveryOrder(int userID, int deliveryOrderID, int serverSystemID, string mashineName)
         {
-            BusinessLogicClient paket = new BusinessLogicClient(PacketOperEnum.CreateInvoiceByDeliveryOrder, new OperCreateInvoiceByDeliveryOrder.Parameters(userID, deliveryOrderID, serverSystemID, encoding, mashineName));
-            SessionClient client2 = new SessionClient(this.InitDevice(), paket, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
-            client2.EndEvent += new SafeThread.EndEventHandler(this.OnCreateInvoiceByDeliveryOrderEndEvent);
-            return client2;
+            BusinessLogicClient businessLogicClient = new BusinessLogicClient(PacketOperEnum.CreateInvoiceByDeliveryOrder, new OperCreateInvoiceByDeliveryOrder.Parameters(userID, deliveryOrderID, serverSystemID, encoding, mashineName));
+            SessionClient client = new SessionClient(this.InitDevice(), businessLogicClient, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
+            client.EndEvent += new SafeThread.EndEventHandler(this.OnCreateInvoiceByDeliveryOrderEndEvent);
+            return client;
         }
 
         public QuaneRen.MP2003.MobileDataServer.ProxyManager.SessionClient CreateTask(int userID, int taskProviderDocID, int serverSystemID, string mashineName)
         {
-            BusinessLogicClient paket = new BusinessLogicClient(PacketOperEnum.CreatePDATask, new OperCreateTask.Parameters(userID, taskProviderDocID, serverSystemID, encoding, mashineName));
-            SessionClient client2 = new SessionClient(this.InitDevice(), paket, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
-            client2.EndEvent += new SafeThread.EndEventHandler(this.OnCreateTaskEndEvent);
-            return client2;
+            BusinessLogicClient businessLogicClient = new BusinessLogicClient(PacketOperEnum.CreatePDATask, new OperCreateTask.Parameters(userID, taskProviderDocID, serverSystemID, encoding, mashineName));
+            SessionClient client = new SessionClient(this.InitDevice(), businessLogicClient, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
+            client.EndEvent += new SafeThread.EndEventHandler(this.OnCreateTaskEndEvent);
+            return client;
         }
 
         public QuaneRen.MP2003.MobileDataServer.ProxyManager.SessionClient FindDocument(DocumentType docType, string docNum, int docState, int serverSystemID)
         {
-            BusinessLogicClient paket = new BusinessLogicClient(PacketOperEnum.ReceiveDocList, new OperReceiveDocList.Parameters((int)docType, docNum, docState, serverSystemID, encoding));
-            SessionClient client2 = new SessionClient(this.InitDevice(), paket, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
-            client2.EndEvent += new SafeThread.EndEventHandler(this.OnFindDocumentEndEvent);
-            return client2;
+            BusinessLogicClient businessLogicClient = new BusinessLogicClient(PacketOperEnum.ReceiveDocList, new OperReceiveDocList.Parameters((int)docType, docNum, docState, serverSystemID, encoding));
+            SessionClient client = new SessionClient(this.InitDevice(), businessLogicClient, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
+            client.EndEvent += new SafeThread.EndEventHandler(this.OnFindDocumentEndEvent);
+            return client;
         }
 
         public static DataProvider GetUniqueInstance()
@@ -75,8 +75,8 @@ namespace QuaneRen.MP2003.DocManager.Enviroment
             }
             // Address and port are read on every call, so a settings change takes effect on the
             // next operation.
-            SocketClient.Params params2 = new SocketClient.Params(AppSettings.GetUniqueInstance().ServerAddress, AppSettings.GetUniqueInstance().ServerPort);
-            return DeviceClientFactory.Instance(params2);
+            SocketClient.Params paramsSocket = new SocketClient.Params(AppSettings.GetUniqueInstance().ServerAddress, AppSettings.GetUniqueInstance().ServerPort);
+            return DeviceClientFactory.Instance(paramsSocket);
         }
 
         /// <summary>
@@ -256,10 +256,10 @@ namespace QuaneRen.MP2003.DocManager.Enviroment
         /// </summary>
         public QuaneRen.MP2003.MobileDataServer.ProxyManager.SessionClient PostponeTask(int userID, int taskDocID, int serverSystemID, bool finishTask, string mashineName)
         {
-            BusinessLogicClient paket = new BusinessLogicClient(PacketOperEnum.SendTask, new OperSendTask.Parameters(userID, taskDocID, finishTask, serverSystemID, encoding, mashineName));
-            SessionClient client2 = new SessionClient(this.InitDevice(), paket, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
-            client2.EndEvent += new SafeThread.EndEventHandler(this.OnTaskWriterEndEvent);
-            return client2;
+            BusinessLogicClient businessLogicClient = new BusinessLogicClient(PacketOperEnum.SendTask, new OperSendTask.Parameters(userID, taskDocID, finishTask, serverSystemID, encoding, mashineName));
+            SessionClient client = new SessionClient(this.InitDevice(), businessLogicClient, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
+            client.EndEvent += new SafeThread.EndEventHandler(this.OnTaskWriterEndEvent);
+            return client;
         }
 
         /// <summary>
@@ -267,18 +267,18 @@ namespace QuaneRen.MP2003.DocManager.Enviroment
         /// </summary>
         public QuaneRen.MP2003.MobileDataServer.ProxyManager.SessionClient ReceiveTask(int userID, int taskDocID, int serverSystemID, string mashineName, bool receiveTaskHeader)
         {
-            BusinessLogicClient paket = new BusinessLogicClient(PacketOperEnum.ReceiveTask, new OperReceiveTask.Parameters(userID, taskDocID, serverSystemID, encoding, mashineName, receiveTaskHeader));
-            SessionClient client2 = new SessionClient(this.InitDevice(), paket, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
-            client2.EndEvent += new SafeThread.EndEventHandler(this.OnTaskReaderEndEvent);
-            return client2;
+            BusinessLogicClient businessLogicClient = new BusinessLogicClient(PacketOperEnum.ReceiveTask, new OperReceiveTask.Parameters(userID, taskDocID, serverSystemID, encoding, mashineName, receiveTaskHeader));
+            SessionClient client = new SessionClient(this.InitDevice(), businessLogicClient, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
+            client.EndEvent += new SafeThread.EndEventHandler(this.OnTaskReaderEndEvent);
+            return client;
         }
 
         public QuaneRen.MP2003.MobileDataServer.ProxyManager.SessionClient ReceiveTaskList(int userID, int serverSystemID)
         {
-            BusinessLogicClient paket = new BusinessLogicClient(PacketOperEnum.ReceiveTaskList, new OperReceiveTaskList.Parameters(userID, serverSystemID, encoding));
-            SessionClient client2 = new SessionClient(this.InitDevice(), paket, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
-            client2.EndEvent += new SafeThread.EndEventHandler(this.OnTaskListReaderEndEvent);
-            return client2;
+            BusinessLogicClient businessLogicClient = new BusinessLogicClient(PacketOperEnum.ReceiveTaskList, new OperReceiveTaskList.Parameters(userID, serverSystemID, encoding));
+            SessionClient client = new SessionClient(this.InitDevice(), businessLogicClient, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
+            client.EndEvent += new SafeThread.EndEventHandler(this.OnTaskListReaderEndEvent);
+            return client;
         }
 
         /// <summary>
@@ -287,10 +287,10 @@ namespace QuaneRen.MP2003.DocManager.Enviroment
         /// </summary>
         public QuaneRen.MP2003.MobileDataServer.ProxyManager.SessionClient ReceiveUser(string psw)
         {
-            BusinessLogicClient paket = new BusinessLogicClient(PacketOperEnum.ReceiveUser, new OperReceiveUser.Parameters(psw, encoding));
-            SessionClient client2 = new SessionClient(this.InitDevice(), paket, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
-            client2.EndEvent += new SafeThread.EndEventHandler(this.OnUserReaderEndEvent);
-            return client2;
+            BusinessLogicClient businessLogicClient = new BusinessLogicClient(PacketOperEnum.ReceiveUser, new OperReceiveUser.Parameters(psw, encoding));
+            SessionClient client = new SessionClient(this.InitDevice(), businessLogicClient, AppSettings.GetUniqueInstance().SystemID.ToString(), AppSettings.GetUniqueInstance().StationID, AppSettings.GetUniqueInstance().DefaultContextID);
+            client.EndEvent += new SafeThread.EndEventHandler(this.OnUserReaderEndEvent);
+            return client;
         }
 
         /// <summary>
