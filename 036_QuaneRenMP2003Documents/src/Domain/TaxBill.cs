@@ -992,10 +992,10 @@ namespace QuaneRen.MP2003.Documents.Domain
 			// Each payment type is added to logValue by its int code, so a rejected combination
 			// can be logged in full.
 			string logValue = "PaymentTypes: ";
-			bool ch = false;
-			bool ca = false;
-			bool cr = false;
-			bool nf = false;
+			bool credit = false;
+			bool cash = false;
+			bool card = false;
+			bool noFiscal = false;
 			bool bonus = false;
 
 			foreach (ReceiptPaymentType paymentType in paymentTypeList)
@@ -1004,43 +1004,43 @@ namespace QuaneRen.MP2003.Documents.Domain
 				if (paymentType == ReceiptPaymentType.Bonus)
 					bonus = true;
 				if (paymentType == ReceiptPaymentType.Card)
-					cr = true;
+					card = true;
 				if (paymentType == ReceiptPaymentType.Cash)
-					ca = true;
+					cash = true;
 				if (paymentType == ReceiptPaymentType.Credit)
-					ch = true;
+					credit = true;
 				if (paymentType == ReceiptPaymentType.NoFiscal)
-					nf = true;
+					noFiscal = true;
 			}
 
 			#region compiled rules
 
 				// 1. Åñëè ïëàòåæ íåôèñêàëüíîãî òèïà òî ðàçðåøåíà òîëüêî îäíà îïëàòà
-				if (nf)
+				if (noFiscal)
 					throw new DocumentException(CultureStrings.TaxBillInvalidReceiptPaymentType);
 
 				// 2. Åñëè ðàçðåøåíû íàëè÷íûå òî êðåäèòíûå ðàçðåøåíû òîëüêî ñ íàëè÷íûìè
-				if (ca)
-					if (cr)
+				if (cash)
+					if (card)
 						throw new DocumentException(CultureStrings.TaxBillReceiptCashCardPayment);
 
 				// 3. Åñëè ðàçðåøåíû êðåäèòíûå òî êðåäèòíûå ðàçðåøåíû òîëüêî ñ íàëè÷íûìè
-				if (ch)
-					if (cr)
+				if (credit)
+					if (card)
 						throw new DocumentException(CultureStrings.TaxBillReceiptCreditCardPayment);
 
 			#endregion
 
 			// Åñëè èìåþòñÿ íàëè÷íûå ïëàòåæè, òî ôîðìèðóåòñÿ íàëè÷íûé
-			if (ca)
+			if (cash)
 				return PaymentAccountType.CashAccount;
 
 			// Åñëè èìåþòñÿ ïëàòåæè ïî áåçíàëó, òî ôîðìèðóåòñÿ áåçíàëè÷íûé
-			if (cr)
+			if (card)
 				return PaymentAccountType.CheckingAccount;
 
 			// Åñëè èìåþòñÿ êðåäèòíûå, òî ÍÍ ïî áåçíàëó.
-			if (ch)
+			if (credit)
 				return PaymentAccountType.CashAccount;
 
 			// A bonus payment on its own is accepted only when it is the sole entry in the list;
