@@ -77,9 +77,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                 Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, session.CurUser.UserID));
                 throw;
             }
-            catch (PermissionException exception2)
+            catch (PermissionException exception)
             {
-                Log.Write(exception2, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, session.CurUser.UserID));
+                Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, session.CurUser.UserID));
                 throw;
             }
             catch (Exception exception3)
@@ -147,8 +147,8 @@ namespace QuaneRen.MP2003.Documents.Domain
                     DocumentDataSet.LOCALDOCITEMSRow dataRow = inputDataSet.LOCALDOCITEMS.NewLOCALDOCITEMSRow();
                     item.SetRowData(dataRow);
                     dataRow.DOCID = result.DocID;
-                    Domain.GoodItem item2 = result.CreateDocumentItem(dataRow);
-                    result.DocumentItems.Add(item2);
+                    Domain.GoodItem newItem = result.CreateDocumentItem(dataRow);
+                    result.DocumentItems.Add(newItem);
                 }
                 // The invoice is linked only after Company and SArea have been assigned.
                 // CheckInheritedHeaderModifiable rejects those setters once an invoice is present,
@@ -166,9 +166,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                 Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, session.CurUser.UserID));
                 throw;
             }
-            catch (PermissionException exception2)
+            catch (PermissionException exception)
             {
-                Log.Write(exception2, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, session.CurUser.UserID));
+                Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, session.CurUser.UserID));
                 throw;
             }
             catch (Exception exception3)
@@ -197,9 +197,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                 Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                 throw;
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                 throw;
             }
         }
@@ -278,9 +278,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                 Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                 throw;
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                 throw;
             }
         }
@@ -304,25 +304,25 @@ namespace QuaneRen.MP2003.Documents.Domain
                 {
                     // This is true only when this method opened the transaction itself. A caller's
                     // outer transaction is neither committed nor rolled back here.
-                    bool nestedTransaction = false;
+                    bool transactionStarted = false;
                     try
                     {
                         DomainDocumentHelper.DefaultPriceDelegate priceDelegate = new DomainDocumentHelper.DefaultPriceDelegate(this.GetDefaultPrice);
                         if (!base.Session.InTransaction)
                         {
                             base.Session.BeginTransaction();
-                            nestedTransaction = true;
+                            transactionStarted = true;
                         }
                         DomainDocumentHelper.ImportTasksData(this, clearQuantity, false, priceDelegate, base.Session);
                         DomainDocumentHelper.ApplyTaskImport(this, base.Session);
-                        if (nestedTransaction)
+                        if (transactionStarted)
                         {
                             base.Session.Commit();
                         }
                     }
                     catch (Exception)
                     {
-                        if (nestedTransaction)
+                        if (transactionStarted)
                         {
                             base.Session.Rollback();
                         }
@@ -338,9 +338,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                 Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                 throw;
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                 throw;
             }
         }
@@ -357,9 +357,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                 Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, session.CurUser.UserID));
                 throw;
             }
-            catch (PermissionException exception2)
+            catch (PermissionException exception)
             {
-                Log.Write(exception2, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, session.CurUser.UserID));
+                Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, session.CurUser.UserID));
                 throw;
             }
             catch (Exception exception3)
@@ -642,9 +642,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                 Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                 throw;
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                 throw;
             }
         }
@@ -684,9 +684,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                     Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                    Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                     throw;
                 }
             }
@@ -765,9 +765,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                     Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                    Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                     throw;
                 }
             }
@@ -835,9 +835,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                     Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                    Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                     throw;
                 }
             }
@@ -884,9 +884,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                     Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                    Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                     throw;
                 }
             }
@@ -923,9 +923,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                     Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                    Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                     throw;
                 }
             }
@@ -1126,9 +1126,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                     Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                    Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                     throw;
                 }
             }
@@ -1165,9 +1165,9 @@ namespace QuaneRen.MP2003.Documents.Domain
                     Log.Write(exception, Log.MessageType.Error, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Create, base.Session.CurUser.UserID));
                     throw;
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    Log.Write(exception2, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
+                    Log.Write(exception, MPLogInfoHolder.GetLogInfo(LogEventCodes.DocManager.Load, base.Session.CurUser.UserID));
                     throw;
                 }
             }
