@@ -718,28 +718,28 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
 
                 
                 //пробуем найти как товар
-                string message2 = FindGoodInfo(sareaID.Value, barcode, context);
+                string reply = FindGoodInfo(sareaID.Value, barcode, context);
 
-                if (message2.Length > 0)
+                if (reply.Length > 0)
                 {
-                    return message2;
+                    return reply;
                 }
 
                 //пробуем найти карту/скидку/бонус
-                message2 = FindDCardInfo(session, sarea, barcode);
+                reply = FindDCardInfo(session, sarea, barcode);
 
-                if (message2.Length > 0)
+                if (reply.Length > 0)
                 {
-                    return message2;
+                    return reply;
                 }
 
                 //пробуем найти отложенный чек
                 if (barcode.Length == PostponedReceiptBarcodeLength)
                 {
-                    message2 = FindPostponedRec(session, barcode);
-                    if (message2.Length > 0)
+                    reply = FindPostponedRec(session, barcode);
+                    if (reply.Length > 0)
                     {
-                        return message2;
+                        return reply;
                     }
                 }
 
@@ -822,7 +822,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
                 Money price = items[0].TotalCost / amount;
                 Money totalCost = items[0].TotalCost;
 
-                string message2 = "";
+                string reply = "";
                 string goodName = items[0].ShortArticleName.Trim();
                 // Short name is preferred because the kiosk indicator row is narrow; the full name
                 // is used only when the short one is blank.
@@ -837,12 +837,12 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
                 // them apart by the leading symbol.
                 if (amount.Type == Quantity.QuantityTypes.Counted)
                 {
-                    message2 = String.Format("{0};{1};{2}",
+                    reply = String.Format("{0};{1};{2}",
                         PieceGoodSymbol, goodName, priceInfo);
                 }
                 else
                 {
-                    message2 = String.Format("{0};{1};{2};{3};{4}",
+                    reply = String.Format("{0};{1};{2};{3};{4}",
                         WeightGoodSymbol, goodName, priceInfo, amount.Amount, totalCostInfo);
                 }
 
@@ -858,7 +858,7 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
                     return NotFoundSymbol;
                 }
 
-                return message2;
+                return reply;
             }
             catch (Exception exc)
             {
@@ -1003,19 +1003,19 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.KioskTerm
             // Without a client sum record the turnover and bonus fields show a bare "0" with no
             // label.
             string sum = "0";
-            string bonus2 = "0";
+            string bonusSum = "0";
             ClientSum clSum = dCard.Client.LoadClientSum(sarea.Firm.LoyaltyClub);
             if (clSum != null)
             {
                 sum = CultureStrings.TurnoverLabel + clSum.Sum.ToString();
-                bonus2 = CultureStrings.BonusLabel + clSum.BonusSum.ToString();
+                bonusSum = CultureStrings.BonusLabel + clSum.BonusSum.ToString();
             }
 
             //оборот и бонус по карте и разрешено показывать
             if (profile.CashProfilePvg.GetBoolParameter(CashPvg.PROF17_BONUS_SUM))
             {
                 bool empty = message.Length == 0;
-                message += bonus2 + ";";
+                message += bonusSum + ";";
                 if (empty && message.Length <= IndicatorRowMaxSymbolsCount)
                 {
                     message += new String(' ', IndicatorRowMaxSymbolsCount - message.Length + 1);

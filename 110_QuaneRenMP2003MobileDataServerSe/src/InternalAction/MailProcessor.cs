@@ -295,16 +295,16 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.ReportMailer.InternalAction
                 for (int i = 0; i < sfrex.InnerExceptions.Length; i++)
                 {
                     SmtpStatusCode statusCode = sfrex.InnerExceptions[i].StatusCode;
-                    string message2 =
+                    string errorText =
                         String.Format(CultureStrings.FailedSending,
                         taskID, statusCode, sfrex.InnerExceptions[i].FailedRecipient, sfrex.Message);
-                    Log.Write(message2, Log.MessageType.Error, null);
+                    Log.Write(errorText, Log.MessageType.Error, null);
                 }
             }
             catch (SmtpException se)
             {
-                string message2 = String.Format(CultureStrings.SendingError, taskID, se.Message);
-                Log.Write(message2, Log.MessageType.Error, null);
+                string errorText = String.Format(CultureStrings.SendingError, taskID, se.Message);
+                Log.Write(errorText, Log.MessageType.Error, null);
             }
             finally
             {
