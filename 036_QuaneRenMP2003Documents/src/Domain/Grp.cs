@@ -393,11 +393,11 @@ namespace QuaneRen.MP2003.Documents.Domain
             GrpGateway gateway = new GrpGateway(session.DataProvider);
             GRPDataTable table = new GRPDataTable();
 
-            Hashtable h = new Hashtable();
+            Hashtable visited = new Hashtable();
 
             while (true)
             {
-                if(h.ContainsKey(grpID))
+                if(visited.ContainsKey(grpID))
                 {
                     string s = String.Format(CultureStrings.GrpRingRef, grpID);
                     MPException e = new MPException(s);
@@ -407,7 +407,7 @@ namespace QuaneRen.MP2003.Documents.Domain
                 // The id is marked as visited before its row is loaded. A group that names itself
                 // as its parent (7 → 7) is therefore caught on the second pass rather than looping
                 // forever.
-                h[grpID] = 0;
+                visited[grpID] = 0;
 
                 gateway.LoadGrp(grpID, table);
                 if (table.Rows.Count == 0)
