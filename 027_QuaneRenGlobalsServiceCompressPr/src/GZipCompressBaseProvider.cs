@@ -34,8 +34,7 @@ namespace QuaneRen.Globals.Service.CompressProvider.GZIP
         {
             // Decompression is lazy; leaveOpen=true means closing the returned stream leaves the
             // caller's input open.
-            GZipStream zipStream = new GZipStream(data, CompressionMode.Decompress, true);
-            return zipStream;
+            return new GZipStream(data, CompressionMode.Decompress, true);
         }
 
         public string ProviderID

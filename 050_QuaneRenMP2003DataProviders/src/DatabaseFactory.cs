@@ -107,8 +107,7 @@ private static IMPDataBase LoadComponent(DBType dbType)
 								// decides which one is used.
 								if(((IMPDataBase)newobj).GetEngineType().Equals(dbType))
 								{
-									IMPDataBase mpDb = (IMPDataBase)newobj;
-									return mpDb;
+									return (IMPDataBase)newobj;
 								}
 							}
 						}

@@ -537,8 +537,7 @@ namespace QuaneRen.Globals
                 return defaultValue;
             try
             {
-                byte[] ret = System.Convert.FromBase64String(val);
-                return ret;
+                return System.Convert.FromBase64String(val);
             }
             catch (FormatException ex)
             {

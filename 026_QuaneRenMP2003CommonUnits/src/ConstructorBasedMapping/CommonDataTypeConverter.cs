@@ -23,8 +23,7 @@ namespace QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping
         /// </remarks>
         public object ConvertDbType(object objectToConvert, DataType targetType)
         {
-            DataType t = targetType;
-            switch (t)
+            switch (targetType)
             {
                 case DataType.Int32:
                     return Convert.ToInt32(objectToConvert);

@@ -67,9 +67,7 @@ namespace QuaneRen.MP2003.Globals.Forms
 				
                 // Entering 12.50 gives Money(1250). Convert uses the current culture, so the
                 // separator must match it.
-                decimal tempValue = System.Convert.ToDecimal(Text)*100;
-                Money retMoney = new Money(tempValue);
-                return retMoney;
+                return new Money(System.Convert.ToDecimal(Text)*100);
             }
 			set
 			{
