@@ -1584,16 +1584,15 @@ namespace QuaneRen.MP2003.Mask
         public static string[] UpdateMask(MaskDataset source, MaskDataset target)
         {
             ArrayList log  = new ArrayList();
-            MaskDataset targ = target;
             foreach (MaskDataset.FrontDirsRow frontDirRowIt in source.FrontDirs)
             {
-                MaskDataset.FrontDirsRow targetDirRow = targ.FrontDirs.FindByFrontDirName(frontDirRowIt.FrontDirName);
+                MaskDataset.FrontDirsRow targetDirRow = target.FrontDirs.FindByFrontDirName(frontDirRowIt.FrontDirName);
 
                 // добавляем новый справочник
                 if (targetDirRow == null)
                 {
                     log.Add(String.Format("{0} {1}", CultureStrings.DirAdded, frontDirRowIt.FrontDirName));
-                    targetDirRow = targ.FrontDirs.NewFrontDirsRow();
+                    targetDirRow = target.FrontDirs.NewFrontDirsRow();
                     targetDirRow.FrontDirName = frontDirRowIt.FrontDirName;
                     if (!frontDirRowIt.IsDescriptionNull())
                     {
@@ -1601,7 +1600,7 @@ namespace QuaneRen.MP2003.Mask
                     }
                     targetDirRow.Sales        = frontDirRowIt.Sales;
                     targetDirRow.Fixed        = frontDirRowIt.Fixed;
-                    targ.FrontDirs.AddFrontDirsRow(targetDirRow);
+                    target.FrontDirs.AddFrontDirsRow(targetDirRow);
                 }
 
                 if (!frontDirRowIt.IsDescriptionNull())
@@ -1634,7 +1633,7 @@ namespace QuaneRen.MP2003.Mask
                     {
                         log.Add(String.Format("{0} {1}({2} {3})", 
                             CultureStrings.FieldAdded, frontFieldRowIt.FieldName, "справочник", frontFieldRowIt.FrontDirName));
-                        MaskDataset.FrontFieldsRow newFrontFieldRow    = targ.FrontFields.NewFrontFieldsRow();
+                        MaskDataset.FrontFieldsRow newFrontFieldRow    = target.FrontFields.NewFrontFieldsRow();
                         newFrontFieldRow.FrontDirName = frontFieldRowIt.FrontDirName;
                         newFrontFieldRow.FieldName    = frontFieldRowIt.FieldName;
                         if (!frontFieldRowIt.IsDescriptionNull()) 
@@ -1653,14 +1652,14 @@ namespace QuaneRen.MP2003.Mask
                             targetDirRow.SetFixedValuesNull();
                         }
 
-                        targ.FrontFields.AddFrontFieldsRow(newFrontFieldRow);
+                        target.FrontFields.AddFrontFieldsRow(newFrontFieldRow);
                     }
                 }
             }
 
             // находим справочники и поля, которые необходимо удалить
             ArrayList dirsForDelete    = new ArrayList();
-            foreach (MaskDataset.FrontDirsRow targetDirRowIt in targ.FrontDirs)
+            foreach (MaskDataset.FrontDirsRow targetDirRowIt in target.FrontDirs)
             {
                 MaskDataset.FrontDirsRow sourceDirRow = source.FrontDirs.FindByFrontDirName(
                     targetDirRowIt.FrontDirName);
@@ -1692,7 +1691,7 @@ namespace QuaneRen.MP2003.Mask
                             log.Add(String.Format("{0} {1}({2} {3})", 
                                 CultureStrings.FieldDeleted, targetFieldRowIt.FieldName, CultureStrings.Dir, 
                                 targetFieldRowIt.FrontDirName));
-                            targ.FrontFields.RemoveFrontFieldsRow(targetFieldRowIt);
+                            target.FrontFields.RemoveFrontFieldsRow(targetFieldRowIt);
 
                             // удаляем фиксированные данные!!
                             if (!targetDirRowIt.IsFixedValuesNull())
@@ -1710,7 +1709,7 @@ namespace QuaneRen.MP2003.Mask
             foreach (MaskDataset.FrontDirsRow frontDirRowIt in dirsForDelete)
             {
                 log.Add(String.Format("{0} {1}", CultureStrings.DirDeleted, frontDirRowIt.FrontDirName));
-                targ.FrontDirs.RemoveFrontDirsRow(frontDirRowIt);
+                target.FrontDirs.RemoveFrontDirsRow(frontDirRowIt);
             }
 
             return (string[])log.ToArray(typeof(string));
