@@ -54,7 +54,7 @@ namespace QuaneRen.MP2003.DbExecutors
             var prepQuery = new PrepQuery(sql, parms);
             using (IDbAccessContext context = ContextManager.CreateContext())
             {
-                return ((ISqlExecutor)context).ExecSql(prepQuery);
+                return context.ExecSql(prepQuery);
             }
         }
     }

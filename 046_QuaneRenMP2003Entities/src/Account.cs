@@ -278,7 +278,7 @@ namespace QuaneRen.MP2003.Entities
         {
             get
             {
-                return (decimal)(accountSum.DecimalAmount / 100);
+                return accountSum.DecimalAmount / 100;
             }
         }
 
@@ -299,7 +299,7 @@ namespace QuaneRen.MP2003.Entities
         {
             get
             {
-                return (decimal)(maxCredit.DecimalAmount / 100);
+                return maxCredit.DecimalAmount / 100;
             }
         }
 

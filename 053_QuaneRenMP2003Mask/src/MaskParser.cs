@@ -741,7 +741,7 @@ namespace QuaneRen.MP2003.Mask
         {
             DataTable retVal                           = this.CreateEmptyDirForRead(frontTableName);
 
-            ArrayList primaryKeys                      = new ArrayList((System.Collections.ICollection)retVal.PrimaryKey);
+            ArrayList primaryKeys                      = new ArrayList(retVal.PrimaryKey);
             retVal.PrimaryKey                          = new DataColumn[0];
 
             // названия полей таблиц

@@ -124,7 +124,7 @@ namespace QuaneRen.Globals
 		{
 			if (data.Length - index < 4)
 				throw new ArgumentException();
-			return (Int32) ByteArrayToInt(data, index, 4);
+			return ByteArrayToInt(data, index, 4);
 		}
 
 		public static UInt16 ByteArrayToUInt16(byte[] data, int index)

@@ -939,8 +939,8 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider
 					
 					if (ti.hasPrecision)
 					{
-						paramI.Precision=(byte) ti.Precision;
-						paramI.Scale=(byte) ti.Scale;
+						paramI.Precision=ti.Precision;
+						paramI.Scale=ti.Scale;
 					}
 
 					cmdParams.Add(paramI);

@@ -141,7 +141,7 @@ namespace QuaneRen.MP2003.DBManager.SyncProfile
 					Hashtable profParam = new Hashtable();
 					foreach (SAMgrProfileDataset.SAMGRACTIONPROFRow paramRow in setProf.SAMGRACTIONPROF)
 					{
-						profParam[(object)paramRow.KEY] = (object)paramRow.VALUE;
+						profParam[paramRow.KEY] = paramRow.VALUE;
 					}
 					// The key is the bare file name including its extension, so dir\a.xml gives
 					// a.xml.
@@ -169,7 +169,7 @@ namespace QuaneRen.MP2003.DBManager.SyncProfile
 			// Duplicate KEY rows do not fail; the last one read wins.
 			foreach (SAMgrProfileDataset.SAMGRACTIONPROFRow paramRow in profile.SAMGRACTIONPROF)
 			{
-				profParam[(object)paramRow.KEY] = (object)paramRow.VALUE;
+				profParam[paramRow.KEY] = paramRow.VALUE;
 			}
 			return profParam;
 		}
