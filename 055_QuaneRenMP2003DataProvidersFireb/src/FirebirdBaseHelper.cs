@@ -104,16 +104,16 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
 					int maxLen = cols[i].MaxLength;
 					if (maxLen < 0) maxLen = 0;
 
-					FbParameter larr = new FbParameter(
+					FbParameter keyParam = new FbParameter(
 						fieldName.ToString(), 
 						colTypeInfo.DataType, 
 						maxLen);
 					if (colTypeInfo.hasPrecision)
 					{
-						larr.Precision = colTypeInfo.Precision;
-						larr.Scale = colTypeInfo.Scale;
+						keyParam.Precision = colTypeInfo.Precision;
+						keyParam.Scale = colTypeInfo.Scale;
 					}
-					sqlParamList.Add(larr);
+					sqlParamList.Add(keyParam);
 				}
 
 				cmd.CommandText = sqlText.ToString();
