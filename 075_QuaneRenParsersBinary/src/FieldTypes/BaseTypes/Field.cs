@@ -106,7 +106,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
             /// <summary>
             /// Размер поля QWord с учетом индикатора отсутствия значения.
             /// </summary>
-            protected const int qWordNullSize = qWordSize + 1;
+            protected const int qWordNullSize = qWordSize + nullSize;
 
             /// <summary>
             /// Размер поля Single с учетом индикатора отсутствия значения.

@@ -255,7 +255,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		public static int GetByteSize()
 		{
 			// One flag byte plus two value bytes.
-			return 3;
+			return wordNullSize;
 		}
 	}
 }

@@ -115,7 +115,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 
         static public int GetByteSize()
         {
-            return 8;
+            return qWordSize;
         }
     }
 }

@@ -146,7 +146,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
         {
             // One marker byte plus the eight bytes of an Int64, so a field at pos spans pos to
             // pos+8.
-            return 9;
+            return qWordNullSize;
         }
     }
 }

@@ -108,7 +108,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		public static new int GetByteSize()
 		{
 			// The size matches the 2-byte short encoding rather than one byte.
-			return 2;
+			return wordSize;
 		}
 	}
 }

@@ -243,7 +243,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
         public static int GetByteSize()
         {
             // 1 flag byte plus the sbyte widened to 2 bytes.
-            return 3;   // 1 + 2 байта
+            return wordNullSize;   // 1 + 2 байта
         }
     }
 }

@@ -128,7 +128,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		
 		public static new int GetByteSize()
 		{
-			return 8;
+			return qWordSize;
 		}
 	}
 }

@@ -171,7 +171,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 
         public static int GetByteSize()
         {
-            return 9;
+            return qWordNullSize;
         }
     }
 

@@ -154,7 +154,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		
 		public static new int GetByteSize()
 		{
-			return 16;
+			return decimalSize;
 		}
 	}
 }

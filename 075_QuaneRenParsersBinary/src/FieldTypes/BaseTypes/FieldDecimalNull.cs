@@ -313,7 +313,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		public static int GetByteSize()
 		{
 			// One flag byte plus four 4-byte words: 1 + 16 = 17.
-			return 17;
+			return decimalNullSize;
 		}
 	}
 }

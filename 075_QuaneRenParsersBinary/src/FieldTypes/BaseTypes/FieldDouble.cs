@@ -117,7 +117,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 
         public static int GetByteSize()
         {
-            return 8;
+            return doubleSize;
         }
 
     }

@@ -255,7 +255,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		public static int GetByteSize()
 		{
 			// One flag byte plus eight value bytes.
-			return 9;
+			return doubleNullSize;
 		}
 	}
 }

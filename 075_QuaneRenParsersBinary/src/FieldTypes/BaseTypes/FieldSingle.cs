@@ -198,7 +198,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		public static int GetByteSize()
 		{
 			// Exactly the size of a float, with no flag byte.
-			return 4;
+			return singleSize;
 		}
 	}
 }

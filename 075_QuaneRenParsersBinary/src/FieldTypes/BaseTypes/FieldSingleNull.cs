@@ -253,7 +253,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		public static int GetByteSize()
 		{
 			// One flag byte plus four value bytes.
-			return 5;
+			return singleNullSize;
 		}
 	}
 }

@@ -263,7 +263,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
         public static int GetByteSize()
         {
             // 1 flag byte plus 8 bytes of Int64 ticks.
-            return 9; // byte + 8 byte
+            return qWordNullSize; // byte + 8 byte
         }
     }
 }

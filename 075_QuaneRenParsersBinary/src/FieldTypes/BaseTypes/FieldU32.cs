@@ -118,7 +118,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 
         public static int GetByteSize()
         {
-            return 4;
+            return dWordSize;
         }
     }
 }

@@ -200,7 +200,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		public static int GetByteSize()
 		{
 			// Exactly the size of a ulong, with no flag byte.
-			return 8;
+			return qWordSize;
 		}
 	}
 }

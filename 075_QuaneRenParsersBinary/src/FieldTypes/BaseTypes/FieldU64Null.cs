@@ -154,7 +154,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		public static new int GetByteSize()
 		{
 			// Reports 9 bytes: the leading null flag byte plus the 8-byte value.
-			return 9;
+			return qWordNullSize;
 		}
 	}
 }

@@ -269,7 +269,7 @@ namespace QuaneRen.Parsers.Binary.FieldTypes.BaseTypes
 		{
 			// One flag byte plus two value bytes. This must match the offsets used in SaveBytes
 			// and LoadVal.
-			return 3;
+			return wordNullSize;
 		}
 	}
 }
