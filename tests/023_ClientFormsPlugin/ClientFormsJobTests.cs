@@ -77,7 +77,10 @@ namespace QuaneRen.Tests.ClientFormsPlugin
 					Call("LoadClientForms", null),
 					Call("LoadClientFormItems?ClientFormId=1", null),
 					Call("SaveClientFormItem?SAreaId=1&ClientFormID=1", "Items=" + Uri.EscapeDataString(items)),
-					Call("LoadAccounts", null) };
+					Call("LoadAccounts", null),
+					Call("GetAllClients", null),
+					Call("SetCard?SAreaId=1&CardId=7770000000002&IsLocked=1", null),
+					Call("SetCard?SAreaId=1&CardId=7770000000001&IsLocked=1", null) };
 			}
 			finally
 			{
@@ -119,6 +122,9 @@ namespace QuaneRen.Tests.ClientFormsPlugin
 					Execute(con, "update WEBGATECFG set CFGVALUE = @P0 where CFGKEY = 'Port'", port.ToString());
 					Execute(con, "update WGPLUGINSETTINGS set DATA = replace(replace(DATA, '@DB@', @P0), '@PSW@', @P1)",
 						path, FirebirdTestDb.Password);
+					// another client with his own card
+					Execute(con, "insert into CLNT (CLNTID, CLNTGRPID, CLNTNAME, LOCKED) values (2, 1, 'Other', 0)");
+					Execute(con, "insert into DCARD (DCARDID, DCARDCODE, DCARDNAME, CLNTID, ISPAYMENT, LOCKED, DELFLAG) values ('2', '7770000000002', 'Card', 2, 0, 0, 0)");
 				}
 				r = (string[])FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, ClientJob, path);
 
@@ -150,6 +156,11 @@ namespace QuaneRen.Tests.ClientFormsPlugin
 			Assert.Contains("<ResultCode>0</ResultCode>", r[5]);
 			Assert.Equal("1/2/1=1990-05-01;1/2/2=Kefir;", answers);
 			Assert.Contains("<CurrencyName>UAH</CurrencyName><AccountSum>250</AccountSum>", r[6]);
+			// a client sees his own record only, and may not change another client's card
+			Assert.Contains("<CLNTNAME>Client</CLNTNAME>", r[7]);
+			Assert.DoesNotContain("<CLNTNAME>Other</CLNTNAME>", r[7]);
+			Assert.Contains("<ResultCode>7</ResultCode>", r[8]);
+			Assert.Contains("<ResultCode>0</ResultCode>", r[9]);
 		}
 	}
 }

@@ -18,8 +18,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.ClientFormsPlugin.ModulesImplementation
             {
                 return PrepareDataSet(GlobalConstants.AuthenticationIsNeeded);
             }
+            // A session is a client's own: it is answered with that client's record only.
             ClientDbExecutor executor = new ClientDbExecutor(dbContextManager, false);
-            DataTable dt = executor.LoadAll();
+            DataTable dt = executor.LoadByID(UserIdentifier);
 			return PrepareDataSet(GlobalConstants.SuccessCode, dt);
 		}
     }

@@ -1,9 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using QuaneRen.MP2003.CommonUnits.DataAccess;
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using QuaneRen.MP2003.DbAccess;
+using QuaneRen.MP2003.DbExecutors;
 using QuaneRen.MP2003.Entities;
+using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.WebGate.Plugin.ClientFormsPlugin.ApplicationLayer;
 using QuaneRen.MP2003.WebGate.Plugin.ClientFormsPluginConstants;
 using QuaneRen.MP2003.WebGate.Plugin.WebPartCore.EntityUnits;
@@ -31,6 +34,12 @@ namespace QuaneRen.MP2003.WebGate.Plugin.ClientFormsPlugin.ModulesImplementation
         public override DataSet ExecuteModule(ParameterSet parameterSet, IDbContextManager dbContextManager)
         {
             if (!IsSessionRegistered)
+            {
+                return PrepareDataSet(GlobalConstants.AuthenticationIsNeeded);
+            }
+            // The card, named by its code as in the request, must be the session's client's own.
+            DataTable card = new DCardDbExecutor(dbContextManager, false).LoadByCode(parameterSet[SetCardConstants.CardIdParameterName].Value);
+            if (card.Rows.Count == 0 || Convert.ToInt32(card.Rows[0][SyncConst.DCard.ClntID]) != UserIdentifier)
             {
                 return PrepareDataSet(GlobalConstants.AuthenticationIsNeeded);
             }
