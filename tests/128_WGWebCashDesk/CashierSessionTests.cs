@@ -54,9 +54,11 @@ namespace QuaneRen.Tests.WGWebCashDesk
 				foreach (IWebGatePlugin plugin in host.Plugins)
 					if (plugin.LicConsumer != null)
 						plugin.LicConsumer.AllowAll();
-				string ivanov = null, cashier = null, petrov = null;
-				string[] r = new string[6];
+				string ivanov = null, cashier = null, petrov = null, stranger = null;
+				string[] r = new string[7];
 				r[0] = Call("UserAuthentication?SAreaID=1&SlotID=1&UserName=Ivanov&Password=2222", ref ivanov);
+				Call("UserAuthentication?SAreaID=1&SlotID=2&UserName=Cashier&Password=9999", ref stranger);
+				r[6] = Call("ReadReceipt", ref stranger);
 				r[1] = Call("UserAuthentication?SAreaID=1&SlotID=2&UserName=Cashier&Password=1111", ref cashier);
 				r[4] = Call("UserAuthentication?SAreaID=1&SlotID=3&UserName=Petrov&Password=2222", ref petrov);
 				r[5] = Call("GroupInfo?GroupID=1", ref petrov);
@@ -102,6 +104,8 @@ namespace QuaneRen.Tests.WGWebCashDesk
 			Assert.Contains("<ResultCode>0</ResultCode>", r[0]);
 			// the one licence is Ivanov's
 			Assert.Contains("<ResultCode>18</ResultCode>", r[1]);
+			// a wrong password gets no session, not Ivanov's
+			Assert.Contains("<ResultCode>6</ResultCode>", r[6]);
 			// Petrov shares Ivanov's password: known by his name, he too meets the licence limit
 			Assert.Contains("<ResultCode>18</ResultCode>", r[4]);
 			Assert.Contains("<GROUPNAME>Food</GROUPNAME>", r[5]);

@@ -110,6 +110,8 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
                     UserSessionImplementation session = 
                         SessionManager.GetInstance().RegisterSession(cashierID, slotID.Value, sareaID.Value, cashierName);
                     SessionManager.GetInstance().LastOpenSession = session;
+                    // The session opened here goes back to this request alone.
+                    queryParams.Set(PluginConst.SessionGuidCookieName, session.SessionGuid.ToString());
                 }
                 catch (WCDPluginException excp)
                 {

@@ -233,8 +233,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Service
                 //start new session
                 if (query.Name.ToLower () == UserAuthenticationConst.QueryName.ToLower ())
                 {
-                    realSessionGuid = (SessionManager.GetInstance().LastOpenSession == null) ?
-                        Guid.Empty : SessionManager.GetInstance().LastOpenSession.SessionGuid;
+                    // The authentication query sets the session it opened in place of the one
+                    // added above; a failed log-on leaves that one last.
+                    string[] sessionGuids = queryParams.GetValues (PluginConst.SessionGuidCookieName);
+                    realSessionGuid = new Guid (sessionGuids[sessionGuids.Length - 1]);
                 }
 
                 //serialize xml to string
