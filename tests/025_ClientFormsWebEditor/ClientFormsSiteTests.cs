@@ -58,7 +58,8 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 			string form = Open(site + "ClientFormEdit.aspx?form=1", null, null);
 			string saved = Open(site + "ClientFormEdit.aspx?form=1", form,
 				"itemsRepeater%24ctl01%24valueTextBox=1990-05-01&itemsRepeater%24ctl02%24valueTextBox=Kefir&itemsRepeater%24ctl03%24valueTextBox=&saveButton=OK");
-			return new string[] { login, wrong, forms, form, saved, info };
+			string again = Open(site + "ClientFormEdit.aspx?form=1", null, null);
+			return new string[] { login, wrong, forms, form, saved, info, again };
 		}
 
 		[Fact]
@@ -139,6 +140,8 @@ namespace QuaneRen.Tests.ClientFormsWebEditor
 			Assert.Contains("Card holders", r[5]);
 			Assert.Contains("Date of birth *", r[3]);
 			Assert.StartsWith("/OperationCompleted.aspx", r[4]);
+			// saved: the form opens again with the stored answers, not the edits just sent
+			Assert.DoesNotContain("Kefir", r[6]);
 			Assert.Equal("1/1=1990-05-01;1/2=Kefir;1/3=;", answers);
 		}
 	}

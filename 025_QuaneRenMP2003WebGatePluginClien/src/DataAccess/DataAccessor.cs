@@ -540,11 +540,9 @@ namespace QuaneRen.MP2003.WebGate.Plugin.ClientFormsWebEditor.DataAccess
                 SessionSingleton<StateController>.Instance.OperationCompletedMessage =
                     CultureStrings.ClientRequestCreated;
                 SessionSingleton<StateController>.Instance.RedirectUrl = "~/ClientForms.aspx";
-                ApplicationGlobal.Instance.Redirect("~/OperationCompleted.aspx");
-                // The edited items are cleared after the redirect call, so this only happens if
-                // Redirect returns to the caller; if Redirect ends the request, the clearing never
-                // runs.
+                // The edited items are saved, so they are cleared before Redirect ends the request.
                 SessionSingleton<StateController>.Instance.ClearEditedItems();
+                ApplicationGlobal.Instance.Redirect("~/OperationCompleted.aspx");
             }
             else
             {
