@@ -75,9 +75,15 @@ namespace LorvoLix
             if (_clientSocket.Connected)
             {
                 var buffer = new byte[1024*64];
-                // A single Receive call reads at most 64 KB; a reply that arrives split across
-                // several TCP segments is returned only partly.
+                // The reply starts with its body length in two bytes, high byte first; it may arrive
+                // in several TCP segments, so reading goes on until the whole body is in.
                 var bytesRead = _clientSocket.Receive(buffer);
+                var received = bytesRead;
+                while (received > 0 && (bytesRead < 2 || bytesRead < 2 + (buffer[0] << 8 | buffer[1])))
+                {
+                    received = _clientSocket.Receive(buffer, bytesRead, buffer.Length - bytesRead, SocketFlags.None);
+                    bytesRead += received;
+                }
                 return ChangeToCorrect(buffer, bytesRead);
             }
             return new byte[0];

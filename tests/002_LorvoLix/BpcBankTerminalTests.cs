@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using QuaneRen.Devices;
 using QuaneRen.Devices.BankTerminals;
@@ -30,6 +31,12 @@ namespace QuaneRen.Tests.BankTerminals
         /// <summary>The processing host: takes one request on the loopback port and answers it.</summary>
         static Task<byte[]> Host(TcpListener listener, params byte[][] tags)
         {
+            return Host(listener, 0, tags);
+        }
+
+        /// <summary>The same host; with a pause it sends the first tag, waits, then sends the rest.</summary>
+        static Task<byte[]> Host(TcpListener listener, int pause, params byte[][] tags)
+        {
             return Task.Run(() =>
             {
                 using (Socket s = listener.AcceptSocket())
@@ -40,7 +47,10 @@ namespace QuaneRen.Tests.BankTerminals
                     foreach (byte[] t in tags)
                         answer.AddRange(t);
                     answer[1] = (byte)(answer.Count - 2);
-                    s.Send(answer.ToArray());
+                    int first = pause > 0 ? 2 + tags[0].Length : answer.Count;
+                    s.Send(answer.GetRange(0, first).ToArray());
+                    Thread.Sleep(pause);
+                    s.Send(answer.GetRange(first, answer.Count - first).ToArray());
                     byte[] request = new byte[n];
                     Array.Copy(buf, request, n);
                     return request;
@@ -95,6 +105,11 @@ namespace QuaneRen.Tests.BankTerminals
                 Assert.Equal("Невозможно выпонить операцию. Обратитесь к администратору.\nОшибка! Отказано! Операция не выполнена!Код 05 : Отказ эмитента", refused.Message);
                 // the refused request went out under the next receipt number
                 Assert.Equal(Tag(3, "0000000002"), new ArraySegment<byte>(host.Result, 2 + 5 + 4, 12));
+
+                // the host's approval comes in two writes: the terminal reads the reply to its end
+                host = Host(listener, 500, Tag(0x81, "PUR"), Tag(0x84, "000000001500"), Tag(0x9B, "00"), Tag(0x8B, "654321"));
+                paid = terminal.ExecuteTransaction(new Money(1500), null, TransactionType.Payment, null, 15.00m, 643, 2);
+                Assert.Equal("654321", paid.ACode);
             }
             finally
             {
