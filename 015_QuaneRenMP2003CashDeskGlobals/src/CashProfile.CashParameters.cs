@@ -171,7 +171,7 @@ namespace QuaneRen.MP2003.CashDesk.Globals
             {
                 get
                 {
-                    String result = "admin";
+                    String result = null;
                     if (null == sPvgTable) return result;
                     CashProfileDataSet.CASHPROFILESPVGRow cashProfileSpvgRow;
                     cashProfileSpvgRow = sPvgTable.FindByCASHPROFILESPVGKEYCASHPROFILEID(

@@ -1,7 +1,10 @@
 using System.IO;
 using System.Windows.Forms;
 using QuaneRen.Globals;
+using QuaneRen.MP2003.CashDesk.CashDeskSys;
+using QuaneRen.MP2003.CashDesk.CashDeskSys.DataBaseGateway;
 using QuaneRen.MP2003.CashDesk.Globals;
+using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.Tests.Firebird;
@@ -55,6 +58,11 @@ namespace QuaneRen.Tests.CashDeskGlobals
                 // a stored key replaces the default one, the others keep theirs
                 Assert.Equal(Keys.F5, profile.CashFastKeys[FastKeys.OperationCash].Key);
                 Assert.Equal(Keys.F11, profile.CashFastKeys[FastKeys.AnnulPositionCash].Key);
+                // with no administrator password in the profile no key signs in as the administrator
+                DataHolder holder = new DataHolder();
+                holder.Connect(prms);
+                try { Assert.Throws<MPDomainException>(() => new Cashier(holder, profile, "admin")); }
+                finally { holder.Disconnect(); }
             }
             finally
             {
