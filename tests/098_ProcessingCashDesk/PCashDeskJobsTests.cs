@@ -154,6 +154,13 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		}
 
 		[Fact]
+		public void ADeviceOfTheProfileIsNotEqualToNoDevice()
+		{
+			Device printer = new Device(-1, "Printer", QuaneRen.Devices.DeviceType.PRINTER, new QuaneRen.Devices.Port());
+			Assert.True(printer != null && null != printer && !printer.Equals((Device)null));
+		}
+
+		[Fact]
 		public void UnknownCardNumberFindsNoCard()
 		{
 			Assert.Equal("null", Run(UnknownCardJob));

@@ -264,6 +264,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
         {
             // Equality uses idDevice only. For example, all Windows printers from GetWinPrinters
             // have id -1 and compare equal.
+            if (ReferenceEquals(d1, null) || ReferenceEquals(d2, null))
+                return ReferenceEquals(d1, d2);
             return (d1.Equals(d2));
         }
 
@@ -301,6 +303,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
         /// </summary>
         public Boolean Equals(Device obj)
         {
+            if (ReferenceEquals(obj, null))
+                return false;
             if (!this.idDevice.Equals(obj.idDevice))
                 return false;
             return true;
