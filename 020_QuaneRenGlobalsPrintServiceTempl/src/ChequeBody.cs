@@ -504,6 +504,7 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque
 				return;
 			}
 			BinaryFormatter formatter = new BinaryFormatter();
+			formatter.Binder = new SerializedGraphBinder(typeof(List<GroupItem>));
 			System.IO.MemoryStream stream = new System.IO.MemoryStream(data);
 			try
 			{

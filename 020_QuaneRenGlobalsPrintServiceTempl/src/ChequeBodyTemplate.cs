@@ -202,6 +202,7 @@ namespace QuaneRen.Globals.PrintService.Templates.Cheque
             if (array != null)
             {
                 BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new SerializedGraphBinder(typeof(ExpressionDataSource));
                 using (MemoryStream ms = new MemoryStream(array))
                 {
                     ExpressionDataSource ds = formatter.Deserialize(ms) as ExpressionDataSource;
