@@ -168,6 +168,7 @@ namespace QuaneRen.MP2003.Wrappers
 			{
 				System.IO.MemoryStream memStream = new System.IO.MemoryStream(data);
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				binFormatter.Binder = new SerializedGraphBinder(typeof(Receipt));
 				receipt = (Receipt)binFormatter.Deserialize(memStream);
 				receipt.InitAfterDeserialization(domainCommon, true);
 			}

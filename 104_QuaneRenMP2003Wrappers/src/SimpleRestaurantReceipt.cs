@@ -444,6 +444,7 @@ namespace QuaneRen.MP2003.Wrappers
 			{
 				System.IO.MemoryStream memStream = new System.IO.MemoryStream(data);
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				binFormatter.Binder = new SerializedGraphBinder(typeof(RestaurantReceipt));
 				ret = (RestaurantReceipt)binFormatter.Deserialize(memStream);
 				ret.InitAfterDeserialization(domainCommon, new EmptyRestaurantReceiptService(), true);
 			}

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.CashDesk.CashDeskSys;
@@ -9,6 +11,7 @@ using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.CashDesk.Globals.Exceptions;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Entities;
+using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Wrappers;
 using QuaneRen.Tests.Firebird;
 using QuaneRen.Tests.Globals;
@@ -185,6 +188,71 @@ namespace QuaneRen.Tests.Wrappers
 			receipt.Open();
 			receipt.AddReceiptItem("1001");
 			FreshStart.Result = DataHolder.GetUniqueInstance().LocalDB.GetDir("CASHSLOT").Rows.Count.ToString();
+		}
+
+		/// <summary>An order of bread (1001) as the waiter's back end keeps it, made by a wrapper of its own.</summary>
+		private static byte[] OrderBytes()
+		{
+			SimpleRestaurantReceipt order = new SimpleRestaurantReceipt(1, 1, 1, 1, "Cashier", 1, DbParam, SystemType.CashDesk, Example.CashProfileId);
+			order.Open();
+			order.AddReceiptItem("1001");
+			return order.SerializeReceipt();
+		}
+
+		/// <summary>The same receipt with a Hashtable, a type no receipt holds, among its business variables.</summary>
+		private static byte[] WithOtherType(byte[] receipt)
+		{
+			BinaryFormatter formatter = new BinaryFormatter();
+			Receipt copy = (Receipt)formatter.Deserialize(new MemoryStream(receipt));
+			copy.ReceiptEnvironment.Add(Guid.Empty, new Hashtable());
+			MemoryStream result = new MemoryStream();
+			formatter.Serialize(result, copy);
+			return result.ToArray();
+		}
+
+		[Fact]
+		public void OrderBytesOpenInTheWrappersAndBytesHoldingAnotherTypeAreRefused()
+		{
+			Assert.Equal("4500 SerializationException SerializationException", Run(OrderBytesJob));
+		}
+
+		private static void OrderBytesJob()
+		{
+			Example.Start(DbParam);
+			byte[] order = OrderBytes();
+			string result = new SimpleRestaurantReceipt(1, 1, 1, 1, "Cashier", 1, order, DbParam, SystemType.CashDesk, Example.CashProfileId)
+				.ReceiptSum.DecimalAmount.ToString("0");
+			foreach (bool restaurant in new bool[] { true, false })
+			{
+				try
+				{
+					if (restaurant)
+						new SimpleRestaurantReceipt(1, 1, 1, 1, "Cashier", 1, WithOtherType(order), DbParam, SystemType.CashDesk, Example.CashProfileId);
+					else
+						new SimpleReceipt(1, 1, 1, 1, "Cashier", 1, WithOtherType(order), DbParam, SystemType.CashDesk, Example.CashProfileId);
+				}
+				catch (Exception ex)
+				{
+					result += " " + ex.GetType().Name;
+				}
+			}
+			FreshStart.Result = result;
+		}
+
+		[Fact]
+		public void PostponedOrderLoadsIntoTheDomainAndOneHoldingAnotherTypeIsRefused()
+		{
+			Assert.Equal("True False True False", Run(PostponedOrderJob,
+				"insert into CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) values (52, 1, 1)",     // CashPvg.UseRestaurant
+				"insert into CASHPROFILEPVG (CASHPROFILEPVGKEY, CASHPROFILEID, CASHPROFILEPVGVALUE) values (256, 1, 1)"));  // CashPvg.UseOfflineMode
+		}
+
+		private static void PostponedOrderJob()
+		{
+			CashDeskDomainService domain = Example.Start(DbParam);
+			byte[] order = OrderBytes();
+			FreshStart.Result = domain.Restaurant.LoadPostponedReceipt(order, "1") + " " + domain.Restaurant.LoadPostponedReceipt(WithOtherType(order), "2")
+				+ " " + domain.Market.LoadPostponedReceipt(order, "3") + " " + domain.Market.LoadPostponedReceipt(WithOtherType(order), "4");
 		}
 
 		[Fact]

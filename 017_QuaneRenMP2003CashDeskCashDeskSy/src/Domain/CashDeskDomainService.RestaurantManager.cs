@@ -322,6 +322,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                 {
                     MemoryStream inputStream = new MemoryStream(data);
                     BinaryFormatter deserializer = new BinaryFormatter();
+                    deserializer.Binder = new SerializedGraphBinder(typeof(RestaurantReceipt));
                     savedReceipt =
                             (RestaurantReceipt)deserializer.Deserialize(inputStream);
                     savedReceipt.InitAfterDeserialization(domainCommon, restaurantReceiptService, doNotCheckPrintError);

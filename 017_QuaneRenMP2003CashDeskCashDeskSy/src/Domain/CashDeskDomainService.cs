@@ -1570,7 +1570,7 @@ namespace QuaneRen.MP2003.CashDesk.CashDeskSys.Domain
                 Receipt savedReceipt = null;
                 try
                 {
-                    savedReceipt = (Receipt)new BinaryFormatter().Deserialize(new MemoryStream(receiptData));
+                    savedReceipt = (Receipt)new BinaryFormatter { Binder = new SerializedGraphBinder(typeof(Receipt)) }.Deserialize(new MemoryStream(receiptData));
                     savedReceipt.InitAfterDeserialization(domainCommon, true);
                 }
                 catch (Exception exception)
