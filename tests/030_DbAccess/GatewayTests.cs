@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using QuaneRen.MP2003.CommonUnits.DataAccess;
 using QuaneRen.MP2003.CommonUnits.Permissions;
 using QuaneRen.MP2003.DataProviders;
@@ -195,6 +197,24 @@ namespace QuaneRen.Tests.DbAccess
             Pack[] loaded = new PackGateway(contextManager, noRights).LoadByArtId(51);
             Assert.Single(loaded);
             Assert.Equal(99, loaded[0].UnitId);
+        }
+
+        [Fact]
+        public void BinaryPropertiesMappedFromTheirRowsComeBackThroughBinarySerialization()
+        {
+            DataTable rows = new DataTable();
+            rows.Columns.Add(SyncConst.BinaryProperty.BinPropertyKey, typeof(int));
+            rows.Columns.Add(SyncConst.BinaryData.BinaryDataId, typeof(int));
+            rows.Columns.Add(SyncConst.BinaryData.BinaryDataName, typeof(string));
+            rows.Columns.Add(SyncConst.BinaryData.BinaryDataVal, typeof(byte[]));
+            rows.Rows.Add((int)SyncConst.BinaryProperty.PropertyKey.keyImage, 7, "logo", new byte[] { 1, 2, 3 });
+            BinaryFormatter formatter = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream();
+            formatter.Serialize(stream, BinaryDataMapper.MapBinaryProperties(rows));
+            stream.Position = 0;
+
+            BinaryPropertyDictionary copy = (BinaryPropertyDictionary)formatter.Deserialize(stream);
+            Assert.Equal(new byte[] { 1, 2, 3 }, copy[SyncConst.BinaryProperty.PropertyKey.keyImage].Value);
         }
 
         [Fact]
