@@ -20,6 +20,7 @@ using QuaneRen.MP2003.ProcessingCashDesk.Services.ActionDocumentServiceManagemen
 using QuaneRen.MP2003.ProcessingCashDesk.SessionManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.WorkDayManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.DocumentPrint;
+using QuaneRen.MP2003.ProcessingCashDesk.Entities.ActionDocument;
 using QuaneRen.Tests.Firebird;
 using QuaneRen.Tests.Globals;
 using Xunit;
@@ -171,6 +172,11 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			result += " charge " + (charge != null);
 			if (charge != null)
 			{
+				charge.Controller.ChargeAccount(new Money(50m), PaymentType.Cash);
+				// resumed as after a failure between the server's credit and the saved flag: no second credit
+				ChargeAccountActionDocument charged = (ChargeAccountActionDocument)typeof(ChargeLoopController)
+					.GetField("actionDocument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(charge.Controller);
+				charged.BasicAccountCharged = false;
 				charge.Controller.ChargeAccount(new Money(50m), PaymentType.Cash);
 				charge.Controller.Exit();
 			}

@@ -366,12 +366,13 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
 
             Presenter.ShowWait(CultureStrings.ProcessingServerWait, delegate
             {
-                // A fresh Guid is made on every attempt, so a failure after the server processed
-                // the document but before the flag was saved leads to a second credit on rerun.
+                // The document ids are kept in the saved action document, so a rerun after a failure
+                // between the server's processing and the saved flag sends the same document, which
+                // the server does not post twice.
                 if (!actionDocument.BasicAccountCharged)
                 {
                     AddDocument addDocument = 
-                        new AddDocument(AccountDocSource.clickkassa, Guid.NewGuid(), BasicAccount.AccountID, actionDocument.PaymentSum.DecimalAmount);
+                        new AddDocument(AccountDocSource.clickkassa, actionDocument.BasicDocID, BasicAccount.AccountID, actionDocument.PaymentSum.DecimalAmount);
 
                     addDocument.SAreaID=Profile.SareaId;
                     addDocument.SystemID = Profile.CashDeskId;
@@ -386,7 +387,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop
                     actionDocument.BonusSum > new Money(0) && BonusAccount!=null)
                 {
                     AddDocument addDocument =
-                        new AddDocument(AccountDocSource.clickkassa, Guid.NewGuid(), BonusAccount.AccountID, actionDocument.BonusSum.DecimalAmount);
+                        new AddDocument(AccountDocSource.clickkassa, actionDocument.BonusDocID, BonusAccount.AccountID, actionDocument.BonusSum.DecimalAmount);
 
                     addDocument.SAreaID = Profile.SareaId;
                     addDocument.SystemID = Profile.CashDeskId;

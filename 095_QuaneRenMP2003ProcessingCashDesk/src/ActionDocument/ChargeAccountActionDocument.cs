@@ -31,6 +31,8 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.ActionDocument
 		/// </summary>
 		private bool documentSaved;					// документ сохранен в БД после печати
 		private bool isCanCancel = true;            // Возможно ли отменить документ 
+		private Guid basicDocID = Guid.NewGuid();	// документ пополнения основного счета
+		private Guid bonusDocID = Guid.NewGuid();	// документ пополнения бонусного счета
 
 		/// <summary>
 		/// Passes the client loader to the restored client. A null client is skipped.
@@ -139,6 +141,20 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.ActionDocument
 		{
 			get { return bonusSum; }
 			set { bonusSum = value; }
+		}
+		/// <summary>
+		/// Документ пополнения основного счета: один на все попытки
+		/// </summary>
+		public Guid BasicDocID
+		{
+			get { return basicDocID; }
+		}
+		/// <summary>
+		/// Документ пополнения бонусного счета: один на все попытки
+		/// </summary>
+		public Guid BonusDocID
+		{
+			get { return bonusDocID; }
 		}
 	}
 }
