@@ -12,12 +12,15 @@ using QuaneRen.MP2003.CommonUnits.DataAccess;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Services;
+using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
+using QuaneRen.Devices.BankTerminals;
 using QuaneRen.MP2003.CashDesk.CashDeskSys.Domain;
 using QuaneRen.MP2003.ProcessingCashDesk.CashDeskGUI.ClosedLoop;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.ClosedLoop;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.Profile;
+using QuaneRen.MP2003.ProcessingCashDesk.Controllers.ReceiptManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Controllers.WorkDayManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;
 using QuaneRen.MP2003.ProcessingCashDesk.Gateways;
@@ -43,7 +46,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		public void InvoicesOfAClientFoundByCardListTheReceiptsPaidFromHisAccountAnItemIsRefundedToItAndAnUnknownCardIsRefused()
 		{
 			Assert.Equal("invoices: unknown False card True Invoice client | 901: 1001 Bread 1 45.00; 1002 Kefir 2 80.00; refund True"
-				+ " | none chosen: open True True; bread: open False refund 45.00 printed True stored 2:0 4500 1:0 4500 0:1001 4500; account 14000"
+				+ " | none chosen: open True True; bread: open False refund 45.00 printed True stored 2:0 4500 1:0 4500 0:1001 4500; account 14000, cancelled by document type 3"
 				+ " | Card not found 0000000000000|Warning caption",
 				Array.Find(Results.Value, s => s.StartsWith("invoices:")));
 		}
@@ -182,6 +185,19 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 			foreach (DataRow row in dataBase.GetDir("ACCOUNT").Rows)
 				if (Convert.ToString(row["ACCOUNTID1"]) == "1911")
 					result += "; account " + Convert.ToDecimal(row["ACCOUNTSUM"]).ToString("0");
+			// the refund's payment cancelled, as a cancel of its receipt does: its parameters name the refund document
+			// (the account document whose parent is the sale's payment document), and a cancel document goes against it
+			string refundDoc = "", payment = Convert.ToString(GuidHelper.ToGuid(1902, 1));
+			PaymentData cancel = new PaymentData(receipt.Receipt.ReceiptSum, QuaneRen.MP2003.Globals.CashDesk.CashDeskPaymentType.BankCard, null,
+				PaymentAction.Cancel, Receipt.ReceiptType.Refund, null, null);
+			foreach (DataRow row in dataBase.GetDir("ACCOUNTDOC").Rows)
+				if (!(row["PARENTDOCID1"] is DBNull) && GuidHelper.ToGuid(Convert.ToInt64(row["PARENTDOCID1"]), Convert.ToInt64(row["PARENTDOCID2"])).ToString() == payment)
+					refundDoc = GuidHelper.ToGuid(Convert.ToInt64(row["ACCOUNTDOCID1"]), Convert.ToInt64(row["ACCOUNTDOCID2"])).ToString();
+			cancel.CardPaymentParameters = new PaymentParameters(receipt.Receipt.ReceiptSum, "", "", "", "", TransactionType.OperationCancel) { TransactionInfo = refundDoc };
+			new InvoiceReceiptController(session).BankTerminalPayment(cancel);
+			foreach (DataRow row in dataBase.GetDir("ACCOUNTDOC").Rows)
+				if (!(row["PARENTDOCID1"] is DBNull) && GuidHelper.ToGuid(Convert.ToInt64(row["PARENTDOCID1"]), Convert.ToInt64(row["PARENTDOCID2"])).ToString() == refundDoc)
+					result += ", cancelled by document type " + row["ACCOUNTDOCTYPE"];
 			if (view.Visible) view.Controller.Cancel();
 			hub.Hide();
 			return result + " | " + string.Join(";", Messages.GetRange(answered, Messages.Count - answered).ToArray());

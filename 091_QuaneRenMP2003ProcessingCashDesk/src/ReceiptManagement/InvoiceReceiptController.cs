@@ -51,10 +51,11 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.ReceiptManagement
                     }
                     Presenter.ShowWait(CultureStrings.ProcessingServerWait, () =>
                     {
-                        // A cancel of the payment (the receipt marks a refund of its whole sum on the same
-                        // work day so) cancels the referenced document entirely. Any other refund posts
-                        // a partial refund of Summa against it.
-                        if (paymentData.CardPaymentParameters.IsCancelPayment)
+                        // A cancel action, or a refund that cancels the payment (the receipt marks a refund
+                        // of its whole sum on the same work day so), cancels the referenced document
+                        // entirely. Any other refund posts a partial refund of Summa against it.
+                        if (paymentData.PaymentAction == QuaneRen.MP2003.CashDesk.CashDeskSys.Domain.PaymentAction.Cancel ||
+                            paymentData.CardPaymentParameters.IsCancelPayment)
                         {
                             CancelPayment(docIDToRefund);
                         }
