@@ -48,17 +48,18 @@ namespace QuaneRen.MP2003.DataProviders.MSSqlCEDataProvider
 		}
 		public void Open(System.Collections.Hashtable conParam,bool usePool,bool useSysLog)
 		{
+			// Outside the try, so the handlers below do not close the connection that is open.
+			if(IsOpened())
+			{
+				string errS=CultureStrings.ErrAlreadyConnected;
+
+				Log.Write(errS,Log.MessageType.Error,this);
+			
+				throw new MPDbException(errS);
+			}
+
 			try
 			{
-				if(IsOpened())
-				{
-					string errS=CultureStrings.ErrAlreadyConnected;
-
-					Log.Write(errS,Log.MessageType.Error,this);
-				
-					throw new MPDbException(errS);
-				}
-
 				this.useSysLog=useSysLog;
 
 				string connS=BuildConnectionString(conParam);

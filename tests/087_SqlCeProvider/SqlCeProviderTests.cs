@@ -90,6 +90,22 @@ namespace QuaneRen.Tests.SqlCe
         }
 
         [Fact]
+        public void SecondOpenIsRefusedAndLeavesTheConnectionOpen()
+        {
+            MSSqlCEDB ce = new MSSqlCEDB();
+            ce.Open(dbParams, false, false);
+            try
+            {
+                Assert.Throws<MPDbException>(() => ce.Open(dbParams, false, false));
+                Assert.True(ce.IsOpened());
+            }
+            finally
+            {
+                ce.Close();
+            }
+        }
+
+        [Fact]
         public void ReservePKCountsOnFromTheHolder()
         {
             db.ExecuteNonQuery("insert into PKHOLDER values ('DOC', 'DOCID', 10)");
