@@ -49,15 +49,16 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
 
         public void Open(Hashtable conParam, bool usePool, bool useSysLog)
         {
+            // Outside the try, so the handlers below do not close the connection that is open.
+            if (IsOpened())
+            {
+                string errMsg = CultureStrings.ErrAlreadyConnected;
+                Log.Write(errMsg, Log.MessageType.Error, this);
+                throw new MPDbException(errMsg);
+            }
+
             try
             {
-                if (IsOpened())
-                {
-                    string errMsg = CultureStrings.ErrAlreadyConnected;
-                    Log.Write(errMsg, Log.MessageType.Error, this);
-                    throw new MPDbException(errMsg);
-                }
-
                 // A failed SysLog check below throws after the connection is already open, so the
                 // catch blocks close it and clear the commands.
                 this.useSysLog = useSysLog;

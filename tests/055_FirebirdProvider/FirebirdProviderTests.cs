@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using QuaneRen.MP2003.DataProviders;
+using QuaneRen.MP2003.DataProviders.FirebirdDataProvider;
 using QuaneRen.MP2003.Globals;
 using Xunit;
 
@@ -26,9 +27,11 @@ namespace QuaneRen.Tests.Firebird
     public class FirebirdProviderTests : IClassFixture<FirebirdDbFixture>, IDisposable
     {
         private readonly MPBaseMediator db = new MPBaseMediator();
+        private readonly Hashtable dbParams;
 
         public FirebirdProviderTests(FirebirdDbFixture fixture)
         {
+            dbParams = fixture.Params;
             db.Open(fixture.Params);
         }
 
@@ -177,6 +180,22 @@ namespace QuaneRen.Tests.Firebird
             Assert.Equal(1, Convert.ToInt32(db.GetDir(SyncConst.DataSyncLog.TableName, 0, "SYSTEMID=11", "").Rows[0]["UPDATENUM"]));
             Assert.Equal(0, Convert.ToInt32(db.GetDir(SyncConst.DataSyncLog.TableName, 0, "SYSTEMID=12", "").Rows[0]["UPDATENUM"]));
             Assert.False(db.InTransaction());
+        }
+
+        [Fact]
+        public void SecondOpenIsRefusedAndLeavesTheConnectionOpen()
+        {
+            FirebirdDB fb = new FirebirdDB();
+            fb.Open(dbParams, false, false);
+            try
+            {
+                Assert.Throws<MPDbException>(() => fb.Open(dbParams, false, false));
+                Assert.True(fb.IsOpened());
+            }
+            finally
+            {
+                fb.Close();
+            }
         }
 
         [Fact]
