@@ -14,6 +14,7 @@ using QuaneRen.MP2003.ProcessingCashDesk.DeviceManagement;
 using QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.CommonUnits.DataAccess;
+using QuaneRen.MP2003.CommonUnits.Permissions;
 using QuaneRen.MP2003.CommonUnits.PresenterManagement;
 using QuaneRen.MP2003.CommonUnits.SessionManagement;
 using QuaneRen.MP2003.DataProviders;
@@ -106,7 +107,7 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		[Fact]
 		public void CashierLogsInWithHisPasswordAndAWrongPasswordIsRefused()
 		{
-			Assert.Equal("refused: Фактический кассир не найден; Cashier", Results.Value[0]);
+			Assert.Equal("refused: Фактический кассир не найден; Cashier; raised by the administrator", Results.Value[0]);
 		}
 
 		private static string LoginJob()
@@ -123,7 +124,25 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 				result = "refused: " + ex.Message + "; ";
 			}
 			login.Authorization("1111", null);
-			return result + SessionManager.Instance.CurrentSession.Cashier.Name;
+			result += SessionManager.Instance.CurrentSession.Cashier.Name;
+
+			// the permission-raise window asked for the supervisor's permission: the administrator's login (CashSPvg 62)
+			// grants it as the main login's administrator holds it
+			((IMPDbCommandExecuter)DataBaseService.GetUniqueInstance().GetOpenedConnect()).ExecuteNonQuery(
+				"INSERT INTO CASHPROFILESPVG (CASHPROFILESPVGKEY, CASHPROFILEID, CASHPROFILESPVGVALUE) VALUES (62, 1, '9090')");
+			new PCashProfileController(admin).LoadProfile();
+			CashierRisePermissionController rise = new CashierRisePermissionController(admin);
+			typeof(CashierRisePermissionController).GetField("permission", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(rise, CashDeskPermissions.GetPermission(CashierPermissions.Supervisor));
+			try
+			{
+				rise.Authorization("9090", null);
+				return result + "; raised by the administrator";
+			}
+			catch (PermissionException ex)
+			{
+				return result + "; " + ex.Message;
+			}
 		}
 	
 		[Fact]

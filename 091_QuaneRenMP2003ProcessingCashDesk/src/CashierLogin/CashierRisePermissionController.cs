@@ -34,11 +34,17 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.CashierLogin
         {
             if (string.IsNullOrEmpty(login))
                 return;
-            // The configured admin login gets an empty permission set and a stand-alone cashier
-            // with Id 0.
+            // The configured admin login gets the administrator's permissions of the main login and
+            // a stand-alone cashier with Id 0.
             if (login == this.Profile.Parameters[CashSPvg.SysAdmin])
             {
                 permissions = new Dictionary<CashierPermissions,bool>();
+                permissions.Add(CashierPermissions.CloseAllSessions, true);
+                permissions.Add(CashierPermissions.OpenAllSessions, true);
+                permissions.Add(CashierPermissions.Supervisor, true);
+                permissions.Add(CashierPermissions.AbleToReserved, true);
+                permissions.Add(CashierPermissions.CopyPaste, true);
+                permissions.Add(CashierPermissions.HaveGoodCashierAccount, true);
                 cashier = new Cashier(0, CultureStrings.Administrator, false, false, string.Empty, 0);
             }
             else
