@@ -35,13 +35,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.CashierLogin
 
             if (login == Profile.Parameters[CashSPvg.SysAdmin])
             {
-                permissions = new Dictionary<CashierPermissions, bool>();
-                permissions.Add(CashierPermissions.CloseAllSessions, true);
-                permissions.Add(CashierPermissions.OpenAllSessions, true);
-                permissions.Add(CashierPermissions.Supervisor, true);
-                permissions.Add(CashierPermissions.AbleToReserved, true);
-                permissions.Add(CashierPermissions.CopyPaste, true);
-                permissions.Add(CashierPermissions.HaveGoodCashierAccount, true);
+                permissions = AdministratorPermissions();
 
                 cashier = new Cashier(0, CultureStrings.Administrator, false, false, string.Empty, 0);
             }
@@ -89,6 +83,21 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.CashierLogin
             sessionManager.OpenSession(cashier, cashierPermissionChecker);
 
             Hide();
+        }
+
+        /// <summary>
+        /// The permissions of the configured administrator login.
+        /// </summary>
+        internal static Dictionary<CashierPermissions, bool> AdministratorPermissions()
+        {
+            Dictionary<CashierPermissions, bool> permissions = new Dictionary<CashierPermissions, bool>();
+            permissions.Add(CashierPermissions.CloseAllSessions, true);
+            permissions.Add(CashierPermissions.OpenAllSessions, true);
+            permissions.Add(CashierPermissions.Supervisor, true);
+            permissions.Add(CashierPermissions.AbleToReserved, true);
+            permissions.Add(CashierPermissions.CopyPaste, true);
+            permissions.Add(CashierPermissions.HaveGoodCashierAccount, true);
+            return permissions;
         }
     }
 }

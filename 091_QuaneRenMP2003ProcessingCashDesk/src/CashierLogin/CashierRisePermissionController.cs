@@ -38,13 +38,7 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Controllers.CashierLogin
             // a stand-alone cashier with Id 0.
             if (login == this.Profile.Parameters[CashSPvg.SysAdmin])
             {
-                permissions = new Dictionary<CashierPermissions,bool>();
-                permissions.Add(CashierPermissions.CloseAllSessions, true);
-                permissions.Add(CashierPermissions.OpenAllSessions, true);
-                permissions.Add(CashierPermissions.Supervisor, true);
-                permissions.Add(CashierPermissions.AbleToReserved, true);
-                permissions.Add(CashierPermissions.CopyPaste, true);
-                permissions.Add(CashierPermissions.HaveGoodCashierAccount, true);
+                permissions = CashierLoginController.AdministratorPermissions();
                 cashier = new Cashier(0, CultureStrings.Administrator, false, false, string.Empty, 0);
             }
             else
