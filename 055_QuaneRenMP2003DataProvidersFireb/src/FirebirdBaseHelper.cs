@@ -470,6 +470,10 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
 				return FbDbType.Date;
 			else if (typeName.ToLower()=="timestamp") 
 				return FbDbType.TimeStamp;
+			else if (typeName.ToLower()=="time") 
+				return FbDbType.Time;
+			else if (typeName.ToLower()=="boolean") 
+				return FbDbType.Boolean;
 			else if (typeName.ToLower()=="double") 
 				return FbDbType.Double;
 			else if (typeName.ToLower()=="float") 
@@ -534,7 +538,11 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
 					return typeof(decimal);
 
 				case FbDbType.Float:
+				case FbDbType.Double:
 					return typeof(double);
+
+				case FbDbType.Boolean:
+					return typeof(bool);
 
 				case FbDbType.Guid:
 					return typeof(Guid);

@@ -138,6 +138,25 @@ namespace QuaneRen.Tests.Firebird
         }
 
         [Fact]
+        public void UpdateDirWritesTimeAndBooleanColumns()
+        {
+            db.ExecuteNonQuery("create table TIMED (ID integer not null primary key, T time, B boolean)");
+            DataTable t = db.GetDirSchema("TIMED");
+            object[] row = { 1, new TimeSpan(3, 4, 5), true };
+            t.Rows.Add(row);
+
+            Assert.Equal(1, db.UpdateDir(t));
+            Assert.Equal(row, db.GetDir("TIMED").Rows[0].ItemArray);
+        }
+
+        [Fact]
+        public void DoubleColumnTypeHasItsClrType()
+        {
+            Type helper = typeof(FirebirdDB).Assembly.GetType("QuaneRen.MP2003.DataProviders.FirebirdDataProvider.FireBirdBaseHelper");
+            Assert.Equal(typeof(double), helper.GetMethod("GetTypeBySql").Invoke(null, new object[] { FirebirdSql.Data.FirebirdClient.FbDbType.Double }));
+        }
+
+        [Fact]
         public void UpdateDirStoresNumbersGivenForTextColumns()
         {
             db.ExecuteNonQuery("create table CODES (ID integer not null primary key, CODE varchar(20))");
