@@ -672,7 +672,7 @@ namespace QuaneRen.MP2003.DataProviders.FirebirdDataProvider
 				case DbType.Boolean: return FbDbType.Boolean;
 				case DbType.Byte: return FbDbType.SmallInt;
 				case DbType.Date: return FbDbType.Date;
-				case DbType.DateTime: return FbDbType.Date;
+				case DbType.DateTime: return FbDbType.TimeStamp;
 				case DbType.Decimal: return FbDbType.Decimal;
 				case DbType.Double: return FbDbType.Double;
 				case DbType.Int16: return FbDbType.SmallInt;
