@@ -2977,8 +2977,8 @@ namespace CalsaTec
                     }
                     foreach (var status in statuses)
                     {
-                        // This tests status byte 32, the same test used by DemoMode.
-                        if (status == 32) 
+                        // Status 7 is bit 6 of the status byte, Status6 (fiscal mode) in the status texts.
+                        if (status == 7) 
                             return true;
                     }
                     return false;

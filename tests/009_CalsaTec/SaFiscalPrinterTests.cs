@@ -34,6 +34,7 @@ namespace QuaneRen.Tests.Printers
 			public readonly Dictionary<byte, byte[]> Parameters = new Dictionary<byte, byte[]>();
 			public Commands Refused = (Commands)0;
 			public byte Error;
+			public byte Status;
 			public bool BadCrc;
 
 			public PrinterEnd(PtyPair pty)
@@ -93,7 +94,7 @@ namespace QuaneRen.Tests.Printers
 				lock (Frames)
 					Frames.Add(cmd + " " + Hex(data));
 
-				List<byte> reply = new List<byte> { cmd == Refused ? Error : (byte)0, 0 };
+				List<byte> reply = new List<byte> { cmd == Refused ? Error : (byte)0, Status };
 				if (cmd == Commands.VR)
 					reply.AddRange(new byte[] { 0x12, 0x34, 0x20 });
 				else if (cmd == Commands.IC)
@@ -152,6 +153,13 @@ namespace QuaneRen.Tests.Printers
 					// decimal places, line width, version, three barcode settings, status, currency, decimal places
 					printer.Open(pty.Port);
 					Assert.Equal(new[] { "GP 28", "GP 1A", "VR ", "EC 31443737303100", "EC 31443638353000", "EC 31443438303200", "IC ", "GP 2A", "GP 28" }, end.Take());
+
+					// bit 6 of the status byte, the fiscal mode, tells the fiscal mode alone
+					end.Status = 0x40;
+					Assert.True(printer.FiscalMode);
+					Assert.False(printer.DemoMode);
+					end.Status = 0;
+					end.Take();
 
 					// the payment names go into the block's credit counters once
 					Dictionary<PaymentType, string> names = new Dictionary<PaymentType, string>();
