@@ -161,5 +161,20 @@ namespace QuaneRen.Tests.InvoiceWebEditor
 			Assert.Null(checkId);
 			Assert.Equal(before, Convert.ToInt32(gate.Execute("select count(*) from WGINVOICE")));
 		}
+
+		/// <summary>A save that gets no answer (nothing on the port) is refused with code -1, the site's unknown error.</summary>
+		[Fact]
+		public void ASaveWithNoAnswerIsRefused()
+		{
+			SalesArea shop = data.GetSalesAreas()[0];
+			Group food = new GroupsContainer(data.GetGroups().ToArray()).RootGroups[0];
+			Basket basket = new Basket();
+			basket.AddArticlePack(data.GetExtendedArticleBases(shop, data.GetGroupArticles(shop, food))[0].DefaultPack, new Quantity(1));
+			HttpDataAccess noGate = new HttpDataAccess("127.0.0.1", QuaneRen.Tests.WebSites.WebSite.FreePort(), 3000, "InvoiceWebEditor");
+			string checkId;
+			int resultCode;
+			Assert.False(noGate.SaveReceipt(shop, basket.CapturedArticlePacks, "1111", null, out checkId, out resultCode));
+			Assert.Equal(-1, resultCode);
+		}
 	}
 }

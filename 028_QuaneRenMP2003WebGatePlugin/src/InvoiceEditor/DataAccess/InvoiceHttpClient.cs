@@ -118,14 +118,20 @@ namespace QuaneRen.MP2003.WebGate.Plugin.InvoiceEditor.DataAccess
 		}
 
 		/// <summary>
-		/// A failed call leaves the DataSet null, and a missing ResultCodeSection gives a null
-		/// table. Both throw here and are not handled. CheckID is optional, and result is null
-		/// without it.
+		/// A failed call leaves the DataSet null and gives result code -1 with a null result. A
+		/// missing ResultCodeSection gives a null table, which throws here and is not handled.
+		/// CheckID is optional, and result is null without it.
 		/// </summary>
 		public void GetSaveReceiptResponseResponse(HttpClientRequest request, out Int32 resultCode, out String result)
 		{
 			DataSet resultDataSet;
 			GetResponse(request, out resultDataSet);
+			if (resultDataSet == null)
+			{
+				resultCode = -1;
+				result = null;
+				return;
+			}
 
 			var resultCodeData = resultDataSet.Tables["ResultCodeSection"];
 			resultCode = Convert.ToInt32(resultCodeData.Rows[0]["ResultCode"]);

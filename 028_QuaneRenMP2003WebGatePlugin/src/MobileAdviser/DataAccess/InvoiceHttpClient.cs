@@ -134,13 +134,19 @@ namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.DataAccess
             resultQuery = resultDataSet.Tables[2];
         }
         /// <summary>
-        /// Uses the dataset without a null check, so a failed call from GetResponse surfaces here
-        /// as an exception. The result-code table must have at least one row.
+        /// A failed call from GetResponse (no dataset) gives result code -1 and a null result. The
+        /// result-code table must have at least one row.
         /// </summary>
         public void GetSaveReceiptResponse(HttpClientRequest request, out int resultCode, out string result)
         {
             DataSet dataSet;
             GetResponse(request, out dataSet);
+            if (dataSet == null)
+            {
+                resultCode = -1;
+                result = null;
+                return;
+            }
 
             // The result-code table must exist and hold at least one row.
             DataTable resultCodeTable = dataSet.Tables[WGWebCashDesk.Support.PluginConst.ResultCodeTableName];
@@ -166,6 +172,12 @@ namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.DataAccess
         {
             DataSet dataSet;
             GetResponse(request, out dataSet);
+            if (dataSet == null)
+            {
+                resultCode = -1;
+                result = null;
+                return;
+            }
 
             DataTable resultCodeTable = dataSet.Tables[WGWebCashDesk.Support.PluginConst.ResultCodeTableName];
             resultCode = Convert.ToInt32(resultCodeTable.Rows[0][WGWebCashDesk.Support.PluginConst.ResultCodeSectionName]);
@@ -182,12 +194,17 @@ namespace QuaneRen.MP2003.WebGate.Plugin.MobileAdviser.DataAccess
         }
 
         /// <summary>
-        /// Uses the dataset without a null check, so a failed call surfaces here as an exception.
+        /// A failed call (no dataset) gives result code -1.
         /// </summary>
         public void GetUserAuthenticationResponse(HttpClientRequest request, out int resultCode)
         {
             DataSet dataSet;
             GetResponse(request, out dataSet);
+            if (dataSet == null)
+            {
+                resultCode = -1;
+                return;
+            }
             DataTable resultCodeTable = dataSet.Tables[WGWebCashDesk.Support.PluginConst.ResultCodeTableName];
             resultCode = Convert.ToInt32(resultCodeTable.Rows[0][WGWebCashDesk.Support.PluginConst.ResultCodeSectionName]);
         }
