@@ -40,6 +40,24 @@ namespace QuaneRen.Tests.Documents
 			Assert.Equal("10 Insert", result);
 		}
 
+		[Fact]
+		public void ClearingAWarehouseNullsItsIDAndEmptiesItsNameOnly()
+		{
+			Type helper = typeof(Document).Assembly.GetType("QuaneRen.MP2003.Documents.Domain.DomainDocumentHelper");
+			string result = "";
+			foreach (string method in new string[] { "ClearPrimaryWarehouseHeader", "ClearSecondaryWarehouseHeader" })
+			{
+				DocumentDataSet ds = new DocumentDataSet();
+				foreach (DocumentHeaderKey key in new DocumentHeaderKey[] { DocumentHeaderKey.PrimaryWarehouseID, DocumentHeaderKey.PrimaryWarehouseName,
+					DocumentHeaderKey.SecondaryWarehouseID, DocumentHeaderKey.SecondaryWarehouseName })
+					ds.LOCALDOCHEADER.Rows.Add(10, (int)key, "w" + (int)key);
+				helper.GetMethod(method).Invoke(null, new object[] { ds.LOCALDOCHEADER });
+				foreach (DocumentDataSet.LOCALDOCHEADERRow row in ds.LOCALDOCHEADER.Rows)
+					result += (row.IsFIELDVALUENull() ? "null" : "'" + row.FIELDVALUE + "'") + " ";
+			}
+			Assert.Equal("null '' 'w65' 'w66' 'w14' 'w30' null '' ", result);
+		}
+
 		static DocumentDataSet NewDocument()
 		{
 			DocumentDataSet ds = new DocumentDataSet();

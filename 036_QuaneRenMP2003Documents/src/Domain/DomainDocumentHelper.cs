@@ -614,7 +614,7 @@ namespace QuaneRen.MP2003.Documents.Domain
 				{
 					headerRow.SetFIELDVALUENull();
 				}
-				if ((DocumentHeaderKey)headerRow.FIELDKEY == DocumentHeaderKey.CurWarehouseID)
+				if ((DocumentHeaderKey)headerRow.FIELDKEY == DocumentHeaderKey.PrimaryWarehouseName)
 				{
 					headerRow.FIELDVALUE = "";
 				}
@@ -629,11 +629,11 @@ namespace QuaneRen.MP2003.Documents.Domain
 		{
 			foreach (DocumentDataSet.LOCALDOCHEADERRow headerRow in header.Rows)
 			{
-				if ((DocumentHeaderKey)headerRow.FIELDKEY == DocumentHeaderKey.SrcWarehouseID)
+				if ((DocumentHeaderKey)headerRow.FIELDKEY == DocumentHeaderKey.DestWarehouseId)
 				{
 					headerRow.SetFIELDVALUENull();
 				}
-				if ((DocumentHeaderKey)headerRow.FIELDKEY == DocumentHeaderKey.SrcWarehouseID)
+				if ((DocumentHeaderKey)headerRow.FIELDKEY == DocumentHeaderKey.SecondaryWarehouseName)
 				{
 					headerRow.FIELDVALUE = "";
 				}
