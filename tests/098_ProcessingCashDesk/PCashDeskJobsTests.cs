@@ -161,6 +161,15 @@ namespace QuaneRen.Tests.ProcessingCashDesk
 		}
 
 		[Fact]
+		public void DeviceParametersOfEveryTypeSavedAreReadBack()
+		{
+			Device printer = new Device(-1, "Printer", QuaneRen.Devices.DeviceType.PRINTER, new QuaneRen.Devices.Port());
+			printer.SaveDeviceParameters(new[] { new Parameter(1, true), new Parameter(2, 9, 0, 99, ""), new Parameter(3, "B", new[] { "A", "B" }, "") });
+			Parameter[] read = printer.GetDeviceParameters(new[] { new Parameter(1, false), new Parameter(2, 0, 0, 99, ""), new Parameter(3, "A", new[] { "A", "B" }, "") });
+			Assert.Equal("True 9 B", read[0].BoolVal + " " + read[1].IntValue + " " + read[2].StringValue);
+		}
+
+		[Fact]
 		public void UnknownCardNumberFindsNoCard()
 		{
 			Assert.Equal("null", Run(UnknownCardJob));

@@ -139,19 +139,23 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
         /// <param name="parametersForSave">Параметры устройства</param>
         public void SaveDeviceParameters(ICollection<Parameter> parametersForSave)
         {
-            // Values are stored as text. BOOL is written as "True" or "False", and BYTE and WORD
-            // as decimal numbers. Any other type is not written and keeps its previous value.
+            // Values are stored as text. BOOL is written as "True" or "False", and Int, IntEnum,
+            // BYTE and WORD as decimal numbers. Any other type is not written and keeps its
+            // previous value.
             foreach (Parameter parameter in parametersForSave)
                 switch (parameter.Type)
                 {
                     case Parameter.ParametrType.BOOL:
                         parameters[parameter.Key] = parameter.BoolVal.ToString();
                         break;
+                    case Parameter.ParametrType.Int:
+                    case Parameter.ParametrType.IntEnum:
                     case Parameter.ParametrType.BYTE:
                     case Parameter.ParametrType.WORD:
                         parameters[parameter.Key] = parameter.IntValue.ToString();
                         break;
                     case Parameter.ParametrType.STRING:
+                    case Parameter.ParametrType.StringEnum:
                     case Parameter.ParametrType.DWORD:
                         parameters[parameter.Key] = parameter.StringValue;
                         break;
@@ -180,8 +184,9 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
                             if (parameters.ContainsKey(parameter.Key))
                             {
                                 // A stored null becomes an empty string; a list of strings keeps its
-                                // text. Other types are parsed as int, and text that does not parse
-                                // leaves the default value in place.
+                                // text. BOOL is parsed from the "True"/"False" that SaveDeviceParameters
+                                // writes, other types as int; text that does not parse leaves the
+                                // default value in place.
                                 if (parameter.Type == Parameter.ParametrType.STRING || parameter.Type == Parameter.ParametrType.DWORD
                                     || parameter.Type == Parameter.ParametrType.StringEnum)
                                 {
@@ -189,6 +194,12 @@ namespace QuaneRen.MP2003.ProcessingCashDesk.Entities.Profile
                                         parameter.StringValue = string.Empty;
                                     else
                                         parameter.StringValue = parameters[parameter.Key];
+                                }
+                                else if (parameter.Type == Parameter.ParametrType.BOOL)
+                                {
+                                    bool bValue;
+                                    if (bool.TryParse(parameters[parameter.Key], out bValue))
+                                        parameter.BoolVal = bValue;
                                 }
                                 else
                                 {
