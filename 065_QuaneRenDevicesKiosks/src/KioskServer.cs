@@ -211,7 +211,7 @@ namespace QuaneRen.Devices.Kiosks {
 		#endregion
 		
 		/// <summary>
-		/// A second connection from a MAC already in the table is logged and skipped, leaving the
+		/// A second connection from a MAC already in the table is logged and closed, leaving the
 		/// first kiosk active.
 		/// </summary>
 		private void OnSocketServerAccept(object sender, AcceptEventArgs args) {
@@ -219,6 +219,7 @@ namespace QuaneRen.Devices.Kiosks {
 				string error = string.Format(CultureStrings.
 					ClientMACDouble, args.SocketClient.RemoteMACAddress);
 				Log.Write(error, Log.MessageType.Error);
+				args.SocketClient.Close();
 				return;
 			}
 			

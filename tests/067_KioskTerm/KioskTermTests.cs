@@ -70,6 +70,36 @@ namespace QuaneRen.Tests.KioskTerm
             }
         }
 
+        [Fact]
+        public void SecondConnectionFromAConnectedKioskIsClosed()
+        {
+            IKioskServer server = (IKioskServer)DeviceInfo.GetDriver(DeviceType.KioskServer, "A5EBD77C-9829-4c88-8737-C61BF63A6E36");
+            ManualResetEvent connected = new ManualResetEvent(false);
+            server.Connected += (s, e) => connected.Set();
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server.Open(new Port(PortType.Tcp, port, "127.0.0.1"));
+            TermNetEmulator kiosk = new TermNetEmulator();
+            TcpClient second = new TcpClient();
+            try
+            {
+                kiosk.Start(IPAddress.Loopback, port);
+                Assert.True(connected.WaitOne(5000));
+                // Loopback kiosks share one MAC: the second connection is a duplicate, its socket closed
+                second.Connect(IPAddress.Loopback, port);
+                second.ReceiveTimeout = 5000;
+                Assert.Equal(0, second.GetStream().Read(new byte[1], 0, 1));
+            }
+            finally
+            {
+                second.Close();
+                kiosk.Stop();
+                server.Close();
+            }
+        }
+
         static bool Shown(List<string> shown, string text)
         {
             lock (shown)
