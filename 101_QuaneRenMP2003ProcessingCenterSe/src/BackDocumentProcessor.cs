@@ -71,6 +71,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
                         endProcessForAccounts = true;
                     }
 
+                    int leftRowCount = 0;
                     foreach (DataRow rowBackTrans in backTransDir.Rows)
                     {
                         if (IsTerminated)
@@ -78,7 +79,17 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
                             throw new AbortException(CultureStrings.OperationAborted);
                         }
 
-                        ProcessDocument(rowBackTrans);
+                        if (!ProcessDocument(rowBackTrans))
+                        {
+                            leftRowCount++;
+                        }
+                    }
+
+                    // A batch whose rows all stayed in the queue would come back unchanged; this
+                    // batch is the last one and its rows are tried again on the next run.
+                    if (leftRowCount == backTransDir.Rows.Count)
+                    {
+                        endProcessForAccounts = true;
                     }
 
 
@@ -134,7 +145,10 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
         #endregion
 
         #region Private
-        private void ProcessDocument(DataRow rowBackTrans)
+        /// <summary>
+        /// Returns false when the row stays in the queue: a timeout or an unexpected error.
+        /// </summary>
+        private bool ProcessDocument(DataRow rowBackTrans)
         {
             try
             {
@@ -155,6 +169,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
                 IMPDbCommandExecuter commandExecuter = (IMPDbCommandExecuter)dataBase;
                 commandExecuter.ExecuteNonQuery(delTransQuery);
+                return true;
             }
             catch (TimeoutException ex)
             {
@@ -163,6 +178,9 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
             catch (ProcessingException ex)
             {
                 Log.Write(ex, Log.MessageType.Warning);
+                // BackDocumentAction has written the row to the import log, so the queue no longer
+                // returns it.
+                return true;
             }
             catch (Exception ex)
             {
@@ -172,6 +190,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 
                 SendInfo(ex.Message);
             }
+            return false;
         }
 
         private void SaveTransLog(DataRow rowBackTrans, String msg, LogEventCodes.ProcessingServer errorCode)

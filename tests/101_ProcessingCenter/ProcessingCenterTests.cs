@@ -188,6 +188,29 @@ namespace QuaneRen.Tests.ProcessingCenter
             Assert.Equal(40m, WaitForSum(pc.Root, account, 40m));
         }
 
+        // A back document the import fails on (it names no client) stays queued; with one row a batch and no
+        // batch limit the run still ends, and the client totals that follow it are made (client 7).
+        [Fact]
+        public void FailingBackDocumentStaysQueuedAndTheRunGoesOn()
+        {
+            const string id = "'a7000000-0000-0000-0000-000000000001'";
+            pc.RootScalar("insert into BACKACCOUNTTRANS (BACKACCOUNTTRANSID, CURRENCYID, ACCOUNTTYPEID, TRANSTYPE, TRANSSUM, AUTOCREATEACCOUNT, ACCOUNTDOCSOURCE) " +
+                "values (" + id + ", 1, 3, 1, 10, 0, 2)", "");
+            try
+            {
+                pc.RestartRoot("<Settings><Parameter>RequestProcessingDirPacketLimit</Parameter><Value>0</Value></Settings>" +
+                    "<Settings><Parameter>RequestProcessingPacketRecordsLimit</Parameter><Value>1</Value></Settings>");
+                Post(pc.Root, new AddDocument(AccountDocSource.CashDesk, Guid.NewGuid(), pc.Root.OpenAccount(Accumulation, Uah, 7, "after a failed row", false), 25));
+                Assert.Equal("25", WaitForRoot("select CLNTSUM from PCCLNTSUM S join ACCOUNT A on A.CLNTID=S.CLNTID where A.DESCRIPTION=@DESCRIPTION",
+                    "after a failed row", "25"));
+                Assert.Equal(1, Convert.ToInt32(pc.RootScalar("select count(*) from BACKACCOUNTTRANS where BACKACCOUNTTRANSID=" + id, "")));
+            }
+            finally
+            {
+                pc.RootScalar("delete from BACKACCOUNTTRANS where BACKACCOUNTTRANSID=" + id, "");
+            }
+        }
+
         [Fact]
         public void ClientTotalsFollowTheClubsAccumulationAndBonusAccounts()
         {
