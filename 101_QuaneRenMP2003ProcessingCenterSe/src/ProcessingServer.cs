@@ -86,11 +86,12 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 			// interleave with a stop or with a running check from another thread.
 			lock (guard)
 			{
+				// проверяем, не запущен ли сервис
+				// Checked before the try, so the handler below does not stop the running core.
+				if (IsRunning) throw new ProcessingException(CultureStrings.ProcessingServerAlreadyRunning);
+
 				try
 				{
-					// проверяем, не запущен ли сервис
-					if (IsRunning) throw new ProcessingException(CultureStrings.ProcessingServerAlreadyRunning);
-
 					QuaneRen.Globals.Log.Write(CultureStrings.ProcessingServerStarting, QuaneRen.Globals.Log.MessageType.Notice, MPLogInfoHolder.GetLogInfo(LogEventCodes.ProcessingServer.Info));
 
 					// создаем ядро соответсвующего типа
@@ -124,8 +125,7 @@ namespace QuaneRen.MP2003.ProcessingCenter.Service
 				{
 					QuaneRen.Globals.Log.Write(exc, MPLogInfoHolder.GetLogInfo(LogEventCodes.ProcessingServer.ProcessingException));
 					// On any failure the partly built core is stopped and unsubscribed before the
-					// exception is rethrown to the caller; a second Start call while running also
-					// passes through here and stops the running core.
+					// exception is rethrown to the caller.
 					Stop();
 					throw;
 				}

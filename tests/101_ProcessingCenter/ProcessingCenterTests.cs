@@ -1,10 +1,14 @@
 using System;
+using System.IO;
 using System.Threading;
+using QuaneRen.Globals;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.Entities;
 using QuaneRen.MP2003.ProcessingCenter;
 using QuaneRen.MP2003.ProcessingCenter.AccountManagement;
 using QuaneRen.MP2003.ProcessingCenter.Service;
+using QuaneRen.MP2003.ProcessingCenter.Settings;
+using QuaneRen.Tests.Globals;
 using Xunit;
 
 namespace QuaneRen.Tests.ProcessingCenter
@@ -209,6 +213,36 @@ namespace QuaneRen.Tests.ProcessingCenter
             {
                 pc.RootScalar("delete from BACKACCOUNTTRANS where BACKACCOUNTTRANSID=" + id, "");
             }
+        }
+
+        // A second Start of the running server is refused and leaves it running (a branch without its
+        // database, in a process of its own).
+        [Fact]
+        public void SecondStartLeavesTheRunningServerRunning()
+        {
+            Assert.Equal("refused, running", FreshStart.Run(AppDomain.CurrentDomain.BaseDirectory, StartTwice, null));
+        }
+
+        private static void StartTwice()
+        {
+            FileSettings.Init(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml"));
+            SettingsContainer settings = new SettingsContainer();
+            settings.SynchronizationSettings.Port = 5042;
+            settings.SynchronizationSettings.ThreadPoolSize = 1;
+            settings.DeliverySettings.AccountServerAddress = "127.0.0.1:5043";
+            settings.DeliverySettings.AccountServerSynchronizationPeriod = 60000;
+            ProcessingServer.Instance.Start(settings);
+            string result = "";
+            try
+            {
+                ProcessingServer.Instance.Start(settings);
+            }
+            catch (ProcessingException)
+            {
+                result = "refused, ";
+            }
+            FreshStart.Result = result + (ProcessingServer.Instance.IsRunning ? "running" : "stopped");
+            ProcessingServer.Instance.Stop();
         }
 
         [Fact]
