@@ -247,8 +247,15 @@ namespace QuaneRen.MP2003.MobileDataServer.Service.ReportMailer.InternalAction
             finally
             {
                 // Runs even when the export never created the file; File.Delete does not throw for
-                // a missing file.
-                File.Delete(tempReportFileName);
+                // a missing file, but does for a missing folder, which Dispose may have deleted
+                // under this thread.
+                try
+                {
+                    File.Delete(tempReportFileName);
+                }
+                catch (DirectoryNotFoundException)
+                {
+                }
             }
         }
 
