@@ -1,14 +1,18 @@
 using System;
 using System.Collections;
+using System.Data;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using QuaneRen.Globals;
+using QuaneRen.Globals.Units;
+using QuaneRen.MP2003.CommonUnits.ConstructorBasedMapping.Converters;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.WebGate;
 using QuaneRen.MP2003.WebGate.Host;
+using QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.CustomParameterCreators;
 using QuaneRen.Tests.Firebird;
 using QuaneRen.Tests.MobileDataServer;
 using FirebirdSql.Data.FirebirdClient;
@@ -112,6 +116,19 @@ namespace QuaneRen.Tests.WebGateCashDeskPlugin
 		private static string Values(string answer)
 		{
 			return Regex.Replace(answer, @"<\w+ />", "");
+		}
+
+		[Fact]
+		public void AQuantityWithConvertersKeepsItsPartialType()
+		{
+			DataTable packs = new DataTable();
+			packs.Columns.Add("Quantity");
+			packs.Columns.Add("QuantityType");
+			packs.Columns.Add("QuantityPackType");
+			packs.Rows.Add("1500", "2", "1");
+			Quantity quantity = (Quantity)new QuantityParameterCreator("Quantity", "QuantityType", "QuantityPackType",
+				new DbNullToNullConverter()).CreateParameter(packs.Rows[0]);
+			Assert.Equal(Quantity.PartialTypes.Half, quantity.PartialType);
 		}
 
 		[Fact]

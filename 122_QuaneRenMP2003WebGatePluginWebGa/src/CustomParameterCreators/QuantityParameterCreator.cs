@@ -29,12 +29,17 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebGateCashDeskPlugin.CustomParameterCr
             this.quantutyTypeFieldName = quantutyTypeFieldName;
         }
 
-        public QuantityParameterCreator(string fieldName, string quantutyTypeFieldName, params CustomConverter[] customConverters):base(fieldName,DataType.Decimal,customConverters)
+        public QuantityParameterCreator(string fieldName, string quantutyTypeFieldName, string quantityPackTypeFieldName, params CustomConverter[] customConverters):base(fieldName,DataType.Decimal,customConverters)
         {
             if (quantutyTypeFieldName == null)
             {
                 throw new ArgumentNullException("quantutyTypeFieldName");
             }
+            if (quantityPackTypeFieldName == null)
+            {
+                throw new ArgumentNullException("quantityPackTypeFieldName");
+            }
+            this.quantityPackTypeFieldName = quantityPackTypeFieldName;
             this.quantutyTypeFieldName = quantutyTypeFieldName;
         }
 
