@@ -15,6 +15,9 @@ namespace QuaneRen.MP2003.WebGate
         /// <returns>Массив сегментов URL.</returns>
         public static string[] GetSegments(string url)
         {
+            // The query string is discarded, so "a/b?x=1" is treated as "a/b".
+            string[] paramElems = url.Split(paramDelimiter);
+            url = paramElems[0];
             string[] schemeElems = url.Split(schemeDelimiter, StringSplitOptions.None);
             if (schemeElems.Length > 2)
             {
@@ -24,9 +27,6 @@ namespace QuaneRen.MP2003.WebGate
             {
                 url = schemeElems[1];
             }
-            // The query string is discarded, so "a/b?x=1" is treated as "a/b".
-            string[] paramElems = url.Split(paramDelimiter);
-            url = paramElems[0];
             // The first element is the host, or empty when the URL starts with "/". It is always
             // replaced by the root "/".
             string[] segments = url.Split(segmentsDelimiter);

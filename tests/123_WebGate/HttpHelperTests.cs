@@ -24,6 +24,13 @@ namespace QuaneRen.Tests.WebGate
 		}
 
 		[Fact]
+		public void AnAddressInTheQueryLeavesThePathAlone()
+		{
+			Assert.Equal("ReadReceipt", HttpHelper.GetMethodName("http://127.0.0.1:8080/A1B69ED3/ReadReceipt?Back=http://host/a"));
+			Assert.Equal("A1B69ED3", HttpHelper.GetServiceName("/A1B69ED3/ReadReceipt?Back=http://host/a"));
+		}
+
+		[Fact]
 		public void ASecondSchemeSeparatorIsRejected()
 		{
 			Assert.Throws<ArgumentException>(() => HttpHelper.GetSegments("http://a//b"));
