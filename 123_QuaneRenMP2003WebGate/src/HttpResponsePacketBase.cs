@@ -30,12 +30,13 @@ namespace QuaneRen.MP2003.WebGate
         {
             this.statusCode = statusCode;
             this.entityBody = entityBody;
-            // Content-Length is computed from the body before the caller's headers are copied in.
-            SetContentLength();
             if (headers != null)
             {
                 this.headers.Add(headers);
             }
+            // Content-Length is computed from the body after the caller's headers are copied in,
+            // so it replaces a Content-Length the caller gave.
+            SetContentLength();
         }
         /// <summary>Статус ответа.</summary>
         public int StatusCode
