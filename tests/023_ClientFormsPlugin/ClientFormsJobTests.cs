@@ -68,7 +68,7 @@ namespace QuaneRen.Tests.ClientFormsPlugin
 			{
 				string items = "<DocumentElement>" +
 					"<ClientFormItemBaseTable><ClientFormId>1</ClientFormId><ClientFormItemId>1</ClientFormItemId><ClientId>1</ClientId><Value>1990-05-01</Value></ClientFormItemBaseTable>" +
-					"<ClientFormItemBaseTable><ClientFormId>1</ClientFormId><ClientFormItemId>2</ClientFormItemId><ClientId>1</ClientId><Value>Kefir</Value></ClientFormItemBaseTable>" +
+					"<ClientFormItemBaseTable><ClientFormId>1</ClientFormId><ClientFormItemId>2</ClientFormItemId><ClientId>1</ClientId><Value>Milk &amp; kefir</Value></ClientFormItemBaseTable>" +
 					"</DocumentElement>";
 				FreshStart.Result = new string[] {
 					Call("LoadClientForms?SAreaId=1", null),
@@ -154,7 +154,8 @@ namespace QuaneRen.Tests.ClientFormsPlugin
 			Assert.Contains("<ResultCode>1</ResultCode>", r[3]);
 			Assert.Contains("<ClientFormItemId>2</ClientFormItemId><ClientId>1</ClientId><FormItem>Favourite goods</FormItem>", r[4]);
 			Assert.Contains("<ResultCode>0</ResultCode>", r[5]);
-			Assert.Equal("1/2/1=1990-05-01;1/2/2=Kefir;", answers);
+			// an encoded '&' stays inside its value
+			Assert.Equal("1/2/1=1990-05-01;1/2/2=Milk & kefir;", answers);
 			Assert.Contains("<CurrencyName>UAH</CurrencyName><AccountSum>250</AccountSum>", r[6]);
 			// a client sees his own record only, and may not change another client's card
 			Assert.Contains("<CLNTNAME>Client</CLNTNAME>", r[7]);

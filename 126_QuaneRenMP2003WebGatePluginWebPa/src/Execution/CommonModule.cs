@@ -117,12 +117,12 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.Execution {
 		}
 
 		/// <summary>
-		/// The whole body is URL-decoded before splitting, so an encoded '&amp;' or '=' inside a
-		/// value becomes a separator.
+		/// The body is split first and each name and value URL-decoded after, so an encoded '&amp;'
+		/// or '=' inside a value stays in the value.
 		/// </summary>
 		protected void ParseBodyParameters() {
 			if(requestPacket.EntityBody != null) {
-				string bodyString = System.Web.HttpUtility.UrlDecode(requestPacket.EntityBody, bodyParameterEncoder);
+				string bodyString = bodyParameterEncoder.GetString(requestPacket.EntityBody);
 
 				this.bodyParameters = Parse(bodyString);
 
@@ -181,7 +181,8 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WebPartCore.Execution {
 				if(!(indexOfValSep < 1 || indexOfValSep == substring.Length - 1)) {
 					tempName = substring.Substring(0, indexOfValSep);
 					tempValue = substring.Substring(indexOfValSep + 1, substring.Length - (indexOfValSep + 1));
-					resultCollection.Add(tempName, tempValue);
+					resultCollection.Add(System.Web.HttpUtility.UrlDecode(tempName, bodyParameterEncoder),
+						System.Web.HttpUtility.UrlDecode(tempValue, bodyParameterEncoder));
 				}
 			}
 
