@@ -55,7 +55,9 @@ namespace QuaneRen.Tests.WGWebCashDesk
 					if (plugin.LicConsumer != null)
 						plugin.LicConsumer.AllowAll();
 				string ivanov = null, cashier = null, petrov = null, stranger = null;
-				string[] r = new string[7];
+				string[] r = new string[8];
+				// Cashier is linked to sales area 1 only
+				r[7] = Call("UserAuthentication?SAreaID=2&SlotID=1&UserName=Cashier&Password=1111", ref stranger);
 				r[0] = Call("UserAuthentication?SAreaID=1&SlotID=1&UserName=Ivanov&Password=2222", ref ivanov);
 				Call("UserAuthentication?SAreaID=1&SlotID=2&UserName=Cashier&Password=9999", ref stranger);
 				r[6] = Call("ReadReceipt", ref stranger);
@@ -101,6 +103,7 @@ namespace QuaneRen.Tests.WGWebCashDesk
 				FbConnection.ClearAllPools();
 				new MPBaseMediator().DeleteDatabase(prms);
 			}
+			Assert.Contains("<ResultCode>13</ResultCode>", r[7]);
 			Assert.Contains("<ResultCode>0</ResultCode>", r[0]);
 			// the one licence is Ivanov's
 			Assert.Contains("<ResultCode>18</ResultCode>", r[1]);

@@ -224,9 +224,10 @@ namespace QuaneRen.MP2003.WebGate.Plugin.WGWebCashDesk.Query
                 {
                     areaID = Convert.ToInt32(row[SyncConst.SAreaCashier.SAreaID]);
                 }
-                // A cashier whose disabled flag is 1 is accepted only when linked to the requested
-                // area.
-                if (disabled == 1)
+                // A cashier linked to sales areas is accepted only for a linked area; one with no
+                // area row may log in to any area. A cashier whose disabled flag is 1 would need the
+                // link as well, but the query returns enabled cashiers only.
+                if (disabled == 1 || areaID.HasValue)
                 {
                     if (!areaID.HasValue)
                     {
