@@ -21,11 +21,7 @@ namespace QuaneRen.Tests.KioskTerm
             string scanned = null;
             server.Scanned += (s, e) => { scanned = e.Barcode; e.HostResponse = "P;Milk 2.5%;1250"; };
 
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server.Open(new Port(PortType.Tcp, port, "127.0.0.1"));
+            int port = OpenOnAFreePort(server);
 
             TermNetEmulator kiosk = new TermNetEmulator();
             List<string> shown = new List<string>();
@@ -76,11 +72,7 @@ namespace QuaneRen.Tests.KioskTerm
             IKioskServer server = (IKioskServer)DeviceInfo.GetDriver(DeviceType.KioskServer, "A5EBD77C-9829-4c88-8737-C61BF63A6E36");
             ManualResetEvent connected = new ManualResetEvent(false);
             server.Connected += (s, e) => connected.Set();
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server.Open(new Port(PortType.Tcp, port, "127.0.0.1"));
+            int port = OpenOnAFreePort(server);
             TermNetEmulator kiosk = new TermNetEmulator();
             TcpClient second = new TcpClient();
             try
@@ -98,6 +90,16 @@ namespace QuaneRen.Tests.KioskTerm
                 kiosk.Stop();
                 server.Close();
             }
+        }
+
+        static int OpenOnAFreePort(IKioskServer server)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server.Open(new Port(PortType.Tcp, port, "127.0.0.1"));
+            return port;
         }
 
         static bool Shown(List<string> shown, string text)
